@@ -1,0 +1,29 @@
+using UnityEngine;
+
+[RequireComponent(typeof(SphereCollider))]
+[AddComponentMenu("Image Effects/Amplify Color/Color Volume")]
+public class AmplifyColorVolume : AmplifyColorVolumeBase
+{
+	private void OnTriggerEnter(Collider other)
+	{
+		// This tag is set by AmplifyColorTriggerProxy.Start. Tagged colliders without a
+		// ColorTriggerProxy are ignored.
+		if(other.transform != null && other.gameObject.tag == "AmplifyColorEffect")
+		{
+			ColorTriggerProxy parent;
+			parent = other.gameObject.GetComponent<ColorTriggerProxy>();
+			if(parent != null) SetLocal(parent);
+		}
+	}
+
+	private void OnTriggerExit(Collider other)
+	{
+		// Uses the same tag and component check as enter.
+		if(other.transform != null && other.gameObject.tag == "AmplifyColorEffect")
+		{
+			ColorTriggerProxy parent;
+			parent = other.gameObject.GetComponent<ColorTriggerProxy>();
+			if(parent != null) ResetLocal(parent);
+		}
+	}
+}

@@ -1,0 +1,238 @@
+using System;
+using System.Collections;
+using DG.Tweening;
+using UnityEngine;
+
+/// <summary>
+/// Finds an enemy inside a view cone and attack range, walks the custom character toward it, then
+/// keeps triggering the weapon every _delayBetweenAttack seconds while a target stays found.
+/// </summary>
+public class AutoDamageController : MonoBehaviour, IFullInititable {
+    public event Action<bool> OnSwitchTargeting;
+
+    public float FovAngle {
+        get => _fovAngle;
+        set => _fovAngle = value;
+    }
+
+    public float DistanceToAttack {
+        get => _distanceToAttack;
+        set => _distanceToAttack = value;
+    }
+
+    public MoveTargetInfo LastMovingTarget {
+        get => _lastMovingTarget;
+        set {
+            // Only a changed target re-arms the one-shot check in Update, so assigning the same
+            // value again does not force a re-check.
+            if (value != _lastMovingTarget) {
+                _shouldChangeTarget = true;
+            }
+
+            _lastMovingTarget = value;
+        }
+    }
+
+    [SerializeField]
+    private CharacterBase _currentCharacter;
+
+    [SerializeField]
+    private WeaponController _weaponController;
+
+    [SerializeField]
+    private float _distanceToAttack;
+
+    [SerializeField]
+    private float _fovAngle = 80f;
+
+    [SerializeField]
+    private float _delayBetweenAttack = 0.5f;
+
+    private CharacterTeam _enemyTeam;
+
+    private CustomCharacter _customCharacter;
+
+    private bool _isFoundTarget;
+
+    private MoveTargetInfo _lastMovingTarget;
+
+    private Coroutine _attackCoroutine;
+    private CharacterBase _targetCharacter;
+    private bool _shouldChangeTarget;
+
+    private void Update() {
+        // A preferred target from movement is checked first; if it qualifies, the cone scan for
+        // this frame is skipped.
+        if (LastMovingTarget != default && _customCharacter != default) {
+            if (MoveTargetInfo.Default != LastMovingTarget) {
+                if (_shouldChangeTarget) {
+                    _shouldChangeTarget = false;
+                    if (CheckCharacter(LastMovingTarget.Collider.GetComponentInParent<CharacterBase>()))
+                        return;
+                }
+            }
+        } else {
+            _isFoundTarget = false;
+        }
+
+        // Once a target is found the scan stops until the flag is cleared by the branch above or
+        // by Attack finishing.
+        if (_isFoundTarget) return;
+
+        var enemyTeam = Teams.GetEnemyTeam(_currentCharacter.MainCharacterTeam);
+        CharacterBase characterBase = default;
+
+        // Characters enemies are read from the character list, any other enemy team from the team
+        // list; both loops take the first match, not the nearest.
+        if (enemyTeam == CharacterTeam.Characters) {
+            foreach (var enumerateCharacter in CharactersComponent.EnumerateCharacters(true, false)) {
+                var distance = Vector3.Distance(_currentCharacter.PhysicComponent.Bounds.center,
+                    enumerateCharacter.PhysicComponent.Bounds.center);
+                if (distance > DistanceToAttack) continue;
+                var angle = Vector3.Angle(_currentCharacter.RotateComponent.RotateTransform.forward,
+                    enumerateCharacter.PhysicComponent.Bounds.center -
+                    _currentCharacter.PhysicComponent.Bounds.center);
+                // Vector3.Angle returns 0 to 180 from forward, so the default 80 gives a cone
+                // about 160 degrees wide.
+                if (angle > FovAngle) continue;
+                characterBase = enumerateCharacter;
+
+                break;
+            }
+        }
+        else {
+            foreach (var characterTeam in CharactersComponent.EnumerateTeams(enemyTeam, true)) {
+                var distance = Vector3.Distance(_currentCharacter.PhysicComponent.Bounds.center,
+                    characterTeam.PhysicComponent.Bounds.center);
+                if (distance > DistanceToAttack) continue;
+                var angle = Vector3.Angle(_currentCharacter.RotateComponent.RotateTransform.forward,
+                    characterTeam.PhysicComponent.Bounds.center -
+                    _currentCharacter.PhysicComponent.Bounds.center);
+                if (angle > FovAngle) continue;
+
+                characterBase = characterTeam;
+                break;
+            }
+        }
+
+        if (characterBase != default) {
+            Targeting(characterBase);
+        }
+        else {
+            // Clearing the moving target here goes through the setter, so a later real target sets
+            // the change flag again.
+            LastMovingTarget = default;
+            StopAttack();
+        }
+    }
+
+    private bool CheckCharacter(CharacterBase character) {
+        // Only characters of the team cached on Initialize or team change pass; others fall
+        // through to the normal scan.
+        if (character.MainCharacterTeam!=_enemyTeam) return false;
+        var distance = Vector3.Distance(_currentCharacter.PhysicComponent.Bounds.center,
+            character.PhysicComponent.Bounds.center);
+        if (distance > DistanceToAttack) {
+            return false;
+        }
+
+        var angle = Vector3.Angle(_currentCharacter.RotateComponent.RotateTransform.forward,
+            character.PhysicComponent.Bounds.center -
+            _currentCharacter.PhysicComponent.Bounds.center);
+        if (angle > FovAngle) {
+            return false;
+        }
+
+        Targeting(character);
+        return true;
+    }
+
+    public void Initialize() {
+        _enemyTeam = Teams.GetEnemyTeam(_currentCharacter.MainCharacterTeam);
+        _currentCharacter.OnCharacterTeamChanged += CurrentCharacterOnOnCharacterTeamChanged;
+        _currentCharacter.OnCharacterKilled += CharacterBaseOnOnCharacterKilled;
+        // Subscriptions made here are removed in Dispose; calling Initialize twice without Dispose
+        // adds a second handler.
+        RefreshTeam(_currentCharacter.MainCharacterTeam);
+    }
+
+    public void Dispose() {
+        _currentCharacter.OnCharacterTeamChanged -= CurrentCharacterOnOnCharacterTeamChanged;
+        _currentCharacter.OnCharacterKilled -= CharacterBaseOnOnCharacterKilled;
+    }
+
+    private void StopAttack() {
+        // Does nothing when no attack runs, so OnSwitchTargeting(false) fires once per started
+        // attack at most.
+        if (_attackCoroutine!=default) {
+            _attackCoroutine.Stop();
+            _targetCharacter = default;
+            _attackCoroutine = default;
+            OnSwitchTargeting?.Invoke(false);
+        }
+    }
+
+    private void Targeting(CharacterBase characterBase) {
+        _targetCharacter = characterBase;
+        _isFoundTarget = true;
+        // A new target while attacking only swaps _targetCharacter; the running coroutine keeps
+        // going and the event is not raised again.
+        if (_attackCoroutine == default) {
+            _attackCoroutine = StartCoroutine(Attack());
+            OnSwitchTargeting?.Invoke(true);
+        }
+    }
+
+    private IEnumerator Attack() {
+        // Normal movement is switched off for the approach and switched back on only if the loop
+        // ends by itself; StopAttack skips that restore.
+        _customCharacter.RefreshMoveController(false);
+
+        // The approach stops at DistanceToAttack, the same radius used to select the target.
+        yield return _customCharacter.MoveController.MoveTowardsTargetCoroutine(_targetCharacter,
+            p => DistanceToAttack, p => default, default);
+
+        yield return new WaitForSeconds(0.4f);
+        while (_isFoundTarget) {
+            _weaponController.StartAttack();
+
+            yield return new WaitForSeconds(_delayBetweenAttack);
+        }
+
+        _customCharacter.RefreshMoveController(true);
+        _isFoundTarget = false;
+    }
+
+    private void RefreshTeam(CharacterTeam newTeam) {
+        if (_customCharacter != default) {
+            _customCharacter.RestoreTeam();
+        }
+
+        _customCharacter = default;
+
+        // A CustomCharacter is added only for these teams or special or typed humans; otherwise
+        // the field stays empty and Update never keeps a moving target.
+        if (newTeam == CharacterTeam.Zombies || newTeam == CharacterTeam.Survived || _currentCharacter.IsSpecialCharacter || _currentCharacter.SpawnInfo.HumanType!=EHumanType.Unknow) {
+            _customCharacter = transform.AddComponent<CustomCharacter>();
+
+            _customCharacter.RefreshTeam(Teams.GetEnemyTeam(newTeam));
+        }
+    }
+
+    private void CharacterBaseOnOnCharacterKilled(CharacterBase character) {
+    }
+
+    private void CurrentCharacterOnOnCharacterTeamChanged(CharacterTeam oldTeam, CharacterTeam newTeam,
+        CharacterBase character) {
+        // The enemy team is read from the character rather than from newTeam.
+        _enemyTeam = Teams.GetEnemyTeam(_currentCharacter.MainCharacterTeam);
+        RefreshTeam(newTeam);
+    }
+
+    private void OnValidate() {
+        if (Application.isPlaying) {
+            DistanceToAttack = _distanceToAttack;
+            FovAngle = _fovAngle;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+namespace Belnetor.ResourcesFramework
+{
+    /// <summary>
+    /// Base reward asset with display data and a collect action; Use does nothing unless a subclass
+    /// overrides it.
+    /// </summary>
+    public abstract class RewardSO : ScriptableObject
+    {
+        public abstract bool CanCollect { get; }
+        public abstract float RewardWeight { get; }
+        public abstract string RewardType { get; }
+        public abstract Sprite Sprite { get; }
+        public abstract string Text { get; }
+
+        public abstract void Collect();
+
+        public virtual string Id => null;
+
+        public virtual void Use()
+        {
+            return;
+        }
+    }
+}

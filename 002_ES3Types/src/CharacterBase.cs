@@ -1,0 +1,267 @@
+using System;
+using UnityEngine;
+using Color = UnityEngine.Color;
+
+/// <summary>
+/// Character root that wires its health, collision, damage, animator and ragdoll parts together and
+/// saves its local pose at checkpoints.
+/// </summary>
+public class CharacterBase : MonoBehaviour, ICheckpointable
+{
+    public event Action<CharacterTeam, CharacterTeam, CharacterBase> OnCharacterTeamChanged;
+    public event Action<CharacterBase> OnCharacterKilled;
+    public event Action<CharacterBase> OnCharacterFinished;
+    public event Action<CharacterState> OnCharacterStateChanged;
+
+    [SerializeField] private CharacterTeam _startCharacterTeam;
+    [SerializeField] private CharacterCollisionController _characterCollision;
+    [SerializeField] private AutoDamageController _autoDamageController;
+    [SerializeField] private HealthComponent _healthComponent;
+    [SerializeField] private WeaponController _weaponController;
+    [SerializeField] private MoveTargetInfo _moveTargetInfo;
+    [SerializeField] private EffectSpawner _killEffect;
+    [SerializeField] private GameObject _hideRootTarget;
+    [SerializeField] private Transform _targetPoint;
+    [SerializeField] private Rigidbody _rootRigidbody;
+    [SerializeField] private Rigidbody _mainRigidbody;
+    [SerializeField] private Transform _rootTransform;
+    [SerializeField] private Transform _mainTransform;
+    [SerializeField] private Collider _mainCollider;
+    [SerializeField] private RagdollControllerBase _ragdollController;
+    [SerializeField] private AnimatorControllerBase _animatorController;
+    [SerializeField] private CustomPatrol _customPatrol;
+    [SerializeField] private CharacterSkinController _characterSkinController;
+    [SerializeField] private CharacterObjectsSkinController _characterObjectsSkinController;
+    [SerializeField] private Color _killEffectColor;
+    [SerializeField] private DefaultSkinReward _defaultSkin;
+    [SerializeField] private ObjectSkinInfo[] _defaultSkinInfos;
+    
+    private CharacterTeam _characterTeam;
+    private CharacterState _currentCharacterState;
+
+    public HealthComponent HealthComponent => _healthComponent;
+    public Transform RootTransform => _rootTransform;
+    public Transform MainTransform => _mainTransform;
+    public Rigidbody RootRigidbody => _rootRigidbody;
+    public Rigidbody MainRigidbody => _mainRigidbody;
+    public RagdollControllerBase RagdollController => _ragdollController;
+    public AnimatorControllerBase AnimatorController => _animatorController;
+    public AutoDamageController AutoDamageController => _autoDamageController;
+    public Transform TargetPoint => _targetPoint;
+    public CharacterCollisionController CharacterCollision => _characterCollision;
+    public CustomPatrol CustomPatrol => _customPatrol;
+    public bool IsAlive => _healthComponent != null && _healthComponent.IsAlive;
+    public MoveTargetInfo MoveTargetInfo => _moveTargetInfo;
+    public WeaponController WeaponController => _weaponController;
+    public CharacterSkinController CharacterSkinController => _characterSkinController;
+    public CharacterObjectsSkinController CharacterObjectsSkinController => _characterObjectsSkinController;
+
+    /// <summary>
+    /// Captures local, not world, pose so restoring stays relative to the parent; rotation is
+    /// stored as Euler angles.
+    /// </summary>
+    public CheckpointData CheckpointData => new()
+    {
+        position = _mainTransform.localPosition,
+        rotation = _mainTransform.localRotation.eulerAngles
+    };
+
+    public CharacterTeam CharacterTeam
+    {
+        get => _characterTeam;
+        set => _characterTeam = value;
+    }
+
+    public CharacterState CurrentCharacterState
+    {
+        get => _currentCharacterState;
+        set => _currentCharacterState = value;
+    }
+
+    public CharacterTeam StartCharacterTeam
+    {
+        get => _startCharacterTeam;
+        set => _startCharacterTeam = value;
+    }
+
+    public DefaultSkinReward DefaultSkin
+    {
+        get => _defaultSkin;
+        set => _defaultSkin = value;
+    }
+
+    /// <summary>
+    /// Must run before the character acts: later steps read the start team, and the skin setup
+    /// reads the inventory singleton.
+    /// </summary>
+    public virtual void Initialize()
+    {
+        // The current team is reset from the start team on every initialize, discarding any team
+        // set earlier.
+        _characterTeam = _startCharacterTeam;
+        _autoDamageController.Initialize();
+        _characterCollision.Initialize();
+        // Runs before the default skin setup below, so the idle clip it picks reflects the skin
+        // equipped at this moment, not the one applied afterwards.
+        _animatorController.Initialize();
+        _ragdollController.Initialize();
+        _moveTargetInfo.InitializeWithParent(_mainTransform);
+        // The collision layer comes from the start team, so team-based physics filtering matches
+        // the team set just above.
+        _mainCollider.gameObject.layer = _startCharacterTeam.ToLayer();
+        _autoDamageController.DamageCollider.gameObject.layer = _startCharacterTeam.ToLayer();
+
+        _healthComponent.OnHealthChanged += HealthComponentOnOnHealthChanged;
+        // Static event: Dispose must unsubscribe, or the receiver keeps this character alive and
+        // calls it after teardown.
+        CharacterSkinMessageReceiver.OnChangeUsedSkin += InstanceOnChangeUsedSkin;
+        SetupDefaultSkin();
+    }
+
+    /// <summary>
+    /// Pairs with Initialize; calling it without a prior Initialize still works because removing an
+    /// unsubscribed handler is a no-op.
+    /// </summary>
+    public virtual void Dispose()
+    {
+        _animatorController.Dispose();
+        _healthComponent.OnHealthChanged -= HealthComponentOnOnHealthChanged;
+        CharacterSkinMessageReceiver.OnChangeUsedSkin -= InstanceOnChangeUsedSkin;
+        
+        
+        // Replacing the events with empty delegates drops every external subscriber, and raising
+        // them afterwards stays valid.
+        OnCharacterTeamChanged = delegate { };
+        OnCharacterKilled = delegate { };
+        OnCharacterFinished = delegate { };
+        OnCharacterStateChanged = delegate { };
+    }
+
+    /// <summary>
+    /// Writes back the local pose from CheckpointData; Euler angles may come back as an equivalent
+    /// but different triple.
+    /// </summary>
+    public void ApplyCheckpointData(CheckpointData data)
+    {
+        _mainTransform.localPosition = data.position;
+        _mainTransform.localRotation = Quaternion.Euler(data.rotation);
+    }
+
+    /// <summary>
+    /// The animator is disabled before the attack trigger, so the trigger is set but not advanced
+    /// while the animator stays off.
+    /// </summary>
+    public void FinishCharacter()
+    {
+        MainRigidbody.velocity = Vector3.zero;
+        AnimatorController.Animator.enabled = false;
+        AnimatorController.PlayAttack();
+        AudioMessageSender.message.PlayClip(ClipName.DefaultAttack, transform.position, 1f, 1, 1f);
+        // Snaps to ground after the velocity is cleared, so the body does not drift off the hit
+        // point.
+        LocateToGround(_mainTransform);
+
+        OnCharacterFinished?.Invoke(this);
+    }
+
+    public void ApplyNewMesh(MeshInfo info)
+    {
+        _autoDamageController.ApplyNewMesh(info.lengthInMeter, info.radius, info.startRotationOffset);
+    }
+
+    public void Attack()
+    {
+        if (_weaponController == null)
+            _animatorController.PlayAttack();
+        else
+            _weaponController.Attack();
+
+        AudioMessageSender.message.PlayClip(ClipName.DefaultAttack, transform.position, 1f, 1, 1f);
+    }
+
+    /// <summary>
+    /// float.MaxValue guarantees the hit reaches zero health whatever the current value.
+    /// </summary>
+    protected virtual void KillCurrentCharacter()
+    {
+        _healthComponent.TakeDamage(float.MaxValue, TakeHitType.Melee);
+    }
+
+    /// <summary>
+    /// Casts from the main transform straight down along its own up axis, up to 10 units, against
+    /// the "Ground" layer only; with no hit the position is left unchanged.
+    /// </summary>
+    protected void LocateToGround(Transform targetTransform)
+    {
+        Ray ray = new Ray(_mainTransform.position, -_mainTransform.up);
+        if (Physics.Raycast(ray, out var hit, 10f, LayerMask.GetMask("Ground")))
+            targetTransform.position = hit.point;
+    }
+
+    private void HideCharacter() =>
+        _hideRootTarget.SetActive(false);
+
+    /// <summary>
+    /// Reacts only when health reaches zero or below; it may fire again if health keeps changing
+    /// while at or under zero.
+    /// </summary>
+    private void HealthComponentOnOnHealthChanged(float newHealth)
+    {
+        if (newHealth > 0)
+            return;
+
+        if (_mainCollider)
+            _mainCollider.enabled = false;
+
+        if (_autoDamageController && _autoDamageController.DamageCollider)
+            _autoDamageController.DamageCollider.enabled = false;
+
+        // maxSimultaneously 1 keeps several deaths in one frame from stacking the same clip.
+        AudioMessageSender.message.PlayClip(
+            ClipName.DefaultDeath,
+            transform.position,
+            1f,
+            1,
+            1f,
+            maxSimultaneously: 1);
+
+        OnCharacterKilled?.Invoke(this);
+
+        if (_killEffect != null)
+            _killEffect.Spawn(_killEffect.transform.position);
+    }
+
+    /// <summary>
+    /// Only replaces a skin that is missing or of Default type unless forced, so a non-default
+    /// equipped skin is kept.
+    /// </summary>
+    private void SetupDefaultSkin(bool force = false)
+    {
+        if (_defaultSkin == null || _characterSkinController == null || _characterObjectsSkinController == null)
+            return;
+
+        if (_characterObjectsSkinController.CurrentObjectInfo == null ||
+            _characterObjectsSkinController.CurrentObjectInfo.ObjectType == ObjectType.Default || force)
+            _characterObjectsSkinController.Apply(InventoryController.Instance.GetItemInSlot<ObjectSkinInfo>(
+                _characterObjectsSkinController.BodySkinObject));
+
+        if (_characterSkinController.CurrentSkinInfo == null ||
+            _characterSkinController.CurrentSkinInfo.SkinRewardType == SkinRewardType.Default || force)
+            _characterSkinController.Apply(InventoryController.Instance.GetItemInSlot<SkinMesh>(_characterSkinController.Cosmetic));
+    }
+
+    /// <summary>
+    /// A switch to a Default skin forces re-applying the inventory slot items even if the current
+    /// ones are non-default.
+    /// </summary>
+    private void InstanceOnChangeUsedSkin(ISkinReward info)
+    {
+        if (info.GetSkinRewardType() == SkinRewardType.Default && _characterSkinController != null &&
+            _characterSkinController != null)
+            SetupDefaultSkin(true);
+    }
+
+    protected virtual void OnValidate()
+    {
+    }
+}

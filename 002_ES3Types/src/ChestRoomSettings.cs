@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using Belnetor.ResourcesFramework;
+using UnityEngine;
+
+[CreateAssetMenu]
+public class ChestRoomSettings : ScriptableObject
+{
+    public List<RewardSO> BaseRewards;
+    public List<RewardSO> FirstPriorityBestRewards;
+    public List<RewardSO> InfinityCollectionBestRewards;
+    public bool ShouldSpendAllCurrency;
+    public int CurrencyForOpenRoom;
+    public int StartOpenSlotsCount;
+    public int OpenSlotsCountPerAttempt;
+    public int UnlockAttempts;
+    public int BestRewardAttemptIndexMin;
+    public Sprite ClosedElementSprite;
+    public bool ShouldControlBanner;
+    public bool ShouldUseNewSkin = true;
+
+    /// <summary>
+    /// Builds count rewards; only the first slot can be the best reward, and only when
+    /// shouldGetBest is set.
+    /// </summary>
+    public void GetRewards(out ChestRoomRewardsReturnData data, bool shouldGetBest, int count)
+    {
+        var rewards = new List<RewardSO>(10);
+        // With count zero or less the list stays empty, but the best reward is still looked up for
+        // the return data.
+        for (var i = 0; i < count; i++)
+        {
+            var reward = null as RewardSO;
+            if (i == 0 && shouldGetBest)
+            {
+                reward = GetBestReward();
+            }
+            else
+            {
+                reward = GetBaseReward();
+            }
+
+            rewards.Add(reward);
+        }
+
+        // The best reward is fetched separately from the list, so it is reported even when
+        // shouldGetBest is false.
+        data = new ChestRoomRewardsReturnData(rewards, GetBestReward());
+    }
+
+    private RewardSO GetBestReward()
+    {
+        // Always null for now, so callers must handle a null best reward.
+        return null;
+    }
+
+    private RewardSO GetBaseReward()
+    {
+        // Always null for now, so every list entry is null.
+        return null;
+    }
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class CommonInputUiControllerFixed : CommonInputUiControllerBase
+{
+    public override void Show()
+    {
+        SetActive(true);
+    }
+
+    protected override void ReaderOnOnPointerDownEvent(Vector2 sourcePosition)
+    {
+        RefreshDirection(sourcePosition);
+    }
+
+    protected override void InputReaderBaseOnOnDrag(NewInputInfo info)
+    {
+        RefreshDirection(info.currentPosition);
+    }
+
+    protected override void ReaderOnOnPointerUpEvent()
+    {
+        SetDirection(Vector2.zero);
+    }
+
+    /// <summary>
+    /// Maps a screen-local touch to a joystick direction against the fixed pad.
+    /// </summary>
+    private void RefreshDirection(Vector2 inputPosition)
+    {
+        // Offset from the pad centre is clamped to half the pad width, then divided by it, so the
+        // direction is in the unit circle; a width of 80 and a touch 60 right gives (1, 0).
+        Vector2 vector2 = Vector2.ClampMagnitude(inputPosition - uiElement.RectTransform.anchoredPosition, uiElement.RectTransform.rect.size.x / 2f) / (uiElement.RectTransform.rect.size.x / 2f);
+        SetDirection(vector2);
+    }
+}

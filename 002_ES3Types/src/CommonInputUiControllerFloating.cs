@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class CommonInputUiControllerFloating : CommonInputUiControllerBase
+{
+    [SerializeField]
+    private bool _shouldHide;
+
+    protected override bool CanShow => !_shouldHide;
+
+    protected override void InputReaderBaseOnOnDrag(NewInputInfo info)
+    {
+        // Clamping to half the width limits how far the stick may sit from the pad centre.
+        Vector2 vector2 = Vector2.ClampMagnitude(info.currentPosition - uiElement.RectTransform.anchoredPosition, uiElement.RectTransform.rect.size.x / 2f);
+        // The pad is dragged after the finger so the touch never leaves its radius.
+        uiElement.RectTransform.anchoredPosition = info.currentPosition - vector2;
+        SetDirection(vector2 / (uiElement.RectTransform.rect.size.x / 2f));
+    }
+
+    protected override void ReaderOnOnPointerDownEvent(Vector2 sourcePosition)
+    {
+        // The pad jumps to wherever the touch starts.
+        uiElement.RectTransform.anchoredPosition = sourcePosition;
+    }
+}

@@ -1,0 +1,90 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Base level. It tracks state, play time and the finish result, and forwards setup and teardown to
+/// its implementation.
+/// </summary>
+public class CommonLevel : MonoBehaviour, IFullInititable
+{
+    public event Action<CommonLevelState> OnLevelStateChanged;
+    public event Action OnLevelDisposed;
+    public event Action<CommonLevelFinishInfo> OnLevelFinished;
+
+    [SerializeField, Enum(typeof(CommonLevelType))] private string _levelType;
+    [SerializeField, Enum(typeof(TutorialType))] private string _tutorialType;
+    [SerializeField] private CameraController _cameraController;
+    [SerializeField] private Transform _spawnObjectsRoot;
+    [SerializeField] private CommonLevelImplementation _levelImplementation;
+
+    private float _levelStartTime;
+    private CommonLevelFinishInfo _finishInfo;
+    private CommonLevelState _currentState;
+
+    public CameraController CameraController => _cameraController;
+    public string LevelType => _levelType;
+    public string TutorialType => _tutorialType;
+    /// <summary>
+    /// Scaled time since StartLevel. Before StartLevel it counts from zero game time.
+    /// </summary>
+    public float PlayTime => Time.time - _levelStartTime;
+    public virtual float Progress => 0;
+    public CommonLevelFinishInfo FinishInfo => _finishInfo;
+    public Transform SpawnObjectsRoot => _spawnObjectsRoot;
+    public virtual bool IsLevelFinished => false;
+    public CommonLevelState CurrentState
+    {
+        get => _currentState;
+        // Listeners are notified on every assignment, even when the value is unchanged.
+        set
+        {
+            _currentState = value;
+            OnLevelStateChanged?.Invoke(value);
+        }
+    }
+    protected virtual CommonLevelFinishInfo DefaultFinishInfo => null;
+
+    public virtual void Initialize()
+    {
+        _levelImplementation.Initialize();
+    }
+
+    public virtual void Dispose()
+    {
+        // The implementation is disposed before listeners hear of it.
+        _levelImplementation.Dispose();
+        OnLevelDisposed?.Invoke();
+    }
+
+    public virtual void StartLevel()
+    {
+        _levelStartTime = Time.time;
+    }
+
+    /// <summary>
+    /// A win always yields non-null finish info and a loss yields null, so listeners tell the
+    /// result apart by null.
+    /// </summary>
+    public virtual void FinishLevel(bool isWin)
+    {
+        if (isWin)
+        {
+            // Subclasses supply their own info through DefaultFinishInfo. Otherwise a plain
+            // instance is used.
+            _finishInfo = DefaultFinishInfo ?? new CommonLevelFinishInfo();
+        }
+        else
+        {
+            _finishInfo = null;
+        }
+
+        OnLevelFinished?.Invoke(_finishInfo);
+    }
+
+    public virtual WorldObjectConnectorBase<T> GetWorldObjectConnector<T>(string type)
+        where T : IWorldObjectConnectorTarget
+    {
+        // The base level has no connectors, so callers must handle null.
+        return null;
+    }
+}

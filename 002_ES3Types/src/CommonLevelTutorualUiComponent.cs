@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class CommonLevelTutorualUiComponent : MonoBehaviour, IScreenComponent
+{
+    [SerializeField] private List<LevelTutorialInfo> _levelTutorialInfos;
+
+    public void Create()
+    {
+    }
+
+    public void Initialize(ScreenBaseShowInfo info)
+    {
+    }
+
+    public void Show()
+    {
+        // The cast throws if the current screen's show info is of another type.
+        var tutorialType = ((CommonLevelTutorialShowInfo) HandlersController.Instance.ScreensController
+            .CurrentScreenShowInfo).TutorialType;
+        for (var i = 0; i < _levelTutorialInfos.Count; i++)
+        {
+            var levelTutorialInfo = _levelTutorialInfos[i];
+            // Only entries whose type matches are shown, and duplicates of that type are all
+            // shown.
+            levelTutorialInfo.Tutorial.SetActive(levelTutorialInfo.Type == tutorialType);
+        }
+    }
+
+    public void Hide()
+    {
+    }
+
+    [Serializable]
+    private struct LevelTutorialInfo
+    {
+        [Enum(typeof(TutorialType))] public string Type;
+        public GameObject Tutorial;
+    }
+}

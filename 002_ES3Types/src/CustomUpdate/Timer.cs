@@ -1,0 +1,22 @@
+namespace CustomUpdate
+{
+    /// <summary>
+    /// Is updated by Unity Method Update.
+    /// </summary>
+    public class Timer : TimerBase
+    {
+        public override void Start()
+        {
+            base.Start();
+            // Registered with the scaled update list after the counters are reset.
+            CustomUpdateManager.AddUpdate(this);
+        }
+
+        public override void Stop()
+        {
+            base.Stop();
+            // Unregistering stops further CustomUpdate calls.
+            CustomUpdateManager.RemoveUpdate(this);
+        }
+    }
+}

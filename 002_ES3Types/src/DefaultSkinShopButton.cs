@@ -1,0 +1,26 @@
+using StansAssets.Foundation.Extensions;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DefaultSkinShopButton : HorizontalShopButton<DefaultSkinResourceHandler, RendererSkinInfo>
+{
+	/// <summary>
+	/// Unlocked default skins hide the price entirely.
+	/// </summary>
+	protected override void UpdateButtonUnlocked(bool isOverride = false)
+	{
+		priceParent.gameObject.SetActive(value: false);
+	}
+
+	protected override void UpdateButtonUsed(bool isOverride = false)
+	{
+		// Refreshes price only when forced, without touching the buy button, which is hidden next
+		// anyway.
+		if (isOverride)
+		{
+			OnPriceChanged(updateBuyButton: false);
+		}
+		btnPurchase.gameObject.SetActive(value: false);
+		priceParent.gameObject.SetActive(value: false);
+	}
+}

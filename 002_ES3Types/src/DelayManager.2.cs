@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+/// <summary>
+/// Singleton component; one instance through SingletonMonoBehaviour.
+/// </summary>
+public class DelayManager : SingletonMonoBehaviour<DelayManager>
+{
+}

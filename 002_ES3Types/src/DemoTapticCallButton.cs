@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class DemoTapticCallButton : TapticButton
+{
+    [SerializeField]
+    private Text _tapticNameText;
+
+    public override void Create()
+    {
+        // Shows the feedback type's name before base.Create runs.
+        _tapticNameText.text = FeedbackUtils.GetFeebackName(_tapticType);
+
+        base.Create();
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace ES3Types 
+{
+	/// <summary>
+	/// Attribute applied to classes; it lists member names in members.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Class)]
+	public class ES3PropertiesAttribute : Attribute
+	{
+		public readonly string[] members;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+namespace ES3Types
+{
+	/// <summary>
+	/// Array type holder for Texture2D arrays; keep the class name unchanged.
+	/// </summary>
+	public class ES3Type_Texture2DArray : ES3ArrayType
+	{
+		public static ES3Type Instance;
+	}
+}

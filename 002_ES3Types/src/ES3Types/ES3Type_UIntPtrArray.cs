@@ -1,0 +1,11 @@
+using UnityEngine;
+namespace ES3Types
+{
+	/// <summary>
+	/// Array type holder for UIntPtr arrays; keep the class name unchanged.
+	/// </summary>
+	public class ES3Type_UIntPtrArray : ES3ArrayType
+	{
+		public static ES3Type Instance;
+	}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Enemy character with vision, landing effect and kill feedback settings.
+/// </summary>
+public class EnemyCharacter : CustomCharacter
+{
+    [SerializeField] private CustomEnemyVisionController _customEnemyVisionController;
+    [SerializeField] private EffectSpawner _landingEffect;
+
+    /// <summary>
+    /// Kill time-scale and sound settings are serialized here for kill feedback.
+    /// </summary>
+    [SerializeField] private TimeChangeInfo _killTimeScaleInfo = null;
+    [SerializeField] private float _killTimeScaleDuration;
+    [SerializeField, Enum(typeof(SoundType))] private string[] _killSound;
+
+    public CustomEnemyVisionController CustomEnemyVisionController => _customEnemyVisionController;
+
+    public override void Initialize()
+    {
+        base.Initialize();
+    }
+
+    public override void Dispose()
+    {
+        base.Dispose();
+    }
+
+    public void PlayLandingEffect()
+    {
+        // Spawns at the current position and skips the spawner's duration check, so repeated
+        // landings can stack effects.
+        _landingEffect.SpawnEffectWithoutDurationCheck(transform.position);
+    }
+
+    protected override void KillCurrentCharacter()
+    {
+        base.KillCurrentCharacter();
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Concrete screen with no changes to the base behaviour.
+/// </summary>
+public class ExampleChestRoomScreen : ChestRoomScreenBase
+{
+}

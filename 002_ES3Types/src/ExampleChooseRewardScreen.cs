@@ -1,0 +1,30 @@
+using Belnetor.ResourcesFramework;
+using UnityEngine.Events;
+using UnityEngine;
+
+public class ExampleChooseRewardScreen : MonetizationBaseScreen
+{
+    [SerializeField]
+    private ChooseRewardPanelBase chooseRewardPanelBase;
+    [SerializeField]
+    private RewardSO defaultReward;
+    [SerializeField]
+    private RewardSO specialReward;
+
+    /// <summary>
+    /// Base show runs before the panel is given the default reward. The cast throws if
+    /// defaultReward is not a CurrencyRewardSO.
+    /// </summary>
+    public override void Show()
+    {
+        base.Show();
+
+        // Default reward
+        chooseRewardPanelBase.Initialize((CurrencyRewardSO)defaultReward);
+    }
+
+    public override void Hide(ScreenBaseHideInfo data = null)
+    {
+        base.Hide(data);
+    }
+}

@@ -1,0 +1,21 @@
+using MyScripts.Ads;
+using MyScripts.Lock;
+using MyScripts.Sound;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FinishLockScreen : ScreenBase
+{
+    [SerializeField] private Text _finalText;
+    [SerializeField] private string _winText;
+    [SerializeField] private string _loseText;
+    [SerializeField] private ParticleSystem _winParticle;
+
+    /// <summary>
+    /// isWin picks between _winText and _loseText.
+    /// </summary>
+    public void GameOver(bool isWin)
+    {
+        
+    }
+}

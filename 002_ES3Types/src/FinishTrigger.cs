@@ -1,0 +1,65 @@
+using UnityEngine;
+
+public class FinishTrigger : TriggerBase
+{
+    [SerializeField]
+    private FinishContainer _finishContainer;
+
+    [SerializeField]
+    private float _runDelay;
+
+    [SerializeField]
+    private GameObjectsSwitcher _availableObjects;
+
+    /// <summary>
+    /// Subscribes on Start and unsubscribes on OnDestroy; both assume GameManager and its current
+    /// level exist.
+    /// </summary>
+    protected override void Start()
+    {
+        base.Start();
+        GameManager.Instance.CurrentLevel.OnLevelFinished += CurrentLevelOnOnLevelFinished;
+        if (_availableObjects != null)
+        {
+            _availableObjects.SetStateImmediate(false);
+        }
+    }
+
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        GameManager.Instance.CurrentLevel.OnLevelFinished -= CurrentLevelOnOnLevelFinished;
+    }
+
+    public override void PlayerTeamTrigger(CharacterBase character)
+    {
+        // Each entry by a team member schedules another run after _runDelay seconds.
+        Invoke(nameof(RunContainer), _runDelay);
+    }
+
+    private void RunContainer()
+    {
+        // The finish row must already be set up by the time the delay ends; otherwise the run is
+        // skipped and an error logged.
+        if (_finishContainer.CurrentRow == null)
+        {
+            Debug.LogError("LEVEL ERROR!!! Can't run finish container because LOSER DIDN'T!!!");
+            return;
+        }
+
+        _finishContainer.CurrentRow.Run();
+        if (_availableObjects != null)
+        {
+            _availableObjects.SetState(true);
+        }
+    }
+
+    private void CurrentLevelOnOnLevelFinished(bool isWin, string finishType)
+    {
+        // Only a win moves the checkpoint to the finish.
+        if (isWin)
+        {
+            GameManager.Instance.UpdateCheckPoint(transform);
+        }
+    }
+}

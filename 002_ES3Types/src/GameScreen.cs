@@ -1,0 +1,11 @@
+/// <summary>
+/// IsFirstShow tells the game screen the level was entered from the menu.
+/// </summary>
+public class GameScreeenShowInfo : ScreenBaseShowInfo
+{
+    public bool IsFirstShow;
+}
+
+public class GameScreen : ScreenBase
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Counterpart of IInitable; Disable tears down what Initialize set up.
+/// </summary>
+public interface IDeinitable
+{
+	void Disable();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Anything that exposes an integer count.
+/// </summary>
+public interface IHasAmount
+{
+	int Amount { get; }
+}

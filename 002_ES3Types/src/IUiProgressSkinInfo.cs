@@ -1,0 +1,7 @@
+/// <summary>
+/// UI element bound to one skin reward.
+/// </summary>
+public interface IUiProgressSkinInfo
+{
+	ISkinReward Reward { get; set; }
+}

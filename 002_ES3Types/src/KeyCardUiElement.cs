@@ -1,0 +1,79 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class KeyCardUiElement : MonoBehaviour, IEventHandler
+{
+    private static readonly int ShakeTriggerName;
+
+    [SerializeField] private Image _cardImage;
+
+    [SerializeField] private Text _cardCountText;
+
+    [SerializeField] private string _cardTextFormat;
+
+    [SerializeField] private KeyCardsSettings _keyCardsSettings;
+
+    [SerializeField] private Animator _animator;
+
+    [SerializeField] private Transform _targetBouncePoint;
+
+    [SerializeField] private float _bounceScaleValue;
+
+    [SerializeField] private float _bounceDuration;
+
+    [SerializeField] private AnimationCurve _bounceCurve;
+
+    private KeyCardInfo _currentInfo;
+
+    private bool _isShaking;
+
+    private Tweener _scaleTargetTween;
+
+    /// <summary>
+    /// Hashes the animator parameter once, so every element shares the id instead of hashing per
+    /// call.
+    /// </summary>
+    static KeyCardUiElement()
+    {
+        ShakeTriggerName = Animator.StringToHash("Shake");
+    }
+
+    public void Initialize(KeyCardType type)
+    {
+    }
+
+    public void SetText(Pair<int, int> pair)
+    {
+    }
+
+    private void Bounce()
+    {
+        // Killing the running tween and resetting scale first keeps repeated bounces from stacking
+        // on a half-scaled card.
+        _scaleTargetTween?.Kill();
+        _targetBouncePoint.localScale = Vector3.one;
+        _scaleTargetTween = _targetBouncePoint.DOScale(_bounceScaleValue, _bounceDuration)
+            .SetEase(_bounceCurve);
+    }
+
+    public void Shake()
+    {
+    }
+
+    public void OnEvent(string eventKey, params object[] pars)
+    {
+    }
+
+    /// <summary>
+    /// The parameter is set with SetBool, so the animator must declare "Shake" as a bool, not a
+    /// trigger.
+    /// </summary>
+    private void SwitchShaking(bool isShake)
+    {
+        _animator.SetBool(ShakeTriggerName, isShake);
+
+        // Stopping a shake ends with a bounce; starting one does not.
+        if (!isShake) Bounce();
+    }
+}

@@ -1,0 +1,240 @@
+using Match3;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "New locations settings", menuName = "ScriptableObjects/Create locations settings asset", order = 0)]
+public class LocationsSettings : ScriptableObject
+{
+	public List<LocationInfo> _tutorialLocationInfos;
+
+	public List<LocationInfo> _locationInfos;
+
+	/// <summary>
+	/// Cached on first read and never cleared, so edits to level lists afterwards are not
+	/// reflected.
+	/// </summary>
+	private int? _levelsCount;
+
+	/// <summary>
+	/// Level indices are global: tutorial levels first, then regular ones, in list order.
+	/// </summary>
+	public LocationInfo CurrentLocation => LocationByIndex(Save.Locations.currentLevelIndex);
+
+	public int LevelsCount
+	{
+		get
+		{
+			if (!_levelsCount.HasValue)
+			{
+				int num = 0;
+				foreach (LocationInfo locationInfo in _locationInfos)
+				{
+					num += locationInfo.Levels.Count;
+				}
+				foreach (LocationInfo tutorialLocationInfo in _tutorialLocationInfos)
+				{
+					num += tutorialLocationInfo.Levels.Count;
+				}
+				_levelsCount = num;
+			}
+			return _levelsCount.Value;
+		}
+	}
+
+	/// <summary>
+	/// Scans tutorial locations, then regular ones, with separate running counts per list.
+	/// </summary>
+	public LocationInfo NextLocation
+	{
+		get
+		{
+			List<LocationInfo> list = _tutorialLocationInfos;
+			int currentLevelIndex = Save.Locations.currentLevelIndex;
+			int num;
+			for (num = 0; num < 2; num++)
+			{
+				int num2 = 0;
+				// In the first pass the first hit is skipped; in the second the first hit is
+				// returned.
+				int num3 = ((num == 0) ? 1 : 0);
+				foreach (LocationInfo item in list)
+				{
+					num2 += item.Levels.Count;
+					if (currentLevelIndex < num2)
+					{
+						if (num3 > 0)
+						{
+							// num4 is always positive here, so the offset is 0 and the current
+							// location is returned.
+							int num4 = num2 - currentLevelIndex;
+							return LocationByIndex(currentLevelIndex + ((0 > num4) ? num4 : 0));
+						}
+						num3++;
+					}
+				}
+				list = _locationInfos;
+			}
+			// Reached when the index is past every level.
+			throw new Exception("We have not enough locations");
+		}
+	}
+
+	public LevelInfo CurrentLevelInfo => LevelByIndex(Save.Locations.currentLevelIndex);
+
+	public bool IsTutorialSequence => IsTutorialIndex(Save.Locations.currentLevelIndex);
+
+	/// <summary>
+	/// Example: tutorial sizes 3 and 2, regular 5; index 6 returns the regular location.
+	/// </summary>
+	private LocationInfo LocationByIndex(int index)
+	{
+		int num = 0;
+		foreach (LocationInfo tutorialLocationInfo in _tutorialLocationInfos)
+		{
+			num += tutorialLocationInfo.Levels.Count;
+			if (index < num)
+			{
+				return tutorialLocationInfo;
+			}
+		}
+		foreach (LocationInfo locationInfo in _locationInfos)
+		{
+			num += locationInfo.Levels.Count;
+			if (index < num)
+			{
+				return locationInfo;
+			}
+		}
+		// Null when the index is beyond all levels.
+		return null;
+	}
+
+	/// <summary>
+	/// Tutorial locations are searched before regular ones; location is null when not found.
+	/// </summary>
+	public LevelInfo LevelInfoByName(string levelName, out LocationInfo location)
+	{
+		foreach (LocationInfo tutorialLocationInfo in _tutorialLocationInfos)
+		{
+			foreach (LevelInfo levelInfo in tutorialLocationInfo.Levels)
+			{
+				if (levelInfo.Name == levelName)
+				{
+					location = tutorialLocationInfo;
+					return levelInfo;
+				}
+			}
+		}
+		foreach (LocationInfo locationInfo in _locationInfos)
+		{
+			foreach (LevelInfo levelInfo2 in locationInfo.Levels)
+			{
+				if (levelInfo2.Name == levelName)
+				{
+					location = locationInfo;
+					return levelInfo2;
+				}
+			}
+		}
+		location = null;
+		return null;
+	}
+
+	/// <summary>
+	/// Returns a 1-based number, or -1 when not found.
+	/// </summary>
+	public int LevelNumber(LocationInfo location, LevelInfo level)
+	{
+		bool isFounded = false;
+		int num = LevelIndexInLocation(_tutorialLocationInfos, location, level, out isFounded);
+		if (isFounded)
+		{
+			return num + 1;
+		}
+		num = LevelIndexInLocation(_locationInfos, location, level, out isFounded);
+		if (isFounded)
+		{
+			// Only the first tutorial location's size is added, not all tutorial locations.
+			return num + _tutorialLocationInfos[0].Levels.Count + 1;
+		}
+		return -1;
+	}
+
+	private int LevelIndexInLocation(List<LocationInfo> infos, LocationInfo location, LevelInfo level, out bool isFounded)
+	{
+		int num = 0;
+		foreach (LocationInfo info in infos)
+		{
+			// A null location matches the level in any location.
+			if (info == location)
+			{
+				int num2 = info.Levels.IndexOf(level);
+				if (num2 >= 0)
+				{
+					isFounded = true;
+					return num + num2;
+				}
+			}
+			else if (location == null)
+			{
+				int num3 = info.Levels.IndexOf(level);
+				if (num3 >= 0)
+				{
+					isFounded = true;
+					return num + num3;
+				}
+			}
+			num += info.Levels.Count;
+		}
+		isFounded = false;
+		return -1;
+	}
+
+	/// <summary>
+	/// Negative or too-large indices return null.
+	/// </summary>
+	private LevelInfo LevelByIndex(int index)
+	{
+		if (index < 0)
+		{
+			return null;
+		}
+		int num = 0;
+		foreach (LocationInfo tutorialLocationInfo in _tutorialLocationInfos)
+		{
+			if (index < num + tutorialLocationInfo.Levels.Count)
+			{
+				// Example: sizes 3 and 4, index 5 gives the second location's level 2.
+				return tutorialLocationInfo.Levels[index - num];
+			}
+			num += tutorialLocationInfo.Levels.Count;
+		}
+		foreach (LocationInfo locationInfo in _locationInfos)
+		{
+			if (index < num + locationInfo.Levels.Count)
+			{
+				return locationInfo.Levels[index - num];
+			}
+			num += locationInfo.Levels.Count;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// True when the index falls within the combined tutorial levels.
+	/// </summary>
+	private bool IsTutorialIndex(int index)
+	{
+		int num = 0;
+		foreach (LocationInfo tutorialLocationInfo in _tutorialLocationInfos)
+		{
+			num += tutorialLocationInfo.Levels.Count;
+			if (index < num)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Marketing
+{
+    public class MarketingBuilder : MonoBehaviour
+    {
+        protected virtual void Awake()
+        {
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+namespace Marketing
+{
+    public class MarketingManager : SingletonMonoBehaviour<MarketingManager>
+    {
+        [SerializeField]
+        private MarketingSettingsElement _marketingSettingsElement;
+
+        [SerializeField]
+        private Transform _elementsRoot;
+        [SerializeField]
+        private UiElementsContainer _uiElementsContainer;
+
+        [SerializeField]
+        private MarketingMenuElement _marketingMenuElement;
+        /// <summary>
+        /// Exposed so other code can call SwitchVisibility or SwitchActivity on the menu button
+        /// directly.
+        /// </summary>
+        public MarketingMenuElement MarketingMenuElement => _marketingMenuElement;
+
+        public override void Initialize()
+        {
+            
+        }
+
+        public void AddElement(ElementBase element)
+        {
+
+        }
+
+        private void SwitchSettingsActivity(bool isActive)
+        {
+
+        }
+
+        /// <summary>
+        /// The close button on the settings overlay turns the settings off.
+        /// </summary>
+        private void MarketingSettingsElementOnOnClose()
+        {
+            SwitchSettingsActivity(false);
+        }
+
+        /// <summary>
+        /// A click on the menu button turns the settings on. Together with the handler above, the
+        /// two events toggle the same state from opposite sides.
+        /// </summary>
+        private void MarketingMenuElementOnOnClicked()
+        {
+            SwitchSettingsActivity(true);
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using Belnetor.AnalyticsFramework;
+using Belnetor.AnalyticsFramework.EventHandlers;
+using UnityEngine;
+
+public class MenuPanelPopupBase : PopupBase
+{
+    [SerializeField]
+    private MenuPanelButton[] _menuPanelButtons;
+
+    public override void Show()
+    {
+        AnalyticsBase.DataHandler.SendEvent(new MonetizationTypeOpenedEvent
+        {
+            MonetizationType = Type
+        });
+        // Create and Initialize run for every button before any handler is attached, and the first
+        // button starts selected.
+        if (_menuPanelButtons != null && _menuPanelButtons.Length > 0)
+        {
+            for (int index = 0; index < _menuPanelButtons.Length; ++index)
+                _menuPanelButtons[index].Create();
+            for (int index = 0; index < _menuPanelButtons.Length; ++index)
+                _menuPanelButtons[index].Initialize(null);
+            for (int index = 0; index < _menuPanelButtons.Length; ++index)
+            {
+                // Removing before adding keeps one subscription when Show is called again.
+                _menuPanelButtons[index].OnSelected -= PanelButtonOnOnSelected;
+                _menuPanelButtons[index].OnSelected += PanelButtonOnOnSelected;
+            }
+            _menuPanelButtons[0].SwitchSelectionActivity(true);
+        }
+        // Any game state change closes the popup; remove-then-add avoids duplicate handlers across
+        // repeated Show calls.
+        InstanceManager.SharedInstance.GameUiHandler.OnGameStateChanged -= InstanceOnOnGameStateChanged;
+        InstanceManager.SharedInstance.GameUiHandler.OnGameStateChanged += InstanceOnOnGameStateChanged;
+        // Hide handling runs before show handling so the popup starts from a hidden state.
+        HandleHide();
+        HandleShow();
+        this.RefreshUi();
+    }
+
+    public override void Hide(ScreenBaseHideInfo data = null)
+    {
+        AnalyticsBase.DataHandler.SendEvent(new MonetizationTypeClosedEvent
+        {
+            MonetizationType = Type
+        });
+        // Panels are cleared before the base hide so no selection survives a reopen.
+        HideAllPanels();
+        base.Hide(data);
+    }
+
+    private void HideAllPanels()
+    {
+        for (int index = 0; index < _menuPanelButtons.Length; ++index)
+            _menuPanelButtons[index].Hide();
+    }
+
+    private void PanelButtonOnOnSelected(MenuPanelButton panelButton)
+    {
+        MenuPanelButton[] menuPanelButtons = _menuPanelButtons;
+        // Exactly the button that raised the event stays selected.
+        for (int index = 0; index < menuPanelButtons.Length; ++index)
+            menuPanelButtons[index].SwitchSelectionActivity(Equals(panelButton, menuPanelButtons[index]));
+    }
+
+    private void InstanceOnOnGameStateChanged(GameState newState)
+    {
+        Hide();
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+
+/// <summary>
+/// Every member here is an empty no-op, and neither event is ever raised, so subscribers never
+/// receive any launch or runtime push.
+/// </summary>
+public class MockNotificationRegistrar : INotificationRegistrar
+{
+	// Events
+	public event Action<string, string> AppLaunchFromPushDetected;
+	public event Action<string, string> RuntimePushDetected;
+
+	// Methods
+	public void Initialize()
+	{
+	}
+
+	public void Dispose()
+	{
+	}
+
+	public void CheckAppLaunchFromPush()
+	{
+	}
+
+	public void RegisterNotification(NotificationInfo info, NotificationTimeInfo timeInfo)
+	{
+	}
+
+	public void ResetCategory(string categoryId)
+	{
+	}
+
+	public void OnApplicationFocused(bool focus)
+	{
+	}
+}

@@ -1,0 +1,16 @@
+using System.Runtime.InteropServices;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Base for monetization screens with a shared close button.
+/// </summary>
+public class MonetizationBaseScreen : ScreenBase
+{
+    [SerializeField]
+    private Button closeButton;
+
+    public override void Show() { }
+    public override void Hide([Optional] ScreenBaseHideInfo data) { }
+    protected void OnCloseButtonClicked() { }
+}

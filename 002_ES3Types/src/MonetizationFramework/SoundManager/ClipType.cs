@@ -1,0 +1,8 @@
+namespace MonetizationFramework.SoundManager
+{
+	public enum ClipType
+	{
+		AudioTrack,
+		Sfx
+	}
+}

@@ -1,0 +1,177 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+/// <summary>
+/// Base for physics-driven movers; subclasses supply the Rigidbody and root transform, and nothing
+/// moves until SetActive(true).
+/// </summary>
+public abstract class MoveControllerBase : MonoBehaviour, IFullInititable
+{
+    [SerializeField] protected bool _isStartStopped = false;
+
+    [SerializeField] protected float _rotationSpeed = 5;
+    [SerializeField] protected float _movingSpeed = 5;
+    [SerializeField] private VectorAxis _forwardAxis = VectorAxis.Right;
+
+    protected bool _isActive = false;
+    
+    public bool CanStopped { get; set; } = true;
+    public MoveTargetInfo Target { get; set; } = null;
+
+    protected abstract Rigidbody RigidBody { get; }
+    protected abstract Transform RootTransform { get; }
+    protected virtual float MovingSpeed => _movingSpeed;
+    /// <summary>
+    /// Two physics steps of travel, e.g. speed 5 at 0.02 s gives 0.2 units of tolerance around the
+    /// target.
+    /// </summary>
+    protected virtual float MinDistanceToTarget => MovingSpeed * Time.fixedDeltaTime * 2;
+
+    public float StartMovingSpeed { get; set; }
+
+    public float StartRotationSpeed { get; set; }
+    
+
+    /// <summary>
+    /// Runs only while active: steers by target, then snaps the heading to ±90° on Y and forces a
+    /// constant downward velocity.
+    /// </summary>
+    protected virtual void FixedUpdate()
+    {
+        if(!_isActive)
+            return;
+
+        if (Target != null)
+        {
+            MovingTowardsTarget();
+        }
+        else
+        {
+            MoveNoTarget();
+        }
+
+        // Direction stays 0 for any other axis value, which faces the body along world +Z.
+        float direction = 0f;
+        
+        if (_forwardAxis == VectorAxis.Forward || _forwardAxis == VectorAxis.Right)
+        {
+            direction = 1f;
+        }
+        else if (_forwardAxis == VectorAxis.NegativeForward || _forwardAxis == VectorAxis.NegativeRight)
+        {
+            direction = -1f;
+        }
+        
+        RigidBody.MoveRotation(Quaternion.Euler(0, 90f * direction, 0f));
+        
+        Vector3 velocity = RigidBody.velocity;
+        // Overwrites vertical velocity every step so the body is pressed down at a fixed -10
+        // rather than accelerating under gravity.
+        velocity.y = -10f;
+        RigidBody.velocity = velocity;
+    }
+
+    public virtual void Initialize()
+    {
+        StartMovingSpeed = _movingSpeed;
+        StartRotationSpeed = _rotationSpeed;
+    }
+
+    public virtual void Dispose()
+    {
+        _isActive = false;
+    }
+
+    public virtual void SetActive(bool isActive)
+    {
+        _isActive = isActive;
+    }
+
+    /// <summary>
+    /// Branch order matters: the X comparison wins first, and Z is checked only when X positions
+    /// are exactly equal.
+    /// </summary>
+    protected virtual void MovingTowardsTarget()
+    {
+        if (RigidBody.position.x > Target.Point.x)
+        {
+            _movingSpeed = StartMovingSpeed;
+        }
+        else if (RigidBody.position.x < Target.Point.x)
+        {
+            Stop();
+        }
+        else if (RigidBody.position.z - Target.Point.z > MinDistanceToTarget)
+        {
+            _movingSpeed = StartMovingSpeed;
+        }
+        else if ((Target.Stopped && RigidBody.position.z - Target.Point.z < -MinDistanceToTarget) ||
+                 (!Target.Stopped && RigidBody.position.z - Target.Point.z < MinDistanceToTarget))
+        {
+            Stop();
+        }
+        else
+        {
+            RotationController.LookAt(RootTransform, Target.Point, _rotationSpeed * Time.fixedDeltaTime);
+            
+            ContinueMovingTowardsTarget();
+        }
+    }
+
+    protected virtual void ContinueMovingTowardsTarget()
+    {
+        if (Target.Stopped)
+        {
+            _movingSpeed = StartMovingSpeed;
+        }
+        else
+        {
+            Stop();
+        }
+    }
+
+    /// <summary>
+    /// Zeroes speed and also clears the Rigidbody velocity so the body halts on this step instead
+    /// of coasting.
+    /// </summary>
+    protected virtual void Stop()
+    {
+        _movingSpeed = 0;
+        
+        if (RigidBody.velocity != Vector3.zero)
+        {
+            RigidBody.velocity = Vector3.zero;
+        }
+    }
+
+    /// <summary>
+    /// Swaps the axis between its Forward and Right variants whenever it differs from the
+    /// normalised axis, keeping the sign.
+    /// </summary>
+    protected virtual void MoveNoTarget()
+    {
+        VectorAxis vectorAxis = _forwardAxis == VectorAxis.Forward || _forwardAxis == VectorAxis.NegativeForward
+            ? VectorAxis.Forward
+            : VectorAxis.Right;
+        
+        if (_forwardAxis != vectorAxis)
+        {
+            if (_forwardAxis == VectorAxis.Right)
+            {
+                _forwardAxis = VectorAxis.Forward;
+            }
+            else if (_forwardAxis == VectorAxis.Forward)
+            {
+                _forwardAxis = VectorAxis.Right;
+            }
+            else if (_forwardAxis == VectorAxis.NegativeRight)
+            {
+                _forwardAxis = VectorAxis.NegativeForward;
+            }
+            else if (_forwardAxis == VectorAxis.NegativeForward)
+            {
+                _forwardAxis = VectorAxis.NegativeRight;
+            }
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using DG.Tweening;
+using UnityEngine;
+
+/// <summary>
+/// Shows a milestone as completed or not through one GameObjectsSwitcher; subclasses override
+/// GetReward to grant the reward.
+/// </summary>
+public class ProgressRewardElementBase : MonoBehaviour {
+  [SerializeField]
+  private GameObjectsSwitcher completeSwitcher;
+
+  /// <summary>
+  /// Completion is always shown before any reward is granted, so GetReward sees the element already
+  /// completed.
+  /// </summary>
+  public void Complete(bool shouldGetReward = false) {
+    SwitchCompletion(true);
+
+    if (shouldGetReward) {
+      this.GetReward();
+    }
+  }
+
+  public void UnComplete() {
+    SwitchCompletion(false);
+  }
+
+  /// <summary>
+  /// Does nothing here; a subclass that grants nothing can skip overriding it.
+  /// </summary>
+  public virtual void GetReward() {
+  }
+
+  private void SwitchCompletion(bool isCompleted) {
+    this.completeSwitcher.Switch(isCompleted);
+  }
+
+  [ContextMenu("Completed")]
+  private void SetCompleted() {
+    SwitchCompletion(true);
+  }
+  
+  [ContextMenu("Uncompleted")]
+  private void SetUncompleted() {
+    SwitchCompletion(false);
+  }
+  
+  /// <summary>
+  /// Same as Uncompleted: it only clears the completed look.
+  /// </summary>
+  [ContextMenu("Reset")]
+  private void ResetCompleted() {
+    SwitchCompletion(false);
+  }
+}

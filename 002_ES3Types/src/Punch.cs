@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Punch keeps everything from WeaponBase and adds no members.
+/// </summary>
+public class Punch : WeaponBase
+{
+}

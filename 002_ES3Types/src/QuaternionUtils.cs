@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public static class QuaternionUtils
+{
+	/// <summary>
+	/// Quaternion is a value type, so the source is never modified and callers must use the
+	/// returned copy.
+	/// </summary>
+	public static Quaternion SetX(this Quaternion source, float value)
+	{
+		return default(Quaternion);
+	}
+
+	public static Quaternion SetY(this Quaternion source, float value)
+	{
+		return default(Quaternion);
+	}
+
+	public static Quaternion SetZ(this Quaternion source, float value)
+	{
+		return default(Quaternion);
+	}
+
+	/// <summary>
+	/// Setting a single component directly can leave the quaternion non-unit.
+	/// </summary>
+	public static Quaternion SetW(this Quaternion source, float value)
+	{
+		return default(Quaternion);
+	}
+}

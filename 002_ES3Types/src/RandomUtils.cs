@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public static class RandomUtils
+{
+	/// <summary>
+	/// Static helper with no seed parameter, so any seeding happens outside this call.
+	/// </summary>
+	public static bool RandomBool()
+	{
+		bool result = false;
+		return result;
+	}
+}

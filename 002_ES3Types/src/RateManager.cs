@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class RateManager : SingletonMonoBehaviour<RateManager>
+{
+    [SerializeField] private RateSettings _rateSettings;
+
+    public RateSettings RateSettings => _rateSettings;
+    
+    [SerializeField] private int _hoursBetweenShows;
+    [SerializeField] private int _minutesIngameBeforeFirstShow;
+    
+    /// <summary>
+    /// Default DateTime.MinValue makes the cooldown part pass before the first show.
+    /// </summary>
+    public System.DateTime LastShowedRateDate { get; set; }
+    public int ShowsCount { get; set; }
+    public bool CanShow
+    {
+        get
+        {
+            // Needs both a cooldown since the last show and enough time since startup; e.g. 5
+            // minutes requires Time.time above 300 seconds.
+            return (System.DateTime.Now - LastShowedRateDate).TotalHours > _hoursBetweenShows
+                   && Time.time > _minutesIngameBeforeFirstShow * 60;
+        }
+    }
+
+    public bool IsGameRated { get; set; }
+    
+    public void TryShowRatePopup()
+    {
+    }
+
+    public void TryRateApp(bool force = false)
+    {
+    }
+
+    public void InvokeRateEvent(int mark, string showReason = "")
+    {
+        
+    }
+}

@@ -1,0 +1,134 @@
+using DG.Tweening;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Popup that builds a row of star buttons once, tracks the tapped rating and stores a persistent
+/// rated flag.
+/// </summary>
+public class RatePopup : PopupBase
+{
+	[SerializeField]
+	private Button _rateButton;
+
+	[SerializeField]
+	private Button _notRateButton;
+
+	[SerializeField]
+	private RateStarUiElement _starPrefab;
+
+	[SerializeField]
+	private Transform _starRoot;
+
+	[SerializeField]
+	private int _starsCount;
+
+	[SerializeField]
+	private int _minStarsCountToCompleteRate;
+
+	[SerializeField]
+	private GameObjectsSwitcher _rateSwitcher;
+
+	[SerializeField]
+	private CanvasGroup _notRatedCanvasGroup;
+
+	[SerializeField]
+	private float _timeToShowNotRated;
+
+	private bool _isRated;
+
+	private int _currentRate;
+
+	private Tweener _showNotRatedTweener;
+
+	private List<RateStarUiElement> _starUiElements;
+
+	/// <summary>
+	/// Persisted as an int in PlayerPrefs, 1 for rated and 0 otherwise; a missing key reads as not
+	/// rated.
+	/// </summary>
+	private bool IsRated
+	{
+		get
+		{
+			return PlayerPrefs.GetInt("IsRatePopupRated", 0) == 1;
+		}
+		set
+		{
+			PlayerPrefs.SetInt("IsRatePopupRated", value ? 1 : 0);
+		}
+	}
+
+	private void Awake()
+	{
+	}
+
+	public override void Show()
+	{
+		// Stars are created on the first Show only, so later shows reuse them and their click
+		// handlers are not added twice.
+		if (_starUiElements == null)
+		{
+			_starUiElements = new List<RateStarUiElement>();
+			for (int num = 0; num < _starsCount; num++)
+			{
+				RateStarUiElement item = Instantiate(_starPrefab, _starRoot);
+				_starUiElements.Add(item);
+				_starUiElements[_starUiElements.Count - 1].OnStarClicked += StarUiElementOnOnStarClicked;
+			}
+		}
+		RefreshRateElements();
+	}
+
+	public override void Hide([Optional] ScreenBaseHideInfo data)
+	{
+		base.Hide(data);
+	}
+
+	protected override void CloseButtonClicked()
+	{
+		base.CloseButtonClicked();
+	}
+
+	private void RefreshRateElements()
+	{
+		// Index is 1-based so star n lights when n is at most the rating; with rating 3 of 5,
+		// stars 1 to 3 are lit.
+		for (int num2 = 1; num2 <= _starUiElements.Count; num2++)
+		{
+			_starUiElements[num2 - 1].Refresh(num2 <= _currentRate);
+		}
+		// Stays non-interactable until a star is picked, since the rating starts at zero.
+		_notRateButton.interactable = _currentRate > 0;
+	}
+
+	private void RateClicked()
+	{
+		// The rating must be set before the reward check runs, because the check reads it.
+		GoogleReviewCheck.GoogleReviewStars = _currentRate;
+		GoogleReviewCheck.CheckAndAddToRewardGoogle();
+		IsRated = true;
+		Hide();
+	}
+
+	private void NotRateClicked()
+	{
+	}
+
+	private void StarUiElementOnOnStarClicked(RateStarUiElement star)
+	{
+		// Rating is the 1-based position of the tapped star in the list; a star not in the list
+		// leaves the rating unchanged.
+		for (int num2 = 0; num2 < _starUiElements.Count; num2++)
+		{
+			if (_starUiElements[num2] == star)
+			{
+				_currentRate = num2 + 1;
+				break;
+			}
+		}
+		RefreshRateElements();
+	}
+}

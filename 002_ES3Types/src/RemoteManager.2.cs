@@ -1,0 +1,8 @@
+using MonetizationFramework.Localization;
+using UnityEngine;
+/// <summary>
+/// Singleton component; one instance through SingletonMonoBehaviour.
+/// </summary>
+public class RemoteManager : SingletonMonoBehaviour<RemoteManager>
+{
+}

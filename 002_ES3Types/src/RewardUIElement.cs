@@ -1,0 +1,23 @@
+using Belnetor.ResourcesFramework;
+
+using UnityEngine;
+using UnityEngine.UI;
+
+public class RewardUIElement : MonoBehaviour
+{
+    [SerializeField]
+    private Text rewardText;
+    [SerializeField]
+    private Image rewardImage;
+    [SerializeField]
+    private RewardUiSettings uiSettings;
+
+    /// <summary>
+    /// Exposes the image transform for animations.
+    /// </summary>
+    public UnityEngine.Transform ImageTransform { get; }
+
+    public void Initialize(RewardSO info)
+	{
+	}
+}

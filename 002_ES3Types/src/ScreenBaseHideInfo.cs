@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Options passed when hiding a screen.
+/// </summary>
+public class ScreenBaseHideInfo {
+    public bool IsCreationHide;
+    public bool ShouldHideWithAnimation;
+    public bool ShouldUnBlockUiOnHide;
+}

@@ -1,0 +1,363 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Source;
+using Source.General.Scripts;
+using UnityEngine;
+
+public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
+{
+    [SerializeField]
+    private ScreenBase universalScreenPrefab;
+
+    [SerializeField]
+    private PopupBase uiBlockerPrefab;
+
+    [SerializeField] [ResourceLink(typeof(UniversalScreen))]
+    private List<AssetLink> screensAssets;
+
+    [SerializeField] [ResourceLink(typeof(ScreenBase))]
+    private List<AssetLink> screensAssetsWithUniversalScreen;
+
+    [SerializeField] private Transform screensTransform;
+    [SerializeField] private Camera     guiCamera;
+    [SerializeField] private Canvas     mainCanvas;
+    [SerializeField] private CanvasGroup mainCanvasGroup;
+
+    private List<ScreenBase>       existedScreens;
+    private List<PopupBase>        showedPopups;
+    private List<string>           screensNamesWithUniversalScreen;
+    private ScreenBase             universalScreen;
+    private ScreenBase             currentScreen;
+    private PopupBase              uiBlocker;
+
+    public Camera GuiCamera
+    {
+        get => guiCamera;
+    }
+
+    public Canvas MainCanvas
+    {
+        get => mainCanvas;
+    }
+
+    public CanvasGroup MainCanvasGroup
+    {
+        get => mainCanvasGroup;
+    }
+
+    private void Awake()
+    {
+        existedScreens = new List<ScreenBase>();
+        showedPopups = new List<PopupBase>();
+        screensNamesWithUniversalScreen = screensAssetsWithUniversalScreen.ConvertAll(item => item.AssetName);
+
+        if (screensTransform == null)
+        {
+            screensTransform = transform;
+        }
+    }
+
+    public T GetScreen<T>() where T : ScreenBase
+    {
+        return existedScreens.Find(x => x is T) as T;
+    }
+
+    public T ShowScreen<T>(T screen, ScreenBaseShowInfo data = null) where T : ScreenBase
+    {
+        currentScreen = screen;
+        screen.Show(data);
+
+        return screen;
+    }
+
+    public T ShowScreen<T>(ScreenBaseShowInfo data = null) where T : ScreenBase
+    {
+        var screen = existedScreens.Find(item => item is T);
+        if (screen == null)
+        {
+            return null;
+        }
+        
+        return ShowScreen(screen as T, data);
+    }
+
+    public void HideScreen<T>(ScreenBaseHideInfo data = null) where T : ScreenBase
+    {
+        var screen = existedScreens.Find(s => s is T);
+        screen.Hide(data);
+    }
+
+    /// <summary>
+    /// Only searches popups already on screen, so this re-shows an open popup; when none of type T
+    /// is open, popup is null and Show throws.
+    /// </summary>
+    public T ShowPopup<T>(ScreenBaseShowInfo data = null) where T : PopupBase
+    {
+        T popup = null;
+        foreach (var existedPopup in showedPopups)
+        {
+            if (existedPopup is T concreteExistedPopup)
+            {
+                popup = concreteExistedPopup;
+                break;
+            }
+        }
+
+        ShowPopup(popup, data);
+        return popup;
+    }
+
+    public void ShowPopup(PopupBase popup, ScreenBaseShowInfo data = null)
+    {
+        popup.Show(data);
+    }
+
+    /// <summary>
+    /// Looks the popup up in existedScreens; a T that is not a PopupBase turns into null and is
+    /// ignored.
+    /// </summary>
+    public void HidePopup<T>() where T : ScreenBase
+    {
+        HidePopup(GetScreen<T>() as PopupBase);
+    }
+
+    public void HidePopup(PopupBase popup, ScreenBaseHideInfo data = null)
+    {
+        popup?.Hide(data);
+    }
+
+    public void HideCurrentScreen(Action callback = null, ScreenBaseHideInfo data = null)
+    {
+        // The callback only runs when no popup was open.
+        if (showedPopups.Count == 0)
+        {
+            callback?.Invoke();
+        }
+        else
+        {
+            // Hiding each popup lets FinishScreenHide remove it from showedPopups while this loop
+            // runs, so the index shifts and some popups may be skipped.
+            for (int i = 0; i < showedPopups.Count; i++)
+            {
+                HidePopup(showedPopups[i], data);
+            }
+        }
+
+        currentScreen.Hide(data);
+    }
+
+    public T GetUniversalScreen<T>() where T : ScreenBase
+    {
+        return universalScreen as T;
+    }
+
+    public T GetCurrentScreen<T>() where T : ScreenBase
+    {
+        return currentScreen as T;
+    }
+
+    /// <summary>
+    /// Moving the blocker last puts it over every sibling and stops input to them; UnBlockUi sends
+    /// it back behind them instead of hiding it.
+    /// </summary>
+    public void BlockUi()
+    {
+        uiBlocker.transform.localScale = Vector3.one;
+        uiBlocker.transform.SetAsLastSibling();
+    }
+
+    public void UnBlockUi()
+    {
+        uiBlocker.transform.SetAsFirstSibling();
+    }
+
+    public void LoadAllScreensAsync()
+    {
+        StartCoroutine(LoadAllScreensAsyncCoroutine());
+    }
+
+    private IEnumerator LoadAllScreensAsyncCoroutine()
+    {
+        bool canMoveNext = false;
+
+        AssetUtils.LoadAsync(universalScreenPrefab, (loadedAsset) =>
+        {
+            universalScreen = InitializeScreen(loadedAsset as ScreenBase);
+            canMoveNext = true;
+        }, () =>
+        {
+            canMoveNext = true;
+        });
+
+        // LoadAsync reports through callbacks; the coroutine polls this flag so each asset is
+        // finished, or has failed, before the next load starts.
+        yield return new WaitWhile(() => !canMoveNext);
+
+        canMoveNext = false;
+
+        // The blocker has to exist before any screen shows, since FinishShowScreen and
+        // RefreshSiblingIndexes touch it unguarded.
+        AssetUtils.LoadAsync(uiBlockerPrefab, (loadedAsset) =>
+        {
+            uiBlocker = InitializeScreen(loadedAsset as PopupBase) as PopupBase;
+            canMoveNext = true;
+        }, () =>
+        {
+            canMoveNext = true;
+        });
+
+        yield return new WaitWhile(() => !canMoveNext);
+
+        foreach (var screenLink in screensAssets)
+        {
+            canMoveNext = false;
+
+            // The success callback leaves the flag unset; the load only moves on once the last
+            // callback, CanMoveNext, runs.
+            AssetUtils.LoadAsync(screenLink, (loadedAsset) =>
+            {
+                var screen = InitializeScreen(loadedAsset as ScreenBase);
+            }, () =>
+            {
+                Debug.Log("Can not load " + screenLink.AssetName);
+                CanMoveNext();
+            }, CanMoveNext);
+
+            void CanMoveNext()
+            {
+                canMoveNext = true;
+            }
+
+            yield return new WaitWhile(() => !canMoveNext);
+        }
+    }
+
+    private ScreenBase InitializeScreen(ScreenBase screenPrefab)
+    {
+        // Popups are parented to this object and full screens to screensTransform, so popup
+        // sibling order sits apart from the screen hierarchy.
+        var screen = Instantiate(screenPrefab,
+            screenPrefab is PopupBase ? transform : screensTransform);
+        // Each instance starts hidden and registered; it becomes visible only through Show, which
+        // calls FinishShowScreen.
+        screen.StopCoroutines();
+        screen.Hide();
+        ((RectTransform) screen.transform).SetSizeToParent();
+
+        screen.SetLinksToAllGetComponentLinks(true);
+
+        existedScreens.Add(screen);
+
+        screen.OnHideAnimStarted += FinishScreenHide;
+        screen.OnShowStarted += FinishShowScreen;
+
+        return screen;
+    }
+
+    /// <summary>
+    /// A popup is destroyed as soon as its hide animation starts. A full screen being swapped for
+    /// another screen in the universal list is left alone. Any other hidden screen makes the
+    /// universal screen appear in its place.
+    /// </summary>
+    private void FinishScreenHide(ScreenBase screen, ScreenBaseHideInfo data)
+    {
+        if (screen is PopupBase popup)
+        {
+            // Popups are one-shot: unhooked, unregistered and destroyed here, so later lookups by
+            // type will not find this instance.
+            showedPopups.Remove(popup);
+
+            screen.OnHideAnimStarted -= FinishScreenHide;
+            screen.OnShowStarted -= FinishShowScreen;
+            existedScreens.Remove(screen);
+            Destroy(screen.gameObject);
+        }
+        else if (screensNamesWithUniversalScreen.Contains(screen.name)
+                 && screensNamesWithUniversalScreen.Contains(data?.NewPreferableScreen
+                     ?.GetType().GetConvertedName() ?? ""))
+        {
+            
+        }
+        else
+        {
+            // Skipping this when the universal screen is already current stops it from being shown
+            // again on top of itself.
+            if (!(currentScreen is UniversalScreen))
+            {
+                universalScreen.Show();
+                currentScreen = universalScreen;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A newly shown full screen hides the previous one and passes itself as NewPreferableScreen,
+    /// which FinishScreenHide reads when choosing what to show next.
+    /// </summary>
+    private void FinishShowScreen(ScreenBase screen, ScreenBaseShowInfo data)
+    {
+        if (screen is PopupBase popup)
+        {
+            showedPopups.Add(popup);
+        }
+        else if (screen.name != currentScreen.name)
+        {
+            currentScreen.Hide(new UniversalScreenHideInfo
+            {
+                AnimationType = UniversalScreenHideType.DEFAULT,
+                NewPreferableScreen = screen
+            });
+            currentScreen = screen;
+        }
+
+        RefreshSiblingIndexes();
+    }
+
+    /// <summary>
+    /// The blocker goes to the end first, then each open popup after it in show order, so popups
+    /// stay above the blocker and the latest popup ends up on top.
+    /// </summary>
+    private void RefreshSiblingIndexes()
+    {
+        uiBlocker.transform.SetAsLastSibling();
+        if (showedPopups.Count > 0)
+        {
+            for (int i = 0; i < showedPopups.Count; i++)
+            {
+                showedPopups[i].transform.SetAsLastSibling();
+            }
+        }
+    }
+
+    private ScreenBaseHideInfo GetDefaultHideInfo()
+    {
+        return new ScreenBaseHideInfo();
+    }
+
+    private ScreenBaseHideInfo TrySetDefaultHideInfo(ScreenBaseHideInfo hideInfo)
+    {
+        if (hideInfo == null)
+        {
+            hideInfo = GetDefaultHideInfo();
+        }
+
+        return hideInfo;
+    }
+
+    private ScreenBaseShowInfo GetDefaultShowInfo()
+    {
+        var hideInfo = new ScreenBaseShowInfo();
+        return hideInfo;
+    }
+
+    private ScreenBaseShowInfo TrySetDefaultShowInfo(ScreenBaseShowInfo showInfo)
+    {
+        if (showInfo == null)
+        {
+            showInfo = GetDefaultShowInfo();
+        }
+
+        return showInfo;
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The self-referencing constraint lets each subclass get its own static instance.
+/// </summary>
+public class ScriptableSingleton<T> : ScriptableObject where T : ScriptableSingleton<T>
+{
+	public static T Instance
+	{
+		get
+		{
+			return null;
+		}
+	}
+
+	protected static string ScriptableName
+	{
+		get
+		{
+			return null;
+		}
+	}
+
+	private static T LoadScriptableObject()
+	{
+		return null;
+	}
+
+	/// <summary>
+	/// Lazy gives creation on first access and shares the result across threads.
+	/// </summary>
+	public static Lazy<T> instance;
+}

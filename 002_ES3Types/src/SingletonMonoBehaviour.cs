@@ -1,0 +1,43 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The constraints tie T to a component type that the base can create and initialize.
+/// </summary>
+public class SingletonMonoBehaviour<T> : MonoBehaviour, IInitable where T : MonoBehaviour, IInitable, new()
+{
+	public static T Instance
+	{
+		get
+		{
+			return null;
+		}
+	}
+
+	private static T CreateGameObject()
+	{
+		return null;
+	}
+
+	protected virtual void Start()
+	{
+	}
+
+	public virtual void Initialize()
+	{
+	}
+
+	public virtual void DummyCall()
+	{
+	}
+
+	/// <summary>
+	/// Relative to a Resources folder; the type name is expected under this prefix.
+	/// </summary>
+	private const string ResourcesPath = "Prefabs/";
+
+	/// <summary>
+	/// Readonly, so the lazy wrapper is set once for each T.
+	/// </summary>
+	private static readonly Lazy<T> instance;
+}

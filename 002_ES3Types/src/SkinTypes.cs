@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Shared name for the default skin.
+/// </summary>
+public class SkinTypes {
+	public const string Default = "Default";
+}

@@ -1,0 +1,79 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows _rootObject only after a press is held for _delayToShow and hides it on release.
+/// </summary>
+public class SwitchableByInputUiElement : MonoBehaviour, IScreenComponent
+{
+  [SerializeField]
+  private GameObject _rootObject;
+  [SerializeField]
+  private float _delayToShow;
+  [SerializeField]
+  private CommonInputReader _inputReader;
+  [SerializeField]
+  private bool _shouldShowOnDefault;
+
+  private CustomUpdate.Timer _delayTimer;
+  
+  public void Create()
+  {
+    
+  }
+
+  public void Initialize(ScreenBaseShowInfo info)
+  {
+    // Subscribed on every Initialize call; a repeat call adds the handlers again.
+    _inputReader.OnPointerDownEvent += InputReaderOnOnPointerDownEvent;
+    _inputReader.OnPointerUpEvent += InputReaderOnOnPointerUpEvent;
+    
+    SwitchActivity(_shouldShowOnDefault);
+  }
+
+  public virtual void Show()
+  {
+    _delayTimer = CustomUpdate.Instance.TimerPool.Take();
+    
+    // Show never turns the object on; when the delay ends it stops the timer and hides.
+    _delayTimer.Start(_delayToShow, null, StopAll);
+  }
+
+  public virtual void Hide()
+  {
+    StopAll();
+    
+    SwitchActivity(false);
+  }
+
+  private void SwitchActivity(bool isActive)
+  {
+    _rootObject.SetActive(isActive);
+  }
+
+  private void StopAll()
+  {
+    _delayTimer.Release();
+    SwitchActivity(false);
+  }
+
+  private void InputReaderOnOnPointerUpEvent()
+  {
+    _delayTimer.Release();
+    
+    SwitchActivity(false);
+  }
+
+  private void InputReaderOnOnPointerDownEvent(Vector2 vector2)
+  {
+    // The running timer is released before a new one is taken, so only one delay is pending per
+    // press.
+    _delayTimer.Release();
+    
+    _delayTimer = CustomUpdate.Instance.TimerPool.Take();
+    
+    _delayTimer.Start(_delayToShow, () =>
+    {
+      SwitchActivity(true);
+    });
+  }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Animation clips grouped by character team.
+/// </summary>
+[Serializable]
+public struct TeamAnimations {
+    public CharacterTeam Team;
+    public List<AnimationClip> AnimationClips;
+}

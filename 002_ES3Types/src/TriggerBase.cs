@@ -1,0 +1,146 @@
+using Obi;
+using UnityEngine;
+using UnityEngine.Events;
+
+/// <summary>
+/// Trigger zone that plays collision responses for any, player-team or alive characters, and can
+/// switch itself off after the first activation.
+/// </summary>
+public class TriggerBase : MonoBehaviour
+{
+	[SerializeField]
+	protected Collider _triggerCollider;
+
+	[SerializeField]
+	private bool _shouldDisableAfterTrigger;
+
+	[SerializeField]
+	private string[] _anyTriggerCollisionSounds;
+
+	[SerializeField]
+	private string[] _playerTriggerCollisionSounds;
+
+	[SerializeField]
+	private string[] _aliveTriggerCollisionSounds;
+
+	[SerializeField]
+	private MulticallInfo _triggerMulticallInfo;
+
+	protected virtual void Awake()
+	{
+		// The checks only matter when the trigger disables itself, because that path needs both
+		// the game controller and the collider.
+		if (this._shouldDisableAfterTrigger)
+		{
+			if (ZalrevexGameController.Instance == null)
+			{
+				Debug.LogError("TriggerBase ZalrevexGameController = null");
+				return;
+			}
+			if (this._triggerCollider == null)
+			{
+				Debug.LogError("TriggerBase _triggerCollider = null");
+				return;
+			}
+		}
+	}
+
+	protected virtual void Start()
+	{
+		// When a level is already loaded, a self-disabling trigger turns off right away; otherwise
+		// it waits for the checkpoint load.
+		if (this._shouldDisableAfterTrigger && ZalrevexGameController.IsLoad())
+		{
+			this.TryDisableTrigger();
+		}
+	}
+
+	protected virtual void OnDestroy()
+	{
+		if (ZalrevexGameController.Instance == null)
+		{
+			return;
+		}
+		if (ZalrevexGameController.Instance.Level == null)
+		{
+			return;
+		}
+		// Unsubscribe so a destroyed trigger is not called back when a checkpoint loads.
+		ZalrevexGameController.Instance.Level.OnCheckpointLoaded -= this.Dispose;
+	}
+
+	public virtual void AnyTrigger(CharacterBase character)
+	{
+		this.Collision(this._anyTriggerCollisionSounds);
+	}
+
+	public virtual void ExitTrigger(CharacterBase character)
+	{
+	}
+
+	public virtual void PlayerTeamTrigger(CharacterBase character)
+	{
+		this.Collision(this._playerTriggerCollisionSounds);
+	}
+
+	public virtual void AliveTrigger(CharacterBase character)
+	{
+		this.Collision(this._aliveTriggerCollisionSounds);
+	}
+
+	protected virtual void DisableObject()
+	{
+		// The collider is switched off before the callbacks run, so the trigger cannot fire again
+		// while they execute.
+		this._triggerCollider.enabled = false;
+		UnityEvent onDisableAction = this._triggerMulticallInfo.OnDisableAction;
+		if (onDisableAction != null)
+		{
+			onDisableAction.Invoke();
+		}
+		// The collider stays disabled even when the game object is kept active.
+		if (!this._triggerMulticallInfo.DisableObject)
+		{
+			return;
+		}
+		base.gameObject.SetActive(false);
+	}
+
+	protected virtual void TryDisableTrigger()
+	{
+		if (ZalrevexGameController.Instance.Level != null && ZalrevexGameController.Instance.Level.IsLoaded)
+		{
+			this.DisableObject();
+			return;
+		}
+		// Dispose is subscribed here and removes itself once it has run, so each subscription
+		// disables the trigger only once.
+		ZalrevexGameController.Instance.Level.OnCheckpointLoaded += this.Dispose;
+	}
+
+	protected virtual void Dispose()
+	{
+		this.DisableObject();
+		ZalrevexGameController.Instance.Level.OnCheckpointLoaded -= this.Dispose;
+	}
+
+	private void Collision(string[] sounds)
+	{
+		// Ignores contacts until the run time reaches the configured minimum.
+		if (this._triggerMulticallInfo.MinActivationTimePerSecond > TimeController.RunTime)
+		{
+			return;
+		}
+		this._triggerMulticallInfo.OnEnableAction.Invoke();
+		if (this._shouldDisableAfterTrigger)
+		{
+			this.DisableObject();
+		}
+		// Shuffle is skipped for an empty sound list.
+		if (sounds.Length == 0)
+		{
+			return;
+		}
+		sounds.Shuffle<string>();
+	}
+}

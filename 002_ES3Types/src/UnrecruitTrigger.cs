@@ -1,0 +1,18 @@
+using System.Linq;
+using Obi;
+using UnityEngine;
+
+public class UnrecruitTrigger : MonoBehaviour
+{
+	/// <summary>
+	/// Removes front recruitable characters when a tracked character's root transform leaves this
+	/// zone.
+	/// </summary>
+	private void OnTriggerExit(Collider other)
+	{
+		if (CharacterController.CharactersList.Any((CharacterBase x) => x.ObjectTransform == other.transform.root))
+		{
+			PlayerController.Instance.RecruitableCharacters.RemoveFrontCharacterExcept(this);
+		}
+	}
+}

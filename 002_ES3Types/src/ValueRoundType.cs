@@ -1,0 +1,6 @@
+/// <summary>
+/// Rounding modes: nearest, up or down.
+/// </summary>
+public enum ValueRoundType {
+	Round, RoundUp, RoundDown
+}

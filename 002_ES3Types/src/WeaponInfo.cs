@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Names the weapon prefab to use.
+/// </summary>
+[System.Serializable]
+public class WeaponInfo {
+	public WeaponBase WeaponPrefab;
+}
