@@ -1,0 +1,17 @@
+// Stand-in for the Il2CppDummyDll attributes left by an IL2CPP metadata dump: compile only.
+using System;
+
+namespace Il2CppDummyDll
+{
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    public class TokenAttribute : Attribute { public string Token; }
+
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    public class AddressAttribute : Attribute { public string RVA; public string Offset; public string VA; public string Slot; }
+
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    public class FieldOffsetAttribute : Attribute { public string Offset; }
+
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    public class AttributeAttribute : Attribute { public string Name; public string RVA; public string Offset; }
+}

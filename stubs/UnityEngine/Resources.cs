@@ -1,0 +1,263 @@
+// Stand-in for Resources, PlayerPrefs and JsonUtility. Resources reads the data files shipped with the
+// game (<Resources>/<path>.json, filled with JsonUtility's rules); art that is not here comes back as a
+// blank placeholder of the asked type. PlayerPrefs keeps its values in a file under persistentDataPath.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+
+namespace UnityEngine
+{
+    public class ResourceRequest : AsyncOperation
+    {
+        public Object asset { get; internal set; }
+    }
+
+    public static class Resources
+    {
+        private static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
+
+        /// <summary>The folder of shipped data files; by default "Resources" beside the program.</summary>
+        public static string RootPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+
+        static Resources() { EngineLoop.ResetHook += cache.Clear; }
+
+        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
+        public static Object Load(string path) => Load(path, typeof(Object));
+        public static Object Load(string path, Type type)
+        {
+            if (path == null) return null;
+            if (cache.TryGetValue((path, type), out Object cached) && cached) return cached;
+            string file = Path.Combine(RootPath, path + ".json");
+            string json = File.Exists(file) ? File.ReadAllText(file) : null;
+            Object asset = Create(path, type, json);
+            if (asset != null) cache[(path, type)] = asset;
+            return asset;
+        }
+
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
+        public static ResourceRequest LoadAsync(string path, Type type)
+        {
+            var request = new ResourceRequest { asset = Load(path, type) };
+            request.Finish();
+            return request;
+        }
+
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            string dir = Path.Combine(RootPath, path);
+            if (!Directory.Exists(dir)) return new T[0];
+            return Directory.GetFiles(dir, "*.json").OrderBy(f => f)
+                .Select(f => Load<T>(Path.Combine(path, Path.GetFileNameWithoutExtension(f)).Replace('\\', '/'))).Where(a => a != null).ToArray();
+        }
+
+        public static void UnloadAsset(Object asset)
+        {
+            foreach (var key in cache.Where(p => ReferenceEquals(p.Value, asset)).Select(p => p.Key).ToList()) cache.Remove(key);
+        }
+        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
+
+        private static Object Create(string path, Type type, string json)
+        {
+            string name = Path.GetFileName(path);
+            if (type == typeof(TextAsset))
+                return json == null ? null : new TextAsset(json) { name = name };
+            if (typeof(ScriptableObject).IsAssignableFrom(type))
+            {
+                if (type.IsAbstract) return null;
+                var so = ScriptableObject.CreateInstance(type);
+                so.name = name;
+                if (json != null) JsonUtility.FromJsonOverwrite(json, so);
+                return so;
+            }
+            if (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject) || type == typeof(Object))
+            {
+                if (type.IsAbstract && type != typeof(Object)) return null;
+                GameObject prefab = Placeholders.Prefab(name, type == typeof(GameObject) || type == typeof(Object) ? null : type);
+                Component c = type == typeof(GameObject) || type == typeof(Object) ? null : prefab.GetComponent(type);
+                if (json != null && c != null) JsonUtility.FromJsonOverwrite(json, c);
+                return c != null ? c : prefab;
+            }
+            if (type.IsAbstract) return null;
+            var blank = (Object)Activator.CreateInstance(type, true);
+            blank.name = name;
+            return blank;
+        }
+    }
+
+    /// <summary>Blank stand-ins for prefabs and art that are not here.</summary>
+    public static class Placeholders
+    {
+        /// <summary>A prefab template (outside the scene) holding a component of the type, whose serialized
+        /// references to engine objects point at blank objects of their declared types.</summary>
+        public static GameObject Prefab(string name, Type componentType)
+        {
+            var go = new GameObject(name, true);
+            if (componentType != null) Fill(go.AddComponent(componentType), 0);
+            return go;
+        }
+
+        internal static void Fill(object target, int depth)
+        {
+            foreach (FieldInfo f in Object.AllFields(target.GetType()))
+            {
+                if (!JsonUtility.IsSerialized(f) || f.DeclaringType.Assembly == typeof(Object).Assembly) continue;
+                if (f.GetValue(target) is Object existing && existing) continue;
+                object blank = Blank(f.FieldType, target as Component, f.Name, depth);
+                if (blank != null) f.SetValue(target, blank);
+            }
+        }
+
+        private static object Blank(Type type, Component owner, string name, int depth)
+        {
+            if (depth > 2 || type.IsAbstract && type != typeof(Component)) return null;
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                if (owner == null || type == typeof(Transform) && depth > 0) return null;
+                var child = new GameObject(name.TrimStart('_', 'm'), owner.gameObject.isTemplate);
+                child.transform.SetParentRaw(owner.transform);
+                if (type == typeof(GameObject)) return child;
+                if (type == typeof(Transform)) return child.transform;
+                if (type == typeof(Component)) return child.transform;
+                Component c = child.GetComponent(type) ?? child.AddComponent(type);
+                Fill(c, depth + 1);
+                return c;
+            }
+            if (typeof(ScriptableObject).IsAssignableFrom(type)) return ScriptableObject.CreateInstance(type);
+            if (typeof(Object).IsAssignableFrom(type)) return Activator.CreateInstance(type, true);
+            return null;
+        }
+    }
+
+    public static class PlayerPrefs
+    {
+        private static Dictionary<string, JsonNode> values;
+        private static string loadedFrom;
+        private static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+
+        private static Dictionary<string, JsonNode> Values
+        {
+            get
+            {
+                if (values == null || loadedFrom != FilePath)
+                {
+                    loadedFrom = FilePath;
+                    values = new Dictionary<string, JsonNode>();
+                    if (File.Exists(FilePath))
+                        foreach (var p in JsonNode.Parse(File.ReadAllText(FilePath)).AsObject()) values[p.Key] = p.Value?.DeepClone();
+                }
+                return values;
+            }
+        }
+
+        public static bool HasKey(string key) => Values.ContainsKey(key);
+        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
+        public static void DeleteAll() { Values.Clear(); Save(); }
+        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out JsonNode v) && v is JsonValue j && j.TryGetValue(out int i) ? i : defaultValue;
+        public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out JsonNode v) && v is JsonValue j && j.TryGetValue(out float f) ? f : defaultValue;
+        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out JsonNode v) && v is JsonValue j && j.TryGetValue(out string s) ? s : defaultValue;
+        public static void SetInt(string key, int value) { Values[key] = JsonValue.Create(value); Save(); }
+        public static void SetFloat(string key, float value) { Values[key] = JsonValue.Create(value); Save(); }
+        public static void SetString(string key, string value) { Values[key] = JsonValue.Create(value); Save(); }
+        public static void Save()
+        {
+            Directory.CreateDirectory(Application.persistentDataPath);
+            var obj = new JsonObject();
+            foreach (var p in Values) obj[p.Key] = p.Value?.DeepClone();
+            File.WriteAllText(FilePath, obj.ToJsonString());
+        }
+    }
+
+    /// <summary>Unity's JSON rules: public and [SerializeField] fields (no properties, no dictionaries),
+    /// [Serializable] classes and structs, arrays and lists, enums as numbers.</summary>
+    public static class JsonUtility
+    {
+        public static string ToJson(object obj) => ToJson(obj, false);
+        public static string ToJson(object obj, bool prettyPrint)
+        {
+            if (obj == null) return "";
+            return Write(obj, 0).ToJsonString(new JsonSerializerOptions { WriteIndented = prettyPrint });
+        }
+        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
+        public static object FromJson(string json, Type type)
+        {
+            if (string.IsNullOrEmpty(json)) return null;
+            if (typeof(Object).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + "'.");
+            object target = type.IsValueType ? Activator.CreateInstance(type) : Activator.CreateInstance(type, true);
+            return ReadInto(JsonNode.Parse(json), target);
+        }
+        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        {
+            if (!string.IsNullOrEmpty(json)) ReadInto(JsonNode.Parse(json), objectToOverwrite);
+        }
+
+        internal static bool IsSerialized(FieldInfo f) =>
+            !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && !f.Name.Contains("k__BackingField") &&
+            (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !typeof(Delegate).IsAssignableFrom(f.FieldType);
+
+        private static IEnumerable<FieldInfo> Fields(Type t) => Object.AllFields(t).Where(f => IsSerialized(f) && f.DeclaringType.Assembly != typeof(Object).Assembly || t.Assembly == typeof(Object).Assembly && IsSerialized(f));
+
+        private static JsonNode Write(object value, int depth)
+        {
+            if (value == null || depth > 10) return null;
+            Type t = value.GetType();
+            if (value is string s) return JsonValue.Create(s);
+            if (value is bool b) return JsonValue.Create(b);
+            if (t.IsEnum) return JsonValue.Create(Convert.ToInt64(value));
+            if (t.IsPrimitive || value is decimal) return JsonValue.Create(Convert.ToDouble(value));
+            if (value is Object o) return new JsonObject { ["instanceID"] = o.GetInstanceID() };
+            if (value is IList list)
+            {
+                var arr = new JsonArray();
+                foreach (object item in list) arr.Add(Write(item, depth + 1));
+                return arr;
+            }
+            var obj = new JsonObject();
+            foreach (FieldInfo f in Fields(t)) obj[f.Name] = Write(f.GetValue(value), depth + 1);
+            return obj;
+        }
+
+        private static object ReadInto(JsonNode node, object target)
+        {
+            if (node is not JsonObject obj) return target;
+            foreach (FieldInfo f in Fields(target.GetType()))
+            {
+                if (!obj.TryGetPropertyValue(f.Name, out JsonNode v)) continue;
+                if (typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+                f.SetValue(target, Read(v, f.FieldType, f.GetValue(target)));
+            }
+            return target;
+        }
+
+        private static object Read(JsonNode v, Type type, object existing)
+        {
+            if (v == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
+            if (type == typeof(string)) return v.GetValueKind() == JsonValueKind.String ? v.GetValue<string>() : v.ToJsonString();
+            if (type == typeof(bool)) return v.GetValueKind() == JsonValueKind.True || v.GetValueKind() == JsonValueKind.Number && v.GetValue<double>() != 0;
+            if (type.IsEnum) return v.GetValueKind() == JsonValueKind.String ? Enum.Parse(type, v.GetValue<string>()) : Enum.ToObject(type, (long)v.GetValue<double>());
+            if (type.IsPrimitive || type == typeof(decimal)) return Convert.ChangeType(v.GetValue<double>(), type);
+            if (type.IsArray)
+            {
+                Type e = type.GetElementType();
+                var items = v.AsArray().Select(i => Read(i, e, null)).ToList();
+                Array arr = Array.CreateInstance(e, items.Count);
+                for (int i = 0; i < items.Count; i++) arr.SetValue(items[i], i);
+                return arr;
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                Type e = type.GetGenericArguments()[0];
+                var list = (IList)Activator.CreateInstance(type);
+                foreach (JsonNode i in v.AsArray()) list.Add(Read(i, e, null));
+                return list;
+            }
+            if (typeof(Object).IsAssignableFrom(type)) return existing;
+            object target = existing ?? (type.IsValueType ? Activator.CreateInstance(type) : Activator.CreateInstance(type, true));
+            return ReadInto(v, target);
+        }
+    }
+}
