@@ -195,6 +195,7 @@ namespace UnityEngine
 
         private Component AddComponentInternal(Type type, bool notify)
         {
+            if (type == typeof(RectTransform) && components.Count > 0) return RectTransform.Replace(this);
             var c = (Component)Activator.CreateInstance(type, true);
             c.Attach(this);
             components.Add(c);
@@ -292,6 +293,7 @@ namespace UnityEngine
         private GameObject CopyStructure(Dictionary<object, object> map, bool template)
         {
             var copy = new GameObject(name, template) { tag = tag, layer = layer, activeSelfValue = activeSelfValue };
+            if (transform is RectTransform rect) rect.CopyRectTo(copy);
             map[this] = copy;
             map[transform] = copy.transform;
             transform.CopyLocalTo(copy.transform);
