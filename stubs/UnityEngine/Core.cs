@@ -150,7 +150,7 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
     }
-    public class Mesh : Object { }
+    public partial class Mesh : Object { }
     public class TextAsset : Object
     {
         public TextAsset(string text) { this.text = text; }

@@ -269,7 +269,7 @@ namespace UnityEngine
             if (isDestroyed) return;
             if (InScene && activeInHierarchy) DeactivateTree();
             foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
-            foreach (Component c in components.ToArray()) c.DestroyNow();
+            foreach (Component c in components.ToArray()) if (c is Transform) c.isDestroyed = true; else c.DestroyNow();
             transform.SetParent(null, true);
             base.DestroyNow();
             EngineLoop.Unregister(this);
