@@ -75,9 +75,9 @@ public class AdvertisementManager : SingletonMonoBehaviour<AdvertisementManager>
         interstitialLoadTimer = new UnscaledTimer(timeBetweenAds - startAdLockDuration, TryLoadInterstitial);
         rewardedVideoLoadTimer = new UnscaledTimer(timeBetweenAds - startAdLockDuration, TryLoadVideo);
 
-        CustomUpdateController.AddUpdatable(adLockerTimer);
-        CustomUpdateController.AddUpdatable(interstitialLoadTimer);
-        CustomUpdateController.AddUpdatable(rewardedVideoLoadTimer);
+        adLockerTimer.Start();
+        interstitialLoadTimer.Start();
+        rewardedVideoLoadTimer.Start();
     }
 
     public virtual void ShowVideo(Action<bool> showCallback = null,

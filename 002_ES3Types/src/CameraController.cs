@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using DG.Tweening;
 using DG.Tweening.Core;
 using Il2CppDummyDll;
+using FieldOffsetAttribute = Il2CppDummyDll.FieldOffsetAttribute;
 using UnityEngine;
 
 /// <summary>

@@ -2,6 +2,6 @@ using UnityEngine;
 /// <summary>
 /// Singleton component; one instance through SingletonMonoBehaviour.
 /// </summary>
-public class CustomUpdater : SingletonMonoBehaviour<CustomUpdater>
+public partial class CustomUpdater : SingletonMonoBehaviour<CustomUpdater>
 {
 }

@@ -3,13 +3,15 @@ using System.Linq;
 using System.Collections;
 using UnityEngine;
 
-public class CustomUpdater : SingletonMonoBehaviour<CustomUpdater>
+public partial class CustomUpdater : SingletonMonoBehaviour<CustomUpdater>
 {
 
     private List<ICustomUpdate> customUnscaledUpdateObjects;
     private List<ICustomUpdate> customUpdateObjects;
     private Coroutine updateCoroutine;
     private float lastUpdateTime;
+
+    public CustomUpdate.TimerPool TimerPool { get; } = new CustomUpdate.TimerPool();
 
     void Awake()
     {
@@ -60,7 +62,7 @@ public class CustomUpdater : SingletonMonoBehaviour<CustomUpdater>
     }
 
     /// <summary>
-    /// Each frame runs CustomUpdate under the time check, then CustomUnscaledUpdate at end of
+    /// Each frame runs the scaled objects under the time check, then the unscaled ones at end of
     /// frame.
     /// </summary>
     IEnumerator CustomUpdate()
@@ -69,16 +71,12 @@ public class CustomUpdater : SingletonMonoBehaviour<CustomUpdater>
         {
             if (lastUpdateTime != Time.timeSinceLevelLoad) {
                 lastUpdateTime = Time.timeSinceLevelLoad;
-                // ForEach walks the live list, so registering or unregistering from a callback
-                // throws InvalidOperationException.
-                customUnscaledUpdateObjects.ForEach(obj => obj.CustomUpdate());
-                customUpdateObjects.ForEach(obj => obj.CustomUpdate());
+                // ForEach walks a copy, so a callback may register or unregister.
+                customUpdateObjects.ToList().ForEach(obj => obj.CustomUpdate(Time.deltaTime));
             }
             // Everything below runs after the frame has been rendered.
             yield return new WaitForEndOfFrame();
-            lastUpdateTime = Time.timeSinceLevelLoad;
-            customUnscaledUpdateObjects.ForEach(obj => obj.CustomUnscaledUpdate());
-            customUpdateObjects.ForEach(obj => obj.CustomUnscaledUpdate());
+            customUnscaledUpdateObjects.ToList().ForEach(obj => obj.CustomUpdate(Time.unscaledDeltaTime));
         }
     }
 

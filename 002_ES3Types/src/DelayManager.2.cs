@@ -4,6 +4,6 @@ using UnityEngine.UI;
 /// <summary>
 /// Singleton component; one instance through SingletonMonoBehaviour.
 /// </summary>
-public class DelayManager : SingletonMonoBehaviour<DelayManager>
+public partial class DelayManager : SingletonMonoBehaviour<DelayManager>
 {
 }

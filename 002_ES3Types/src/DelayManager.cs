@@ -6,7 +6,7 @@ using UnityEngine;
 /// Singleton host for delayed callbacks. Every routine runs on this object, so they stop if it is
 /// disabled or destroyed.
 /// </summary>
-public class DelayManager : SingletonMonoBehaviour<DelayManager>
+public partial class DelayManager : SingletonMonoBehaviour<DelayManager>
 {
     public Coroutine ExecuteInOneFrame(Action callback) => StartCoroutine(FramesCoroutine(1, callback));
 
@@ -24,7 +24,7 @@ public class DelayManager : SingletonMonoBehaviour<DelayManager>
     /// Counts real seconds, so pausing through Time.timeScale does not stretch the delay.
     /// </summary>
     public Coroutine ExecuteInTimeUnscaled(float timeDelay, Action callback) =>
-        StartCoroutine(CustomDelayedCoroutine(new CustomWaitForSecondsRealtime(timeDelay), callback));
+        StartCoroutine(CustomDelayedCoroutine(new WaitForSecondsRealtime(timeDelay), callback));
 
     /// <summary>
     /// Accepts null so callers can pass a handle that was never started.

@@ -50,7 +50,7 @@ public class FinishTrigger : TriggerBase
         _finishContainer.CurrentRow.Run();
         if (_availableObjects != null)
         {
-            _availableObjects.SetState(true);
+            _availableObjects.Switch(true);
         }
     }
 

@@ -41,7 +41,7 @@ public class ObstacleTriggerActivator : ObstacleTriggerBase
 
         if (_objectsSwitcherOnActivation != null)
         {
-            _objectsSwitcherOnActivation.SetState(false);
+            _objectsSwitcherOnActivation.Switch(false);
         }
 
         // A repeat hit restarts the timer, so the damage stays on for a full _activeTime after the
@@ -57,7 +57,7 @@ public class ObstacleTriggerActivator : ObstacleTriggerBase
             _damageTrigger.Deactivate();
             if (_objectsSwitcherOnActivation != null)
             {
-                _objectsSwitcherOnActivation.SetState(true);
+                _objectsSwitcherOnActivation.Switch(true);
             }
         }));
     }

@@ -62,7 +62,7 @@ public abstract class OpenDoorTrigger : TriggerBase
             _isOpened = true;
             if (_openObjectsSwitcher != null)
             {
-                _openObjectsSwitcher.SetState(true);
+                _openObjectsSwitcher.Switch(true);
             }
         }
 

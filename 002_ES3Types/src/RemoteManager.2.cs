@@ -3,6 +3,6 @@ using UnityEngine;
 /// <summary>
 /// Singleton component; one instance through SingletonMonoBehaviour.
 /// </summary>
-public class RemoteManager : SingletonMonoBehaviour<RemoteManager>
+public partial class RemoteManager : SingletonMonoBehaviour<RemoteManager>
 {
 }

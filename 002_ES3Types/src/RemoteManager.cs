@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
 
-public class RemoteManager : SingletonMonoBehaviour<RemoteManager>
+public partial class RemoteManager : SingletonMonoBehaviour<RemoteManager>
 {
     public Dictionary<string, string> downloadedUris;
 

@@ -10,7 +10,7 @@ public class ScriptableSingleton<T> : ScriptableObject where T : ScriptableSingl
 	{
 		get
 		{
-			return null;
+			return instance.Value;
 		}
 	}
 
@@ -18,17 +18,17 @@ public class ScriptableSingleton<T> : ScriptableObject where T : ScriptableSingl
 	{
 		get
 		{
-			return null;
+			return typeof(T).Name;
 		}
 	}
 
 	private static T LoadScriptableObject()
 	{
-		return null;
+		return Resources.Load<T>(ScriptableName);
 	}
 
 	/// <summary>
 	/// Lazy gives creation on first access and shares the result across threads.
 	/// </summary>
-	public static Lazy<T> instance;
+	public static Lazy<T> instance = new Lazy<T>(LoadScriptableObject);
 }

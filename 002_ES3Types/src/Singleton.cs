@@ -9,13 +9,15 @@ public class Singleton<T> : IInitable where T : IInitable, new()
 	{
 		get
 		{
-			return default(T);
+			return instance.Value;
 		}
 	}
 
 	private static T Create()
 	{
-		return default(T);
+		T created = new T();
+		created.Initialize();
+		return created;
 	}
 
 	public virtual void Initialize()
@@ -29,5 +31,5 @@ public class Singleton<T> : IInitable where T : IInitable, new()
 	{
 	}
 
-	protected static Lazy<T> instance;
+	protected static Lazy<T> instance = new Lazy<T>(Create);
 }

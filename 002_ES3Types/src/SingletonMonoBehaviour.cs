@@ -10,13 +10,17 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour, IInitable where T : Mono
 	{
 		get
 		{
-			return null;
+			return instance.Value;
 		}
 	}
 
 	private static T CreateGameObject()
 	{
-		return null;
+		T prefab = Resources.Load<T>(ResourcesPath + typeof(T).Name);
+		T created = prefab != null ? Instantiate(prefab) : new GameObject(typeof(T).Name).AddComponent<T>();
+		DontDestroyOnLoad(created.gameObject);
+		created.Initialize();
+		return created;
 	}
 
 	protected virtual void Start()
@@ -39,5 +43,5 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour, IInitable where T : Mono
 	/// <summary>
 	/// Readonly, so the lazy wrapper is set once for each T.
 	/// </summary>
-	private static readonly Lazy<T> instance;
+	private static readonly Lazy<T> instance = new Lazy<T>(CreateGameObject);
 }

@@ -32,7 +32,7 @@ public class SwitchableByInputUiElement : MonoBehaviour, IScreenComponent
 
   public virtual void Show()
   {
-    _delayTimer = CustomUpdate.Instance.TimerPool.Take();
+    _delayTimer = CustomUpdater.Instance.TimerPool.Take();
     
     // Show never turns the object on; when the delay ends it stops the timer and hides.
     _delayTimer.Start(_delayToShow, null, StopAll);
@@ -69,7 +69,7 @@ public class SwitchableByInputUiElement : MonoBehaviour, IScreenComponent
     // press.
     _delayTimer.Release();
     
-    _delayTimer = CustomUpdate.Instance.TimerPool.Take();
+    _delayTimer = CustomUpdater.Instance.TimerPool.Take();
     
     _delayTimer.Start(_delayToShow, () =>
     {

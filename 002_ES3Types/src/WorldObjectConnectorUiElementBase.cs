@@ -45,7 +45,7 @@ public class WorldObjectConnectorUiElementBase<T> : MonoBehaviour, IDisposable w
         set
         {
             _isOffscreen = value;
-            _offscreenSwicher.SwitchGameObjects(_isOffscreen);
+            _offscreenSwicher.Switch(_isOffscreen);
         }
     }
 
@@ -55,10 +55,10 @@ public class WorldObjectConnectorUiElementBase<T> : MonoBehaviour, IDisposable w
         // markers allowed off-screen, or when within _distanceToHideTarget of the camera.
         if ((_canBeOffscreen && Vector3.Dot(_currentCamera.transform.forward, Target.WorldObjectPosition - _currentCamera.transform.position) < 0f) || Vector3.Distance(_currentCamera.transform.position, Target.WorldObjectPosition) <= _distanceToHideTarget)
         {
-            _activitySwitcher.SwitchGameObjects(false);
+            _activitySwitcher.Switch(false);
             return;
         }
-        _activitySwitcher.SwitchGameObjects(true);
+        _activitySwitcher.Switch(true);
         if (_canBeOffscreen)
         {
             Vector3 position = _currentCamera.WorldToScreenPoint(Target.WorldObjectPosition);

@@ -69,7 +69,7 @@ namespace UnityEngine
         /// <summary>The last URL the game asked to open (no browser here).</summary>
         public static string LastOpenedUrl { get; private set; }
         public static void OpenURL(string url) { LastOpenedUrl = url; }
-        public static bool IsQuitting { get; private set; }
+        public static bool IsQuitting { get; internal set; }
         public static void Quit() { IsQuitting = true; }
     }
 

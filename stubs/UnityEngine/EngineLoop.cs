@@ -54,11 +54,11 @@ namespace UnityEngine
             if (!pendingDestroy.Any(p => ReferenceEquals(p.target, obj))) pendingDestroy.Add((obj, Time.time + Mathf.Max(0f, delay)));
         }
 
-        /// <summary>Destroys every object and resets time, settings and hooks: a fresh run.</summary>
+        /// <summary>A fresh scene: destroys the objects not kept with DontDestroyOnLoad (the singletons live
+        /// as long as the process, as in a player) and resets time, settings and hooks.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in sceneObjects.ToArray()) if (go.transform.parent == null) go.DestroyNow();
-            sceneObjects.Clear();
+            foreach (GameObject go in sceneObjects.ToArray()) if (go.transform.parent == null && !go.dontDestroyOnLoad) go.DestroyNow();
             pendingDestroy.Clear();
             invokes.Clear();
             FrameHook = null;
@@ -67,6 +67,7 @@ namespace UnityEngine
             Time.timeScale = 1f;
             Time.fixedDeltaTime = 0.02f;
             fixedAccumulator = 0f;
+            Application.IsQuitting = false;
             ResetHook?.Invoke();
         }
         internal static event Action ResetHook;
@@ -131,11 +132,11 @@ namespace UnityEngine
         /// <summary>Sends OnApplicationPause(paused) to every active behaviour, as the engine does when the app goes to the background.</summary>
         public static void SendApplicationPause(bool paused) => Broadcast("OnApplicationPause", paused);
         public static void SendApplicationFocus(bool focus) => Broadcast("OnApplicationFocus", focus);
-        /// <summary>OnApplicationQuit to every active behaviour, then every object is destroyed.</summary>
+        /// <summary>OnApplicationQuit to every active behaviour, then the scene's objects are destroyed.</summary>
         public static void Quit()
         {
             Broadcast("OnApplicationQuit", null);
-            foreach (GameObject go in sceneObjects.ToArray()) if (go.transform.parent == null) go.DestroyNow();
+            Reset();
         }
         private static void Broadcast(string message, object arg)
         {

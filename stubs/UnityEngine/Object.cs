@@ -270,8 +270,9 @@ namespace UnityEngine
             if (isDestroyed) return;
             if (InScene && activeInHierarchy) DeactivateTree();
             foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
-            foreach (Component c in components.ToArray()) if (c is Transform) c.isDestroyed = true; else c.DestroyNow();
-            transform.SetParent(null, true);
+            foreach (Component c in components.Skip(1).ToArray()) c.DestroyNow();
+            transform.SetParentRaw(null);
+            transform.isDestroyed = true;
             base.DestroyNow();
             EngineLoop.Unregister(this);
         }

@@ -140,43 +140,4 @@ namespace UnityEngine
         // Light probes are not computed here.
         public static void TetrahedralizeAsync() { }
     }
-
-    [Serializable]
-    public struct LayerMask
-    {
-        private static readonly Dictionary<int, string> layerNames = new Dictionary<int, string>
-        {
-            [0] = "Default", [1] = "TransparentFX", [2] = "Ignore Raycast", [4] = "Water", [5] = "UI",
-        };
-
-        [SerializeField] private int m_Bits;
-
-        public int value { get => m_Bits; set => m_Bits = value; }
-        public static implicit operator int(LayerMask mask) => mask.m_Bits;
-        public static implicit operator LayerMask(int mask) => new LayerMask { m_Bits = mask };
-
-        /// <summary>Stand-in only: names a layer (0..31) as the project's tag manager would; null clears it.</summary>
-        public static void SetLayerName(int layer, string name)
-        {
-            if (layer < 0 || layer > 31) throw new ArgumentOutOfRangeException(nameof(layer));
-            if (string.IsNullOrEmpty(name)) layerNames.Remove(layer); else layerNames[layer] = name;
-        }
-
-        public static string LayerToName(int layer) => layerNames.TryGetValue(layer, out string n) ? n : "";
-        public static int NameToLayer(string layerName)
-        {
-            foreach (var pair in layerNames) if (pair.Value == layerName) return pair.Key;
-            return -1;
-        }
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames ?? new string[0])
-            {
-                int layer = NameToLayer(n);
-                if (layer >= 0) mask |= 1 << layer;
-            }
-            return mask;
-        }
-    }
 }

@@ -9,14 +9,14 @@ namespace CustomUpdate
         {
             base.Start();
             // Registered with the scaled update list after the counters are reset.
-            CustomUpdateManager.AddUpdate(this);
+            CustomUpdater.Instance.Register(this);
         }
 
         public override void Stop()
         {
             base.Stop();
             // Unregistering stops further CustomUpdate calls.
-            CustomUpdateManager.RemoveUpdate(this);
+            CustomUpdater.Instance.Unregister(this);
         }
     }
 }

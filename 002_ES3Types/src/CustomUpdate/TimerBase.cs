@@ -12,11 +12,53 @@ namespace CustomUpdate
         public event Action<float> OnTick;
 
         private bool isRunning;
+        private bool isPaused;
+        private bool isEnded;
 
         public bool IsRunning { get { return isRunning; } }
 
+        public bool IsEnded { get { return isEnded; } }
+
         private float endValue;
         private float currentValue;
+        private Action runOnComplete;
+        private TimerPool pool;
+
+        protected TimerBase()
+        {
+        }
+
+        protected TimerBase(float duration, Action onComplete)
+        {
+            endValue = duration;
+            OnComplete += onComplete;
+        }
+
+        /// <summary>
+        /// Starts counting to the given duration; both callbacks run once when it completes.
+        /// </summary>
+        public void Start(float duration, Action onComplete, Action onEnded = null)
+        {
+            endValue = duration;
+            runOnComplete = onComplete + onEnded;
+            Start();
+        }
+
+        /// <summary>
+        /// Stops the timer and gives it back to the pool it was taken from.
+        /// </summary>
+        public void Release()
+        {
+            Stop();
+            runOnComplete = null;
+            pool?.Return(this);
+            pool = null;
+        }
+
+        internal void TakenFrom(TimerPool timerPool)
+        {
+            pool = timerPool;
+        }
 
         /// <summary>
         /// Timer Count will be started.
@@ -62,7 +104,11 @@ namespace CustomUpdate
             if (IsRunning == true)
             {
                 Stop();
+                isEnded = true;
+                Action callbacks = runOnComplete;
+                runOnComplete = null;
                 OnComplete?.Invoke();
+                callbacks?.Invoke();
             }
             else
             {
@@ -75,6 +121,8 @@ namespace CustomUpdate
         /// </summary>
         public void CustomUpdate(float deltaTime)
         {
+            if (!isRunning || isPaused)
+                return;
             currentValue += deltaTime;
             Tick(deltaTime);
         }
@@ -93,6 +141,9 @@ namespace CustomUpdate
             // Progress is cleared on both start and stop.
             currentValue = 0;
             isRunning = shouldRun;
+            isPaused = false;
+            if (shouldRun)
+                isEnded = false;
         }
 
         private void SwitchRunningState(bool isActive)
@@ -103,6 +154,7 @@ namespace CustomUpdate
                 Debug.LogWarning($"Check your code. Timer isn't started, Please, start it before resuming");
                 return;
             }
+            isPaused = !isActive;
         }
     }
 }

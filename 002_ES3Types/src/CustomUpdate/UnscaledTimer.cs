@@ -5,20 +5,24 @@ namespace CustomUpdate
     /// </summary>
     public class UnscaledTimer : TimerBase
     {
+        public UnscaledTimer(float duration, System.Action onComplete) : base(duration, onComplete)
+        {
+        }
+
         /// <summary>
         /// Same lifecycle as Timer, but it registers in the manager's unscaled update list.
         /// </summary>
         public override void Start()
         {
             base.Start();
-            CustomUpdateManager.AddUnscaledUpdate(this);
+            CustomUpdater.Instance.RegisterUnscaled(this);
         }
 
         public override void Stop()
         {
             base.Stop();
             // Removal must target the unscaled list, where Start added it.
-            CustomUpdateManager.RemoveUnscaledUpdate(this);
+            CustomUpdater.Instance.UnregisterUnscaled(this);
         }
     }
 }

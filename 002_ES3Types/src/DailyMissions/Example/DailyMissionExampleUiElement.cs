@@ -55,7 +55,7 @@ namespace DailyMissions.Example
             missionProgressText.text = $"{currentMissionBase.CurrentValue} / {currentMissionBase.StartValue}";
             // The float cast keeps the division fractional: 3 of 10 fills 0.3.
             missionProgressBar.fillAmount = (float) currentMissionBase.CurrentValue / currentMissionBase.StartValue;
-            completeElementsSwitcher.SetEnable(isComplete);
+            completeElementsSwitcher.Switch(isComplete);
             skipButton.gameObject.SetActive(!isComplete);
 
             // Claim state and reward are set only once the mission is complete. An incomplete

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// The scene's bootstrap: creates and starts the game's services, then holds what the level asks of
+/// it. Instance is null outside a scene that holds one.
+/// </summary>
+public class GameManager : MonoBehaviour
+{
+    public static GameManager Instance { get; private set; }
+
+    public Transform CheckPoint { get; private set; }
+
+    private void Awake()
+    {
+        Instance = this;
+        CustomUpdater.Instance.DummyCall();
+        DelayManager.Instance.DummyCall();
+    }
+
+    private void OnDestroy()
+    {
+        if (Instance == this)
+            Instance = null;
+    }
+
+    public void UpdateCheckPoint(Transform checkPoint)
+    {
+        CheckPoint = checkPoint;
+    }
+}

@@ -1,0 +1,68 @@
+// The start: plays the engine's part and no more. Sets persistentDataPath, creates the scene's
+// GameManager object, runs frames, and turns each line of standard input into one player action.
+using System;
+using System.IO;
+using System.Linq;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public static class Program
+{
+    private const string Help = "commands: click <object name> | wait <seconds> | frames <count> | pause | resume | list | quit";
+
+    public static int Main(string[] args)
+    {
+        string dataPath = args.Length > 1 && args[0] == "--data" ? args[1] : Path.Combine(Environment.CurrentDirectory, "save");
+        Run(Console.In, dataPath);
+        return 0;
+    }
+
+    public static void Run(TextReader input, string dataPath)
+    {
+        Application.persistentDataPath = dataPath;
+        Directory.CreateDirectory(dataPath);
+        new GameObject("GameManager").AddComponent<GameManager>();
+        EngineLoop.RunFrames(2);
+        Console.WriteLine(Help);
+
+        string line;
+        while ((line = input.ReadLine()) != null && !Application.IsQuitting)
+        {
+            string[] parts = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0) continue;
+            string argument = parts.Length > 1 ? parts[1] : "";
+            switch (parts[0])
+            {
+                case "click":
+                    GameObject target = GameObject.Find(argument);
+                    if (target == null || !EventSystem.Click(target)) Console.WriteLine($"nothing to click: {argument}");
+                    break;
+                case "wait":
+                    EngineLoop.RunSeconds(float.Parse(argument, CultureInfo.InvariantCulture));
+                    break;
+                case "frames":
+                    EngineLoop.RunFrames(int.Parse(argument));
+                    break;
+                case "pause":
+                    EngineLoop.SendApplicationPause(true);
+                    break;
+                case "resume":
+                    EngineLoop.SendApplicationPause(false);
+                    break;
+                case "list":
+                    foreach (var button in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().Where(b => b.interactable))
+                        Console.WriteLine($"button: {button.name}");
+                    break;
+                case "quit":
+                    Application.Quit();
+                    break;
+                default:
+                    Console.WriteLine(Help);
+                    break;
+            }
+            EngineLoop.RunFrame();
+        }
+        EngineLoop.Quit();
+    }
+}
