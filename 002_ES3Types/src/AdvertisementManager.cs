@@ -9,7 +9,7 @@ public class AdvertisementManager : SingletonMonoBehaviour<AdvertisementManager>
     public event Action<bool> OnAdsDisablingChanged;
     public event Action OnInitialized;
 
-    [SerializeField] private MultiPlatformAdvertisementSettings platformSettings;
+    [SerializeField] private MultiPlatformInfo<AdvertisementSettingsBase> platformSettings;
     [SerializeField] private float timeBetweenAds;
     [SerializeField] private int levelsCountToShowInters;
     [SerializeField] private float startAdLockDuration;
@@ -41,7 +41,7 @@ public class AdvertisementManager : SingletonMonoBehaviour<AdvertisementManager>
         }
     }
 
-    protected virtual int CompletedLevelsCount { get { return 0; } }
+    protected virtual int CompletedLevelsCount { get { return StatisticsManager.Instance.CompletedLevelsCount; } }
     bool HasInternet
     {
         get { return Application.internetReachability != NetworkReachability.NotReachable; }
@@ -54,10 +54,10 @@ public class AdvertisementManager : SingletonMonoBehaviour<AdvertisementManager>
 
     public override void Initialize()
     {
-        currentAdvertisement = platformSettings.SettingsForCurrentPlatform.Implementation;
+        currentAdvertisement = platformSettings.Value.Implementation;
         // Loading waits for the SDK's initialize callback, since load calls made earlier would go
         // to an unready implementation.
-        currentAdvertisement.Initialize(platformSettings.SettingsForCurrentPlatform, () =>
+        currentAdvertisement.Initialize(platformSettings.Value, () =>
         {
             TryLoadBanner();
             TryLoadInterstitial();
@@ -80,6 +80,17 @@ public class AdvertisementManager : SingletonMonoBehaviour<AdvertisementManager>
         rewardedVideoLoadTimer.Start();
     }
 
+    protected override void Start()
+    {
+        BannerController.Instance.OnBannerActivityChanged += isActive =>
+        {
+            if (isActive)
+                CurrentAdvertisement.ShowBanner();
+            else
+                CurrentAdvertisement.HideBanner();
+        };
+    }
+
     public virtual void ShowVideo(Action<bool> showCallback = null,
         string placement = "default")
     {
@@ -96,16 +107,16 @@ public class AdvertisementManager : SingletonMonoBehaviour<AdvertisementManager>
                 {
                     TryLoadVideo();
                 }
-                AdShowed(AdType.RewardedVideo, placement, isSuccess);
+                AdShowed(AdType.Rewarded, placement, isSuccess);
             });
-            AdShowStarted(AdType.RewardedVideo, placement);
+            AdShowStarted(AdType.Rewarded, placement);
             return;
         }
 
         // On refusal the caller still gets a false result and a failed AdShow event, so a reward
         // flow always finishes.
         showCallback.CheckAndRun(false);
-        AdShowed(AdType.RewardedVideo, placement, false);
+        AdShowed(AdType.Rewarded, placement, false);
 
         // CanShowAd also covers the ads-off case, so a refusal because of the purchase shows the
         // no-internet message too.
@@ -122,13 +133,15 @@ public class AdvertisementManager : SingletonMonoBehaviour<AdvertisementManager>
     public virtual void ShowInterstitial(string placement = "default")
     {
         // Interstitials fail silently when blocked, with no callback and no analytics event.
-        if (adLockerTimer.IsEnded && CanShowAd)
+        if (adLockerTimer.IsEnded && CanShowAd && CompletedLevelsCount >= levelsCountToShowInters)
         {
             System.Action<bool> showCallback = isSuccess =>
             {
                 if (isSuccess)
                 {
                     TryLoadInterstitial();
+                    AddAdLocker(timeBetweenAds);
+                    adLockerTimer.Start();
                 }
                 AdShowed(AdType.Interstitial, placement, isSuccess);
             };
@@ -163,7 +176,7 @@ public class AdvertisementManager : SingletonMonoBehaviour<AdvertisementManager>
         {
             {"AdType", adType.ToString().ToLower()},
             {"AdPlace", placement},
-            {"Level", LevelManager.Instance.CurrentLevel},
+            {"Level", StatisticsManager.Instance.CurrentLocationLevelIndex},
         };
         AnalyticsManager.Instance.SendEvent("AdStarted", analyticsParameters);
     }
@@ -175,7 +188,7 @@ public class AdvertisementManager : SingletonMonoBehaviour<AdvertisementManager>
             {"AdType", adType.ToString().ToLower()},
             {"Result", isSuccess ? "success" : "fail"},
             {"AdPlace", placement},
-            {"Level", LevelManager.Instance.CurrentLevel},
+            {"Level", StatisticsManager.Instance.CurrentLocationLevelIndex},
         };
         AnalyticsManager.Instance.SendEvent("AdShow", analyticsParameters);
     }

@@ -42,9 +42,8 @@ public class AnalyticsManager : SingletonMonoBehaviour<AnalyticsManager>
         IEnumerable<IAnalyticsImplementation> implementationsToSend = _currentImplementations;
         if (types != AnalyticsType.All)
         {
-            // A back end receives the event only when all of its type flags are contained in the
-            // requested types.
-            implementationsToSend = implementationsToSend.Where(i => (i.Type & types) == i.Type);
+            // A back end receives the event when one of its type flags is requested.
+            implementationsToSend = implementationsToSend.Where(i => (i.Type & types) != 0);
         }
 
         foreach (IAnalyticsImplementation implementation in implementationsToSend)

@@ -54,8 +54,8 @@ public class ApplovinAdvertisement : AdvertisementImplemantationBase
     }
 
     /// <summary>
-    /// The callback gets true only from the reward event. A video closed without a reward never
-    /// calls it.
+    /// The callback gets true from the reward event, false when the video fails to display or
+    /// closes without a reward.
     /// </summary>
     public override void ShowVideo(Action<bool> callback)
     {
@@ -63,7 +63,7 @@ public class ApplovinAdvertisement : AdvertisementImplemantationBase
         MaxSdk.ShowRewardedAd(_applovinSettings.RewardedAdUnitId);
     }
     /// <summary>
-    /// The callback gets true when the ad is hidden. A display failure never calls it.
+    /// The callback gets true when the ad is hidden, false when it fails to display.
     /// </summary>
     public override void ShowInterstitial(Action<bool> callback)
     {
@@ -94,13 +94,18 @@ public class ApplovinAdvertisement : AdvertisementImplemantationBase
     {
     }
 
+    // Each callback runs once: it is cleared before it runs, so a show it starts keeps its own.
     private void InvokeRewardedCallback(bool isSuccess)
     {
-        _rewardedVideoCallback?.Invoke(isSuccess);
+        Action<bool> callback = _rewardedVideoCallback;
+        _rewardedVideoCallback = null;
+        callback?.Invoke(isSuccess);
     }
     private void InvokeInterstitialCallback(bool isSuccess)
     {
-        _interstitialCallback?.Invoke(isSuccess);
+        Action<bool> callback = _interstitialCallback;
+        _interstitialCallback = null;
+        callback?.Invoke(isSuccess);
     }
 
     #region FullScreen Events
@@ -116,6 +121,7 @@ public class ApplovinAdvertisement : AdvertisementImplemantationBase
 
     private void InterstitialFailedToDisplayEvent(string adUnitId, int errorCode)
     {
+        InvokeInterstitialCallback(false);
         // Interstitial ad failed to display. AppLovin recommends that you load the next ad.
         LoadInterstitial();
     }
@@ -140,6 +146,7 @@ public class ApplovinAdvertisement : AdvertisementImplemantationBase
     }
     private void OnRewardedAdFailedToDisplayEvent(string adUnitId, int errorCode)
     {
+        InvokeRewardedCallback(false);
         // Rewarded ad failed to display. AppLovin recommends that you load the next ad.
         LoadVideo();
     }
@@ -158,6 +165,8 @@ public class ApplovinAdvertisement : AdvertisementImplemantationBase
     {
         // Restores normal speed, not whatever scale was set before the ad.
         Time.timeScale = 1;
+        // Closed without the reward event: the video was not watched to the end.
+        InvokeRewardedCallback(false);
         // Rewarded ad is hidden. Pre-load the next ad
         LoadVideo();
     }
@@ -170,17 +179,10 @@ public class ApplovinAdvertisement : AdvertisementImplemantationBase
 
     private void MaxSdkCallbacksOnOnSdkInitializedEvent(MaxSdkBase.SdkConfiguration sdkConfiguration)
     {
-        // SDK is initialized, start loading ads
-        LoadVideo();
-        LoadInterstitial();
-        // A null id throws here. An empty id skips creating the banner.
-        if (!_applovinSettings.BannerAdUnitId.Equals(String.Empty))
-            LoadBanner();
-
         // Setup banner color
-        MaxSdk.SetBannerBackgroundColor(_applovinSettings.BannerAdUnitId, Color.white);
+        MaxSdk.SetBannerBackgroundColor(_applovinSettings.BannerAdUnitId, _applovinSettings.BannerBackgroundColor);
 
-        // The game is told only after the first ads are requested.
+        // The game loads the first ads when it is told.
         _initializeCallback?.Invoke();
     }
     #endregion

@@ -48,11 +48,11 @@ public class BannerController : SingletonMonoBehaviour<BannerController>
     }
 
     /// <summary>
-    /// Any change to the ads-off flag hides an enabled banner.
+    /// Turning ads off hides an enabled banner.
     /// </summary>
     void InstanceOnOnAdsDisablingChanged(bool value)
     {
-        if (!bannerEnabled)
+        if (!bannerEnabled || !value)
             return;
 
         HideBanner();

@@ -12,6 +12,7 @@ public class DummyAdvertisement : AdvertisementImplemantationBase
 
     public override void Initialize(AdvertisementSettingsBase settings, Action callback = null)
     {
+        callback?.Invoke();
     }
 
     /// <summary>

@@ -15,6 +15,8 @@ public class GameManager : MonoBehaviour
         Instance = this;
         CustomUpdater.Instance.DummyCall();
         DelayManager.Instance.DummyCall();
+        AnalyticsManager.Instance.DummyCall();
+        AdvertisementManager.Instance.DummyCall();
     }
 
     private void OnDestroy()

@@ -14,6 +14,14 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour, IInitable where T : Mono
 		}
 	}
 
+	public static bool IsInitialized
+	{
+		get
+		{
+			return instance.IsValueCreated;
+		}
+	}
+
 	private static T CreateGameObject()
 	{
 		T prefab = Resources.Load<T>(ResourcesPath + typeof(T).Name);

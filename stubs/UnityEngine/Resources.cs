@@ -1,6 +1,6 @@
 // Stand-in for Resources, PlayerPrefs and JsonUtility. Resources reads the data files shipped with the
 // game (<Resources>/<path>.json, filled with JsonUtility's rules); art that is not here comes back as a
-// blank placeholder of the asked type. PlayerPrefs keeps its values in a file under persistentDataPath.
+// blank placeholder of the asked type; a field that refers to an asset holds its Resources path. PlayerPrefs keeps its values in a file under persistentDataPath.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -68,6 +68,7 @@ namespace UnityEngine
                 return json == null ? null : new TextAsset(json) { name = name };
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
+                type = ScriptType(json, type);
                 if (type.IsAbstract) return null;
                 var so = ScriptableObject.CreateInstance(type);
                 so.name = name;
@@ -86,6 +87,15 @@ namespace UnityEngine
             var blank = (Object)Activator.CreateInstance(type, true);
             blank.name = name;
             return blank;
+        }
+
+        // An asset file names its class in "m_Script", as Unity's asset files do; needed where the asked type is a base.
+        private static Type ScriptType(string json, Type asked)
+        {
+            string script = json == null ? null : JsonNode.Parse(json)?["m_Script"]?.GetValue<string>();
+            if (script == null) return asked;
+            return AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                .FirstOrDefault(t => t.Name == script && asked.IsAssignableFrom(t)) ?? asked;
         }
     }
 
@@ -227,7 +237,6 @@ namespace UnityEngine
             foreach (FieldInfo f in Fields(target.GetType()))
             {
                 if (!obj.TryGetPropertyValue(f.Name, out JsonNode v)) continue;
-                if (typeof(Object).IsAssignableFrom(f.FieldType)) continue;
                 f.SetValue(target, Read(v, f.FieldType, f.GetValue(target)));
             }
             return target;
@@ -255,7 +264,8 @@ namespace UnityEngine
                 foreach (JsonNode i in v.AsArray()) list.Add(Read(i, e, null));
                 return list;
             }
-            if (typeof(Object).IsAssignableFrom(type)) return existing;
+            // A reference to an asset is written as its Resources path.
+            if (typeof(Object).IsAssignableFrom(type)) return v.GetValueKind() == JsonValueKind.String ? Resources.Load(v.GetValue<string>(), type) : existing;
             object target = existing ?? (type.IsValueType ? Activator.CreateInstance(type) : Activator.CreateInstance(type, true));
             return ReadInto(v, target);
         }
