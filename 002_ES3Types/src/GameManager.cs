@@ -17,6 +17,8 @@ public class GameManager : MonoBehaviour
         DelayManager.Instance.DummyCall();
         AnalyticsManager.Instance.DummyCall();
         AdvertisementManager.Instance.DummyCall();
+        if (NotificationManager.I == null)
+            DontDestroyOnLoad(Instantiate(Resources.Load<NotificationManager>("Prefabs/NotificationManager")).gameObject);
     }
 
     private void OnDestroy()

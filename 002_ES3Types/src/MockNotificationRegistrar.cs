@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// Every member here is an empty no-op, and neither event is ever raised, so subscribers never
-/// receive any launch or runtime push.
+/// Nothing is scheduled: a registration is only logged, and neither event is ever raised, so
+/// subscribers never receive any launch or runtime push.
 /// </summary>
 public class MockNotificationRegistrar : INotificationRegistrar
 {
@@ -25,6 +25,7 @@ public class MockNotificationRegistrar : INotificationRegistrar
 
 	public void RegisterNotification(NotificationInfo info, NotificationTimeInfo timeInfo)
 	{
+		UnityEngine.Debug.Log("Notification " + info.CategoryIdentifier + " \"" + info.Title + "\" at " + timeInfo.FireDate.ToString("u"));
 	}
 
 	public void ResetCategory(string categoryId)

@@ -28,7 +28,19 @@ public class NotificationData : ScriptableObject
 
 	public NotificationInfo GetInfo()
 	{
-		NotificationInfo result = default(NotificationInfo);
-		return result;
+		return new NotificationInfo
+		{
+			NotificationId = notificationId,
+			Title = title,
+			Subtitle = subtitle,
+			Body = body,
+			CategoryIdentifier = categoryIdentifier,
+			Data = data,
+			ShowBadge = showBadge,
+			ChannelName = channelName,
+			ChannelDescription = channelDescription,
+			LargeIconId = largeIconId,
+			SmallIconId = smallIconId
+		};
 	}
 }

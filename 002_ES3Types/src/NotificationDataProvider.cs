@@ -14,11 +14,11 @@ public class NotificationDataProvider
 
 	public void Initialize()
 	{
+		LocalCategoriesInfo = localCategories.ConvertAll(category => category.GetInfo());
 	}
 
 	public NotificationInfo GetNotificationInfo(string categoryId)
 	{
-		NotificationInfo result = default(NotificationInfo);
-		return result;
+		return LocalCategoriesInfo.Find(info => info.CategoryIdentifier == categoryId);
 	}
 }

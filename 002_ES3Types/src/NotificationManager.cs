@@ -35,29 +35,38 @@ public class NotificationManager : MonoBehaviour
 
     private void Awake()
     {
-        
+        I = this;
+        _notificationRegistrar = new MockNotificationRegistrar();
+        dataProvider.Initialize();
+        _notificationRegistrar.Initialize();
+        _notificationRegistrar.AppLaunchFromPushDetected += OnAppLaunchFromPushDetected;
+        _notificationRegistrar.RuntimePushDetected += OnRuntimePushDetected;
     }
 
     private void OnDestroy()
     {
-        
+        _notificationRegistrar.AppLaunchFromPushDetected -= OnAppLaunchFromPushDetected;
+        _notificationRegistrar.RuntimePushDetected -= OnRuntimePushDetected;
+        _notificationRegistrar.Dispose();
+        if (I == this)
+            I = null;
     }
 
     #region Events
 
      public void CheckAppLaunchFromPush()
     {
-        
+        _notificationRegistrar.CheckAppLaunchFromPush();
     }
 
     private void OnAppLaunchFromPushDetected(string categoryId, string data)
     {
-        
+        AppLaunchFromPushDetected?.Invoke(categoryId, data);
     }
 
     private void OnRuntimePushDetected(string categoryId, string data)
     {
-        
+        RuntimePushDetected?.Invoke(categoryId, data);
     }
 
     #endregion
@@ -67,16 +76,16 @@ public class NotificationManager : MonoBehaviour
     /// </summary>
     public void RegisterNotification(string categoryId, NotificationTimeInfo timeInfo)
     {
-        
+        _notificationRegistrar.RegisterNotification(dataProvider.GetNotificationInfo(categoryId), timeInfo);
     }
 
     public void ClearPushCategoryData(string categoryId)
     {
-        
+        _notificationRegistrar.ResetCategory(categoryId);
     }
 
     private void OnApplicationFocus(bool hasFocus)
     {
-        
+        _notificationRegistrar.OnApplicationFocused(hasFocus);
     }
 }

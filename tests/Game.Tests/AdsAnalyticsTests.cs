@@ -124,3 +124,16 @@ public class AnalyticsTests : EngineTest
         Assert.Equal(new[] { "Log: Analytics event: LevelStart", "Log: Analytics event: MetricaOnly", "Log: Analytics event: Any (Level: 3; )" }, Logs.ToArray());
     }
 }
+
+public class NotificationTests : EngineTest
+{
+    [Fact]
+    public void NotificationIsRegisteredFromItsCategoryAsset()
+    {
+        new GameObject("GameManager").AddComponent<GameManager>();
+        NotificationManager.I.RegisterNotification("come_back", new NotificationTimeInfo(new System.DateTime(2030, 1, 2, 3, 4, 5)));
+        NotificationManager.I.ClearPushCategoryData("come_back");
+
+        Assert.Contains("Log: Notification come_back \"Come back!\" at 2030-01-02 03:04:05Z", Logs);
+    }
+}
