@@ -25,13 +25,23 @@ public class ButtonGetAdMoney : ButtonBase
 
     public override void Show()
     {
+        base.Show();
+        Refresh();
     }
 
     protected override void Click()
     {
+        AdvertisementManager.Instance.ShowVideo(isSuccess =>
+        {
+            if (isSuccess)
+                _adReward.Collect();
+            Refresh();
+        }, _adPlacement);
     }
 
     private void Refresh()
     {
+        _adMoneyText.text = _adReward.Text;
+        _switchable.SwitchActivity(AdvertisementManager.Instance.CurrentAdvertisement.IsVideoReady);
     }
 }

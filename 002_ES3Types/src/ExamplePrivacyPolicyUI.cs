@@ -8,11 +8,18 @@ public class ExamplePrivacyPolicyUI : MonetizationBaseScreen
 
     public override void Create()
     {
-        
+        base.Create();
+        showPopupAndCloseButton.onClick.AddListener(() =>
+        {
+            PrivacyPolicyManager.Instance.CheckPrivacyPolicy<PrivacyPolicyPopup>();
+            OnCloseButtonClicked();
+        });
+        removeDataButton.onClick.AddListener(PrivacyPolicyManager.Instance.RemoveData);
+        PrivacyPolicyManager.Instance.OnAccepted += InstanceOnOnAccepted;
     }
 
     private void InstanceOnOnAccepted()
     {
-        
+        Debug.Log("Privacy policy accepted");
     }
 }

@@ -29,22 +29,34 @@ public class PrivacyPolicyManager : SingletonMonoBehaviour<PrivacyPolicyManager>
     /// </summary>
     public void CheckPrivacyPolicy<T>() where T : PrivacyPolicyPopup
     {
-        
+        if (IsAccepted)
+            return;
+        LocationManager.Instance.GetGeographicalCoordinates(OnLocationCheckCompleted<T>);
+
         void ShowPopup<T>() where T : PrivacyPolicyPopup
         {
+            ScreensManager.Instance.ShowPopup<T>(new PrivacyPolicyPopupInfo
+            {
+                AcceptCallback = AcceptInvoke,
+                Texts = privacyPolicySettings.PolicyTexts
+            });
         }
         void OnLocationCheckCompleted<T>(GeoDataInfo geoData) where T : PrivacyPolicyPopup
         {
+            if (geoData.IsSuccess && privacyPolicySettings.ContainsCountry(geoData.country))
+                ShowPopup<T>();
         }
     }
 
     public void RemoveData()
     {
-        
+        PlayerPrefs.DeleteKey(AcceptStorageKey);
     }
 
     private void AcceptInvoke()
     {
-        
+        IsAccepted = true;
+        OnAccepted?.Invoke();
+        ScreensManager.Instance.HidePopup<PrivacyPolicyPopup>();
     }
 }

@@ -29,14 +29,31 @@ public class RateManager : SingletonMonoBehaviour<RateManager>
     
     public void TryShowRatePopup()
     {
+        if (IsGameRated || !CanShow)
+            return;
+        LastShowedRateDate = System.DateTime.Now;
+        ShowsCount++;
+        ScreensManager.Instance.ShowPopup<RatePopup>();
     }
 
     public void TryRateApp(bool force = false)
     {
+        if (IsGameRated && !force)
+            return;
+        IsGameRated = true;
+#if UNITY_IOS && !UNITY_EDITOR
+        iOSReviewRequest.Request();
+#else
+        Application.OpenURL(_rateSettings.AppLink);
+#endif
     }
 
     public void InvokeRateEvent(int mark, string showReason = "")
     {
-        
+        AnalyticsManager.Instance.SendEvent(AnalyticsKeys.RateUs.RateUsEvent, new System.Collections.Generic.Dictionary<string, object>
+        {
+            {AnalyticsKeys.RateUs.Parameters.Reason, showReason},
+            {AnalyticsKeys.RateUs.Parameters.Result, mark},
+        });
     }
 }

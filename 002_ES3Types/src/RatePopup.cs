@@ -63,10 +63,13 @@ public class RatePopup : PopupBase
 
 	private void Awake()
 	{
+		_rateButton.onClick.AddListener(RateClicked);
+		_notRateButton.onClick.AddListener(NotRateClicked);
 	}
 
 	public override void Show()
 	{
+		base.Show();
 		// Stars are created on the first Show only, so later shows reuse them and their click
 		// handlers are not added twice.
 		if (_starUiElements == null)
@@ -101,7 +104,7 @@ public class RatePopup : PopupBase
 			_starUiElements[num2 - 1].Refresh(num2 <= _currentRate);
 		}
 		// Stays non-interactable until a star is picked, since the rating starts at zero.
-		_notRateButton.interactable = _currentRate > 0;
+		_rateButton.interactable = _currentRate > 0;
 	}
 
 	private void RateClicked()
@@ -115,6 +118,8 @@ public class RatePopup : PopupBase
 
 	private void NotRateClicked()
 	{
+		RateManager.Instance.InvokeRateEvent(0, "not_rated");
+		Hide();
 	}
 
 	private void StarUiElementOnOnStarClicked(RateStarUiElement star)

@@ -9,9 +9,9 @@ namespace Rate.Example
         private Button rateButton;
         void Start()
         {
-            // Instance is read when the button is clicked, not in Start, so RateController only
+            // Instance is read when the button is clicked, not in Start, so RateManager only
             // has to exist by the first click.
-            rateButton.onClick.AddListener(() => RateController.Instance.OpenRateDialog());
+            rateButton.onClick.AddListener(() => RateManager.Instance.TryShowRatePopup());
         }
     }
 }
