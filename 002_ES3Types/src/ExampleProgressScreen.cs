@@ -1,5 +1,4 @@
-using Belnetor.AnalyticsFramework;
-using Belnetor.AnalyticsFramework.EventHandlers;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -38,11 +37,11 @@ public class ExampleProgressScreen : MonetizationBaseScreen
 
     private void SendProgressStepEvent()
     {
-        AnalyticsBase.DataHandler.SendEvent(new ProgressControllerStepStateEvent(ExampleProgressCounterKey, Prefs.HealCount));
+        AnalyticsManager.Instance.SendEvent("progress_controller_step_state", new Dictionary<string, object> { { "progress_controller", ExampleProgressCounterKey }, { "step", Prefs.HealCount } });
     }
 
     private void SendRewardTakenEvent()
     {
-        AnalyticsBase.DataHandler.SendEvent(new ProgressBarRewardTakenEvent(ExampleProgressCounterKey));
+        AnalyticsManager.Instance.SendEvent("progress_bar_reward_taken", new Dictionary<string, object> { { "progress_controller", ExampleProgressCounterKey } });
     }
 }

@@ -1,5 +1,4 @@
-using Belnetor.AnalyticsFramework;
-using Belnetor.AnalyticsFramework.EventHandlers;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class MenuPanelPopupBase : PopupBase
@@ -9,10 +8,7 @@ public class MenuPanelPopupBase : PopupBase
 
     public override void Show()
     {
-        AnalyticsBase.DataHandler.SendEvent(new MonetizationTypeOpenedEvent
-        {
-            MonetizationType = Type
-        });
+        AnalyticsManager.Instance.SendEvent("monetization_type_opened", new Dictionary<string, object> { { "monetization_type", Type } });
         // Create and Initialize run for every button before any handler is attached, and the first
         // button starts selected.
         if (_menuPanelButtons != null && _menuPanelButtons.Length > 0)
@@ -41,10 +37,7 @@ public class MenuPanelPopupBase : PopupBase
 
     public override void Hide(ScreenBaseHideInfo data = null)
     {
-        AnalyticsBase.DataHandler.SendEvent(new MonetizationTypeClosedEvent
-        {
-            MonetizationType = Type
-        });
+        AnalyticsManager.Instance.SendEvent("monetization_type_closed", new Dictionary<string, object> { { "monetization_type", Type } });
         // Panels are cleared before the base hide so no selection survives a reopen.
         HideAllPanels();
         base.Hide(data);
