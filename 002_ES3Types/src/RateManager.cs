@@ -12,8 +12,16 @@ public class RateManager : SingletonMonoBehaviour<RateManager>
     /// <summary>
     /// Default DateTime.MinValue makes the cooldown part pass before the first show.
     /// </summary>
-    public System.DateTime LastShowedRateDate { get; set; }
-    public int ShowsCount { get; set; }
+    public System.DateTime LastShowedRateDate
+    {
+        get { return new System.DateTime(long.Parse(PlayerPrefs.GetString("LastShowedRateDate", "0"))); }
+        set { PlayerPrefs.SetString("LastShowedRateDate", value.Ticks.ToString()); }
+    }
+    public int ShowsCount
+    {
+        get { return PlayerPrefs.GetInt("RateShowsCount", 0); }
+        set { PlayerPrefs.SetInt("RateShowsCount", value); }
+    }
     public bool CanShow
     {
         get
@@ -25,7 +33,11 @@ public class RateManager : SingletonMonoBehaviour<RateManager>
         }
     }
 
-    public bool IsGameRated { get; set; }
+    public bool IsGameRated
+    {
+        get { return PlayerPrefs.GetInt("IsGameRated", 0) == 1; }
+        set { PlayerPrefs.SetInt("IsGameRated", value ? 1 : 0); }
+    }
     
     public void TryShowRatePopup()
     {
