@@ -20,33 +20,37 @@ public class AssetLink : Asset
 
 	public override bool IsLoaded
     {
-        get => false;
+        get => _loadedAsset != null;
     }
 
 	public string Name
     {
-        get => null;
+        get => _name ??= System.IO.Path.GetFileNameWithoutExtension(FullPath);
     }
+
+	public string AssetName => Name;
+
+	public string Guid => AssetGuid;
 
 	private Type AssetType
     {
-        get => null;
+        get => _assetType ?? typeof(Object);
     }
 	
 
 	private bool IsResource
     {
-        get => false;
+        get => FullPath != null && FullPath.Contains(ResourceFolder);
     }
 
 	private string ResourcePath
     {
-        get => null;
+        get => _resourcePath ??= FullPath.Substring(FullPath.IndexOf(ResourceFolder) + ResourceFolder.Length).RemovePathExtension();
     }
 
 	private string FullPath
     {
-        get => null;
+        get => _fullPath ??= GuidMapper.GuidToAssetPath(AssetGuid);
     }
 
 	public AssetLink(Object asset)
@@ -60,32 +64,54 @@ public class AssetLink : Asset
 
 	public override void Load()
     {
+		if (!IsLoaded && IsResource)
+			SetAsset(Resources.Load(ResourcePath, AssetType));
     }
 
 	public override void LoadAsync(Action callback)
     {
+		if (IsLoaded || !IsResource)
+		{
+			callback?.Invoke();
+			return;
+		}
+		ResourceRequest request = Resources.LoadAsync(ResourcePath, AssetType);
+		Action done = () => { SetAsset(request.asset); callback?.Invoke(); };
+		if (request.isDone)
+			done();
+		else
+			request.completed += _ => done();
 	}
 	
 	public override void Unload()
     {
+		if (_loadedAsset != null && !(_loadedAsset is GameObject))
+			Resources.UnloadAsset(_loadedAsset);
+		_loadedAsset = null;
     }
+
+	public void Release() => Unload();
 
 	public Object GetAsset()
     {
-        return null;
+		Load();
+        return _loadedAsset;
     }
 
 	public void GetAssetAsync(Action<Object> callback)
     {
+		LoadAsync(() => callback?.Invoke(_loadedAsset));
 	}
 
 	public Object GetInstance()
 	{
-		return null;
+		Object asset = GetAsset();
+		return asset != null ? Object.Instantiate(asset) : null;
 	}
 
 	public void GetInstanceAsync(Action<Object> callback)
 	{
+		GetAssetAsync(asset => callback?.Invoke(asset != null ? Object.Instantiate(asset) : null));
     }
 
 	/// <summary>
@@ -93,5 +119,6 @@ public class AssetLink : Asset
 	/// </summary>
 	protected virtual void SetAsset(Object asset)
 	{
+		_loadedAsset = asset;
 	}
 }

@@ -1,6 +1,4 @@
 using System;
-using Source.Extentions;
-using Source.General.Scripts;
 using UnityEngine;
 
 [Serializable] 
@@ -79,9 +77,9 @@ public static class BezierUtils
 
         for (var i = 0; i < amount; i++)
         {
-            // t runs from 0 to (amount-1)/amount scaled by percentage, so the end point is never
-            // sampled; with amount 4 and percentage 1, t is 0, 0.25, 0.5 and 0.75.
-            result[i] = GetPoint(point1, point2, point3, (float) i / amount * percentage);
+            // t runs from 0 to 1 scaled by percentage; with amount 4 and percentage 1, t is 0, 1/3,
+            // 2/3 and 1.
+            result[i] = GetPoint(point1, point2, point3, (float) i / Mathf.Max(amount - 1, 1) * percentage);
         }
 
         return result;

@@ -21,11 +21,11 @@ public class DailyMissionManager : SingletonMonoBehaviour<DailyMissionManager>
     /// <summary>
     /// Defaults to DateTime's minimum value, so a first run always counts as a new day.
     /// </summary>
-    protected DateTime LastActiveDailyMissionDate { get => GameDataManager.LoadData("LastActiveDailyMissionDate", new DateTime()); 
-                                                    set => GameDataManager.SaveData("LastActiveDailyMissionDate", value); }
+    protected DateTime LastActiveDailyMissionDate { get => SaveSystem.LoadData("LastActiveDailyMissionDate", new DateTime()); 
+                                                    set => SaveSystem.SaveData("LastActiveDailyMissionDate", value); }
 
-    protected Dictionary<string, DailyMissionBase> LastActiveMissions { get => GameDataManager.LoadData("LastActiveDailyMissions", new Dictionary<string, DailyMissionBase>()); 
-                                                                         set => GameDataManager.SaveData("LastActiveDailyMissions", value); }
+    protected Dictionary<string, DailyMissionBase> LastActiveMissions { get => SaveSystem.LoadData("LastActiveDailyMissions", new Dictionary<string, DailyMissionBase>()); 
+                                                                         set => SaveSystem.SaveData("LastActiveDailyMissions", value); }
     #endregion
 
     protected virtual void OnEnable()

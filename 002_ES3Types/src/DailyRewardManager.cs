@@ -12,7 +12,7 @@ public class DailyRewardManager : SingletonMonoBehaviour<DailyRewardManager>
     public override void Initialize()
     {
         // The current field acts as the default when nothing has been stored yet.
-        playerData = GameDataManager.LoadData("DailyRewardData",playerData);
+        playerData = SaveSystem.LoadData("DailyRewardData",playerData);
 
         // On the first run the once-per-day check is skipped, so the pop-up shows even if a date
         // already matches.
@@ -57,6 +57,6 @@ public class DailyRewardManager : SingletonMonoBehaviour<DailyRewardManager>
 
     protected void SaveData()
     {
-        GameDataManager.SaveData("DailyRewardData", playerData);
+        SaveSystem.SaveData("DailyRewardData", playerData);
     }
 }

@@ -4,6 +4,7 @@ public abstract class DataSaverBase<T> : SingletonMonoBehaviour<T>, IDataSaver w
 {
 	public override void Initialize()
 	{
+		LoadData();
 	}
 
 	public abstract void SaveData();
@@ -15,6 +16,8 @@ public abstract class DataSaverBase<T> : SingletonMonoBehaviour<T>, IDataSaver w
 	/// </summary>
 	private void OnApplicationPause(bool pause)
 	{
+		if (pause)
+			SaveData();
 	}
 
 	protected DataSaverBase()

@@ -23,7 +23,7 @@ public class DeepLinkHandler : SingletonMonoBehaviour<DeepLinkHandler>
             if (impl)
                 impl.Apply();
             else
-                TEALogger.Log($"Implementation was not found for key is {key}");
+                Debug.Log($"Implementation was not found for key is {key}");
         }
     }
 }

@@ -21,9 +21,9 @@ public class EffectsManager : SingletonMonoBehaviour<EffectsManager>
         effect.Play();
 
         SpawnedEffect spawnedEffect = new SpawnedEffect();
-        spawnedEffect.SaveEffect(effect);
+        spawnedEffect.SaveEffect(effect, particleContainer, info);
         // Return to the pool is scheduled after Lifetime seconds.
-        spawnedEffect.DestroyEffect(info.Lifetime);
+        spawnedEffect.DestroyEffect(info.LifeTime);
 
         return spawnedEffect;
     }

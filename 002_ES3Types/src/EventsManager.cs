@@ -45,10 +45,10 @@ public class EventsManager : Singleton<EventsManager>
             var handlers = _handlersDictionary[key].ToArray();
             foreach (var handler in handlers)
             {
-                handler.Handler.Handle(key, pars);
-                // Removes the first entry for this handler once it has run.
+                handler.Handler.OnEvent(key, pars);
+                // Removes this subscription once it has run.
                 if (handler.ShouldAutoUnsubscribe)
-                    Unsubscribe(key, handler.Handler);
+                    _handlersDictionary[key].Remove(handler);
             }
         }
     }

@@ -23,7 +23,7 @@ public partial class MinMaxInt : MonoBehaviour
         // Rounds the offset from Min before adding Min back, e.g. Min 2, Max 5, ratio 0.5 gives
         // 1.5, rounded to 2, giving 4.
         float value = (this.Max - this.Min) * ratio;
-        return this.RoundWithType(value, roundType) + this.Min;
+        return value.RoundToInt(roundType) + this.Min;
     }
 
     public float RatioByValue(float value, ValueRoundType roundType = ValueRoundType.Round)
@@ -31,6 +31,6 @@ public partial class MinMaxInt : MonoBehaviour
         float value2 = value - this.Min;
         float maxValue = this.Max - this.Min;
         // Divides by zero when Min equals Max.
-        return RoundWithType(value2, roundType) / maxValue;
+        return value2.RoundToInt(roundType) / maxValue;
     }
 }

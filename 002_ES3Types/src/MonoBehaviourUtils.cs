@@ -8,12 +8,20 @@ public static class MonoBehaviourUtils
 	/// </summary>
 	public static Transform FindDeepChild(this Transform parent, string aName)
 	{
+		foreach (Transform child in parent)
+		{
+			if (child.name == aName)
+				return child;
+			Transform result = child.FindDeepChild(aName);
+			if (result != null)
+				return result;
+		}
 		return null;
 	}
 
 	public static string OriginalName(this UnityEngine.Object gameObject)
 	{
-		return null;
+		return gameObject.name.Replace("(Clone)", "").Trim();
 	}
 
 	/// <summary>
@@ -21,6 +29,14 @@ public static class MonoBehaviourUtils
 	/// </summary>
 	public static Transform FindChildRecursively(this Transform transform, string subString)
 	{
+		foreach (Transform child in transform)
+		{
+			if (child.name.Contains(subString))
+				return child;
+			Transform result = child.FindChildRecursively(subString);
+			if (result != null)
+				return result;
+		}
 		return null;
 	}
 }

@@ -13,16 +13,21 @@ public class ObjectsPool : MonoBehaviour
         {
             // An empty pool creates a new object instead of failing.
             if(this._availableObjects.Count == 0)
-                return this.CreateObject();
+                return this.CreateObject(false);
 
-            // Hands out the last available object without removing it from the list, so repeated
-            // calls return the same object.
-            return this._availableObjects[this._availableObjects.Count - 1];
+            // Hands out the last available object and takes it off the list, so each one is
+            // handed out once until it is returned.
+            GameObject availableObject = this._availableObjects[this._availableObjects.Count - 1];
+            this._availableObjects.RemoveAt(this._availableObjects.Count - 1);
+            this.SwitchActivity(true, availableObject);
+            return availableObject;
         }
     }
 
     public void Initialize(GameObject targetObject)
     {
+        this._targetObject = targetObject;
+        this._availableObjects = new List<GameObject>();
     }
 
 
@@ -41,10 +46,18 @@ public class ObjectsPool : MonoBehaviour
 
     private GameObject CreateObject(bool shouldAddInAvailable = true)
     {
-        return null;
+        GameObject newObject = Instantiate(this._targetObject, this.transform);
+        newObject.name = this._targetObject.name;
+        if(shouldAddInAvailable)
+        {
+            this._availableObjects.Add(newObject);
+            this.SwitchActivity(false, newObject);
+        }
+        return newObject;
     }
 
     private void SwitchActivity(bool isActive, GameObject obj)
     {
+        obj.SetActive(isActive);
     }
 }

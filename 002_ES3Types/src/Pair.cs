@@ -7,16 +7,22 @@ public class Pair<T, U>
 
 	public U Item2 { get; set; }
 
+	public Pair(T item1, U item2)
+	{
+		Item1 = item1;
+		Item2 = item2;
+	}
+
 	public override string ToString()
 	{
-		return null;
+		return "(" + Item1 + ", " + Item2 + ")";
 	}
 
 	public int Length
 	{
 		get
 		{
-			return 0;
+			return 2;
 		}
 	}
 
@@ -27,7 +33,7 @@ public class Pair<T, U>
 	{
 		get
 		{
-			return null;
+			return index == 0 ? Item1 : index == 1 ? (object)Item2 : throw new System.IndexOutOfRangeException();
 		}
 	}
 }

@@ -18,9 +18,9 @@ public class PlayerNameSaver : MonoBehaviour, IScreenComponent
     {
         gameObject.SetActive(true);
         // With no saved data the field keeps its current text.
-        CommonsFramework.SavesHandler.TryLoadData(out PlayerInformationData data);
-        if (data != null)
-           _inputField.text = data.PlayerName;
+        string playerName = StatisticsManager.Instance.PlayerName;
+        if (playerName != null)
+           _inputField.text = playerName;
         // Old listeners are dropped before adding, so each edit saves once; the text is set before
         // the listener is attached so loading does not trigger a save.
         _inputField.onValueChanged.RemoveAllListeners();
@@ -35,10 +35,8 @@ public class PlayerNameSaver : MonoBehaviour, IScreenComponent
 
     private void OnPlayerChangeName(string arg0)
     {
-        // Every keystroke loads or creates the record, writes the name and saves.
-        CommonsFramework.SavesHandler.LoadOrCreateDefault(out PlayerInformationData data);
-        data.PlayerName = arg0;
-        CommonsFramework.SavesHandler.Save();
+        // Every keystroke writes the name and saves.
+        StatisticsManager.Instance.PlayerName = arg0;
     }
 
     /// <summary>

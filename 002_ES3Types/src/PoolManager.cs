@@ -44,6 +44,7 @@ public class PoolManager : SingletonMonoBehaviour<PoolManager>
 
     public void ReturnToPool(GameObject returnObject)
     {
+        this.PoolForObject(returnObject).ReturnObject(returnObject);
     }
 
     public void InitializePoolForObject(GameObject targetObject, int count, bool whenEmpty = true)
@@ -53,6 +54,16 @@ public class PoolManager : SingletonMonoBehaviour<PoolManager>
 
     private ObjectsPool PoolForObject(GameObject poolObject)
     {
-        return null;
+        // Pooled copies carry their prefab's name, so a copy finds the pool it came from.
+        _objectsPools ??= new Dictionary<string, ObjectsPool>();
+        string key = poolObject.OriginalName();
+        if (!_objectsPools.TryGetValue(key, out ObjectsPool pool))
+        {
+            pool = new GameObject(key + " Pool").AddComponent<ObjectsPool>();
+            pool.transform.SetParent(transform);
+            pool.Initialize(poolObject);
+            _objectsPools[key] = pool;
+        }
+        return pool;
     }
 }

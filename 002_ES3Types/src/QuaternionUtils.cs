@@ -8,17 +8,20 @@ public static class QuaternionUtils
 	/// </summary>
 	public static Quaternion SetX(this Quaternion source, float value)
 	{
-		return default(Quaternion);
+		source.x = value;
+		return source;
 	}
 
 	public static Quaternion SetY(this Quaternion source, float value)
 	{
-		return default(Quaternion);
+		source.y = value;
+		return source;
 	}
 
 	public static Quaternion SetZ(this Quaternion source, float value)
 	{
-		return default(Quaternion);
+		source.z = value;
+		return source;
 	}
 
 	/// <summary>
@@ -26,6 +29,7 @@ public static class QuaternionUtils
 	/// </summary>
 	public static Quaternion SetW(this Quaternion source, float value)
 	{
-		return default(Quaternion);
+		source.w = value;
+		return source;
 	}
 }

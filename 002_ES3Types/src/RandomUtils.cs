@@ -7,7 +7,7 @@ public static class RandomUtils
 	/// </summary>
 	public static bool RandomBool()
 	{
-		bool result = false;
+		bool result = Random.Range(0, 2) == 1;
 		return result;
 	}
 }

@@ -12,13 +12,13 @@ public class ResourceDeepLinkImplementation : DeepLinkImplementation
     public bool IsResourceCollected
 
     {
-        get => SaveProgressProvider.Provider.HasInt(SaveKey);
+        get => PlayerPrefs.GetInt(SaveKey) == 1;
         set
         {
             if (value)
-                SaveProgressProvider.Provider.SetInt(SaveKey, 1);
+                PlayerPrefs.SetInt(SaveKey, 1);
             else
-                SaveProgressProvider.Provider.SetInt(SaveKey, 0);
+                PlayerPrefs.SetInt(SaveKey, 0);
         }
     }
 
@@ -55,16 +55,11 @@ public class ResourceDeepLinkImplementation : DeepLinkImplementation
         if (IsResourceCollected)
             return;
 
-        var item = _reward.Item;
-        var count = _reward.Count;
-        TEALogger.Log($"Player received {count} of {item.GetType()}");
-		UIManager.Instance.PopupsQueue.Enqueue(new PopupInfoItem
-			()
-			{
-             Popup = UIManager.Instance.ResPopup,
-             Args = new object[]{new ItemSaveInfo(item, count)}
-			});
-		// Set only after the popup is queued; an exception above leaves the link claimable.
+        var item = _reward;
+        var count = _reward.Text;
+        Debug.Log($"Player received {count} of {item.GetType()}");
+		ScreensManager.Instance.ShowPopup<RewardPopupBase>(new RewardPopupShowInfo { mainReward = item });
+		// Set only after the popup is shown; an exception above leaves the link claimable.
 		IsResourceCollected = true;
     }
 }

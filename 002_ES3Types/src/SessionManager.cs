@@ -9,7 +9,7 @@ public class SessionManager : SingletonMonoBehaviour<SessionManager>
 	{
 		get
 		{
-			float result = 0f;
+			float result = Time.unscaledTime;
 			return result;
 		}
 	}
@@ -18,7 +18,7 @@ public class SessionManager : SingletonMonoBehaviour<SessionManager>
 	{
 		get
 		{
-			float result = 0f;
+			float result = IngameTimeSecondsStorage + SessionTime - _lastWroteTime;
 			return result;
 		}
 	}
@@ -27,7 +27,7 @@ public class SessionManager : SingletonMonoBehaviour<SessionManager>
 	{
 		get
 		{
-			float result = 0f;
+			float result = IngameTimeSeconds / 60f;
 			return result;
 		}
 	}
@@ -39,11 +39,12 @@ public class SessionManager : SingletonMonoBehaviour<SessionManager>
 	{
 		get
 		{
-			float result = 0f;
+			float result = PlayerPrefs.GetFloat("IngameTimeSeconds");
 			return result;
 		}
 		set
 		{
+			PlayerPrefs.SetFloat("IngameTimeSeconds", value);
 		}
 	}
 
@@ -52,10 +53,14 @@ public class SessionManager : SingletonMonoBehaviour<SessionManager>
 	/// </summary>
 	private void OnApplicationPause(bool isPaused)
 	{
+		if (isPaused)
+			RememberIngameTime();
 	}
 
 	private void RememberIngameTime()
 	{
+		IngameTimeSecondsStorage = IngameTimeSeconds;
+		_lastWroteTime = SessionTime;
 	}
 
 	/// <summary>

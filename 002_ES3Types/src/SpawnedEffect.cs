@@ -60,8 +60,11 @@ public class SpawnedEffect
         DelayManager.Instance.StopExecuter(_destroyCoroutine);
     }
 
-    public void SaveEffect(ParticleSystem sourceEffect)
+    public void SaveEffect(ParticleSystem sourceEffect, ParticleContainer container = null, EffectSpawnInfo spawnInfo = null)
     {
+        _particleContainer = container;
+        _spawnInfo = spawnInfo;
+
         // The first saved system is kept, and later calls do nothing.
         if (Effect == null)
         {

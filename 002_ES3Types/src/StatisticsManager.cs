@@ -12,11 +12,12 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			int result = 0;
+			int result = PlayerPrefs.GetInt("CompletedLevelsCount");
 			return result;
 		}
 		set
 		{
+			PlayerPrefs.SetInt("CompletedLevelsCount", value);
 		}
 	}
 
@@ -24,11 +25,12 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			int result = 0;
+			int result = PlayerPrefs.GetInt("CompletedBonusLevelsCount");
 			return result;
 		}
 		set
 		{
+			PlayerPrefs.SetInt("CompletedBonusLevelsCount", value);
 		}
 	}
 
@@ -39,7 +41,7 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			int result = 0;
+			int result = CompletedLevelsCount + CompletedBonusLevelsCount;
 			return result;
 		}
 	}
@@ -48,11 +50,12 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			int result = 0;
+			int result = PlayerPrefs.GetInt("StartedLevelsCount");
 			return result;
 		}
 		set
 		{
+			PlayerPrefs.SetInt("StartedLevelsCount", value);
 		}
 	}
 
@@ -60,11 +63,12 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			int result = 0;
+			int result = PlayerPrefs.GetInt("BattlesCount");
 			return result;
 		}
 		set
 		{
+			PlayerPrefs.SetInt("BattlesCount", value);
 		}
 	}
 
@@ -75,11 +79,12 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			int result = 0;
+			int result = PlayerPrefs.GetInt("CurrentLocationIndex");
 			return result;
 		}
 		set
 		{
+			PlayerPrefs.SetInt("CurrentLocationIndex", value);
 		}
 	}
 
@@ -87,11 +92,12 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			int result = 0;
+			int result = PlayerPrefs.GetInt("CurrentLocationLevelIndex");
 			return result;
 		}
 		set
 		{
+			PlayerPrefs.SetInt("CurrentLocationLevelIndex", value);
 		}
 	}
 
@@ -99,10 +105,14 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			return null;
+			return PlayerPrefs.HasKey("PlayerName") ? PlayerPrefs.GetString("PlayerName") : null;
 		}
 		set
 		{
+			if (value == PlayerName)
+				return;
+			PlayerPrefs.SetString("PlayerName", value);
+			OnPlayerNameChanged?.Invoke();
 		}
 	}
 
@@ -113,11 +123,12 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			bool result = false;
+			bool result = PlayerPrefs.GetInt("BloodEnabled") == 1;
 			return result;
 		}
 		set
 		{
+			PlayerPrefs.SetInt("BloodEnabled", value ? 1 : 0);
 		}
 	}
 }

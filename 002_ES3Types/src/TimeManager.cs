@@ -10,7 +10,7 @@ public class TimeManager : Singleton<TimeManager> {
     private const float DefaultTimeScale = 1.0f;
 
     private Tweener _currentTweener;
-    private float _fixedDeltaTime;
+    private float _fixedDeltaTime = Time.fixedDeltaTime;
 
     public float CurrentValue => Time.timeScale;
     

@@ -192,7 +192,7 @@ public class CheckpointData
 
 	[Token(Token = "0x40006AB")]
 	[FieldOffset(Offset = "0x38")]
-	public DefaultSkinReward DefaultSkin;
+	public RewardSO DefaultSkin;
 
 	[Token(Token = "0x40006AC")]
 	[FieldOffset(Offset = "0x40")]
@@ -458,7 +458,7 @@ public struct CustomCurrencyAnimateInfo
 
 	[Token(Token = "0x4000295")]
 	[FieldOffset(Offset = "0x10")]
-	public CurrencyAnimationController CurrencyAnimationController;
+	public MonoBehaviour CurrencyAnimationController;
 
 	[Token(Token = "0x4000296")]
 	[FieldOffset(Offset = "0x18")]
@@ -649,6 +649,10 @@ public class EffectSpawnInfo
 	[Token(Token = "0x40001F4")]
 	[FieldOffset(Offset = "0x20")]
 	public bool IsUnscaled;
+
+	public PoolInitializeInfo PoolInitInfo;
+
+	public int ChildId;
 }
 
 /// <summary>

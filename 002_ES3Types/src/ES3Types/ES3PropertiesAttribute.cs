@@ -9,5 +9,10 @@ namespace ES3Types
 	public class ES3PropertiesAttribute : Attribute
 	{
 		public readonly string[] members;
+
+		public ES3PropertiesAttribute(params string[] members)
+		{
+			this.members = members;
+		}
     }
 }

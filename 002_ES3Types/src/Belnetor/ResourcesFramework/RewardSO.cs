@@ -18,6 +18,19 @@ namespace Belnetor.ResourcesFramework
 
         public virtual string Id => null;
 
+        /// <summary>
+        /// Rolls this reward: chance is RewardWeight (times multiplier) taken as a probability.
+        /// </summary>
+        public bool Chance(out float chance) => Chance(1, out chance);
+
+        public bool Chance(int multiplier, out float chance)
+        {
+            chance = RewardWeight * multiplier;
+            return Random.value < chance;
+        }
+
+        public float Chance() => RewardWeight;
+
         public virtual void Use()
         {
             return;
