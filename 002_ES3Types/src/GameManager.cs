@@ -15,6 +15,17 @@ public class GameManager : MonoBehaviour
         Instance = this;
         CustomUpdater.Instance.DummyCall();
         DelayManager.Instance.DummyCall();
+        SessionManager.Instance.DummyCall();
+        PoolManager.Instance.DummyCall();
+        EffectsManager.Instance.DummyCall();
+        // Deep links carry their keys in the query: "app://open?key=..&key2=..".
+        Application.deepLinkActivated -= OnDeepLink;
+        Application.deepLinkActivated += OnDeepLink;
+    }
+
+    private static void OnDeepLink(string url)
+    {
+        DeepLinkHandler.Instance.HandleDeepLink(url.Substring(url.IndexOf('?') + 1));
     }
 
     private void OnDestroy()

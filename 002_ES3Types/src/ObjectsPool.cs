@@ -49,10 +49,8 @@ public class ObjectsPool : MonoBehaviour
         GameObject newObject = Instantiate(this._targetObject, this.transform);
         newObject.name = this._targetObject.name;
         if(shouldAddInAvailable)
-        {
             this._availableObjects.Add(newObject);
-            this.SwitchActivity(false, newObject);
-        }
+        this.SwitchActivity(!shouldAddInAvailable, newObject);
         return newObject;
     }
 
