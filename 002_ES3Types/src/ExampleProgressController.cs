@@ -5,17 +5,17 @@ using UnityEngine.UI;
 public class ExampleProgressController : ProgressBarController
 {
     /// <summary>
-    /// Progress is kept in Prefs.HealCount, so it persists between sessions.
+    /// Progress is kept in PlayerPrefs under "HealCount", so it persists between sessions.
     /// </summary>
     protected override int CurrentProgress
     {
         get
         {
-            return Prefs.HealCount;
+            return PlayerPrefs.GetInt("HealCount");
         }
         set
         {
-            Prefs.HealCount = value;
+            PlayerPrefs.SetInt("HealCount", value);
         }
     }
 }

@@ -38,7 +38,7 @@ public class ExampleProgressScreen : MonetizationBaseScreen
 
     private void SendProgressStepEvent()
     {
-        AnalyticsBase.DataHandler.SendEvent(new ProgressControllerStepStateEvent(ExampleProgressCounterKey, Prefs.HealCount));
+        AnalyticsBase.DataHandler.SendEvent(new ProgressControllerStepStateEvent(ExampleProgressCounterKey, PlayerPrefs.GetInt("HealCount")));
     }
 
     private void SendRewardTakenEvent()

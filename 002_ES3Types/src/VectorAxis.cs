@@ -5,5 +5,6 @@ using UnityEngine;
 /// </summary>
 [System.Flags]
 public enum VectorAxis {
-	X = 1, Y = 2, Z = 4, All = ~0
+	X = 1, Y = 2, Z = 4, All = ~0,
+	Right = 8, Forward = 16, NegativeRight = 32, NegativeForward = 64
 }

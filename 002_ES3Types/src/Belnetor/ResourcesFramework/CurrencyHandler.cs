@@ -22,6 +22,7 @@ namespace Belnetor.ResourcesFramework
         protected int _balance;
         public int Balance => _balance;
         protected abstract string SaveKey { get; }
+        protected virtual ES3.EncryptionType SaveEncryption => ES3.EncryptionType.None;
 
         public override void Initialize()
         {
