@@ -177,7 +177,7 @@ public static class ES3
         if (!File.Exists(settings.FullPath)) return result;
         byte[] bytes = File.ReadAllBytes(settings.FullPath);
         if (settings.encryptionType == EncryptionType.AES) bytes = Crypt(bytes, settings.encryptionPassword, false);
-        foreach (XElement p in XDocument.Parse(Encoding.UTF8.GetString(bytes)).Root.Elements())
+        foreach (XElement p in XDocument.Parse(Encoding.UTF8.GetString(bytes), LoadOptions.PreserveWhitespace).Root.Elements())
             result[(string)p.Attribute("name")] = p;
         return result;
     }
