@@ -37,7 +37,7 @@ public class ExampleProgressScreen : MonetizationBaseScreen
 
     private void SendProgressStepEvent()
     {
-        AnalyticsManager.Instance.SendEvent("progress_controller_step_state", new Dictionary<string, object> { { "progress_controller", ExampleProgressCounterKey }, { "step", Prefs.HealCount } });
+        AnalyticsManager.Instance.SendEvent("progress_controller_step_state", new Dictionary<string, object> { { "progress_controller", ExampleProgressCounterKey }, { "step", PlayerPrefs.GetInt("HealCount") } });
     }
 
     private void SendRewardTakenEvent()

@@ -19,6 +19,17 @@ public class GameManager : MonoBehaviour
         AdvertisementManager.Instance.DummyCall();
         if (NotificationManager.I == null)
             DontDestroyOnLoad(Instantiate(Resources.Load<NotificationManager>("Prefabs/NotificationManager")).gameObject);
+        SessionManager.Instance.DummyCall();
+        PoolManager.Instance.DummyCall();
+        EffectsManager.Instance.DummyCall();
+        // Deep links carry their keys in the query: "app://open?key=..&key2=..".
+        Application.deepLinkActivated -= OnDeepLink;
+        Application.deepLinkActivated += OnDeepLink;
+    }
+
+    private static void OnDeepLink(string url)
+    {
+        DeepLinkHandler.Instance.HandleDeepLink(url.Substring(url.IndexOf('?') + 1));
     }
 
     private void OnDestroy()
