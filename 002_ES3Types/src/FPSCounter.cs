@@ -11,5 +11,8 @@ public class FPSCounter : MonoBehaviour
 
     private void Update()
     {
+        // Moves a tenth of the way to each new frame time, so the shown rate does not flicker.
+        deltaTime += (Time.unscaledDeltaTime - deltaTime) * 0.1f;
+        text.text = Mathf.RoundToInt(1f / deltaTime) + " FPS";
     }
 }

@@ -15,6 +15,9 @@ public class GameManager : MonoBehaviour
         Instance = this;
         CustomUpdater.Instance.DummyCall();
         DelayManager.Instance.DummyCall();
+        MonetizationFramework.SoundManager.SoundManager.Instance.DummyCall();
+        TapticPlugin.TapticManager.Instance.DummyCall();
+        Instantiate(Resources.Load<MonetizationFramework.Localization.LocalizationManager>("Prefabs/LocalizationManager"));
     }
 
     private void OnDestroy()

@@ -9,7 +9,7 @@ public class SafeAreaManager : Singleton<SafeAreaManager>
   private Rect safeArea;
 
   /// <summary>
-  /// Clamps the origin to the screen, and width and height never drop below the screen size.
+  /// Clamps the origin to the screen, and width and height never exceed the screen size.
   /// </summary>
   public Rect SafeArea
   {
@@ -18,14 +18,16 @@ public class SafeAreaManager : Singleton<SafeAreaManager>
       var rect = Screen.safeArea;
       rect.x = Mathf.Clamp(rect.x, 0, screenWidth);
       rect.y = Mathf.Clamp(rect.y, 0, screenHeight);
-      rect.width = Mathf.Max(rect.width, screenWidth);
-      rect.height = Mathf.Max(rect.height, screenHeight);
+      rect.width = Mathf.Min(rect.width, screenWidth);
+      rect.height = Mathf.Min(rect.height, screenHeight);
       return rect;
     }
   }
 
   public void HandleArea(RectTransform rectTransform, SafeAreaType type = SafeAreaType.Default)
   {
+    screenWidth = Screen.width;
+    screenHeight = Screen.height;
     var safeAreaRect = SafeArea;
 
     // Anchors are screen fractions with y flipped: with height 2000, y 100 and area height 1800,

@@ -5,5 +5,8 @@ public enum SafeAreaType {
 	Default,
 	None,
 	Horizontal,
-	Vertical
+	Vertical,
+	OnlyFit,
+	OnlyFitLeft,
+	OnlyFitHorizontal
 }

@@ -47,13 +47,12 @@ public class Sound3dSfxSource : MonoBehaviour
         // Half the bounds diagonal is used as the radius; a 2x2x2 box gives about 1.73.
         var maxDistance = _sourceCollider.bounds.size.magnitude / 2;
 
-        // Inside the radius the curve is read at 0. Volume returns _volume, so the factor is
-        // _volume squared: 0.5 gives 0.25.
-        var newVolume = _volumeCurve.Evaluate(Mathf.Clamp(distance - maxDistance, 0, float.MaxValue)) * Volume * _volume;
+        // Inside the radius the curve is read at 0.
+        var newVolume = _volumeCurve.Evaluate(Mathf.Clamp(distance - maxDistance, 0, float.MaxValue)) * Volume;
 
         // AdjustVolume is called only when the value changes.
-        if (_unit.Source.volume != newVolume)
-            Sounds.AdjustVolume(_unit, newVolume);
+        if (_unit.AudioSource.volume != newVolume)
+            _unit.AudioSource.volume = newVolume;
     }
 
     public void Play()
@@ -71,7 +70,8 @@ public class Sound3dSfxSource : MonoBehaviour
         var name = _sounds[UnityEngine.Random.Range(0, _sounds.Length)];
 
         // CleanUnit clears _unit when the sound ends, which then stops the per-frame updates.
-        _unit = Sounds.PlaySfx(new AudioPlaySfx(name, 0, _loop, CleanUnit));
+        _unit = SoundManager.Instance.PlaySfx(name, new PlaybackSettings(_loop, 0));
+        _unit?.SetOnStopped(CleanUnit);
 
         RecalculateVolume();
     }
@@ -81,7 +81,7 @@ public class Sound3dSfxSource : MonoBehaviour
         if (_unit == null)
             return;
 
-        Sounds.StopWithoutProtected(_unit);
+        SoundManager.Instance.StopSfx(_unit, false);
 
         CleanUnit();
     }

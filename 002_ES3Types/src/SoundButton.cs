@@ -17,7 +17,7 @@ public class SoundButton : ButtonBase
     for (int i = 0; i < _clickSounds.Length; i++)
     {
       var sound = _clickSounds[i];
-      SoundManager.Instance.Play(sound);
+      MonetizationFramework.SoundManager.SoundManager.Instance.PlaySfx(sound);
     }
   }
 }

@@ -16,7 +16,7 @@ public class TapticButton : ButtonBase
       break;
       
       default:
-        TapticManager.Instance.TriggerFeedback(impactFeedbackType);
+        TapticPlugin.TapticManager.Instance.Impact(impactFeedbackType);
       break;
     }
   }

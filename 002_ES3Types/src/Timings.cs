@@ -36,6 +36,8 @@ public struct LoopImpactInfo
 	public ImpactFeedback ImpactFeedback;
 
 	public float Delay;
+
+	public float HapticDelay;
 }
 /// <summary>
 /// Color and material pair for a mesh.

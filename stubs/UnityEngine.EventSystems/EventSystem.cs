@@ -13,7 +13,11 @@ namespace UnityEngine.EventSystems
         protected virtual void OnRectTransformDimensionsChange() { }
     }
 
-    public class PointerEventData { }
+    public class PointerEventData
+    {
+        /// <summary>The pointer's movement since the last event, in screen pixels.</summary>
+        public Vector2 delta { get; set; }
+    }
 
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }

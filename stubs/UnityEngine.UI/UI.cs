@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.UI: the graphics (Text, Image) keep what the game sets, the controls (Button,
 // Toggle, InputField) keep their listeners and raise their events, and the layout, effect and raycaster
 // components are plain behaviours. Nothing is drawn.
+using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -92,7 +93,19 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Dropdown : Selectable { }
+    public class Dropdown : Selectable
+    {
+        public class OptionData
+        {
+            public OptionData(string text) { this.text = text; }
+            public string text { get; set; }
+        }
+
+        public List<OptionData> options { get; set; } = new List<OptionData>();
+        public int value { get; set; }
+        public void ClearOptions() { options.Clear(); value = 0; }
+        public void AddOptions(List<string> texts) => options.AddRange(texts.ConvertAll(t => new OptionData(t)));
+    }
 
     public class GraphicRaycaster : UIBehaviour { }
 

@@ -1,6 +1,8 @@
 // Stand-in for Resources, PlayerPrefs and JsonUtility. Resources reads the data files shipped with the
-// game (<Resources>/<path>.json, filled with JsonUtility's rules); art that is not here comes back as a
-// blank placeholder of the asked type. PlayerPrefs keeps its values in a file under persistentDataPath.
+// game (<Resources>/<path>.json, filled with JsonUtility's rules; a text asset may also be <path>.txt);
+// art that is not here comes back as a blank placeholder of the asked type. In a data file, a reference to
+// another asset is written as its Resources path; an abstract type is met by the concrete type that the
+// asset's file name names. PlayerPrefs keeps its values in a file under persistentDataPath.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,6 +35,7 @@ namespace UnityEngine
             if (path == null) return null;
             if (cache.TryGetValue((path, type), out Object cached) && cached) return cached;
             string file = Path.Combine(RootPath, path + ".json");
+            if (type == typeof(TextAsset) && !File.Exists(file)) file = Path.Combine(RootPath, path + ".txt");
             string json = File.Exists(file) ? File.ReadAllText(file) : null;
             Object asset = Create(path, type, json);
             if (asset != null) cache[(path, type)] = asset;
@@ -61,9 +64,17 @@ namespace UnityEngine
         }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
 
+        private static IEnumerable<Type> Types(Assembly assembly)
+        {
+            try { return assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
+        }
+
         private static Object Create(string path, Type type, string json)
         {
             string name = Path.GetFileName(path);
+            if (type.IsAbstract && type != typeof(Object))
+                type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).FirstOrDefault(t => t.Name == name && !t.IsAbstract && type.IsAssignableFrom(t)) ?? type;
             if (type == typeof(TextAsset))
                 return json == null ? null : new TextAsset(json) { name = name };
             if (typeof(ScriptableObject).IsAssignableFrom(type))
@@ -227,7 +238,7 @@ namespace UnityEngine
             foreach (FieldInfo f in Fields(target.GetType()))
             {
                 if (!obj.TryGetPropertyValue(f.Name, out JsonNode v)) continue;
-                if (typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+                if (typeof(Object).IsAssignableFrom(f.FieldType) && v?.GetValueKind() != JsonValueKind.String) continue;
                 f.SetValue(target, Read(v, f.FieldType, f.GetValue(target)));
             }
             return target;
@@ -255,7 +266,7 @@ namespace UnityEngine
                 foreach (JsonNode i in v.AsArray()) list.Add(Read(i, e, null));
                 return list;
             }
-            if (typeof(Object).IsAssignableFrom(type)) return existing;
+            if (typeof(Object).IsAssignableFrom(type)) return v.GetValueKind() == JsonValueKind.String ? Resources.Load(v.GetValue<string>(), type) : existing;
             object target = existing ?? (type.IsValueType ? Activator.CreateInstance(type) : Activator.CreateInstance(type, true));
             return ReadInto(v, target);
         }

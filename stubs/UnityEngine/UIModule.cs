@@ -106,7 +106,10 @@ namespace UnityEngine
     public struct DrivenRectTransformTracker { }
 
     [RequireComponent(typeof(RectTransform))]
-    public sealed class Canvas : Behaviour { }
+    public sealed class Canvas : Behaviour
+    {
+        public float scaleFactor { get; set; } = 1f;
+    }
 
     public sealed class CanvasGroup : Behaviour
     {

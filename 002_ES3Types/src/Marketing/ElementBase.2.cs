@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Marketing
 {
@@ -9,12 +10,23 @@ namespace Marketing
         /// </summary>
         private readonly Action<T> _applyCallback;
 
-        protected override void OnValueApplied()
+        protected ElementBase(string label, Action<T> applyCallback) : base(label)
         {
+            _applyCallback = applyCallback;
         }
 
+        protected override void OnValueApplied()
+        {
+            SendCallback(UiElementBase.Value);
+        }
+
+        /// <summary>
+        /// The row's text is turned into T: enums by name, numbers in the invariant culture.
+        /// </summary>
         private void SendCallback(string value)
         {
+            var typed = typeof(T).IsEnum ? Enum.Parse(typeof(T), value) : Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
+            _applyCallback?.Invoke((T)typed);
         }
     }
 }

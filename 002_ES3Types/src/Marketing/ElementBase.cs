@@ -5,6 +5,11 @@ namespace Marketing
         private string Label { get; }
         private UiElementBase _uiElementBase;
 
+        protected ElementBase(string label)
+        {
+            Label = label;
+        }
+
         /// <summary>
         /// Each concrete element reports its type, which UiElementsContainer uses to pick the
         /// matching UI prefab.
@@ -14,7 +19,12 @@ namespace Marketing
         public virtual UiElementBase UiElementBase
         {
             get => _uiElementBase;
-            set => _uiElementBase = value;
+            set
+            {
+                _uiElementBase = value;
+                _uiElementBase.Label = Label;
+                _uiElementBase.OnApplied += OnValueApplied;
+            }
         }
 
         protected virtual void OnValueApplied()

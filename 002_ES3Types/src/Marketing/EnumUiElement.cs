@@ -11,13 +11,14 @@ namespace Marketing
 
         public override string Value
         {
-            get => null;
-            set { }
+            get => _dropdown.options[_dropdown.value].text;
+            set => _dropdown.value = _dropdown.options.FindIndex(option => option.text == value);
         }
 
         public void SetValues(List<string> values)
         {
-            
+            _dropdown.ClearOptions();
+            _dropdown.AddOptions(values);
         }
     }
 }

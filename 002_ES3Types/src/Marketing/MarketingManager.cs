@@ -22,17 +22,23 @@ namespace Marketing
 
         public override void Initialize()
         {
-            
+            _marketingMenuElement.OnClicked += MarketingMenuElementOnOnClicked;
+            _marketingSettingsElement.OnClose += MarketingSettingsElementOnOnClose;
+            SwitchSettingsActivity(false);
         }
 
+        /// <summary>
+        /// Adds one row of the element's feature type to the settings overlay and binds it.
+        /// </summary>
         public void AddElement(ElementBase element)
         {
-
+            element.UiElementBase = Instantiate(_uiElementsContainer.ElementByType(element.FeatureType), _elementsRoot);
         }
 
         private void SwitchSettingsActivity(bool isActive)
         {
-
+            _marketingSettingsElement.SwitchActivity(isActive);
+            _marketingMenuElement.SwitchVisibility(!isActive);
         }
 
         /// <summary>

@@ -37,10 +37,13 @@ namespace Marketing
 
         public void SwitchVisibility(bool isVisible)
         {
+            _canvasGroup.alpha = isVisible ? 1f : 0f;
+            _canvasGroup.blocksRaycasts = isVisible;
         }
 
         public void SwitchActivity(bool isActive)
         {
+            gameObject.SetActive(isActive);
         }
 
         private void OnButtonClicked()
@@ -49,16 +52,23 @@ namespace Marketing
             OnClicked?.Invoke();
         }
 
+        /// <summary>
+        /// The pointer moves in screen pixels; dividing by the canvas scale keeps the button under
+        /// the finger. The button takes no clicks while it is dragged.
+        /// </summary>
         public void OnDrag(PointerEventData eventData)
         {
+            _rectTransform.anchoredPosition += eventData.delta / _canvas.scaleFactor;
         }
 
         public void OnEndDrag(PointerEventData eventData)
         {
+            _button.interactable = true;
         }
 
         public void OnBeginDrag(PointerEventData eventData)
         {
+            _button.interactable = false;
         }
     }
 }

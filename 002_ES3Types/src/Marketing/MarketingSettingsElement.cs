@@ -30,6 +30,7 @@ namespace Marketing
 
         public void SwitchActivity(bool isActive)
         {
+            _canvas.enabled = isActive;
         }
 
         private void OnCloseButtonClicked()

@@ -20,17 +20,16 @@ namespace TapticPlugin
                 // The system haptic intensity setting is read once and scales every derived
                 // duration and amplitude below.
                 int intensity = VibratorSettingsClass.CallStatic<int>("getInt", context.Call<AndroidJavaObject>("getContentResolver"), "haptic_feedback_intensity");
-                // Index 0 of each pattern is the leading delay, which is 0 in every table, so
-                // these products are 0 whatever the intensity.
-                LightDuration = LightImpactPattern[0] * intensity;
-                MediumDuration = MediumImpactPattern[0] * intensity;
-                HeavyDuration = HeavyImpactPattern[0] * intensity;
+                // Index 0 of each pattern is the leading delay, so the first on-time and its
+                // amplitude are read from index 1.
+                LightDuration = LightImpactPattern[1] * intensity;
+                MediumDuration = MediumImpactPattern[1] * intensity;
+                HeavyDuration = HeavyImpactPattern[1] * intensity;
                 
-                // Amplitude percentages are scaled to 0..255 by multiplying by 2.55; an amplitude
-                // entry of 0 gives 0 before the intensity factor is applied.
-                LightAmplitude = Mathf.RoundToInt(LightImpactPatternAmplitude[0] * 2.55f) * intensity;
-                MediumAmplitude = Mathf.RoundToInt(MediumImpactPatternAmplitude[0] * 2.55f) * intensity;
-                HeavyAmplitude = Mathf.RoundToInt(HeavyImpactPatternAmplitude[0] * 2.55f) * intensity;
+                // Amplitude percentages are scaled to 0..255 by multiplying by 2.55.
+                LightAmplitude = Mathf.RoundToInt(LightImpactPatternAmplitude[1] * 2.55f) * intensity;
+                MediumAmplitude = Mathf.RoundToInt(MediumImpactPatternAmplitude[1] * 2.55f) * intensity;
+                HeavyAmplitude = Mathf.RoundToInt(HeavyImpactPatternAmplitude[1] * 2.55f) * intensity;
             }
         }
 

@@ -52,7 +52,7 @@ namespace TapticPlugin
             switch (feedback)
             {
                 case ImpactFeedback.Light:
-                    Vibrate(AndroidTapticHelper.LightAmplitude);
+                    Vibrate(AndroidTapticHelper.LightDuration, AndroidTapticHelper.LightAmplitude);
                     break;
                 case ImpactFeedback.Medium:
 #if UNITY_EDITOR || !UNITY_ANDROID

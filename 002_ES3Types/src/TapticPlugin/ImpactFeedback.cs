@@ -1,7 +1,7 @@
 namespace TapticPlugin
 {
 	/// <summary>
-	/// None is last, so adding kinds before it shifts its value.
+	/// Adding kinds before None shifts its value, so the rigid kinds follow it.
 	/// </summary>
 	public enum ImpactFeedback
 	{
@@ -12,6 +12,9 @@ namespace TapticPlugin
 		Success,
 		Warning,
 		Failure,
-		None
+		None,
+		RigidLight,
+		RigidMedium,
+		RigidHeavy
 	}
 }

@@ -34,6 +34,16 @@ namespace TapticPlugin
         /// </summary>
         public bool CanPlayTaptic => currentInvoker != null && IsTapticEnabled;
 
+        public override void Initialize()
+        {
+            currentInvoker = Application.platform == RuntimePlatform.Android ? new AndroidTapticInvoker() : (TapticInvokerBase)new DummyTapticInvoker();
+        }
+
+        public AndroidJavaObject GetAndroidContext()
+        {
+            return new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+        }
+
         public void Vibrate()
         {
             Handheld.Vibrate();
@@ -51,18 +61,18 @@ namespace TapticPlugin
             // loop runs at a time.
             if (CanPlayTaptic && _loopImpacts.Values.All(x => x == null))
             {
-                _loopImpacts[info.feedback] = StartCoroutine(ImpactLoop(info));
+                _loopImpacts[info.ImpactFeedback] = DelayManager.Instance.StartCoroutine(ImpactLoop(info));
             }
         }
 
         public void StopImpactLoop(LoopImpactInfo info)
         {
-            if (CanPlayTaptic && _loopImpacts.TryGetValue(info.feedback, out Coroutine loop) && loop != null)
+            if (CanPlayTaptic && _loopImpacts.TryGetValue(info.ImpactFeedback, out Coroutine loop) && loop != null)
             {
-                StopCoroutine(loop);
+                DelayManager.Instance.StopCoroutine(loop);
                 // The entry is set to null rather than removed, which keeps the all-null check in
                 // StartImpactLoop true.
-                _loopImpacts[info.feedback] = null;
+                _loopImpacts[info.ImpactFeedback] = null;
             }
         }
 
@@ -72,18 +82,18 @@ namespace TapticPlugin
         }
 
         /// <summary>
-        /// Waits loopDelay, plays one impact, then waits hapticDelay, so each cycle takes loopDelay
-        /// plus hapticDelay; it stops only through StopCoroutine.
+        /// Waits Delay, plays one impact, then waits HapticDelay, so each cycle takes Delay plus
+        /// HapticDelay; it stops only through StopCoroutine.
         /// </summary>
         private System.Collections.IEnumerator ImpactLoop(LoopImpactInfo info)
         {
             while(true)
             {
-                yield return new WaitForSeconds(info.loopDelay);
+                yield return new WaitForSeconds(info.Delay);
 
-                Impact(info.feedback);
+                Impact(info.ImpactFeedback);
 
-                yield return new WaitForSeconds(info.hapticDelay);
+                yield return new WaitForSeconds(info.HapticDelay);
             }
         }
     }

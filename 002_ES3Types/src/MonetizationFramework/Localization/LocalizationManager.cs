@@ -46,13 +46,13 @@ namespace MonetizationFramework.Localization {
 
         private LocalizationData GetLocalizationData() {
             var container = dataContainer;
-            var data = container.LocalizationsData.FirstOrDefault(c => c.Language == _currentLanguage);
+            var data = container.localizations.FirstOrDefault(c => c.Language == _currentLanguage);
 
             if (data != null) { 
                 return data;
             } else {
                 // English is the fallback language when the device language has no entry.
-                data = container.LocalizationsData.FirstOrDefault(c => c.Language == SystemLanguage.English);
+                data = container.localizations.FirstOrDefault(c => c.Language == SystemLanguage.English);
                 return data;
             }
         }

@@ -34,11 +34,11 @@ namespace MonetizationFramework.SoundManager {
 
         public AudioClip GetAudio(ClipType type, string name) {
             switch(type) {
-                case ClipType.Tracks: {
+                case ClipType.AudioTrack: {
                     // An unknown name throws KeyNotFoundException rather than returning null.
                     return _tracks[name];
                 }
-                case ClipType.Effects: {
+                case ClipType.Sfx: {
                     return _effects[name];
                 }
                 default: {

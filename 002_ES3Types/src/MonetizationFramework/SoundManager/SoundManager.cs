@@ -22,11 +22,11 @@ namespace MonetizationFramework.SoundManager {
         private SoundDatabase SoundDatabase => soundDatabase;
 
         public static string[] AvailableTracksNames() {
-            return I.soundDatabase.AvailableTrackNames;
+            return Instance.soundDatabase.AvailableTrackNames;
         }
 
         public static string[] AvailableEffectsNames() {
-            return I.soundDatabase.AvailableEffectsNames;
+            return Instance.soundDatabase.AvailableEffectsNames;
         }
 
         public bool IsAudioEnabled {
@@ -57,7 +57,7 @@ namespace MonetizationFramework.SoundManager {
                 audioSourcePool.StopMainAudio();
                 return null;
             }
-            return Play(clipName, ClipType.Tracks, settings);
+            return Play(clipName, ClipType.AudioTrack, settings);
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace MonetizationFramework.SoundManager {
             if(IsEmptySound(clipName)) {
                 return null;
             }
-            return Play(clipName, ClipType.Tracks, settings);
+            return Play(clipName, ClipType.AudioTrack, settings);
         }
 
         public AudioSourceUnit PlaySfx(string clipName) {
@@ -79,7 +79,7 @@ namespace MonetizationFramework.SoundManager {
             if(IsEmptySound(clipName) || SoundRepeater.SoundIsRestricted(clipName)) {
                 return null;
             }
-            return Play(clipName, ClipType.Effects, settings);
+            return Play(clipName, ClipType.Sfx, settings);
         }
 
         public void StopMainAudio() {
@@ -148,7 +148,7 @@ namespace MonetizationFramework.SoundManager {
         /// the unit has been fetched.
         /// </summary>
         private AudioSourceUnit Play(string clipName, ClipType type, PlaybackSettings? settings) {
-            var unit = audioSourcePool.GetFreeUnit();
+            var unit = audioSourcePool.GetFreeUnit(type);
             var track = SoundDatabase.GetAudio(type, clipName);
 
             // With explicit settings, the Loop/Volume overload is used and no fade is applied.
@@ -159,7 +159,7 @@ namespace MonetizationFramework.SoundManager {
                 // Without settings, tracks start at the global track volume and fade in over
                 // DefaultFadingDuration; effects use the global sfx volume and start at once, with
                 // a fade of 0.
-                var isMainTrack     = type == ClipType.Tracks;
+                var isMainTrack     = type == ClipType.AudioTrack;
                 
                 var startVolume     = isMainTrack ? audioSourcePool.GlobalTracksVolume
                                                   : audioSourcePool.GlobalSfxVolume;

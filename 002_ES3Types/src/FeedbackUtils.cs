@@ -1,0 +1,12 @@
+using TapticPlugin;
+
+/// <summary>
+/// Display names of the feedback kinds for the demo buttons.
+/// </summary>
+public static class FeedbackUtils
+{
+    public static string GetFeebackName(ImpactFeedback feedback)
+    {
+        return feedback.ToString();
+    }
+}
