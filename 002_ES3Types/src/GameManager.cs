@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -9,6 +10,13 @@ public class GameManager : MonoBehaviour
     public static GameManager Instance { get; private set; }
 
     public Transform CheckPoint { get; private set; }
+
+    public GameState State { get; private set; }
+
+    /// <summary>
+    /// False when a level is entered straight from the start, without the home screen.
+    /// </summary>
+    public bool ShowHome { get; private set; } = true;
 
     private void Awake()
     {
@@ -29,5 +37,24 @@ public class GameManager : MonoBehaviour
     public void UpdateCheckPoint(Transform checkPoint)
     {
         CheckPoint = checkPoint;
+    }
+
+    public void ChangeState(GameState state)
+    {
+        State = state;
+    }
+
+    /// <summary>
+    /// Enters the named level after the delay: levelEntered gets the level's name, then loadScene
+    /// loads its scene.
+    /// </summary>
+    public void EnterLevel(float delay, Action<string> levelEntered, Action loadScene, string level, bool showHome)
+    {
+        ShowHome = showHome;
+        DelayManager.Instance.ExecuteInTime(delay, () =>
+        {
+            levelEntered(level);
+            loadScene();
+        });
     }
 }

@@ -7,10 +7,10 @@ public class LocalMarketingBuilder : MarketingBuilder
 	{
 		// Enters the level named by LEVEL directly with the home screen hidden; the first callback
 		// stops music and returns to the default state.
-		GameStateMachine.GetState<GameplayEntryPointGameState>().Intialize(1f, delegate(string levelName)
+		GameManager.Instance.EnterLevel(1f, delegate(string levelName)
 		{
-			SoundManager.Instance.PlayMusic(null);
-			GameStateMachine.ChangeState<DefaultGameState>();
+			MonetizationFramework.SoundManager.SoundManager.Instance.PlayMainAudio(null);
+			GameManager.Instance.ChangeState(GameState.None);
 		}, delegate
 		{
 			SceneManager.LoadSceneAsync(SceneName);

@@ -6,6 +6,7 @@ using MonetizationFramework.SoundManager;
 using TapticPlugin;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -225,5 +226,27 @@ public class MarketingTests : EngineTest
         EventSystem.Click(menu.GetComponentInChildren<Button>().gameObject);
         Assert.True(settings.enabled);
         Assert.Equal(0f, menu.GetComponentInChildren<CanvasGroup>().alpha);
+    }
+}
+
+public class MarketingBuilderTests : EngineTest
+{
+    [Fact]
+    public void BuilderEntersItsLevelWithoutTheHomeScreenAndLoadsItsScene()
+    {
+        var game = new GameObject("Game").AddComponent<GameManager>();
+        AudioSourceUnit music = SoundManager.Instance.PlayMainAudio("Music");
+        string root = Resources.RootPath;
+        Resources.RootPath = Path.Combine(DataPath, "Resources");
+        Directory.CreateDirectory(Resources.RootPath);
+        File.WriteAllText(Path.Combine(Resources.RootPath, "Builder.json"), "{\"SceneName\": \"Marketing\", \"LEVEL\": \"Level 3\"}");
+        Object.Instantiate(Resources.Load<LocalMarketingBuilder>("Builder"));
+        Resources.RootPath = root;
+        Assert.False(game.ShowHome);
+
+        EngineLoop.RunSeconds(1.1f);
+        Assert.Equal("Marketing", SceneManager.GetActiveScene().name);
+        EngineLoop.RunSeconds(0.5f);
+        Assert.False(music.IsPlaying);
     }
 }

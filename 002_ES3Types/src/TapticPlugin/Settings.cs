@@ -3,7 +3,7 @@ using UnityEngine;
 namespace TapticPlugin
 {
     /// <summary>
-    /// The device's Android API level, read once through the Java bridge.
+    /// The device's Android API level, read through the Java bridge.
     /// </summary>
     public static class Settings
     {
