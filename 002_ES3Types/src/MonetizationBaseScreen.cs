@@ -10,7 +10,8 @@ public class MonetizationBaseScreen : ScreenBase
     [SerializeField]
     private Button closeButton;
 
-    public override void Show() { }
-    public override void Hide([Optional] ScreenBaseHideInfo data) { }
-    protected void OnCloseButtonClicked() { }
+    public override void Create() { base.Create(); closeButton.onClick.AddListener(OnCloseButtonClicked); }
+    public override void Show() { base.Show(); }
+    public override void Hide([Optional] ScreenBaseHideInfo data) { base.Hide(data); }
+    protected void OnCloseButtonClicked() { Hide(); }
 }

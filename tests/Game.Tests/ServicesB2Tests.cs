@@ -33,6 +33,14 @@ public class HapticsTests : EngineTest
         Assert.Equal(0, PlayerPrefs.GetInt("Taptic"));
         Assert.Equal(3, Handheld.VibrateCount);
     }
+
+    [Fact]
+    public void DemoButtonShowsTheNameOfItsFeedback()
+    {
+        var demo = Object.Instantiate(Resources.Load<DemoTapticCallButton>("Prefabs/DemoTapticCallButton"));
+        demo.Create();
+        Assert.Equal("Light", demo.GetComponentInChildren<Text>().text);
+    }
 }
 
 public class SoundTests : EngineTest

@@ -10,15 +10,14 @@ namespace Monetization.Example
         }
 
         /// <summary>
-        /// Each string must match a screen name known to NfpsUiController. Every call passes true
-        /// as the second argument.
+        /// Each call opens one example screen through ScreensManager; the chest room is a popup.
         /// </summary>
-        public void ShowDailyMissions() => NfpsUiController.Instance.Show("DailyMissions", true);
-        public void ShowIdleScreen() => NfpsUiController.Instance.Show("IdleScreen", true);
-        public void ShowChestRoom() => NfpsUiController.Instance.Show("ChestRoom", true);
-        public void ShowChooseReward() => NfpsUiController.Instance.Show("ChooseReward", true);
-        public void ShowProgressSkin() => NfpsUiController.Instance.Show("ProgressSkin", true);
-        public void ShowRewards() => NfpsUiController.Instance.Show("Rewards", true);
-        public void ShowPrivacy() => NfpsUiController.Instance.Show("Privacy", true);
+        public void ShowDailyMissions() => ScreensManager.Instance.ShowScreen<DailyMissions.Example.DailyMissionExampleUi>();
+        public void ShowIdleScreen() => ScreensManager.Instance.ShowScreen<IdleMainExampleUi>();
+        public void ShowChestRoom() => ScreensManager.Instance.ShowPopup<ExampleChestRoomScreen>();
+        public void ShowChooseReward() => ScreensManager.Instance.ShowScreen<ExampleChooseRewardScreen>();
+        public void ShowProgressSkin() => ScreensManager.Instance.ShowScreen<ExampleProgressScreen>();
+        public void ShowRewards() => ScreensManager.Instance.ShowScreen<ExampleRewardUi>();
+        public void ShowPrivacy() => ScreensManager.Instance.ShowScreen<ExamplePrivacyPolicyUI>();
     }
 }

@@ -1,4 +1,3 @@
-using NeoFPS.MainMenu;
 using UnityEngine;
 using UnityEngine.UI;
 
