@@ -173,7 +173,7 @@ public class SafeAreaTests : EngineTest
         panel.transform.SetParent(parent.transform);
         var rect = (RectTransform)panel.transform;
 
-        SafeAreaManager.Instance.HandleArea(rect, SafeAreaType.Default);
+        panel.AddComponent<SafeAreaController>();
         Near(new Vector2(0f, 0.05f), rect.anchorMin);
         Near(new Vector2(1f, 0.95f), rect.anchorMax);
         Assert.Equal(0, rect.GetSiblingIndex());
