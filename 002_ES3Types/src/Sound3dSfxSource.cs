@@ -50,7 +50,7 @@ public class Sound3dSfxSource : MonoBehaviour
         // Inside the radius the curve is read at 0.
         var newVolume = _volumeCurve.Evaluate(Mathf.Clamp(distance - maxDistance, 0, float.MaxValue)) * Volume;
 
-        // AdjustVolume is called only when the value changes.
+        // The volume is set only when the value changes.
         if (_unit.AudioSource.volume != newVolume)
             _unit.AudioSource.volume = newVolume;
     }
