@@ -34,6 +34,16 @@ namespace TapticPlugin
         /// </summary>
         public bool CanPlayTaptic => currentInvoker != null && IsTapticEnabled;
 
+        public override void Initialize()
+        {
+            currentInvoker = Application.platform == RuntimePlatform.Android ? new AndroidTapticInvoker() : (TapticInvokerBase)new DummyTapticInvoker();
+        }
+
+        public AndroidJavaObject GetAndroidContext()
+        {
+            return new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+        }
+
         public void Vibrate()
         {
             Handheld.Vibrate();
@@ -51,7 +61,7 @@ namespace TapticPlugin
             // loop runs at a time.
             if (CanPlayTaptic && _loopImpacts.Values.All(x => x == null))
             {
-                _loopImpacts[info.feedback] = StartCoroutine(ImpactLoop(info));
+                _loopImpacts[info.feedback] = DelayManager.Instance.StartCoroutine(ImpactLoop(info));
             }
         }
 
@@ -59,7 +69,7 @@ namespace TapticPlugin
         {
             if (CanPlayTaptic && _loopImpacts.TryGetValue(info.feedback, out Coroutine loop) && loop != null)
             {
-                StopCoroutine(loop);
+                DelayManager.Instance.StopCoroutine(loop);
                 // The entry is set to null rather than removed, which keeps the all-null check in
                 // StartImpactLoop true.
                 _loopImpacts[info.feedback] = null;
