@@ -15,6 +15,8 @@ public abstract class DataSaverBase<T> : SingletonMonoBehaviour<T>, IDataSaver w
 	/// </summary>
 	private void OnApplicationPause(bool pause)
 	{
+		if (pause)
+			SaveData();
 	}
 
 	protected DataSaverBase()

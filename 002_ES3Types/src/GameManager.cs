@@ -15,6 +15,7 @@ public class GameManager : MonoBehaviour
         Instance = this;
         CustomUpdater.Instance.DummyCall();
         DelayManager.Instance.DummyCall();
+        Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.DummyCall();
     }
 
     private void OnDestroy()

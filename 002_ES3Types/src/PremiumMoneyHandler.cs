@@ -2,9 +2,9 @@ using Belnetor.ResourcesFramework;
 using UnityEngine;
 
 /// <summary>
-/// Premium currency handler; the save key property currently returns null.
+/// Premium currency handler; its balance is saved under its own key.
 /// </summary>
 public class PremiumMoneyHandler : CurrencyHandler<PremiumMoneyHandler>
 {
-	protected override string SaveKey => null;
+	protected override string SaveKey => "PremiumMoneyBalance";
 }

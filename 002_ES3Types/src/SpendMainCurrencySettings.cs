@@ -1,5 +1,6 @@
 using System;
 using Belnetor.ResourcesFramework;
+using Belnetor.ResourcesFramework.Demo;
 using UnityEngine;
 
 /// <summary>
@@ -22,7 +23,7 @@ public class SpendMainCurrencySettings : SpendSettingsBase
     /// </summary>
     public override string Text => SpendValue.ToString();
 
-    public override bool CanSpend => CurrencyManager.Instance.GetCurrencyValue(CurrencyType.Main) >= SpendValue;
+    public override bool CanSpend => MainMoneyHandler.Instance.IsEnoughCurrency(SpendValue);
 
     protected virtual int SpendValue => _mainCurrencyValue;
 
@@ -32,33 +33,41 @@ public class SpendMainCurrencySettings : SpendSettingsBase
 
     public override void Initialize()
     {
-        CurrencyManager.Instance.OnUpdateBalanceEvent += InstanceOnUpdateBalance;
+        base.Initialize();
+        MainMoneyHandler.Instance.UpdateBalance += InstanceOnUpdateBalance;
     }
 
     public override void Dispose()
     {
-        CurrencyManager.Instance.OnUpdateBalanceEvent -= InstanceOnUpdateBalance;
+        MainMoneyHandler.Instance.UpdateBalance -= InstanceOnUpdateBalance;
     }
 
     /// <summary>
-    /// When the balance is too low, nothing happens and the callback is never invoked.
+    /// When the balance is too low, nothing is paid and the callback gets false.
     /// </summary>
     public override void TrySpend(Action<bool> callback)
     {
         if (CanSpend)
         {
-            base.TrySpend(callback);
+            MainMoneyHandler.Instance.TrySpend(SpendValue);
             
             // The next purchase costs more: with defaults 50, then 51, then 52.
             _mainCurrencyValue += _increaseDeltaValue;
             
             // Persists the raised price through the base class.
             Save();
+
+            base.TrySpend(callback);
+        }
+        else
+        {
+            callback?.Invoke(false);
         }
     }
 
     private void InstanceOnUpdateBalance(CurrencyUpdateData obj)
     {
+        InvokeRefresh();
     }
 
     #endregion

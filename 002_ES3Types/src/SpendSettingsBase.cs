@@ -16,8 +16,11 @@ public abstract class SpendSettingsBase : ScriptableObject, IFullInititable, IIn
 
 	public int SpendOffsetMultiplier { get; set; }
 
+	private const string SaveFilePath = "SpendSettings.es3";
+
 	public virtual void Initialize()
 	{
+		JsonUtility.FromJsonOverwrite(SaveSystem.LoadDataValue(SaveFilePath, name, JsonUtility.ToJson(this)), this);
 	}
 
 	public virtual void Dispose()
@@ -29,9 +32,16 @@ public abstract class SpendSettingsBase : ScriptableObject, IFullInititable, IIn
 	/// </summary>
 	public virtual void TrySpend(Action<bool> callback)
 	{
+		callback?.Invoke(true);
 	}
 
 	protected void InvokeRefresh()
 	{
+		OnRefresh?.Invoke();
+	}
+
+	protected void Save()
+	{
+		SaveSystem.SaveDataValue(SaveFilePath, name, JsonUtility.ToJson(this));
 	}
 }

@@ -209,7 +209,7 @@ namespace UnityEngine
             if (value is bool b) return JsonValue.Create(b);
             if (t.IsEnum) return JsonValue.Create(Convert.ToInt64(value));
             if (t.IsPrimitive || value is decimal) return JsonValue.Create(Convert.ToDouble(value));
-            if (value is Object o) return new JsonObject { ["instanceID"] = o.GetInstanceID() };
+            if (value is Object o && depth > 0) return new JsonObject { ["instanceID"] = o.GetInstanceID() };
             if (value is IList list)
             {
                 var arr = new JsonArray();

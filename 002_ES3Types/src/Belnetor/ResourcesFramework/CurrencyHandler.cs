@@ -62,9 +62,7 @@ namespace Belnetor.ResourcesFramework
             // A spend larger than the balance is refused, and the balance stays as it was.
             if (amount > _balance) return false;
 
-            // This spend path changes the balance without raising UpdateBalance.
-            _balance -= amount;
-            SaveData();
+            RemoveResource(amount);
             return true;
         }
 

@@ -5,5 +5,6 @@ namespace Belnetor.ResourcesFramework
     /// </summary>
     public abstract class ResourceSingleton<H> : DataSaverBase<H> where H : ResourceSingleton<H>, new()
     {
+        protected virtual bool SaveEncryption => false;
     }
 }
