@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Holds per-skin-type lists of attach points and the objects created on them; every member body is
-/// empty here.
+/// Holds per-skin-type lists of attach points and the objects created on them; a skin puts its
+/// prefab on every attach point of its type.
 /// </summary>
 public class CharacterObjectsSkinController : MonoBehaviour, IFullInititable, IInitable, IDisposable
 {
@@ -19,14 +19,23 @@ public class CharacterObjectsSkinController : MonoBehaviour, IFullInititable, II
 
 		public void ClearAll()
 		{
+			Check();
+			_createdObjects.ForEach(Destroy);
+			_createdObjects.Clear();
 		}
 
 		public void AddCreated(GameObject obj)
 		{
+			Check();
+			_createdObjects.Add(obj);
 		}
 
 		private void Check()
 		{
+			if (_createdObjects == null)
+			{
+				_createdObjects = new List<GameObject>();
+			}
 		}
 	}
 
@@ -43,6 +52,23 @@ public class CharacterObjectsSkinController : MonoBehaviour, IFullInititable, II
 
 	public void SetSkin(SkinInfo skinInfo)
 	{
+		if (!(skinInfo is ObjectSkinInfo objectSkinInfo))
+		{
+			return;
+		}
+		foreach (ObjectSkinElement element in objectSkinInfo.SkinElements)
+		{
+			SkinContainerInfo container = _skinContainers.Find((SkinContainerInfo x) => x.SkinType == element.Type);
+			if (container == null)
+			{
+				continue;
+			}
+			container.ClearAll();
+			foreach (Transform point in container.SkinPoint)
+			{
+				container.AddCreated(Instantiate(element.SkinPrefab, point));
+			}
+		}
 	}
 
 	private void OnValidate()

@@ -32,10 +32,14 @@ public class CharacterSkinController : MonoBehaviour, IFullInititable, IInitable
 
 	private Dictionary<string, Transform> _allBones;
 
-	protected Dictionary<string, Transform> AllBones => null;
+	protected Dictionary<string, Transform> AllBones => _allBones;
 
 	public virtual void Initialize()
 	{
+		if (_shouldCalculateBonesOnInitialize)
+		{
+			_allBones = _skeletonRoot.GetBonesRecursive().Where((Transform x) => !_ignoredBones.Contains(x)).ToDictionary((Transform x) => x.name);
+		}
 	}
 
 	public virtual void Dispose()

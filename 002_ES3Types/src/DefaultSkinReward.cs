@@ -3,10 +3,7 @@ using UnityEngine;
 [CreateAssetMenu(menuName = "UserData/Rewards/DefaultSkinReward")]
 public class DefaultSkinReward : SkinRewardSOBase<DefaultSkinResourceHandler, RendererSkinInfo>
 {
-	/// <summary>
-	/// Returns no handler and an empty skin type.
-	/// </summary>
-	public override DefaultSkinResourceHandler Handler => null;
+	public override DefaultSkinResourceHandler Handler => DefaultSkinResourceHandler.Instance;
 
-	public override string SkinType => "";
+	public override string SkinType => SkinTypes.Default;
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 [CreateAssetMenu(fileName = "RendererSkinReward_NAME", menuName = "RESOURCES_FRAMEWORK / DATABASE / COLLECTION", order = 1)]
 public class ExampleSkinReward : SkinRewardSOBase<ExampleSkinResourceHandler, RendererSkinInfo>
 {
-	public override ExampleSkinResourceHandler Handler => null;
+	public override ExampleSkinResourceHandler Handler => ExampleSkinResourceHandler.Instance;
 
-	public override string SkinType => null;
+	public override string SkinType => "Example";
 }

@@ -16,6 +16,8 @@ public class GameManager : MonoBehaviour
         CustomUpdater.Instance.DummyCall();
         DelayManager.Instance.DummyCall();
         Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.DummyCall();
+        DefaultSkinResourceHandler.Instance.DummyCall();
+        SkinsManager.Instance.DummyCall();
     }
 
     private void OnDestroy()

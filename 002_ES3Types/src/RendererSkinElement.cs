@@ -21,7 +21,9 @@ public enum SkinGetType {
 	Level,
 	Ads,
 	PercentProgress,
-	None
+	None,
+	Free,
+	Default
 }
 
 public enum SkinType {
@@ -46,14 +48,26 @@ public enum SkinType {
 #region Types
 
 /// <summary>
-/// One skinnable renderer slot, with the mesh and materials to apply to it.
+/// One skinnable renderer slot, with the mesh and materials to apply to it; it sits on the renderer
+/// and is switched on when a skin of its Name is set.
 /// </summary>
 [Serializable]
-public class RendererSkinElement {
+public class RendererSkinElement : MonoBehaviour {
 	public SkinType Type;
+	public string Name;
 	public Mesh Mesh;
 	public Material[] Materials;
 	public SkinnedMeshRenderer SkinnedMeshRenderer;
+
+	public void BecomeEnabled() {
+		SkinnedMeshRenderer.sharedMesh = Mesh;
+		SkinnedMeshRenderer.sharedMaterials = Materials;
+		SkinnedMeshRenderer.enabled = true;
+	}
+
+	public void BecomeDisabled() {
+		SkinnedMeshRenderer.enabled = false;
+	}
 }
 
 #endregion

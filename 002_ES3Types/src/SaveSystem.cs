@@ -12,7 +12,7 @@ public static class SaveSystem
 	public static void SaveDataValue<T>(string filePath, string key, T value, bool encrypt = false)
 	{
 		JsonObject data = ReadFile(filePath);
-		data[key] = IsPlain(typeof(T)) ? JsonValue.Create(value) : JsonNode.Parse(JsonUtility.ToJson(value));
+		data[key] = IsPlain(typeof(T)) ? JsonValue.Create(value) : JsonNode.Parse(JsonUtility.ToJson(new Box<T> { Value = value }))["Value"]?.DeepClone();
 		Directory.CreateDirectory(Application.persistentDataPath);
 		File.WriteAllText(FullPath(filePath), data.ToJsonString());
 	}
@@ -22,7 +22,13 @@ public static class SaveSystem
 		JsonNode node = ReadFile(filePath)[key];
 		if (node == null)
 			return defaultValue;
-		return IsPlain(typeof(T)) ? node.GetValue<T>() : JsonUtility.FromJson<T>(node.ToJsonString());
+		return IsPlain(typeof(T)) ? node.GetValue<T>() : JsonUtility.FromJson<Box<T>>(new JsonObject { ["Value"] = node.DeepClone() }.ToJsonString()).Value;
+	}
+
+	[Serializable]
+	private class Box<T>
+	{
+		public T Value;
 	}
 
 	private static bool IsPlain(Type type) => type.IsPrimitive || type == typeof(string);

@@ -4,12 +4,27 @@ using UnityEngine;
 #region Types
 
 /// <summary>
-/// Pairs an unlock method with its amount; what Value means depends on Type.
+/// Pairs an unlock method with its amount; what Value means depends on SkinGetType.
 /// </summary>
 [Serializable]
-public struct SkinProgressInfo {
-	public SkinGetType Type;
-	public int Value;
+public class SkinProgressInfo {
+	public SkinGetType SkinGetType;
+	public float Value;
+
+	public SkinProgressInfo() {
+	}
+
+	public SkinProgressInfo(int value, SkinGetType type) {
+		Value = value;
+		SkinGetType = type;
+	}
+
+	/// <summary>
+	/// Progress of the same type adds up; progress of another type replaces it.
+	/// </summary>
+	public static SkinProgressInfo operator +(SkinProgressInfo a, SkinProgressInfo b) {
+		return new SkinProgressInfo { SkinGetType = b.SkinGetType, Value = a != null && a.SkinGetType == b.SkinGetType ? a.Value + b.Value : b.Value };
+	}
 }
 
 #endregion

@@ -24,7 +24,8 @@ using UnityEngine;
 	#region Properties
 
     public bool IsUsed => Handler.UsedSkin == Id;
-    public bool IsDefault { get; private set; }
+    public bool IsDefault { get; set; }
+    public bool IsCollected => Handler.HasResource(_skin);
     /// <summary>
     /// Reports progress for the currently used skin, not for this asset's own skin.
     /// </summary>
@@ -32,7 +33,7 @@ using UnityEngine;
     /// <summary>
     /// Collectable only once the handler's progress for this skin's own value reports completion.
     /// </summary>
-    public override bool CanCollect => !IsCollected && Handler.GetSkinProgressInfo(_skin).IsCompleted;
+    public override bool CanCollect => !IsCollected && IsProgressCompleted(Handler.GetSkinProgressInfo(_skin).SkinGetType);
     public override float RewardWeight => _weight;
     public override string RewardType => string.Empty;
     public override Sprite Sprite => _sprite;
@@ -45,10 +46,10 @@ using UnityEngine;
     protected override SkinValue DataForAdd => _skin;
 
     /// <summary>
-    /// A used skin counts as Enabled even before the collected check; collected-but-unused is
-    /// Disabled.
+    /// A used skin counts as Used even before the collected check; collected-but-unused is
+    /// Unlocked.
     /// </summary>
-    public SkinState CurrentSkinState => IsUsed ? SkinState.Enabled : IsCollected ? SkinState.Disabled : SkinState.Locked;
+    public SkinState CurrentSkinState => IsUsed ? SkinState.Used : IsCollected ? SkinState.Unlocked : SkinState.Locked;
 
 	#endregion
 
@@ -83,11 +84,11 @@ using UnityEngine;
                 default:
                     if (_skinGetInfos.Find(x => x.SkinGetType == type).SkinGetType == SkinGetType.Default)
                     {
-                        if (SkinGetType.Advert == progress.SkinGetType)
+                        if (SkinGetType.Ads == progress.SkinGetType)
                             return progress.Value < _skinGetInfos.Find(x => x.SkinGetType == type).Value;
                         return true;
                     }
-                    if (type == SkinGetType.Advert)
+                    if (type == SkinGetType.Ads)
                         return progress.Value < _skinGetInfos.Find(x => x.SkinGetType == type).Value;
 
                     return progress.Value < _skinGetInfos.Find(x => x.SkinGetType == type).Value;
@@ -103,10 +104,9 @@ using UnityEngine;
     /// </summary>
     public void Collect(SkinValue info, bool shouldCollectAfterComplete = true)
     {
-        // Relies on the += operator defined on SkinProgressInfo; Progress must be non-null here.
         _skin.Progress += info.Progress;
 
-        Handler.AddResource(_skin);
+        Handler.SetProgress(_skin);
 
         if (shouldCollectAfterComplete)
             TryCollect(info.Progress.SkinGetType);
@@ -117,7 +117,7 @@ using UnityEngine;
         _skin.Progress.Value = 0f;
         _skin.SkinId = Id;
 
-        Handler.AddResource(_skin);
+        Handler.SetProgress(_skin);
     }
 
     public override void Use()

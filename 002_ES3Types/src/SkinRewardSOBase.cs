@@ -1,5 +1,4 @@
 using System;
-using HypercasualKitVS.DefaultCoreVS;
 using UnityEngine;
 
 /// <summary>

@@ -21,9 +21,7 @@ using UnityEngine;
     public SkinValue(string skinId = "")
     {
         SkinId = skinId;
-        // Progress starts null, so code that reads Progress.SkinGetType needs the other
-        // constructor or an assigned value.
-        Progress = null;
+        Progress = new SkinProgressInfo();
     }
 
     public SkinValue(int value, SkinGetType type)

@@ -1,14 +1,16 @@
+using System.Collections.Generic;
 using Belnetor.ResourcesFramework;
-using HypercasualKitVS.DefaultCoreVS;
 using UnityEngine;
 using Obi;
 
 /// <summary>
-/// Scene singleton that shows skins. These virtual hooks do nothing here and are meant to be
-/// overridden.
+/// Scene singleton that shows skins: the selected skin of each type is put on every character's
+/// skin controllers. The hooks are virtual so a game can show them otherwise.
 /// </summary>
 public class SkinsManager : SingletonMonoBehaviour<SkinsManager>
 {
+    private readonly Dictionary<string, SkinInfo> _selectedSkins = new Dictionary<string, SkinInfo>();
+
     #region Methods
 
     public override void Initialize()
@@ -17,10 +19,19 @@ public class SkinsManager : SingletonMonoBehaviour<SkinsManager>
 
     public virtual void SelectSkin(string type, SkinInfo info)
     {
+        _selectedSkins[type] = info;
+        RefreshAll();
     }
 
     public virtual void RefreshAll()
     {
+        foreach (var info in _selectedSkins.Values)
+        {
+            foreach (var controller in FindObjectsOfType<CharacterSkinController>())
+                controller.SetSkin(info);
+            foreach (var controller in FindObjectsOfType<CharacterObjectsSkinController>())
+                controller.SetSkin(info);
+        }
     }
 
     public virtual void UnlockRandom(string type)

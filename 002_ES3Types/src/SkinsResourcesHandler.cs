@@ -15,6 +15,7 @@ public abstract class SkinsResourcesHandler<U> : ResourceHandler<U, SkinValue> w
     private const string PurchasedSkinsKey = "purchased_skins_key";
     private const string UsedSkinKey = "used_skins_key";
     private const string LastProgressSkinKey = "last_progress_skin_key";
+    private const string SaveFilePath = "SkinsData.es3";
 
     [SerializeField] private List<RewardSO> _defaultSkins;
 
@@ -52,9 +53,9 @@ public abstract class SkinsResourcesHandler<U> : ResourceHandler<U, SkinValue> w
     {
         get
         {
-            // Offers unpurchased skins, but a skin of this handler's type only once its Advert
+            // Offers unpurchased skins, but not a skin of this handler's type whose Advert
             // progress is complete.
-            return _availableSkins.FindAll(x => !_purchasedSkins.Contains(x.Id)).Where(x => !(x is SkinRewardSO<U> skinReward) || skinReward.IsProgressCompleted(SkinGetType.Advert)).ToList();
+            return _availableSkins.FindAll(x => !_purchasedSkins.Contains(x.Id)).Where(x => !(x is SkinRewardSO<U> skinReward) || !skinReward.IsProgressCompleted(SkinGetType.Ads)).ToList();
         }
     }
     protected abstract string Prefix { get; }
@@ -76,15 +77,25 @@ public abstract class SkinsResourcesHandler<U> : ResourceHandler<U, SkinValue> w
 
     public override void SaveData()
     {
+        SaveSystem.SaveDataValue(SaveFilePath, PurchasedKey, _purchasedSkins, SaveEncryption);
+        SaveSystem.SaveDataValue(SaveFilePath, UsedKey, _usedSkin, SaveEncryption);
+        SaveSystem.SaveDataValue(SaveFilePath, LastProgressRewardKey, LastProgressRewardId, SaveEncryption);
+        SaveSystem.SaveDataValue(SaveFilePath, ProgressKey, _progressSkins.SelectMany(x => x.Value.Select(progress => new SkinValue(x.Key) { Progress = progress })).ToList(), SaveEncryption);
     }
 
     public override void LoadData()
     {
+        _purchasedSkins = SaveSystem.LoadDataValue(SaveFilePath, PurchasedKey, new List<string>(), SaveEncryption);
+        _usedSkin = SaveSystem.LoadDataValue<string>(SaveFilePath, UsedKey, null, SaveEncryption);
+        LastProgressRewardId = SaveSystem.LoadDataValue<string>(SaveFilePath, LastProgressRewardKey, null, SaveEncryption);
+        _progressSkins = SaveSystem.LoadDataValue(SaveFilePath, ProgressKey, new List<SkinValue>(), SaveEncryption).GroupBy(x => x.SkinId).ToDictionary(x => x.Key, x => x.Select(skin => skin.Progress).ToList());
+        CheckDefaultPurchased();
     }
 
     public override void Initialize()
     {
         _mainConnector.OnReset += MainConnectorOnReset;
+        LoadData();
     }
 
     public override void DummyCall()
@@ -114,14 +125,15 @@ public abstract class SkinsResourcesHandler<U> : ResourceHandler<U, SkinValue> w
 
     public void CheckDefaultPurchased()
     {
+        _defaultSkins.ForEach(x => AddSkin(new SkinValue(x.Id)));
 
+        if (_usedSkin == null && _defaultSkins.Count > 0)
+            _usedSkin = DefaultSkin.Id;
     }
 
     public bool HasResource(SkinValue data)
     {
-        // Converts to bool through UnityEngine.Object, so an asset that was destroyed counts as
-        // missing.
-        return _availableSkins.Find(x => x.Id == data.SkinId);
+        return _purchasedSkins.Contains(data.SkinId);
     }
 
     public void Use(string skinId, bool shouldResetIncompatible = true)
@@ -175,7 +187,7 @@ public abstract class SkinsResourcesHandler<U> : ResourceHandler<U, SkinValue> w
         var availableSkin = _availableSkins.Find(x => x.Id == skin.SkinId);
 
         if (availableSkin is SkinRewardSO<U> skinReward)
-            return skinReward.GetSkinInfo(SkinGetType.Advert);
+            return skinReward.GetSkinInfo(SkinGetType.Ads);
 
         var defaultSkin = DefaultSkin;
 
@@ -211,7 +223,7 @@ public abstract class SkinsResourcesHandler<U> : ResourceHandler<U, SkinValue> w
         // exception for entries of another type.
         var progressSkin = _availableProgressSkins.Find(x =>
         {
-            return !(x as SkinRewardSO<U>).IsProgressCompleted(SkinGetType.Advert);
+            return !(x as SkinRewardSO<U>).IsProgressCompleted(SkinGetType.Ads);
         });
             
         // Returns null when the same skin would be offered twice in a row.
@@ -234,6 +246,21 @@ public abstract class SkinsResourcesHandler<U> : ResourceHandler<U, SkinValue> w
         // Keeps the purchased list free of duplicates.
         if (!_purchasedSkins.Contains(skin.SkinId))
             _purchasedSkins.Add(skin.SkinId);
+
+        SaveData();
+    }
+
+    /// <summary>
+    /// Stores the skin's progress of its type without granting the skin.
+    /// </summary>
+    public void SetProgress(SkinValue skin)
+    {
+        if (!_progressSkins.ContainsKey(skin.SkinId))
+            _progressSkins[skin.SkinId] = new List<SkinProgressInfo>();
+
+        _progressSkins[skin.SkinId].RemoveAll(x => x.SkinGetType == skin.Progress.SkinGetType);
+        _progressSkins[skin.SkinId].Add(skin.Progress);
+        SaveData();
     }
 
     private void MainConnectorOnReset(bool shouldResetIncompatible)

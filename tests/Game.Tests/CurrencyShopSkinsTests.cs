@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Belnetor.ResourcesFramework;
 using Belnetor.ResourcesFramework.Demo;
 using UnityEngine;
@@ -113,5 +114,101 @@ public class CurrencyTests : EngineTest
         reloaded.Initialize();
         reloaded.Dispose();
         Assert.Equal("51", reloaded.Text);
+    }
+}
+
+public class SkinTests : EngineTest
+{
+    private static FieldInfo Field(Type type, string field)
+    {
+        for (; ; type = type.BaseType)
+            if (type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) is FieldInfo info) return info;
+    }
+
+    private static void Set(object target, string field, object value) => Field(target.GetType(), field).SetValue(target, value);
+
+    private static DefaultSkinReward Skin(string id, string name, int adverts = 3)
+    {
+        var skin = ScriptableObject.CreateInstance<DefaultSkinReward>();
+        JsonUtility.FromJsonOverwrite("{\"_skin\": {\"SkinId\": \"" + id + "\", \"Progress\": {}}, \"_skinGetInfos\": [{\"SkinGetType\": 5, \"Value\": " + adverts + "}, {\"SkinGetType\": 0, \"Value\": 1}], \"_skinInfo\": {\"SkinType\": 1, \"Name\": \"" + name + "\"}}", skin);
+        return skin;
+    }
+
+    // The default skin handler holds these skins and starts from this test's empty save.
+    private static DefaultSkinResourceHandler Store(params DefaultSkinReward[] skins)
+    {
+        DefaultSkinResourceHandler handler = DefaultSkinResourceHandler.Instance;
+        Set(handler, "_defaultSkins", new List<RewardSO> { skins[0] });
+        Set(handler, "_availableSkins", new List<RewardSO>(skins));
+        Set(handler, "_availableProgressSkins", new List<RewardSO>(skins[1..]));
+        handler.LoadData();
+        return handler;
+    }
+
+    [Fact]
+    public void AdvertProgressUnlocksTheSkinAndUsingItIsShownSavedAndRestored()
+    {
+        DefaultSkinReward basic = Skin("basic", "Basic"), red = Skin("red", "Red");
+        DefaultSkinResourceHandler store = Store(basic, red);
+        var body = new GameObject("Body").AddComponent<SkinnedMeshRenderer>();
+        body.enabled = false;
+        var element = body.gameObject.AddComponent<RendererSkinElement>();
+        element.Name = "Red";
+        element.SkinnedMeshRenderer = body;
+        element.Mesh = new Mesh();
+        var character = new GameObject("Character").AddComponent<CharacterSkinController>();
+        JsonUtility.FromJsonOverwrite("{\"_skinContainers\": [{\"SkinType\": 1}]}", character);
+        var containers = (System.Collections.IList)Field(typeof(CharacterSkinController), "_skinContainers").GetValue(character);
+        object container = containers[0];
+        Set(container, "Renderer", body);
+        containers[0] = container;
+        var changes = new List<ISkinReward>();
+        store.OnChangeUsedSkin += changes.Add;
+        try
+        {
+            Assert.Equal("basic", store.UsedSkin);
+            Assert.Same(red, store.GetProgressSkin());
+            red.Collect(new SkinValue(1, SkinGetType.Ads));
+            red.Collect(new SkinValue(1, SkinGetType.Ads));
+            red.Use();
+            Assert.Equal(SkinState.Locked, red.CurrentSkinState);
+            Assert.False(red.IsProgressCompleted(SkinGetType.Ads));
+            red.Collect(new SkinValue(1, SkinGetType.Ads));
+            red.Use();
+        }
+        finally
+        {
+            store.OnChangeUsedSkin -= changes.Add;
+        }
+
+        Assert.Equal(new ISkinReward[] { red }, changes);
+        Assert.Equal(SkinState.Used, red.CurrentSkinState);
+        Assert.Equal(SkinState.Unlocked, basic.CurrentSkinState);
+        Assert.True(body.enabled);
+        Assert.Same(element.Mesh, body.sharedMesh);
+        store.LoadData();
+        Assert.Equal("red", store.UsedSkin);
+        Assert.True(store.HasResource(new SkinValue("red")));
+        Assert.Equal(3f, store.GetSkinProgressInfo(new SkinValue(0, SkinGetType.Ads) { SkinId = "red" }).Value);
+    }
+
+    [Fact]
+    public void UnlockRandomTakesALockedSkinAndTheConnectorResetsToTheDefault()
+    {
+        DefaultSkinReward basic = Skin("basic", "Basic"), blue = Skin("blue", "Blue");
+        DefaultSkinResourceHandler store = Store(basic, blue);
+        Assert.Equal(new RewardSO[] { blue }, store.NotPurchasedSkins);
+
+        store.UnlockRandom();
+        Assert.Empty(store.NotPurchasedSkins);
+        store.UnlockRandom();
+        blue.Use();
+        Assert.Equal("blue", store.UsedSkin);
+
+        var connector = new GameObject("Connector").AddComponent<SkinsResourcesHandlerConnector>();
+        Set(store, "_mainConnector", connector);
+        store.Initialize();
+        connector.ResetToDefault();
+        Assert.True(store.IsUseDefaultSkin);
     }
 }
