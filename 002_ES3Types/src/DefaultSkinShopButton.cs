@@ -9,7 +9,7 @@ public class DefaultSkinShopButton : HorizontalShopButton<DefaultSkinResourceHan
 	/// </summary>
 	protected override void UpdateButtonUnlocked(bool isOverride = false)
 	{
-		priceParent.gameObject.SetActive(value: false);
+		_infoPanel.gameObject.SetActive(value: false);
 	}
 
 	protected override void UpdateButtonUsed(bool isOverride = false)
@@ -18,9 +18,9 @@ public class DefaultSkinShopButton : HorizontalShopButton<DefaultSkinResourceHan
 		// anyway.
 		if (isOverride)
 		{
-			OnPriceChanged(updateBuyButton: false);
+			UpdatePrice();
 		}
-		btnPurchase.gameObject.SetActive(value: false);
-		priceParent.gameObject.SetActive(value: false);
+		_actionButton.gameObject.SetActive(value: false);
+		_infoPanel.gameObject.SetActive(value: false);
 	}
 }

@@ -13,8 +13,8 @@ public class HorizontalShopButton<U, SI> : ShopButtonBase<U, SI> where U : Skins
 	/// True for inactive buttons, or when the skin is unlocked normally or through an ad; only
 	/// locked active skins block selection.
 	/// </summary>
-	protected override bool CanSelect => !this._isActive || this._skin.IsUnlocked ||
-	                                     this._skin.IsAdUnlocked;
+	protected override bool CanSelect => !this._isActive || this._skin.IsCollected ||
+	                                     this._skin.IsProgressCompleted(SkinGetType.Ads);
 
 	public override void SelectButton(bool isManualSelect = false)
 	{

@@ -63,65 +63,127 @@ public class ShopButtonBase<U, SI> : MonoBehaviour where U : SkinsResourcesHandl
 	public event Action<ShopButtonBase<U, SI>, TapticPlugin.ImpactFeedback, string> OnUnlockSkin;
 	public bool IsActive => this._isActive;
 	public SkinRewardSOBase<U, SI> Skin => this._skin;
+	protected SkinInfo SkinInfo => this._skin.SkinInfo;
+	/// <summary>
+	/// The skin's MainCurrency target is its price.
+	/// </summary>
+	protected int Price => (int)(this._skin.GetSkinInfo(SkinGetType.MainCurrency)?.Value ?? 0f);
 
 	/// <summary>
 	/// Subclasses may override; an inactive button always counts as selectable here.
 	/// </summary>
-	protected virtual bool CanSelect => !this._isActive || this._skin.IsUnlocked || this._skin.IsAdUnlocked;
+	protected virtual bool CanSelect => !this._isActive || this._skin.IsCollected || this._skin.IsProgressCompleted(SkinGetType.Ads);
 
 	public void Initialize(SkinRewardSOBase<U, SI> skin)
 	{
+		this._skin = skin;
+		this._isActive = true;
+		this._skinImage.sprite = skin.Sprite;
+		this._selectButton.onClick.AddListener(this.OnSelectButtonClicked);
+		this._actionButton.onClick.AddListener(this.OnActionButtonClicked);
+		this.UpdateButton();
 	}
 
 	public void Show()
 	{
+		this.gameObject.SetActive(true);
+		this.RefreshButton();
 	}
 
 	public void RefreshButton()
 	{
+		this.UpdateButton();
 	}
 
 	public void Hide()
 	{
+		this.gameObject.SetActive(false);
 	}
 
 	public virtual void SwitchSelectionState(bool isSelected)
 	{
+		this._selectionSwither.Switch(isSelected);
+		this._rootTransform.localPosition = isSelected ? this._selectionOffset : Vector3.zero;
 	}
 
 	public void PlayFindAnimation()
 	{
+		this._findTweener?.Kill();
+		this._findCanvasGroup.alpha = 0f;
+		this._findTweener = DOTween.To(() => this._findCanvasGroup.alpha, x => this._findCanvasGroup.alpha = x, this._findAnimationInfo.Value, this._findAnimationInfo.Duration).SetEase(this._findAnimationInfo.Curve);
 	}
 
 	public virtual void SelectButton(bool isManualSelect = false)
 	{
+		if (!this.CanSelect)
+			return;
+		this.SwitchSelectionState(true);
+		this.OnButtonSelected?.Invoke(this);
 	}
 
 	protected virtual void UpdateButton()
 	{
+		SkinState state = this._skin.CurrentSkinState;
+		this._switchableUiBackground.SwitchActivity(state != SkinState.Locked);
+		this._skinImageActivitySwitcher.SwitchActivity(state != SkinState.Locked);
+		if (state == SkinState.Locked)
+			this.UpdateButtonLocked();
+		else if (state == SkinState.Unlocked)
+			this.UpdateButtonUnlocked();
+		else
+			this.UpdateButtonUsed();
 	}
 
+	/// <summary>
+	/// A locked skin is bought for its price, an unlocked one is put on, a used one starts play.
+	/// </summary>
 	protected virtual void MakeActionWithButton()
 	{
+		switch (this._skin.CurrentSkinState)
+		{
+			case SkinState.Locked:
+				if (!Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.TrySpend(this.Price))
+					return;
+				this._skin.Collect();
+				this.OnUnlockSkin?.Invoke(this, this._openImpact, this._openSound);
+				break;
+			case SkinState.Unlocked:
+				this._skin.Use(true);
+				break;
+			default:
+				this.OnPlayButtonClicked?.Invoke();
+				break;
+		}
+		this.RefreshButton();
 	}
 
 	protected virtual void UpdateButtonLocked()
 	{
+		this.UpdatePrice();
 	}
 
 	protected virtual void UpdateButtonUnlocked(bool isOverride = false)
 	{
+		this._infoPanel.SetTextPanel(TextPanelTypes.PriceMainCurrency, null);
 	}
 
 	protected virtual void UpdateButtonUsed(bool isOverride = false)
 	{
+		this._infoPanel.SetTextPanel(TextPanelTypes.PriceMainCurrency, null);
+	}
+
+	protected void UpdatePrice()
+	{
+		this._infoPanel.SetTextPanel(TextPanelTypes.PriceMainCurrency, this.Price.ToString());
 	}
 
 	private void OnSelectButtonClicked()
 	{
+		this.SelectButton(true);
 	}
 
 	private void OnActionButtonClicked()
 	{
+		this.MakeActionWithButton();
 	}
 }

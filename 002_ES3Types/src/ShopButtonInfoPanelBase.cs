@@ -17,24 +17,29 @@ public class ShopButtonInfoPanelBase : MonoBehaviour
 
     public RectTransform RectTransform => _rectTransform;
 
+    public void ChangeShowState(bool isShown)
+    {
+        gameObject.SetActive(isShown);
+    }
+
     /// <summary>
-    /// A null text hides the info text or the price image. COINS and IN_APP keep the price image's
-    /// current sprite, and only ADS puts in _adsSprite. Any other type changes nothing.
+    /// A null text hides the info text or the price image. PriceMainCurrency and PricePremiumCurrency keep
+    /// the price image's current sprite, and only PriceAds puts in _adsSprite. Any other type changes nothing.
     /// </summary>
     public void SetTextPanel(TextPanelTypes type, string text)
     {
         switch (type)
         {
-            case TextPanelTypes.INFO:
+            case TextPanelTypes.Info:
                 SetTextInfo(text);
                 break;
-            case TextPanelTypes.COINS:
+            case TextPanelTypes.PriceMainCurrency:
                 SetTextPrice(text, null);
                 break;
-            case TextPanelTypes.ADS:
+            case TextPanelTypes.PriceAds:
                 SetTextPrice(text, _adsSprite);
                 break;
-            case TextPanelTypes.IN_APP:
+            case TextPanelTypes.PricePremiumCurrency:
                 SetTextPrice(text, null);
                 break;
         }

@@ -23,7 +23,7 @@ public class VerticalShopButton<U, SI> : ShopButtonBase<U, SI>
         // Only a manual select of a skin with no color entries selects or buys it at once.
         if (isManualSelect && SkinInfo.ColorInfo.Count == 0)
         {
-            SelectOrBuySkin();
+            MakeActionWithButton();
         }
     }
 
@@ -34,7 +34,7 @@ public class VerticalShopButton<U, SI> : ShopButtonBase<U, SI>
 
     protected override void UpdateButtonUnlocked(bool isOverride = false)
     {
-        _textItemCost.gameObject.SetActive(true);
+        _infoPanel.gameObject.SetActive(true);
 
         UpdateButtonHint(HintContentTypes.TRY);
 
@@ -53,4 +53,31 @@ public class VerticalShopButton<U, SI> : ShopButtonBase<U, SI>
     }
 
     #endregion
+
+
+    #region Display methods
+
+    private void UpdateButtonHint(HintContentTypes hint)
+    {
+        _infoPanel.SetTextPanel(TextPanelTypes.Info, hint.ToString());
+    }
+
+    private void UpdateButtonColors(Color background, Color skin)
+    {
+        _buttomRoot.GetComponent<Image>().color = background;
+        GetComponent<Image>().color = skin;
+    }
+
+    private void UpdateButtonTextPanel(string price)
+    {
+        _infoPanel.SetTextPanel(TextPanelTypes.PriceMainCurrency, price);
+    }
+
+    #endregion
+}
+
+public enum HintContentTypes
+{
+    TRY,
+    INFO
 }

@@ -9,7 +9,7 @@ using Xunit;
 
 public class CurrencyTests : EngineTest
 {
-    private MainMoneyHandler Money(int balance)
+    internal static MainMoneyHandler Money(int balance)
     {
         MainMoneyHandler money = MainMoneyHandler.Instance;
         money.Initialize();
@@ -210,5 +210,35 @@ public class SkinTests : EngineTest
         store.Initialize();
         connector.ResetToDefault();
         Assert.True(store.IsUseDefaultSkin);
+    }
+
+    [Fact]
+    public void ShopButtonBuysWithEnoughMoneyRefusesWithoutAndThenPutsTheSkinOn()
+    {
+        DefaultSkinReward basic = Skin("basic", "Basic"), green = Skin("green", "Green");
+        DefaultSkinResourceHandler store = Store(basic, green);
+        MainMoneyHandler money = CurrencyTests.Money(0);
+        DefaultSkinShopButton button = UnityEngine.Object.Instantiate(Resources.Load<DefaultSkinShopButton>("Prefabs/ShopButton"));
+        Set(button, "_switchableUiBackground", new GameObject("Background").AddComponent<SwitchableUiImageElement>());
+        Set(button, "_skinImageActivitySwitcher", new GameObject("Image").AddComponent<SwitchableUiImageElement>());
+        var unlocked = new List<ShopButtonBase<DefaultSkinResourceHandler, RendererSkinInfo>>();
+        button.OnUnlockSkin += (b, impact, sound) => unlocked.Add(b);
+        button.Initialize(green);
+        var actionButton = (UnityEngine.UI.Button)Field(button.GetType(), "_actionButton").GetValue(button);
+        var panel = (ShopButtonInfoPanelBase)Field(button.GetType(), "_infoPanel").GetValue(button);
+        var price = (UnityEngine.UI.Text)Field(panel.GetType(), "_textPrice").GetValue(panel);
+        Assert.Equal("1", price.text);
+
+        actionButton.onClick.Invoke();
+        Assert.Equal(SkinState.Locked, green.CurrentSkinState);
+        money.AddResource(5);
+        actionButton.onClick.Invoke();
+        Assert.Equal(SkinState.Unlocked, green.CurrentSkinState);
+        Assert.Equal(4, money.Balance);
+        Assert.Equal(new[] { button }, unlocked);
+        Assert.False(panel.gameObject.activeSelf);
+        Assert.Contains("green", File.ReadAllText(Path.Combine(DataPath, "SkinsData.es3")));
+        actionButton.onClick.Invoke();
+        Assert.Equal("green", store.UsedSkin);
     }
 }
