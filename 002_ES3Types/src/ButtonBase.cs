@@ -7,6 +7,7 @@ using UnityEngine.UI;
 public class ButtonBase : MonoBehaviour, IScreenComponent {
 	
 	public virtual void Create() {
+		button.onClick.AddListener(Click);
 	}
 
 	public virtual void Initialize(ScreenBaseShowInfo info) {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 
 using DG.Tweening;
 
+using MonetizationFramework.SoundManager;
+
 using TapticPlugin;
 
 using UnityEngine;
@@ -23,23 +25,41 @@ public class HorizontalShopSection<U, T, SB, SR, SI> : ShopSection<U, T, SB, SR,
 	[SerializeField, Enum(typeof(SFX))]
 	public string _findRandomSound;
 
-	public override int LockedButtonsCount { get; }
+	public override int LockedButtonsCount => LockedButtons.Count;
 
-	public override int OpenedButtonsCount { get; }
+	public override int OpenedButtonsCount => OpenedButtons.Count;
 
-	private List<ShopButtonBase<U, SI>> LockedButtons { get; }
+	private List<ShopButtonBase<U, SI>> LockedButtons => _createdButtons.FindAll(x => !x.Skin.IsCollected);
 
-	private List<ShopButtonBase<U, SI>> OpenedButtons { get; }
+	private List<ShopButtonBase<U, SI>> OpenedButtons => _createdButtons.FindAll(x => x.Skin.IsCollected);
 
 	public override void UnlockRandom()
 	{
+		List<ShopButtonBase<U, SI>> lockedButtons = LockedButtons;
+		if (lockedButtons.Count > 0)
+			StartCoroutine(PlaySearchAnimation(lockedButtons));
 	}
 
 	/// <summary>
 	/// Runs as a coroutine over the given buttons, so it must be started with StartCoroutine.
+	/// The selection hops between them, slower each time, and the last one found is unlocked.
 	/// </summary>
 	private IEnumerator PlaySearchAnimation(List<ShopButtonBase<U, SI>> buttons)
 	{
-		return null;
+		ShopButtonBase<U, SI> found = buttons[Random.Range(0, buttons.Count)];
+		float timeBetweenSwitch = _searchRandomButtonInfo.TimeBetweenSwitch;
+		for (int i = 0; i < _searchRandomButtonInfo.SearchesCount; i++)
+		{
+			found.SwitchSelectionState(false);
+			found = buttons[Random.Range(0, buttons.Count)];
+			found.SwitchSelectionState(true);
+			found.PlayFindAnimation();
+			TapticManager.Instance.Impact(_findRandomImpact);
+			SoundManager.Instance.PlaySfx(_findRandomSound);
+			yield return new WaitForSeconds(timeBetweenSwitch);
+			timeBetweenSwitch += _searchRandomButtonInfo.IncreaseTimeDelta;
+		}
+		found.Skin.Collect();
+		FinishUnlock(found);
 	}
 }

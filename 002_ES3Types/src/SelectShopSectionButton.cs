@@ -23,6 +23,7 @@ public class SelectShopSectionButton : MonoBehaviour, IScreenComponent
 
     public void Create()
     {
+        _selectSectionButton.onClick.AddListener(OnSectionSelected);
     }
 
     public void Initialize(ScreenBaseShowInfo info)
@@ -31,17 +32,21 @@ public class SelectShopSectionButton : MonoBehaviour, IScreenComponent
 
     public void Show()
     {
+        gameObject.SetActive(true);
     }
 
     public void Hide()
     {
+        gameObject.SetActive(false);
     }
 
     public void SwitchActivity(bool isActive)
     {
+        _switchable.SwitchActivity(isActive);
     }
 
     private void OnSectionSelected()
     {
+        OnSectionButtonClicked?.Invoke();
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Belnetor.ResourcesFramework;
+using MonetizationFramework.SoundManager;
 using TapticPlugin;
 using UnityEngine;
 using UnityEngine.UI;
@@ -54,14 +55,11 @@ public abstract class ShopSection<U, T, SB, SR, SI> : ShopSectionBase, IScreenCo
 
     protected List<ShopSubsectionBase> _subsections;
 
-    /// <summary>
-    /// As written, this override always yields null, like the base property.
-    /// </summary>
     public override string FirstSubsectionName
     {
         get
         {
-            return null;
+            return _shopSubsections[0].SubsectionName;
         }
     }
 
@@ -69,28 +67,65 @@ public abstract class ShopSection<U, T, SB, SR, SI> : ShopSectionBase, IScreenCo
     {
         get
         {
-            return null;
+            return _shopSubsections[0].SubsectionSkins[0].SkinType;
         }
     }
 
+    /// <summary>
+    /// Builds one subsection per info, titled by its name and as high as its Height, holding one
+    /// button per skin.
+    /// </summary>
     public void Create()
     {
+        _createdButtons = new List<ShopButtonBase<U, SI>>();
+        _subsections = new List<ShopSubsectionBase>();
+
+        foreach (T info in _shopSubsections)
+        {
+            ShopSubsectionBase subsection = Instantiate(_shopSubsectionPrefab, _subsectionsRoot);
+            subsection.Initialize(info.SubsectionName);
+            subsection.RootRectTransform.sizeDelta = new Vector2(subsection.RootRectTransform.sizeDelta.x, info.Height);
+            _subsections.Add(subsection);
+
+            foreach (SR skin in info.SubsectionSkins)
+            {
+                SB button = Instantiate(_shopButtonPrefab, subsection.ShopElementsRoot);
+                button.Initialize(skin);
+                button.OnButtonSelected += CreatedButtonOnOnButtonSelected;
+                button.OnUnlockSkin += CreatedButtonOnUnlockSkin;
+                button.OnPlayButtonClicked += CreatedButtonOnOnPlayButtonClicked;
+                _createdButtons.Add(button);
+            }
+        }
+
+        _selectSectionButton.Create();
+        _selectSectionButton.OnSectionButtonClicked += SelectSectionButtonOnOnSectionButtonClicked;
     }
 
     public void Initialize(ScreenBaseShowInfo info)
     {
+        _selectSectionButton.Initialize(info);
     }
 
     public virtual void Show()
     {
+        _selectSectionButton.Show();
+        _createdButtons.ForEach(x => x.Show());
     }
 
     public virtual void Hide()
     {
+        HideSelectedButtons();
+        _selectSectionButton.Hide();
     }
 
     public override void SwitchSectionActivity(bool isActive)
     {
+        _rootSectionObject.SetActive(isActive);
+        _selectSectionButton.SwitchActivity(isActive);
+
+        if (!isActive)
+            HideSelectedButtons();
     }
 
     /// <summary>
@@ -98,6 +133,9 @@ public abstract class ShopSection<U, T, SB, SR, SI> : ShopSectionBase, IScreenCo
     /// </summary>
     protected void FinishUnlock(ShopButtonBase<U, SI> button)
     {
+        button.RefreshButton();
+        SelectButton(button, _finishUnlockImpact, _finishUnlockSound);
+        InvokeFinishUnlock();
     }
 
     /// <summary>
@@ -106,22 +144,35 @@ public abstract class ShopSection<U, T, SB, SR, SI> : ShopSectionBase, IScreenCo
     /// </summary>
     private void SelectButton(ShopButtonBase<U, SI> button, ImpactFeedback impact, string sound)
     {
+        button.SelectButton();
+        TapticManager.Instance.Impact(impact);
+        SoundManager.Instance.PlaySfx(sound);
     }
 
     private void HideSelectedButtons()
     {
+        _createdButtons.ForEach(x => x.SwitchSelectionState(false));
     }
 
     private void CreatedButtonOnOnPlayButtonClicked()
     {
+        InvokePlay();
     }
 
     private void CreatedButtonOnOnButtonSelected(ShopButtonBase<U, SI> shopButtonBase)
     {
+        _createdButtons.ForEach(x =>
+        {
+            if (x != shopButtonBase)
+                x.SwitchSelectionState(false);
+        });
+        InvokeOnSectionButtonSelected(shopButtonBase.Skin.SkinType);
     }
 
     private void CreatedButtonOnUnlockSkin(ShopButtonBase<U, SI> button, ImpactFeedback impactFeedback, string sound)
     {
+        SelectButton(button, impactFeedback, sound);
+        InvokeFinishUnlock();
     }
 
     /// <summary>
@@ -129,5 +180,6 @@ public abstract class ShopSection<U, T, SB, SR, SI> : ShopSectionBase, IScreenCo
     /// </summary>
     private void SelectSectionButtonOnOnSectionButtonClicked()
     {
+        SelectSection();
     }
 }

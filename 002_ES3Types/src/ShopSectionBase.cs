@@ -71,12 +71,13 @@ public class ShopSectionBase : MonoBehaviour
     {
         get
         {
-            return null;
+            return _sectionKey;
         }
     }
 
     public virtual void SelectSection()
     {
+        OnSectionSelectedEvent?.Invoke(this);
     }
 
     public virtual void SwitchSectionActivity(bool isActive)
@@ -92,13 +93,16 @@ public class ShopSectionBase : MonoBehaviour
     /// </summary>
     protected void InvokePlay()
     {
+        OnPlayEvent?.Invoke();
     }
 
     protected void InvokeFinishUnlock()
     {
+        OnItemFinishUnlock?.Invoke();
     }
 
     protected void InvokeOnSectionButtonSelected(string type)
     {
+        OnSectionButtonSelected?.Invoke(type);
     }
 }

@@ -18,15 +18,11 @@ public class ShopSubsectionBase : MonoBehaviour
     [SerializeField]
     private RectTransform _rootRectTransform;
 
-    /// <summary>
-    /// As written, this getter always returns null, not _shopElementsRoot, so callers must not rely
-    /// on it.
-    /// </summary>
     public Transform ShopElementsRoot
     {
         get
         {
-            return null;
+            return _shopElementsRoot;
         }
     }
 
@@ -34,7 +30,7 @@ public class ShopSubsectionBase : MonoBehaviour
     {
         get
         {
-            return null;
+            return _rootRectTransform;
         }
     }
 
@@ -43,9 +39,11 @@ public class ShopSubsectionBase : MonoBehaviour
     /// </summary>
     public void Initialize(string text)
     {
+        _sectionText.text = text;
     }
 
     public void SwitchActivity(bool isActive)
     {
+        gameObject.SetActive(isActive);
     }
 }

@@ -20,34 +20,55 @@ public class UnlockRandomElementButton : ButtonBase
     private SpendSettingsBase _spendSettings;
 
     /// <summary>
-    /// As written, the getter always yields 0 and the setter stores nothing.
+    /// How many items this button has unlocked, kept per section.
     /// </summary>
     private int OpenedByButtonCount
     {
         get
         {
-            int num = default(int);
-            return num;
+            return PlayerPrefs.GetInt(OpenedByButtonKey);
         }
         set
         {
+            PlayerPrefs.SetInt(OpenedByButtonKey, value);
         }
     }
 
+    private string OpenedByButtonKey => "opened_by_button_" + _section.SectionKey;
+
     public override void Show()
     {
+        _spendSettings.Initialize();
+        _spendSettings.OnRefresh += SpendSettingsOnOnRefresh;
+        _section.OnItemFinishUnlock += SectionOnItemFinishUnlock;
+        Refresh();
     }
 
     public override void Hide()
     {
+        _spendSettings.OnRefresh -= SpendSettingsOnOnRefresh;
+        _section.OnItemFinishUnlock -= SectionOnItemFinishUnlock;
+        _spendSettings.Dispose();
     }
 
     protected override void Click()
     {
+        _spendSettings.TrySpend(isSuccess =>
+        {
+            if (isSuccess)
+                _section.UnlockRandom();
+        });
     }
 
+    /// <summary>
+    /// The label shows the price; the button works while it can be paid and something is locked.
+    /// </summary>
     private void Refresh()
     {
+        _unlockRandomText.text = _spendSettings.Text;
+        bool isActive = _spendSettings.CanSpend && _section.LockedButtonsCount > 0;
+        _switchable.SwitchActivity(isActive);
+        button.interactable = isActive;
     }
 
     /// <summary>
@@ -56,6 +77,7 @@ public class UnlockRandomElementButton : ButtonBase
     /// </summary>
     private void SpendSettingsOnOnRefresh()
     {
+        Refresh();
     }
 
     /// <summary>
@@ -63,5 +85,7 @@ public class UnlockRandomElementButton : ButtonBase
     /// </summary>
     private void SectionOnItemFinishUnlock()
     {
+        OpenedByButtonCount++;
+        Refresh();
     }
 }

@@ -119,15 +119,16 @@ public class CurrencyTests : EngineTest
 
 public class SkinTests : EngineTest
 {
-    private static FieldInfo Field(Type type, string field)
+    internal static FieldInfo Field(Type type, string field, bool required = true)
     {
-        for (; ; type = type.BaseType)
+        for (; type != null; type = type.BaseType)
             if (type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) is FieldInfo info) return info;
+        return required ? throw new MissingFieldException(field) : null;
     }
 
-    private static void Set(object target, string field, object value) => Field(target.GetType(), field).SetValue(target, value);
+    internal static void Set(object target, string field, object value) => Field(target.GetType(), field).SetValue(target, value);
 
-    private static DefaultSkinReward Skin(string id, string name, int adverts = 3)
+    internal static DefaultSkinReward Skin(string id, string name, int adverts = 3)
     {
         var skin = ScriptableObject.CreateInstance<DefaultSkinReward>();
         JsonUtility.FromJsonOverwrite("{\"_skin\": {\"SkinId\": \"" + id + "\", \"Progress\": {}}, \"_skinGetInfos\": [{\"SkinGetType\": 5, \"Value\": " + adverts + "}, {\"SkinGetType\": 0, \"Value\": 1}], \"_skinInfo\": {\"SkinType\": 1, \"Name\": \"" + name + "\"}}", skin);
@@ -135,7 +136,7 @@ public class SkinTests : EngineTest
     }
 
     // The default skin handler holds these skins and starts from this test's empty save.
-    private static DefaultSkinResourceHandler Store(params DefaultSkinReward[] skins)
+    internal static DefaultSkinResourceHandler Store(params DefaultSkinReward[] skins)
     {
         DefaultSkinResourceHandler handler = DefaultSkinResourceHandler.Instance;
         Set(handler, "_defaultSkins", new List<RewardSO> { skins[0] });
