@@ -73,7 +73,8 @@ public class CurrencyTests : EngineTest
         Assert.Equal("40", reward.Text);
         Assert.Equal("Main Money", reward.RewardType);
         Assert.Equal(2f, reward.RewardWeight);
-        Assert.Same(money.CurrencyData.Sprite, reward.Sprite);
+        Assert.Same(money.CurrencyData.Sprite, reward.Icon);
+        Assert.Equal(40, reward.Count);
     }
 
     [Fact]

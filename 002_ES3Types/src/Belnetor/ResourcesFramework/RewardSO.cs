@@ -18,6 +18,13 @@ namespace Belnetor.ResourcesFramework
 
         public virtual string Id => null;
 
+        public Sprite Icon => Sprite;
+        public string Type => RewardType;
+        /// <summary>
+        /// The amount a reward with an amount grants, otherwise one item.
+        /// </summary>
+        public int Count => this is IHasAmount hasAmount ? hasAmount.Amount : 1;
+
         public virtual void Use()
         {
             return;
