@@ -12,5 +12,7 @@ public class HorizontalShopScreen : ShopScreenBase
     /// </summary>
     protected override void ShopSectionOnOnSectionSelectedEvent(ShopSectionBase section)
     {
+        base.ShopSectionOnOnSectionSelectedEvent(section);
+        _currentSectionHeader.text = section.SectionKey;
     }
 }

@@ -45,6 +45,8 @@ public class ShopScreenBase : ScreenBase
         _currentSectionIndex = _startSectionIndex;
 
         _closeButton.onClick.AddListener(OnCloseButtonClicked);
+        _switchSectionRight.onClick.AddListener(SwitchSectionRight);
+        _switchSectionLeft.onClick.AddListener(SwitchSectionLeft);
 
         // Subscribed only here, so a second Create would raise each handler twice.
         foreach (ShopSectionBase section in _sections)
@@ -52,6 +54,7 @@ public class ShopScreenBase : ScreenBase
             section.OnSectionSelectedEvent += ShopSectionOnOnSectionSelectedEvent;
             section.OnItemFinishUnlock += SectionOnOnItemFinishUnlock;
             section.OnSectionButtonSelected += SectionOnOnSectionButtonSelected;
+            section.OnPlayEvent += ShopSectionOnOnPlayEvent;
         }
     }
 
@@ -61,6 +64,7 @@ public class ShopScreenBase : ScreenBase
     /// </summary>
     public override void Show()
     {
+        base.Show();
         _currentSection = _sections[_currentSectionIndex];
 
         foreach (ShopSectionBase section in _sections)
@@ -69,6 +73,7 @@ public class ShopScreenBase : ScreenBase
         }
 
         _currentSection.gameObject.SetActive(true);
+        SelectSection(_currentSectionIndex);
     }
 
     public override void Hide(ScreenBaseHideInfo data = null)
@@ -78,24 +83,17 @@ public class ShopScreenBase : ScreenBase
             section.gameObject.SetActive(false);
         }
 
-        HideAction(data);
+        base.Hide(data);
     }
 
     #region Methods
 
     /// <summary>
-    /// The mission theme and cannon skin are reverted only when the current in-game screen is a
-    /// WorkshopScreen.
+    /// Closing hides the shop, which uncovers the screen it was opened from.
     /// </summary>
     protected virtual void CloseShop()
     {
-        if (ScreenController.Instance.CurrentInGameScreen is WorkshopScreen)
-        {
-            CannonThemeLevelManager.Instance.SwitchToPreviousMissionTheme();
-            CannonThemeLevelManager.Instance.SwitchToPreviousCannonSkin();
-        }
-
-        ScreenController.Instance.SwitchToPreviousScreen();
+        Hide();
     }
 
 
@@ -140,14 +138,14 @@ public class ShopScreenBase : ScreenBase
     {
         HideAllSections();
 
-        _sections[index].Select();
+        _sections[index].SwitchSectionActivity(true);
     }
 
     private void HideAllSections()
     {
         foreach (ShopSectionBase section in _sections)
         {
-            section.Close();
+            section.SwitchSectionActivity(false);
         }
     }
 
@@ -163,12 +161,12 @@ public class ShopScreenBase : ScreenBase
 
     private void SwitchSectionLeft()
     {
-        _sections[_currentSectionIndex].OnButtonRightDeselected();
+        _sections[(_currentSectionIndex + _sections.Count - 1) % _sections.Count].SelectSection();
     }
 
     private void SwitchSectionRight()
     {
-        _sections[_currentSectionIndex].OnButtonLeftDeselected();
+        _sections[(_currentSectionIndex + 1) % _sections.Count].SelectSection();
     }
 
     #endregion
