@@ -243,4 +243,30 @@ public class SkinTests : EngineTest
         actionButton.onClick.Invoke();
         Assert.Equal("green", store.UsedSkin);
     }
+
+    [Fact]
+    public void SelectedObjectSkinIsPutOnEachAttachPointAndBonesAreRemappedByName()
+    {
+        var controller = new GameObject("Character").AddComponent<CharacterObjectsSkinController>();
+        JsonUtility.FromJsonOverwrite("{\"_skinContainers\": [{\"SkinType\": 2}]}", controller);
+        var container = ((System.Collections.IList)Field(typeof(CharacterObjectsSkinController), "_skinContainers").GetValue(controller))[0];
+        Transform left = new GameObject("Left").transform, right = new GameObject("Right").transform;
+        Set(container, "SkinPoint", new List<Transform> { left, right });
+        var hat = new ObjectSkinInfo { SkinType = SkinType.Hat, SkinElements = new List<ObjectSkinElement> { new ObjectSkinElement { Type = SkinType.Hat, SkinPrefab = new GameObject("Hat") } } };
+
+        SkinsManager.Instance.SelectSkin("Hats", hat);
+        SkinsManager.Instance.RefreshAll();
+        EngineLoop.RunFrame();
+
+        Assert.Equal(1, left.childCount);
+        Assert.Equal(1, right.childCount);
+        Transform skeleton = new GameObject("Skeleton").transform, spine = new GameObject("Spine").transform;
+        spine.SetParent(skeleton);
+        var origin = new GameObject("Origin").AddComponent<SkinnedMeshRenderer>();
+        origin.bones = new[] { new GameObject("Spine").transform };
+        var target = new GameObject("Target").AddComponent<SkinnedMeshRenderer>();
+        target.ReplaceBones(origin, new Dictionary<string, Transform> { ["Spine"] = spine });
+        Assert.Same(spine, target.bones[0]);
+        Assert.Contains(spine, skeleton.GetBonesRecursive());
+    }
 }
