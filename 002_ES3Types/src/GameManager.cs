@@ -33,6 +33,9 @@ public class GameManager : MonoBehaviour
         MonetizationFramework.SoundManager.SoundManager.Instance.DummyCall();
         TapticPlugin.TapticManager.Instance.DummyCall();
         Instantiate(Resources.Load<MonetizationFramework.Localization.LocalizationManager>("Prefabs/LocalizationManager"));
+        Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.DummyCall();
+        DefaultSkinResourceHandler.Instance.DummyCall();
+        SkinsManager.Instance.DummyCall();
         // Deep links carry their keys in the query: "app://open?key=..&key2=..".
         Application.deepLinkActivated -= OnDeepLink;
         Application.deepLinkActivated += OnDeepLink;
