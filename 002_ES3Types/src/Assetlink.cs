@@ -20,33 +20,34 @@ public class AssetLink : Asset
 
 	public override bool IsLoaded
     {
-        get => false;
+        get => _loadedAsset != null;
     }
 
 	public string Name
     {
-        get => null;
+        get => _name ?? (_name = System.IO.Path.GetFileName(ResourcePath));
     }
 
+	// A link read from data knows no type: the prefab is named after its component.
 	private Type AssetType
     {
-        get => null;
+        get => _assetType ?? (_assetType = Type.GetType(Name ?? "") ?? typeof(GameObject));
     }
 	
 
 	private bool IsResource
     {
-        get => false;
+        get => FullPath != null && FullPath.Contains(ResourceFolder);
     }
 
 	private string ResourcePath
     {
-        get => null;
+        get => _resourcePath ?? (_resourcePath = IsResource ? FullPath.Substring(FullPath.IndexOf(ResourceFolder) + ResourceFolder.Length).RemovePathExtension() : null);
     }
 
 	private string FullPath
     {
-        get => null;
+        get => _fullPath ?? (_fullPath = GuidMapper.GuidToAssetPath(AssetGuid));
     }
 
 	public AssetLink(Object asset)
@@ -60,32 +61,51 @@ public class AssetLink : Asset
 
 	public override void Load()
     {
+		if (!IsLoaded && IsResource) SetAsset(Resources.Load(ResourcePath, AssetType));
     }
 
 	public override void LoadAsync(Action callback)
     {
+		if (IsLoaded || !IsResource)
+		{
+			callback?.Invoke();
+			return;
+		}
+		var request = Resources.LoadAsync(ResourcePath, AssetType);
+		void Done(AsyncOperation operation)
+		{
+			SetAsset(request.asset);
+			callback?.Invoke();
+		}
+		if (request.isDone) Done(request);
+		else request.completed += Done;
 	}
 	
 	public override void Unload()
     {
+		_loadedAsset = null;
     }
 
 	public Object GetAsset()
     {
-        return null;
+		Load();
+        return _loadedAsset;
     }
 
 	public void GetAssetAsync(Action<Object> callback)
     {
+		LoadAsync(() => callback?.Invoke(_loadedAsset));
 	}
 
 	public Object GetInstance()
 	{
-		return null;
+		var asset = GetAsset();
+		return asset != null ? Object.Instantiate(asset) : null;
 	}
 
 	public void GetInstanceAsync(Action<Object> callback)
 	{
+		GetAssetAsync(asset => callback?.Invoke(asset != null ? Object.Instantiate(asset) : null));
     }
 
 	/// <summary>
@@ -93,5 +113,6 @@ public class AssetLink : Asset
 	/// </summary>
 	protected virtual void SetAsset(Object asset)
 	{
+		_loadedAsset = asset;
 	}
 }

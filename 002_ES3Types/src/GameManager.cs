@@ -15,6 +15,7 @@ public class GameManager : MonoBehaviour
         Instance = this;
         CustomUpdater.Instance.DummyCall();
         DelayManager.Instance.DummyCall();
+        ScreensManager.Instance.LoadAllScreensAsync(() => ScreensManager.Instance.ShowScreen<MenuScreen>());
     }
 
     private void OnDestroy()
@@ -26,5 +27,10 @@ public class GameManager : MonoBehaviour
     public void UpdateCheckPoint(Transform checkPoint)
     {
         CheckPoint = checkPoint;
+    }
+
+    public void ShowGameScreen(GameScreeenShowInfo info)
+    {
+        ScreensManager.Instance.ShowScreen<GameScreen>(info);
     }
 }

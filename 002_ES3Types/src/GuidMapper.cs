@@ -9,18 +9,31 @@ public static class GuidMapper
 	/// </summary>
 	private const int GuidLength = 32;
 	
-	private static readonly Dictionary<string, string> GuidMap;
+	private static readonly Dictionary<string, string> GuidMap = new Dictionary<string, string>();
 	private static bool _isParsed;
 
+	// A text file in Resources: one line per asset, the GUID followed by the asset's path.
 	private static string GuidsPath
     {
-        get => null;
+        get => "GuidMap";
     }
 	
 	public static string GuidToAssetPath(string guid)
     {
-        return null;
+		if (!_isParsed) Parse();
+        return guid != null && GuidMap.TryGetValue(guid, out var path) ? path : null;
     }
+
+	/// <summary>
+	/// The editor's GUID of an asset, looked up by the asset's name.
+	/// </summary>
+	public static string GetAssetGuid(this UnityEngine.Object asset)
+	{
+		if (!_isParsed) Parse();
+		foreach (var pair in GuidMap)
+			if (System.IO.Path.GetFileNameWithoutExtension(pair.Value) == asset.name) return pair.Key;
+		return null;
+	}
 
 	/// <summary>
 	/// Unity calls this once at runtime start-up, before any scene code asks for a path.
@@ -28,6 +41,7 @@ public static class GuidMapper
 	[RuntimeInitializeOnLoadMethod]
 	private static void RuntimeInitialize()
 	{
+		Parse();
 	}
 
 	/// <summary>
@@ -36,5 +50,11 @@ public static class GuidMapper
 	/// </summary>
 	private static void Parse(Action callback = null)
 	{
+		var map = Resources.Load<TextAsset>(GuidsPath);
+		if (map != null)
+			foreach (var line in map.text.Split('\n'))
+				if (line.Trim().Length > GuidLength) GuidMap[line.Substring(0, GuidLength)] = line.Substring(GuidLength).Trim();
+		_isParsed = true;
+		callback?.Invoke();
 	}
 }

@@ -33,7 +33,7 @@ public class MenuScreen : ScreenBase
     private void OnStartButtonClicked()
     {
         // The menu start is always flagged as the first show of the game screen.
-        GameScreenManager.Instance.ShowGameScreen(new GameScreeenShowInfo
+        GameManager.Instance.ShowGameScreen(new GameScreeenShowInfo
         {
             IsFirstShow = true
         });

@@ -11,6 +11,8 @@ public struct MinMaxFloat
     /// <summary>
     /// Both ends are inclusive for floats.
     /// </summary>
+    public float Difference => Max - Min;
+
     public float RandomValue => UnityEngine.Random.Range(Min, Max);
 
     public float Clamp(float value)

@@ -12,6 +12,7 @@ public static class PathUtils
 	/// </summary>
 	public static string RemovePathExtension(this string str)
 	{
-		return null;
+		int dot = str.LastIndexOf(CHAR_DOT);
+		return dot > str.LastIndexOf('/') ? str.Substring(0, dot) : str;
 	}
 }

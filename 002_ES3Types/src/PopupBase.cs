@@ -29,5 +29,7 @@ public class PopupBase : ScreenBase {
         Hide(new ScreenBaseHideInfo { IsClosed = true });
     }
 
-    protected virtual void CloseButtonClicked() { }
+    protected virtual void CloseButtonClicked() {
+        ClosePopup();
+    }
 }

@@ -6,4 +6,10 @@ using UnityEngine;
 /// </summary>
 public class ResourceLinkAttribute : PropertyAttribute {
     public Type ResourceType;
+
+    public ResourceLinkAttribute() { }
+
+    public ResourceLinkAttribute(Type resourceType) {
+        ResourceType = resourceType;
+    }
 }

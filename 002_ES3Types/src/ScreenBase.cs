@@ -6,6 +6,8 @@ using UnityEngine.UI;
 
 public partial class ScreenBase : MonoBehaviour, IScreen {
     public event Action OnShown, OnStartHide, OnHide;
+    public event Action<ScreenBase, ScreenBaseShowInfo> OnShowStarted;
+    public event Action<ScreenBase, ScreenBaseHideInfo> OnHideAnimStarted;
 
     [SerializeField] private Canvas screenCanvas;
     [SerializeField] private GraphicRaycaster raycaster;
@@ -25,6 +27,7 @@ public partial class ScreenBase : MonoBehaviour, IScreen {
 
     private string snakeCaseScreenName;
     public string ScreenName => GetType().Name;
+    public Source.ScreenType ScreenType { get; protected set; }
     
     public bool IsActive => showObjectsSwitcher.IsActive;
     public string SnakeCaseScreenName => snakeCaseScreenName ?? (snakeCaseScreenName = GetType().Name.ToSnakeCase());
@@ -61,16 +64,31 @@ public partial class ScreenBase : MonoBehaviour, IScreen {
 
     private List<IScreenComponent> screenComponents;
 
-    public virtual void Create() { }
+    public virtual void Create() {
+        screenComponents = new List<IScreenComponent>(GetComponentsInChildren<IScreenComponent>(true));
+        screenAnimatorBehaviours = new List<StateMachineCustomBehaviour>();
+        foreach (var a in animators) screenAnimatorBehaviours.AddRange(a.GetBehaviours<StateMachineCustomBehaviour>());
+        foreach (var component in screenComponents) component.Create();
+    }
 
     public virtual void Initialize(ScreenBaseShowInfo data) {
         showData = data;
+        foreach (var component in screenComponents) component.Initialize(data);
+    }
+
+    public void Show(ScreenBaseShowInfo data) {
+        Initialize(data);
+        Show();
     }
 
     public virtual void Show() {
         wasShowed = true;
 
+        SwitchScreenAnimatorActivity(true);
         SwitchScreenActivity(true, false);
+        OnShowStarted?.Invoke(this, showData);
+        foreach (var component in screenComponents) component.Show();
+        OnShown?.Invoke();
     }
 
     public virtual void Hide(ScreenBaseHideInfo data = null) {
@@ -78,15 +96,18 @@ public partial class ScreenBase : MonoBehaviour, IScreen {
         // Runs before the hide starts, not when it finishes.
         hideData?.OnHideScreenCallback?.Invoke();
         
-        // Animated hide runs only when some animator counts as active and the flag allows it;
-        // otherwise animators are switched off at once.
-        if (ActiveAnimatorsCount > 0 && !_shouldAlwaysHideWithoutAnimation) SwitchScreenAnimatorActivity(true, ScreenHideOnStateExitEvent);
+        // Animated hide runs only when some animator counts as active, the flag allows it and the
+        // hide data asks for it; otherwise animators are switched off at once.
+        var withAnimation = ActiveAnimatorsCount > 0 && !_shouldAlwaysHideWithoutAnimation && hideData != null && hideData.ShouldHideWithAnimation;
+        if (withAnimation) SwitchScreenAnimatorActivity(true, ScreenHideOnStateExitEvent);
         else SwitchScreenAnimatorActivity(false);
 
-        // Visibility goes off here only if the hide data asks for no animation and the switcher is
-        // already inactive; otherwise it stays on until the animators finish.
-        SwitchScreenActivity(false, true);
+        // Visibility goes off here unless the hide is animated; then it stays on until the
+        // animators finish.
+        SwitchScreenActivity(false, withAnimation);
+        if (screenComponents != null) foreach (var component in screenComponents) component.Hide();
 
+        OnHideAnimStarted?.Invoke(this, data);
         OnStartHide?.Invoke();
         // Hide-start subscribers are cleared after one call, so they must resubscribe for each
         // hide.
@@ -103,7 +124,20 @@ public partial class ScreenBase : MonoBehaviour, IScreen {
 
     private void SwitchScreenActivity(bool isActive, bool withAnimation) {
         if(isActive) SwitchVisibility(true);
-        else if ((hideData == null || !hideData.WithAnimation) && !showObjectsSwitcher.IsActive) SwitchVisibility(false);
+        else if (!withAnimation) {
+            SwitchVisibility(false);
+            InvokeHideCallback();
+        }
+    }
+
+    private void SwitchScreenAnimatorActivity(bool isActive, Action onStateExit = null) {
+        hidedAnimatorsCount = 0;
+        foreach (var a in animators) a.enabled = isActive;
+        if (screenAnimatorBehaviours == null) return;
+        foreach (var b in screenAnimatorBehaviours) {
+            b.OnStateExitEvent -= ScreenHideOnStateExitEvent;
+            if (onStateExit != null) b.OnStateExitEvent += ScreenHideOnStateExitEvent;
+        }
     }
 
     private void SwitchVisibility(bool isActive) {
@@ -112,8 +146,7 @@ public partial class ScreenBase : MonoBehaviour, IScreen {
     }
 
     private void ScreenHideOnStateExitEvent() {
-        // Each animator exit adds one; the final step runs only when the total equals the active
-        // count exactly, and the counter is never reset here.
+        // Each animator exit adds one; the final step runs when the total equals the active count.
         if (++hidedAnimatorsCount == ActiveAnimatorsCount) {
             // With manual control a subclass finishes the hide itself.
             if(ManualControlHideCallback) return;

@@ -9,4 +9,8 @@ public class ScreenBaseHideInfo {
     public bool IsCreationHide;
     public bool ShouldHideWithAnimation;
     public bool ShouldUnBlockUiOnHide;
+    public bool IsClosed;
+    public ScreenBase NewPreferableScreen;
+    public System.Action OnHideScreenCallback;
+    public System.Action OnCompleteCallback;
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Source;
-using Source.General.Scripts;
 using UnityEngine;
 
 public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
@@ -13,7 +12,7 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
     [SerializeField]
     private PopupBase uiBlockerPrefab;
 
-    [SerializeField] [ResourceLink(typeof(UniversalScreen))]
+    [SerializeField] [ResourceLink(typeof(ScreenBase))]
     private List<AssetLink> screensAssets;
 
     [SerializeField] [ResourceLink(typeof(ScreenBase))]
@@ -50,7 +49,7 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
     {
         existedScreens = new List<ScreenBase>();
         showedPopups = new List<PopupBase>();
-        screensNamesWithUniversalScreen = screensAssetsWithUniversalScreen.ConvertAll(item => item.AssetName);
+        screensNamesWithUniversalScreen = screensAssetsWithUniversalScreen.ConvertAll(item => item.Name);
 
         if (screensTransform == null)
         {
@@ -65,7 +64,6 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
 
     public T ShowScreen<T>(T screen, ScreenBaseShowInfo data = null) where T : ScreenBase
     {
-        currentScreen = screen;
         screen.Show(data);
 
         return screen;
@@ -89,13 +87,13 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
     }
 
     /// <summary>
-    /// Only searches popups already on screen, so this re-shows an open popup; when none of type T
-    /// is open, popup is null and Show throws.
+    /// Searches the registered popups, open or not; when none of type T is registered, popup is
+    /// null and Show throws.
     /// </summary>
     public T ShowPopup<T>(ScreenBaseShowInfo data = null) where T : PopupBase
     {
         T popup = null;
-        foreach (var existedPopup in showedPopups)
+        foreach (var existedPopup in existedScreens)
         {
             if (existedPopup is T concreteExistedPopup)
             {
@@ -129,22 +127,15 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
 
     public void HideCurrentScreen(Action callback = null, ScreenBaseHideInfo data = null)
     {
-        // The callback only runs when no popup was open.
-        if (showedPopups.Count == 0)
+        // Hiding each popup lets FinishScreenHide remove it from showedPopups, so the loop runs from
+        // the end.
+        for (int i = showedPopups.Count - 1; i >= 0; i--)
         {
-            callback?.Invoke();
-        }
-        else
-        {
-            // Hiding each popup lets FinishScreenHide remove it from showedPopups while this loop
-            // runs, so the index shifts and some popups may be skipped.
-            for (int i = 0; i < showedPopups.Count; i++)
-            {
-                HidePopup(showedPopups[i], data);
-            }
+            HidePopup(showedPopups[i], data);
         }
 
         currentScreen.Hide(data);
+        callback?.Invoke();
     }
 
     public T GetUniversalScreen<T>() where T : ScreenBase
@@ -172,65 +163,39 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
         uiBlocker.transform.SetAsFirstSibling();
     }
 
-    public void LoadAllScreensAsync()
+    public void LoadAllScreensAsync(Action callback = null)
     {
-        StartCoroutine(LoadAllScreensAsyncCoroutine());
+        StartCoroutine(LoadAllScreensAsyncCoroutine(callback));
     }
 
-    private IEnumerator LoadAllScreensAsyncCoroutine()
+    private IEnumerator LoadAllScreensAsyncCoroutine(Action callback)
     {
         bool canMoveNext = false;
 
-        AssetUtils.LoadAsync(universalScreenPrefab, (loadedAsset) =>
-        {
-            universalScreen = InitializeScreen(loadedAsset as ScreenBase);
-            canMoveNext = true;
-        }, () =>
-        {
-            canMoveNext = true;
-        });
-
-        // LoadAsync reports through callbacks; the coroutine polls this flag so each asset is
-        // finished, or has failed, before the next load starts.
-        yield return new WaitWhile(() => !canMoveNext);
-
-        canMoveNext = false;
+        // The universal screen and the blocker are prefab references, loaded with this object.
+        universalScreen = InitializeScreen(universalScreenPrefab);
 
         // The blocker has to exist before any screen shows, since FinishShowScreen and
         // RefreshSiblingIndexes touch it unguarded.
-        AssetUtils.LoadAsync(uiBlockerPrefab, (loadedAsset) =>
-        {
-            uiBlocker = InitializeScreen(loadedAsset as PopupBase) as PopupBase;
-            canMoveNext = true;
-        }, () =>
-        {
-            canMoveNext = true;
-        });
-
-        yield return new WaitWhile(() => !canMoveNext);
+        uiBlocker = InitializeScreen(uiBlockerPrefab) as PopupBase;
 
         foreach (var screenLink in screensAssets)
         {
             canMoveNext = false;
 
-            // The success callback leaves the flag unset; the load only moves on once the last
-            // callback, CanMoveNext, runs.
-            AssetUtils.LoadAsync(screenLink, (loadedAsset) =>
+            // The link reports through its callback; the coroutine polls this flag so each asset
+            // is finished, or has failed, before the next load starts.
+            screenLink.GetAssetAsync((loadedAsset) =>
             {
-                var screen = InitializeScreen(loadedAsset as ScreenBase);
-            }, () =>
-            {
-                Debug.Log("Can not load " + screenLink.AssetName);
-                CanMoveNext();
-            }, CanMoveNext);
-
-            void CanMoveNext()
-            {
+                if (loadedAsset is ScreenBase screen) InitializeScreen(screen);
+                else Debug.Log("Can not load " + screenLink.Name);
                 canMoveNext = true;
-            }
+            });
 
             yield return new WaitWhile(() => !canMoveNext);
         }
+
+        callback?.Invoke();
     }
 
     private ScreenBase InitializeScreen(ScreenBase screenPrefab)
@@ -239,13 +204,14 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
         // sibling order sits apart from the screen hierarchy.
         var screen = Instantiate(screenPrefab,
             screenPrefab is PopupBase ? transform : screensTransform);
+        // Named as its asset, which the universal-screen list holds.
+        screen.name = screenPrefab.name;
         // Each instance starts hidden and registered; it becomes visible only through Show, which
         // calls FinishShowScreen.
-        screen.StopCoroutines();
+        screen.StopAllCoroutines();
+        screen.Create();
         screen.Hide();
         ((RectTransform) screen.transform).SetSizeToParent();
-
-        screen.SetLinksToAllGetComponentLinks(true);
 
         existedScreens.Add(screen);
 
@@ -283,7 +249,7 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
         {
             // Skipping this when the universal screen is already current stops it from being shown
             // again on top of itself.
-            if (!(currentScreen is UniversalScreen))
+            if (currentScreen != universalScreen)
             {
                 universalScreen.Show();
                 currentScreen = universalScreen;
@@ -301,14 +267,21 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
         {
             showedPopups.Add(popup);
         }
+        else if (currentScreen == null)
+        {
+            currentScreen = screen;
+        }
         else if (screen.name != currentScreen.name)
         {
-            currentScreen.Hide(new UniversalScreenHideInfo
+            // The new screen is current before the old one hides, so a universal screen shown in
+            // its place does not hide the old one again.
+            var previousScreen = currentScreen;
+            currentScreen = screen;
+            previousScreen.Hide(new CommonUniversalScreenHideInfo
             {
-                AnimationType = UniversalScreenHideType.DEFAULT,
+                AnimationType = CommonUniversalScreenHideType.DEFAULT,
                 NewPreferableScreen = screen
             });
-            currentScreen = screen;
         }
 
         RefreshSiblingIndexes();

@@ -7,14 +7,14 @@ public class SuccessfulActionSettings : ScriptableObject
     private SuccessfulActionInfo[] actions = default;
 
     /// <summary>
-    /// Returns the first action whose inclusive range holds ratio, or null. Where ranges overlap,
-    /// array order decides.
+    /// Returns the first action whose ratio threshold is not below ratio, or null; thresholds go up
+    /// in array order.
     /// </summary>
     public SuccessfulActionInfo TypeForRatio(float ratio)
     {
         foreach (var action in actions)
         {
-            if (ratio >= action.Left && ratio <= action.Right)
+            if (ratio <= action.MaxRatio)
                 return action;
         }
 

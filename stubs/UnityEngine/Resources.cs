@@ -97,9 +97,26 @@ namespace UnityEngine
         public static GameObject Prefab(string name, Type componentType)
         {
             var go = new GameObject(name, true);
+            if (componentType != null && IsUi(componentType)) go.AddComponent(typeof(RectTransform));
             if (componentType != null) Fill(go.AddComponent(componentType), 0);
+            // The prefab as the editor saved it: each behaviour's OnValidate has run once.
+            foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(true))
+                for (Type t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                {
+                    MethodInfo m = t.GetMethod("OnValidate", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                    if (m == null) continue;
+                    try { m.Invoke(b, null); } catch (TargetInvocationException) { }
+                    break;
+                }
             return go;
         }
+
+        // A component that holds UI pieces sits on a RectTransform.
+        private static bool IsUi(Type type) => Object.AllFields(type).Any(f =>
+        {
+            Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.IsGenericType ? f.FieldType.GetGenericArguments()[0] : f.FieldType;
+            return t.Namespace == "UnityEngine.UI" || t == typeof(Canvas) || t == typeof(CanvasGroup) || t == typeof(RectTransform);
+        });
 
         internal static void Fill(object target, int depth)
         {
@@ -107,9 +124,25 @@ namespace UnityEngine
             {
                 if (!JsonUtility.IsSerialized(f) || f.DeclaringType.Assembly == typeof(Object).Assembly) continue;
                 if (f.GetValue(target) is Object existing && existing) continue;
+                if (!typeof(Object).IsAssignableFrom(f.FieldType))
+                {
+                    // Serialized lists, arrays and plain classes are never null after loading.
+                    if (f.GetValue(target) == null && depth <= 2) f.SetValue(target, Plain(f.FieldType, depth));
+                    continue;
+                }
                 object blank = Blank(f.FieldType, target as Component, f.Name, depth);
                 if (blank != null) f.SetValue(target, blank);
             }
+        }
+
+        private static object Plain(Type type, int depth)
+        {
+            if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+            if (type.IsValueType || type.IsAbstract || type.IsGenericType || type == typeof(string) || !type.IsSerializable || type.GetConstructor(Type.EmptyTypes) == null) return null;
+            object plain = Activator.CreateInstance(type);
+            Fill(plain, depth + 1);
+            return plain;
         }
 
         private static object Blank(Type type, Component owner, string name, int depth)
@@ -118,7 +151,11 @@ namespace UnityEngine
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 if (owner == null || type == typeof(Transform) && depth > 0) return null;
+                // A UI object's canvas, group and raycaster sit on the object itself.
+                if (owner.transform is RectTransform && (type == typeof(Canvas) || type == typeof(CanvasGroup) || type.Name == "GraphicRaycaster"))
+                    return owner.GetComponent(type) ?? owner.gameObject.AddComponent(type);
                 var child = new GameObject(name.TrimStart('_', 'm'), owner.gameObject.isTemplate);
+                if (owner.transform is RectTransform && type != typeof(Transform) && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && (type.Namespace == "UnityEngine.UI" || IsUi(type)))) child.AddComponent(typeof(RectTransform));
                 child.transform.SetParentRaw(owner.transform);
                 if (type == typeof(GameObject)) return child;
                 if (type == typeof(Transform)) return child.transform;
@@ -256,7 +293,8 @@ namespace UnityEngine
                 return list;
             }
             if (typeof(Object).IsAssignableFrom(type)) return existing;
-            object target = existing ?? (type.IsValueType ? Activator.CreateInstance(type) : Activator.CreateInstance(type, true));
+            // Like the engine, a class without a parameterless constructor is made without one.
+            object target = existing ?? (type.IsValueType || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type));
             return ReadInto(v, target);
         }
     }
