@@ -13,9 +13,11 @@ public class ButtonBase : MonoBehaviour, IScreenComponent {
 	}
 
 	public virtual void Show() {
+		button.onClick.AddListener(Click);
 	}
 
 	public virtual void Hide() {
+		button.onClick.RemoveListener(Click);
 	}
 
 	protected virtual void Click() {
@@ -25,6 +27,7 @@ public class ButtonBase : MonoBehaviour, IScreenComponent {
 	/// Called by the Unity editor when inspector values change; it is not called in builds.
 	/// </summary>
 	private void OnValidate() {
+		if (button == null) button = GetComponent<Button>();
 	}
 	
 	[SerializeField]

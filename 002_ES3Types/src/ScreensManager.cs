@@ -247,9 +247,9 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
         }
         else
         {
-            // Skipping this when the universal screen is already current stops it from being shown
-            // again on top of itself.
-            if (currentScreen != universalScreen)
+            // Skipping this when the universal screen hides or is already current stops it from
+            // being shown again on top of itself.
+            if (screen.name != universalScreen.name && currentScreen != universalScreen)
             {
                 universalScreen.Show();
                 currentScreen = universalScreen;

@@ -127,7 +127,7 @@ namespace UnityEngine
                 if (!typeof(Object).IsAssignableFrom(f.FieldType))
                 {
                     // Serialized lists, arrays and plain classes are never null after loading.
-                    if (f.GetValue(target) == null && depth <= 2) f.SetValue(target, Plain(f.FieldType, depth));
+                    if (f.GetValue(target) == null && depth <= 2) f.SetValue(target, Plain(f.FieldType, target as Component, f.Name, depth));
                     continue;
                 }
                 object blank = Blank(f.FieldType, target as Component, f.Name, depth);
@@ -135,10 +135,17 @@ namespace UnityEngine
             }
         }
 
-        private static object Plain(Type type, int depth)
+        // A list of UI objects holds one blank, so a screen's buttons exist.
+        private static object Plain(Type type, Component owner, string name, int depth)
         {
-            if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+            Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+            if (element != null)
+            {
+                object item = owner != null && owner.transform is RectTransform && element.Namespace == "UnityEngine.UI" ? Blank(element, owner, name, depth) : null;
+                IList list = type.IsArray ? Array.CreateInstance(element, item != null ? 1 : 0) : (IList)Activator.CreateInstance(type);
+                if (item != null) { if (type.IsArray) list[0] = item; else list.Add(item); }
+                return list;
+            }
             if (type.IsValueType || type.IsAbstract || type.IsGenericType || type == typeof(string) || !type.IsSerializable || type.GetConstructor(Type.EmptyTypes) == null) return null;
             object plain = Activator.CreateInstance(type);
             Fill(plain, depth + 1);
