@@ -16,7 +16,7 @@ public class CommonInputUiControllerBase : MonoBehaviour, IScreenComponent
     protected bool IsInputPressed
     {
         // The setter is private, so derived classes can read this flag but cannot set it.
-        get { return default(bool); } private set { }
+        get { return _isInputPressed; } private set { _isInputPressed = value; }
     }
 
     /// <summary>
@@ -24,23 +24,57 @@ public class CommonInputUiControllerBase : MonoBehaviour, IScreenComponent
     /// </summary>
     protected virtual bool CanShow
     {
-        get { return default(bool); }
+        get { return true; }
     }
 
+    /// <summary>
+    /// The reader is listened to once, for the life of the screen.
+    /// </summary>
     public virtual void Create()
     {
+        _inputReader.OnPointerDownEvent += position =>
+        {
+            IsInputPressed = true;
+            ReaderOnOnPointerDownEvent(position);
+        };
+        _inputReader.OnPointerUpEvent += () =>
+        {
+            IsInputPressed = false;
+            ReaderOnOnPointerUpEvent();
+        };
+        _inputReader.OnDragEvent += info =>
+        {
+            _controllerPosition = info.MousePosition;
+            InputReaderBaseOnOnDrag(info);
+        };
     }
 
     public virtual void Initialize(ScreenBaseShowInfo info)
     {
+        SetDirection(Vector2.zero);
     }
 
     public virtual void Show()
     {
+        SetActive(CanShow);
     }
 
     public virtual void Hide()
     {
+        SetActive(false);
+    }
+
+    protected void SetActive(bool isActive)
+    {
+        _inputUiElement.SetActive(isActive);
+    }
+
+    /// <summary>
+    /// A direction in the unit circle puts the stick that share of the pad's radius off centre.
+    /// </summary>
+    protected void SetDirection(Vector2 direction)
+    {
+        _inputUiElement.SetDirection(direction, _inputUiElement.RectTransform.rect.size.x / 2f);
     }
 
     protected virtual void InputReaderBaseOnOnDrag(NewInputInfo info)

@@ -10,15 +10,15 @@ public class CommonInputUiControllerFloating : CommonInputUiControllerBase
     protected override void InputReaderBaseOnOnDrag(NewInputInfo info)
     {
         // Clamping to half the width limits how far the stick may sit from the pad centre.
-        Vector2 vector2 = Vector2.ClampMagnitude(info.currentPosition - uiElement.RectTransform.anchoredPosition, uiElement.RectTransform.rect.size.x / 2f);
+        Vector2 vector2 = Vector2.ClampMagnitude(info.MousePosition - _inputUiElement.RectTransform.anchoredPosition, _inputUiElement.RectTransform.rect.size.x / 2f);
         // The pad is dragged after the finger so the touch never leaves its radius.
-        uiElement.RectTransform.anchoredPosition = info.currentPosition - vector2;
-        SetDirection(vector2 / (uiElement.RectTransform.rect.size.x / 2f));
+        _inputUiElement.RectTransform.anchoredPosition = info.MousePosition - vector2;
+        SetDirection(vector2 / (_inputUiElement.RectTransform.rect.size.x / 2f));
     }
 
     protected override void ReaderOnOnPointerDownEvent(Vector2 sourcePosition)
     {
         // The pad jumps to wherever the touch starts.
-        uiElement.RectTransform.anchoredPosition = sourcePosition;
+        _inputUiElement.RectTransform.anchoredPosition = sourcePosition;
     }
 }

@@ -23,7 +23,9 @@ public class SwitchableByInputUiElement : MonoBehaviour, IScreenComponent
 
   public void Initialize(ScreenBaseShowInfo info)
   {
-    // Subscribed on every Initialize call; a repeat call adds the handlers again.
+    // Removing before adding keeps one subscription when Initialize is called again.
+    _inputReader.OnPointerDownEvent -= InputReaderOnOnPointerDownEvent;
+    _inputReader.OnPointerUpEvent -= InputReaderOnOnPointerUpEvent;
     _inputReader.OnPointerDownEvent += InputReaderOnOnPointerDownEvent;
     _inputReader.OnPointerUpEvent += InputReaderOnOnPointerUpEvent;
     
@@ -52,22 +54,29 @@ public class SwitchableByInputUiElement : MonoBehaviour, IScreenComponent
 
   private void StopAll()
   {
-    _delayTimer.Release();
+    ReleaseTimer();
     SwitchActivity(false);
   }
 
   private void InputReaderOnOnPointerUpEvent()
   {
-    _delayTimer.Release();
+    ReleaseTimer();
     
     SwitchActivity(false);
+  }
+
+  // A released timer goes back to the pool, so it is dropped here and never released twice.
+  private void ReleaseTimer()
+  {
+    _delayTimer?.Release();
+    _delayTimer = null;
   }
 
   private void InputReaderOnOnPointerDownEvent(Vector2 vector2)
   {
     // The running timer is released before a new one is taken, so only one delay is pending per
     // press.
-    _delayTimer.Release();
+    ReleaseTimer();
     
     _delayTimer = CustomUpdater.Instance.TimerPool.Take();
     

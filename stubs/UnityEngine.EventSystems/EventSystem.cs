@@ -13,7 +13,10 @@ namespace UnityEngine.EventSystems
         protected virtual void OnRectTransformDimensionsChange() { }
     }
 
-    public class PointerEventData { }
+    public class PointerEventData
+    {
+        public Vector2 position { get; set; }
+    }
 
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }

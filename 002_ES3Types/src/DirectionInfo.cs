@@ -1,0 +1,6 @@
+/// <summary>
+/// The direction an input handler reports (IInputHandler.CurrentDirection).
+/// </summary>
+public struct DirectionInfo
+{
+}

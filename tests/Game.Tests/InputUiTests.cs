@@ -1,0 +1,82 @@
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+public class InputUiTests : EngineTest
+{
+    private static void Set(object target, string name, object value)
+    {
+        for (var type = target.GetType(); type != null; type = type.BaseType)
+        {
+            FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+            if (field != null) { field.SetValue(target, value); return; }
+        }
+    }
+
+    private static (T, CommonInputReader, CommonInputUiElement, Transform) Joystick<T>() where T : CommonInputUiControllerBase
+    {
+        var root = new GameObject("Joystick");
+        var reader = root.AddComponent<CommonInputReader>();
+        var pad = new GameObject("Pad");
+        var rect = (RectTransform)pad.AddComponent(typeof(RectTransform));
+        rect.sizeDelta = new Vector2(80f, 80f);
+        var element = pad.AddComponent<CommonInputUiElement>();
+        var stick = new GameObject("Stick").transform;
+        stick.SetParent(pad.transform);
+        Set(element, "_rectTransform", rect);
+        Set(element, "_stick", stick);
+        var controller = root.AddComponent<T>();
+        Set(controller, "_inputUiElement", element);
+        Set(controller, "_inputReader", reader);
+        controller.Create();
+        controller.Initialize(null);
+        controller.Show();
+        return (controller, reader, element, stick);
+    }
+
+    private static PointerEventData At(float x, float y) => new PointerEventData { position = new Vector2(x, y) };
+
+    [Fact]
+    public void StickFollowsTheTouchInsideThePad()
+    {
+        var (_, reader, element, stick) = Joystick<CommonInputUiControllerFixed>();
+        Assert.True(element.gameObject.activeSelf);
+        reader.OnPointerDown(At(60f, 0f));
+        Assert.Equal(new Vector3(40f, 0f, 0f), stick.localPosition);
+        reader.OnDrag(At(0f, 20f));
+        Assert.Equal(new Vector3(0f, 20f, 0f), stick.localPosition);
+        reader.OnPointerUp(At(0f, 20f));
+        Assert.Equal(Vector3.zero, stick.localPosition);
+
+        var (_, floatingReader, floatingElement, floatingStick) = Joystick<CommonInputUiControllerFloating>();
+        floatingReader.OnPointerDown(At(100f, 100f));
+        floatingReader.OnDrag(At(160f, 100f));
+        Assert.Equal(new Vector2(120f, 100f), floatingElement.RectTransform.anchoredPosition);
+        Assert.Equal(new Vector3(40f, 0f, 0f), floatingStick.localPosition);
+    }
+
+    [Fact]
+    public void HeldPressShowsTheRootAfterTheDelayAndReleaseHidesIt()
+    {
+        var element = new GameObject("Hold").AddComponent<SwitchableByInputUiElement>();
+        var reader = element.gameObject.AddComponent<CommonInputReader>();
+        var rootObject = new GameObject("Hint");
+        Set(element, "_rootObject", rootObject);
+        Set(element, "_inputReader", reader);
+        Set(element, "_delayToShow", 0.5f);
+        element.Initialize(null);
+        element.Initialize(null);
+        Assert.False(rootObject.activeSelf);
+
+        reader.OnPointerDown(At(0f, 0f));
+        EngineLoop.RunSeconds(0.3f);
+        Assert.False(rootObject.activeSelf);
+        EngineLoop.RunSeconds(0.3f);
+        Assert.True(rootObject.activeSelf);
+
+        reader.OnPointerUp(At(0f, 0f));
+        reader.OnPointerUp(At(0f, 0f));
+        Assert.False(rootObject.activeSelf);
+    }
+}
