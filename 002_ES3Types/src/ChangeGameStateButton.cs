@@ -6,7 +6,7 @@ public class ChangeGameStateButton : MonoBehaviour, IScreenComponent
     [SerializeField] private Button _button;
     [SerializeField] private GameState _switchState;
 
-    public GameState SwitchState => new GameState();
+    public GameState SwitchState => _switchState;
 
     public void Create()
     {
@@ -18,14 +18,17 @@ public class ChangeGameStateButton : MonoBehaviour, IScreenComponent
 
     public void Show()
     {
+        _button.onClick.AddListener(OnButtonClicked);
     }
 
     public void Hide()
     {
+        _button.onClick.RemoveListener(OnButtonClicked);
     }
 
     private void OnButtonClicked()
     {
+        GameManager.Instance.SwitchGameState(_switchState);
     }
 
     /// <summary>
@@ -33,5 +36,6 @@ public class ChangeGameStateButton : MonoBehaviour, IScreenComponent
     /// </summary>
     private void OnValidate()
     {
+        if (_button == null) _button = GetComponent<Button>();
     }
 }

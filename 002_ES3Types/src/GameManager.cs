@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -10,12 +11,20 @@ public class GameManager : MonoBehaviour
 
     public Transform CheckPoint { get; private set; }
 
+    public GameState GameState { get; private set; }
+
+    public event Action<GameState> OnGameStateChanged;
+
     private void Awake()
     {
         Instance = this;
         CustomUpdater.Instance.DummyCall();
         DelayManager.Instance.DummyCall();
-        ScreensManager.Instance.LoadAllScreensAsync(() => ScreensManager.Instance.ShowScreen<MenuScreen>());
+        ScreensManager.Instance.LoadAllScreensAsync(() =>
+        {
+            ScreensManager.Instance.ShowScreen<MenuScreen>();
+            SwitchGameState(GameState.Menu);
+        });
     }
 
     private void OnDestroy()
@@ -32,5 +41,12 @@ public class GameManager : MonoBehaviour
     public void ShowGameScreen(GameScreeenShowInfo info)
     {
         ScreensManager.Instance.ShowScreen<GameScreen>(info);
+        SwitchGameState(GameState.Game);
+    }
+
+    public void SwitchGameState(GameState state)
+    {
+        GameState = state;
+        OnGameStateChanged?.Invoke(state);
     }
 }

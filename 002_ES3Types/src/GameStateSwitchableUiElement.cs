@@ -11,5 +11,6 @@ public class GameStateSwitchableUiElement : MonoBehaviour
 
     public void ApplyNewState(GameState state)
     {
+        gameObject.SetActive(_activeStates.Contains(state));
     }
 }

@@ -80,3 +80,37 @@ public class InputUiTests : EngineTest
         Assert.False(rootObject.activeSelf);
     }
 }
+
+public class GameStateUiTests : EngineTest
+{
+    private static void Set(object target, string name, object value) =>
+        target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+
+    [Fact]
+    public void StateButtonSwitchesTheStateAndElementsShowOnlyInTheirStates()
+    {
+        new GameObject("GameManager").AddComponent<GameManager>();
+        EngineLoop.RunFrames(3);
+        var panel = new GameObject("Panel").AddComponent<GameStateSwitchableController>();
+        var shopOnly = new GameObject("ShopOnly").AddComponent<GameStateSwitchableUiElement>();
+        shopOnly.transform.SetParent(panel.transform);
+        Set(shopOnly, "_activeStates", new System.Collections.Generic.List<GameState> { GameState.Shop });
+        var button = new GameObject("ShopButton").AddComponent<UnityEngine.UI.Button>().gameObject.AddComponent<ChangeGameStateButton>();
+        Set(button, "_button", button.GetComponent<UnityEngine.UI.Button>());
+        Set(button, "_switchState", GameState.Shop);
+
+        panel.Create();
+        panel.Show();
+        button.Show();
+        Assert.Equal(GameState.Menu, GameManager.Instance.GameState);
+        Assert.False(shopOnly.gameObject.activeSelf);
+
+        EventSystem.Click(button.gameObject);
+        Assert.Equal(GameState.Shop, GameManager.Instance.GameState);
+        Assert.True(shopOnly.gameObject.activeSelf);
+
+        panel.Hide();
+        GameManager.Instance.SwitchGameState(GameState.Game);
+        Assert.True(shopOnly.gameObject.activeSelf);
+    }
+}
