@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the arrow along x. The ratio is the anchored x divided by the rect width cached in Create.
+/// Moves the arrow along x over the root rect. The ratio is the arrow's anchored x divided by the
+/// root rect width cached in Create.
 /// </summary>
 public class AnchoredPositionSuccessfulActionUiController : SuccessfulActionUiController
 {
@@ -14,8 +15,8 @@ public class AnchoredPositionSuccessfulActionUiController : SuccessfulActionUiCo
 
     protected override float CurrentValue
     {
-        get => _arrowRootRect.anchoredPosition.x;
-        set => _arrowRootRect.anchoredPosition = new Vector2(value, _arrowRootRect.anchoredPosition.y);
+        get => _movingTransform.anchoredPosition.x;
+        set => _movingTransform.anchoredPosition = new Vector2(value, _movingTransform.anchoredPosition.y);
     }
 
     public override void Create()

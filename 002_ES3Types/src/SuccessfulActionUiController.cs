@@ -67,6 +67,9 @@ public abstract class SuccessfulActionUiController : MonoBehaviour, IScreenCompo
 
     private void Run()
     {
+        // A tween paused by Hide is dropped before a new run starts.
+        StopRunTweener();
+
         // Snaps to _startRatio first, because the tween takes CurrentRatio as its starting value.
         ApplyRatio(_startRatio);
 

@@ -114,3 +114,54 @@ public class GameStateUiTests : EngineTest
         Assert.True(shopOnly.gameObject.activeSelf);
     }
 }
+
+public class TimingBarTests : EngineTest
+{
+    private static void Set(object target, string name, object value)
+    {
+        for (var type = target.GetType(); type != null; type = type.BaseType)
+        {
+            var field = type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            if (field != null) { field.SetValue(target, value); return; }
+        }
+    }
+
+    [Fact]
+    public void IndicatorRunsAndStopGradesWhereItStands()
+    {
+        var bar = new GameObject("Bar").AddComponent<AnchoredPositionSuccessfulActionUiController>();
+        var root = (RectTransform)new GameObject("Root").AddComponent(typeof(RectTransform));
+        root.sizeDelta = new Vector2(200f, 20f);
+        var arrow = (RectTransform)new GameObject("Arrow").AddComponent(typeof(RectTransform));
+        var settings = ScriptableObject.CreateInstance<SuccessfulActionSettings>();
+        Set(settings, "actions", new[]
+        {
+            new SuccessfulActionInfo { ActionType = SuccessfulActionType.Bad, MaxRatio = 0.3f },
+            new SuccessfulActionInfo { ActionType = SuccessfulActionType.Perfect, MaxRatio = 0.7f },
+            new SuccessfulActionInfo { ActionType = SuccessfulActionType.Medium, MaxRatio = 1f }
+        });
+        Set(bar, "_arrowRootRect", root);
+        Set(bar, "_movingTransform", arrow);
+        Set(bar, "_settings", settings);
+        Set(bar, "_runSpeed", 1f);
+        Set(bar, "_runEase", DG.Tweening.Ease.Linear);
+
+        bar.Create();
+        bar.Show();
+        EngineLoop.RunSeconds(0.5f);
+        SuccessfulActionInfo result = bar.Stop();
+        float stoppedAt = arrow.anchoredPosition.x;
+        EngineLoop.RunSeconds(0.5f);
+
+        Assert.Equal(SuccessfulActionType.Perfect, result.ActionType);
+        Assert.InRange(stoppedAt, 90f, 110f);
+        Assert.Equal(stoppedAt, arrow.anchoredPosition.x);
+        Assert.Equal(stoppedAt, bar.CurrentResult);
+
+        bar.Show();
+        bar.Hide();
+        bar.Show();
+        EngineLoop.RunSeconds(1.5f);
+        Assert.Equal(SuccessfulActionType.Perfect, bar.Stop().ActionType);
+    }
+}
