@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.UI;
@@ -22,12 +23,12 @@ public class DelayedShowUiElement : MonoBehaviour, IScreenComponent
 
     public float DurationToShowButton
     {
-        get { return default(float); }
+        get { return _durationToShowButton; }
     }
 
     public float DelayToShowButton
     {
-        get { return default(float); }
+        get { return _delayToShowButton; }
     }
 
     public void Create()
@@ -38,20 +39,28 @@ public class DelayedShowUiElement : MonoBehaviour, IScreenComponent
     {
     }
 
+    /// <summary>
+    /// The element starts hidden; under automatic control it fades in after its own delay.
+    /// </summary>
     public void Show()
     {
+        HideElement();
+        if (_isAutomaticControl) ShowElement();
     }
 
     public void Hide()
     {
+        StopTweeners();
     }
 
     public void ShowElement()
     {
+        ShowElement(_delayToShowButton, _durationToShowButton);
     }
 
     public void ShowElement(float delay, float duration)
     {
+        ChangeVisibility(true, delay, duration);
     }
 
     /// <summary>
@@ -59,17 +68,38 @@ public class DelayedShowUiElement : MonoBehaviour, IScreenComponent
     /// </summary>
     public void HideElement(float delay = 0f, float duration = 0f)
     {
+        ChangeVisibility(false, delay, duration);
     }
 
     private void StopTweeners()
     {
+        _showTweener?.Kill();
+        _showTweener = null;
     }
 
     private void ChangeVisibility(bool isVisible, float delay, float duration)
     {
+        StopTweeners();
+        // A hidden element stops taking taps at once; a shown one takes them when its fade ends.
+        if (!isVisible) SwitchInteraction(false);
+        if (delay <= 0f && duration <= 0f)
+        {
+            _canvasGroup.alpha = isVisible ? 1f : 0f;
+            SwitchInteraction(isVisible);
+            return;
+        }
+        _showTweener = DOTween.To(() => _canvasGroup.alpha, alpha => _canvasGroup.alpha = alpha, isVisible ? 1f : 0f, duration).SetDelay(delay)
+            .OnComplete(() => SwitchInteraction(isVisible));
+    }
+
+    private void SwitchInteraction(bool isActive)
+    {
+        _canvasGroup.interactable = isActive;
+        _canvasGroup.blocksRaycasts = isActive;
     }
 
     private void OnValidate()
     {
+        if (_canvasGroup == null) _canvasGroup = GetComponent<CanvasGroup>();
     }
 }

@@ -13,14 +13,14 @@ public class LookAtCameraObject : MonoBehaviour
         get => lookTarget;
         set => lookTarget = value;
     }
+    // With no target set, the object faces the main camera.
     private void Start()
     {
-        
+        if (lookTarget == null && Camera.main != null) lookTarget = Camera.main.transform;
     }
 
     private void Update()
     {
-        
-
+        if (lookTarget != null) transform.LookAt(lookTarget);
     }
 }

@@ -4,10 +4,26 @@ public class SortingOrder : MonoBehaviour
 {
 	private void Awake()
 	{
+		Apply();
 	}
 
 	private void OnValidate()
 	{
+		Apply();
+	}
+
+	private void Apply()
+	{
+		if (mesh != null)
+		{
+			mesh.sortingOrder = sortingRender;
+			if (!string.IsNullOrEmpty(sortingRenderName)) mesh.sortingLayerName = sortingRenderName;
+		}
+		if (spriteRenderer != null)
+		{
+			spriteRenderer.sortingOrder = sortingRender;
+			if (!string.IsNullOrEmpty(sortingRenderName)) spriteRenderer.sortingLayerName = sortingRenderName;
+		}
 	}
 
 	/// <summary>

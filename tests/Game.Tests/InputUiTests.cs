@@ -165,3 +165,27 @@ public class TimingBarTests : EngineTest
         Assert.Equal(SuccessfulActionType.Perfect, bar.Stop().ActionType);
     }
 }
+
+public class UiHelpersTests : EngineTest
+{
+    [Fact]
+    public void DelayedElementFadesInAfterItsDelayUnderAutomaticControl()
+    {
+        var element = new GameObject("Delayed").AddComponent<CanvasGroup>().gameObject.AddComponent<DelayedShowUiElement>();
+        var group = element.GetComponent<CanvasGroup>();
+        foreach (var (name, value) in new (string, object)[] { ("_canvasGroup", group), ("_isAutomaticControl", true), ("_delayToShowButton", 0.5f), ("_durationToShowButton", 0.5f) })
+            typeof(DelayedShowUiElement).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(element, value);
+
+        element.Show();
+        Assert.Equal(0f, group.alpha);
+        Assert.False(group.interactable);
+        EngineLoop.RunSeconds(0.4f);
+        Assert.Equal(0f, group.alpha);
+        EngineLoop.RunSeconds(0.7f);
+        Assert.Equal(1f, group.alpha);
+        Assert.True(group.interactable);
+
+        element.HideElement();
+        Assert.Equal(0f, group.alpha);
+    }
+}
