@@ -29,52 +29,78 @@ public class CustomContentSizeFitter : UIBehaviour, ILayoutSelfController, ILayo
     
     public FitMode HorizontalFit
     {
-        get { return default(FitMode); }
-        set { }
+        get { return _horizontalFit; }
+        set { _horizontalFit = value; SetDirty(); }
     }
 
     public FitMode VerticalFit
     {
-        get { return default(FitMode); }
-        set { }
+        get { return _verticalFit; }
+        set { _verticalFit = value; SetDirty(); }
     }
 
     private RectTransform CurrentRectTransform
     {
-        get { return default(RectTransform); }
+        get
+        {
+            if (_currentRect == null) _currentRect = GetComponent<RectTransform>();
+            return _currentRect;
+        }
     }
 
     private RectTransform SourceRectTransform
     {
-        get { return default(RectTransform); }
+        get { return _sourceRect; }
     }
 
     protected override void OnEnable()
     {
+        base.OnEnable();
+        SetDirty();
     }
 
     protected override void OnDisable()
     {
+        base.OnDisable();
     }
 
     protected override void OnRectTransformDimensionsChange()
     {
+        SetDirty();
     }
 
+    /// <summary>
+    /// A fitted axis takes the source rect's size on that axis plus its padding.
+    /// </summary>
     private void HandleSelfFittingAlongAxis(int axis)
     {
+        FitMode fit = axis == 0 ? HorizontalFit : VerticalFit;
+        if (fit == FitMode.Unconstrained || SourceRectTransform == null) return;
+
+        Vector2 size = CurrentRectTransform.sizeDelta;
+        if (axis == 0) size.x = SourceRectTransform.rect.width + _horizontalPadding;
+        else size.y = SourceRectTransform.rect.height + _verticalPadding;
+        CurrentRectTransform.sizeDelta = size;
     }
 
     public virtual void SetLayoutHorizontal()
     {
+        HandleSelfFittingAlongAxis(0);
     }
 
     public virtual void SetLayoutVertical()
     {
+        HandleSelfFittingAlongAxis(1);
     }
 
+    /// <summary>
+    /// Lays out at once; there is no layout rebuild pass to wait for.
+    /// </summary>
     protected void SetDirty()
     {
+        if (!isActiveAndEnabled) return;
+        SetLayoutHorizontal();
+        SetLayoutVertical();
     }
 
     public void Create()
@@ -87,6 +113,7 @@ public class CustomContentSizeFitter : UIBehaviour, ILayoutSelfController, ILayo
 
     public void Show()
     {
+        SetDirty();
     }
 
     public void Hide()

@@ -12,10 +12,18 @@ public class ImageScaler : MonoBehaviour
 
     private void Awake()
     {
+        Refresh();
     }
 
+    /// <summary>
+    /// Keeps the sprite's proportions: the chosen axis stays and the other follows it.
+    /// </summary>
     public void Refresh()
     {
+        if (image.sprite == null) return;
+        float aspect = image.sprite.rect.width / image.sprite.rect.height;
+        Vector2 size = rectTransform.rect.size;
+        rectTransform.sizeDelta = scaleType == ScaleType.Width ? new Vector2(size.x, size.x / aspect) : new Vector2(size.y * aspect, size.y);
     }
 
     /// <summary>
@@ -25,14 +33,18 @@ public class ImageScaler : MonoBehaviour
     [ContextMenu("Refresh Image")]
     private void RefreshImage()
     {
+        Refresh();
     }
 
     private void OnValidate()
     {
+        if (rectTransform == null) rectTransform = GetComponent<RectTransform>();
+        if (image == null) image = GetComponent<Image>();
     }
 
     private void OnRectTransformDimensionsChange()
     {
+        Refresh();
     }
 
     /// <summary>

@@ -189,3 +189,25 @@ public class UiHelpersTests : EngineTest
         Assert.Equal(0f, group.alpha);
     }
 }
+
+public class LayoutTests : EngineTest
+{
+    [Fact]
+    public void FitterTakesTheSourceSizePlusPaddingOnFittedAxesOnly()
+    {
+        var source = (RectTransform)new GameObject("Source").AddComponent(typeof(RectTransform));
+        source.sizeDelta = new Vector2(120f, 30f);
+        var target = new GameObject("Target");
+        var rect = (RectTransform)target.AddComponent(typeof(RectTransform));
+        var fitter = target.AddComponent<CustomContentSizeFitter>();
+        foreach (var (name, value) in new (string, object)[] { ("_sourceRect", source), ("_horizontalPadding", 20f), ("_verticalPadding", 10f) })
+            typeof(CustomContentSizeFitter).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(fitter, value);
+
+        fitter.HorizontalFit = CustomContentSizeFitter.FitMode.PreferredSize;
+        Assert.Equal(new Vector2(140f, 100f), rect.sizeDelta);
+        fitter.VerticalFit = CustomContentSizeFitter.FitMode.MinSize;
+        source.sizeDelta = new Vector2(60f, 30f);
+        fitter.Show();
+        Assert.Equal(new Vector2(80f, 40f), rect.sizeDelta);
+    }
+}
