@@ -15,8 +15,18 @@ public class MenuPanelButton : MonoBehaviour, IScreenComponent
     {
     }
 
+    /// <summary>
+    /// The tab is selected when the game switches to its button's state.
+    /// </summary>
     public void Initialize(ScreenBaseShowInfo info)
     {
+        GameManager.Instance.OnGameStateChanged -= OnGameStateChanged;
+        GameManager.Instance.OnGameStateChanged += OnGameStateChanged;
+    }
+
+    private void OnGameStateChanged(GameState state)
+    {
+        if (state == _changeGameStateButton.SwitchState) InvokeSelected();
     }
 
     public void Show()
@@ -36,7 +46,7 @@ public class MenuPanelButton : MonoBehaviour, IScreenComponent
     public void SwitchSelectionActivity(bool isActive)
     {
         _isSelected = isActive;
-        _selectSwitchableUiImage.SwitchActive(isActive);
+        _selectSwitchableUiImage.Refresh(isActive);
     }
 
     /// <summary>

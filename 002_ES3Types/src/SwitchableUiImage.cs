@@ -37,13 +37,14 @@ public class SwitchableUiImage : MonoBehaviour, IScreenComponent
   }
 
   /// <summary>
-  /// Adds a listener on each call; calling twice runs the click twice.
+  /// Removing before adding keeps one listener when called again.
   /// </summary>
   public void Initialize(Action clickCallback, IsActive activeDelegate)
   {
     _clickCallback = clickCallback;
     _activeDelegate = activeDelegate;
     
+    _button.onClick.RemoveListener(OnButtonClicked);
     _button.onClick.AddListener(OnButtonClicked);
     
     Refresh(false);

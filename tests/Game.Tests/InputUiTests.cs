@@ -211,3 +211,36 @@ public class LayoutTests : EngineTest
         Assert.Equal(new Vector2(80f, 40f), rect.sizeDelta);
     }
 }
+
+public class SwitchablesTests : EngineTest
+{
+    private static void Set(object target, string name, object value) =>
+        target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+
+    [Fact]
+    public void ClickRereadsTheStateRefreshesTheLookAndCallsBackOnce()
+    {
+        var go = new GameObject("Toggle");
+        var button = go.AddComponent<UnityEngine.UI.Button>();
+        var image = go.AddComponent<UnityEngine.UI.Image>();
+        var element = go.AddComponent<SwitchableUiImageElement>();
+        Set(element, "_image", image);
+        Set(element, "_type", SwitchableUiImageElement.SwitchType.Color);
+        Set(element, "_enableColor", Color.green);
+        Set(element, "_disableColor", Color.red);
+        var toggle = go.AddComponent<SwitchableUiImage>();
+        Set(toggle, "_button", button);
+        Set(toggle, "_switchableUiElement", element);
+        bool isOn = false;
+        int clicks = 0;
+
+        toggle.Initialize(() => clicks++, () => isOn);
+        toggle.Initialize(() => clicks++, () => isOn);
+        Assert.Equal(Color.red, image.color);
+
+        isOn = true;
+        EventSystem.Click(go);
+        Assert.Equal(Color.green, image.color);
+        Assert.Equal(1, clicks);
+    }
+}
