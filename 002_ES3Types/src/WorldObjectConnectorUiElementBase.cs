@@ -91,7 +91,7 @@ public class WorldObjectConnectorUiElementBase<T> : MonoBehaviour, IDisposable w
     {
         Target = target;
         _currentCamera = Camera.main;
-        _uiCamera = UiCameraStrategy.Instance.StrategyInstance;
+        _uiCamera = ScreensManager.Instance.GuiCamera;
         // The first placement snaps straight to the target so the marker does not slide in from
         // the prefab's position.
         this.SetPosition();
