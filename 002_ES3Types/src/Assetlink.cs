@@ -32,9 +32,10 @@ public class AssetLink : Asset
 
 	public string Guid => AssetGuid;
 
+	// A link read from data knows no type: the prefab is named after its component.
 	private Type AssetType
     {
-        get => _assetType ?? typeof(Object);
+        get => _assetType ?? (_assetType = Type.GetType(Name ?? "") ?? typeof(GameObject));
     }
 	
 
@@ -45,7 +46,7 @@ public class AssetLink : Asset
 
 	private string ResourcePath
     {
-        get => _resourcePath ??= FullPath.Substring(FullPath.IndexOf(ResourceFolder) + ResourceFolder.Length).RemovePathExtension();
+        get => _resourcePath ?? (_resourcePath = IsResource ? FullPath.Substring(FullPath.IndexOf(ResourceFolder) + ResourceFolder.Length).RemovePathExtension() : null);
     }
 
 	private string FullPath

@@ -12,6 +12,7 @@ public static class GuidMapper
 	private static readonly Dictionary<string, string> GuidMap = new Dictionary<string, string>();
 	private static bool _isParsed;
 
+	// A text file in Resources: one line per asset, the GUID followed by the asset's path.
 	private static string GuidsPath
     {
         get => "GuidMap";

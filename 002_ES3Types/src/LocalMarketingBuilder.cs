@@ -10,7 +10,7 @@ public class LocalMarketingBuilder : MarketingBuilder
 		GameManager.Instance.EnterLevel(1f, delegate(string levelName)
 		{
 			MonetizationFramework.SoundManager.SoundManager.Instance.PlayMainAudio(null);
-			GameManager.Instance.ChangeState(GameState.None);
+			GameManager.Instance.SwitchGameState(GameState.None);
 		}, delegate
 		{
 			SceneManager.LoadSceneAsync(SceneName);

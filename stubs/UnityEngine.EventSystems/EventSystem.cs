@@ -17,6 +17,7 @@ namespace UnityEngine.EventSystems
     {
         /// <summary>The pointer's movement since the last event, in screen pixels.</summary>
         public Vector2 delta { get; set; }
+        public Vector2 position { get; set; }
     }
 
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
