@@ -11,5 +11,7 @@ public class AnimationGroupEventHandler : AnimationEventHandler
 
     public override void OnEvent(string eventKey)
     {
+        foreach (AnimationEventHandler handler in _handlers)
+            handler.OnEvent(eventKey);
     }
 }

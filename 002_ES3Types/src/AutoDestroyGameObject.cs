@@ -7,4 +7,9 @@ public class AutoDestroyGameObject : MonoBehaviour
     /// </summary>
     [SerializeField] 
     private float _destroyTime;
+
+    private void Start()
+    {
+        Destroy(gameObject, _destroyTime);
+    }
 }

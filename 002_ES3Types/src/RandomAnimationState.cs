@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RandomAnimationState : StateMachineBehaviour
 {
-    private static readonly int IdWeapon;
+    private static readonly int IdWeapon = Animator.StringToHash("IdWeapon");
 
     [SerializeField] private int _countAnimations;
 

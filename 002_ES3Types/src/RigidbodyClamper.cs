@@ -6,10 +6,19 @@ public class RigidbodyClamper : MonoBehaviour
 {
 	private void FixedUpdate()
 	{
+		foreach (RigidbodyClamper.ClampInfo info in _clampInfos)
+		{
+			if (info.Type == RigidbodyClamper.ClampType.Velocity)
+				_rigidbody.velocity = Vector3.ClampMagnitude(_rigidbody.velocity, info.MaxValue);
+			else if (info.Type == RigidbodyClamper.ClampType.AngularVelocity)
+				_rigidbody.angularVelocity = Vector3.ClampMagnitude(_rigidbody.angularVelocity, info.MaxValue);
+		}
 	}
 
 	private void OnValidate()
 	{
+		if (_rigidbody == null)
+			_rigidbody = GetComponent<Rigidbody>();
 	}
 
 	/// <summary>

@@ -1,7 +1,8 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Holds per-axis speeds and flags; Start does nothing.
+/// Spins about each flagged axis at its speed in degrees per second.
 /// </summary>
 public class RotationScript : MonoBehaviour
 {
@@ -19,5 +20,15 @@ public class RotationScript : MonoBehaviour
 
 	private void Start()
 	{
+		StartCoroutine(Rotate());
+	}
+
+	private IEnumerator Rotate()
+	{
+		while (true)
+		{
+			transform.Rotate(new Vector3(X ? speedx : 0f, Y ? speedy : 0f, Z ? speedz : 0f) * Time.deltaTime);
+			yield return null;
+		}
 	}
 }

@@ -115,6 +115,7 @@ namespace UnityEngine
         private Vector3 pendingVelocity;
 
         public Vector3 velocity { get; set; }
+        public Vector3 angularVelocity { get; set; }
         public bool isKinematic { get; set; }
         public bool useGravity { get; set; } = true;
         public bool detectCollisions { get; set; } = true;

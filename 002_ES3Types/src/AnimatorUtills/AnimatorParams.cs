@@ -7,6 +7,8 @@ namespace AnimatorUtills
     {
         public static void AnimatorsSet(List<Animator> animators, AnimatorParameter parameter)
         {
+            foreach (Animator animator in animators)
+                parameter.PushToAnimator(animator);
         }
     }
 
@@ -19,6 +21,7 @@ namespace AnimatorUtills
 
         public override void PushToAnimator(Animator animator)
         {
+            animator.SetBool(Name, Value);
         }
     }
 
@@ -28,6 +31,7 @@ namespace AnimatorUtills
 
         public override void PushToAnimator(Animator animator)
         {
+            animator.SetFloat(Name, Value);
         }
     }
 
@@ -37,6 +41,7 @@ namespace AnimatorUtills
 
         public override void PushToAnimator(Animator animator)
         {
+            animator.SetInteger(Name, Value);
         }
     }
 
@@ -47,6 +52,7 @@ namespace AnimatorUtills
     {
         public override void PushToAnimator(Animator animator)
         {
+            animator.SetTrigger(Name);
         }
     }
 }

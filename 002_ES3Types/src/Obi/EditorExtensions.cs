@@ -20,7 +20,7 @@ namespace Obi
 		
         private void Awake()
         {
-
+            actor = GetComponent<ObiActor>();
         }
 
         private void LateUpdate()
@@ -50,7 +50,7 @@ namespace Obi
 		
         private void Awake()
         {
-
+            actor = GetComponent<ObiActor>();
         }
         
         public void OnEnable()
@@ -85,7 +85,7 @@ namespace Obi
 		
         private void Start()
         {
-
+            actor = GetComponent<ObiActor>();
         }
 	
         #endregion
