@@ -13,6 +13,9 @@ public class AnimationEffectEventHandler : AnimationEventHandler
     
     public override void OnEvent(string eventKey)
     {
+        EventInfo info = _eventInfos.Find(x => x.Key == eventKey);
+        if (info != null)
+            info.Effect.Spawn();
     }
 
     [Serializable]

@@ -14,6 +14,9 @@ public class AnimationKeysEventHandler : AnimationEventHandler
 
     public override void OnEvent(string eventKey)
     {
+        EventInfo info = _infos.Find(x => x.Key == eventKey);
+        if (info != null)
+            EventsManager.Instance.Send(info.EventKey);
     }
 
     [Serializable]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using MonetizationFramework.SoundManager;
 using UnityEngine;
 
 public class AnimationSoundsEventHandler : AnimationEventHandler
@@ -26,11 +27,13 @@ public class AnimationSoundsEventHandler : AnimationEventHandler
     public override void OnEvent(string eventKey)
     {
         // Only the first entry whose Key matches is used. A null or empty list, or no match,
-        // leaves the key as it was.
+        // plays the key itself as the sound name.
         var info = _eventInfos?.Find(x => x.Key == eventKey);
         if (info != null)
         {
             eventKey = info.Sound;
         }
+
+        SoundManager.Instance.PlaySfx(eventKey);
     }
 }

@@ -4,6 +4,7 @@ using UnityEngine;
 public class AnimationWeaponEventHandler : AnimationEventHandler
 {
     [SerializeField] private WeaponController _weaponController;
+    [SerializeField] private CharacterBase _parentCharacter;
 
     [SerializeField] private List<EventInfo> _eventInfos;
 

@@ -30,7 +30,11 @@ public class AnimatorControllerBase : MonoBehaviour, IFullInititable
     public bool IsRun
     {
         get => _isRun;
-        set => _isRun = value;
+        set
+        {
+            _isRun = value;
+            _animator.SetBool(IsRunParameterName, value);
+        }
     }
 
     /// <summary>
@@ -44,6 +48,7 @@ public class AnimatorControllerBase : MonoBehaviour, IFullInititable
         // Keeps the base Idle clip so it can be restored when a skin has none.
         _defaultIdleAnimation = _animatorOverrideController[IdleAnimation];
         RefreshIdleAnimation();
+        IsRun = _isStartRun;
     }
 
     public void Dispose()
@@ -82,19 +87,12 @@ public class AnimatorControllerBase : MonoBehaviour, IFullInititable
     }
 
     /// <summary>
-    /// Needs CharacterSkinController and CurrentSkinInfo set; a Default skin type always restores
-    /// the base Idle.
+    /// Picks the Idle clip listed for the character's team.
     /// </summary>
     private void RefreshIdleAnimation()
     {
-        if (_character.CharacterSkinController.CurrentSkinInfo.SkinRewardType == SkinRewardType.Default)
-        {
-            ReloadAnimationClip(_defaultIdleAnimation, IdleAnimation);
-            return;
-        }
-
-        // A skin with no Idle entry falls back to the base clip instead of leaving the slot empty.
-        AnimationClip idleAnimation = _character.CharacterSkinController.CurrentSkinInfo.TeamAnimations.GetAnimationClipTypeByName(IdleAnimation);
+        // A team with no Idle entry falls back to the base clip instead of leaving the slot empty.
+        AnimationClip idleAnimation = _idleAnimations.Find(x => x.Team == _character.CharacterTeam).GetAnimationClipTypeByName(IdleAnimation);
 
         if (idleAnimation != null)
             ReloadAnimationClip(idleAnimation, IdleAnimation);

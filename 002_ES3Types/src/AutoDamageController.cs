@@ -20,6 +20,8 @@ public class AutoDamageController : MonoBehaviour, IFullInititable {
         set => _distanceToAttack = value;
     }
 
+    public Collider DamageCollider => _damageCollider;
+
     public MoveTargetInfo LastMovingTarget {
         get => _lastMovingTarget;
         set {
@@ -48,6 +50,9 @@ public class AutoDamageController : MonoBehaviour, IFullInititable {
     [SerializeField]
     private float _delayBetweenAttack = 0.5f;
 
+    [SerializeField]
+    private Collider _damageCollider;
+
     private CharacterTeam _enemyTeam;
 
     private CustomCharacter _customCharacter;
@@ -64,10 +69,10 @@ public class AutoDamageController : MonoBehaviour, IFullInititable {
         // A preferred target from movement is checked first; if it qualifies, the cone scan for
         // this frame is skipped.
         if (LastMovingTarget != default && _customCharacter != default) {
-            if (MoveTargetInfo.Default != LastMovingTarget) {
+            if (LastMovingTarget.Target != null) {
                 if (_shouldChangeTarget) {
                     _shouldChangeTarget = false;
-                    if (CheckCharacter(LastMovingTarget.Collider.GetComponentInParent<CharacterBase>()))
+                    if (CheckCharacter(LastMovingTarget.Target.GetComponentInParent<CharacterBase>()))
                         return;
                 }
             }
@@ -84,14 +89,14 @@ public class AutoDamageController : MonoBehaviour, IFullInititable {
 
         // Characters enemies are read from the character list, any other enemy team from the team
         // list; both loops take the first match, not the nearest.
-        if (enemyTeam == CharacterTeam.Characters) {
+        if (enemyTeam == CharacterTeam.Player) {
             foreach (var enumerateCharacter in CharactersComponent.EnumerateCharacters(true, false)) {
-                var distance = Vector3.Distance(_currentCharacter.PhysicComponent.Bounds.center,
-                    enumerateCharacter.PhysicComponent.Bounds.center);
+                var distance = Vector3.Distance(_currentCharacter.MainCollider.bounds.center,
+                    enumerateCharacter.MainCollider.bounds.center);
                 if (distance > DistanceToAttack) continue;
-                var angle = Vector3.Angle(_currentCharacter.RotateComponent.RotateTransform.forward,
-                    enumerateCharacter.PhysicComponent.Bounds.center -
-                    _currentCharacter.PhysicComponent.Bounds.center);
+                var angle = Vector3.Angle(_currentCharacter.MainTransform.forward,
+                    enumerateCharacter.MainCollider.bounds.center -
+                    _currentCharacter.MainCollider.bounds.center);
                 // Vector3.Angle returns 0 to 180 from forward, so the default 80 gives a cone
                 // about 160 degrees wide.
                 if (angle > FovAngle) continue;
@@ -102,12 +107,12 @@ public class AutoDamageController : MonoBehaviour, IFullInititable {
         }
         else {
             foreach (var characterTeam in CharactersComponent.EnumerateTeams(enemyTeam, true)) {
-                var distance = Vector3.Distance(_currentCharacter.PhysicComponent.Bounds.center,
-                    characterTeam.PhysicComponent.Bounds.center);
+                var distance = Vector3.Distance(_currentCharacter.MainCollider.bounds.center,
+                    characterTeam.MainCollider.bounds.center);
                 if (distance > DistanceToAttack) continue;
-                var angle = Vector3.Angle(_currentCharacter.RotateComponent.RotateTransform.forward,
-                    characterTeam.PhysicComponent.Bounds.center -
-                    _currentCharacter.PhysicComponent.Bounds.center);
+                var angle = Vector3.Angle(_currentCharacter.MainTransform.forward,
+                    characterTeam.MainCollider.bounds.center -
+                    _currentCharacter.MainCollider.bounds.center);
                 if (angle > FovAngle) continue;
 
                 characterBase = characterTeam;
@@ -127,18 +132,18 @@ public class AutoDamageController : MonoBehaviour, IFullInititable {
     }
 
     private bool CheckCharacter(CharacterBase character) {
-        // Only characters of the team cached on Initialize or team change pass; others fall
+        // Only living characters of the team cached on Initialize or team change pass; others fall
         // through to the normal scan.
-        if (character.MainCharacterTeam!=_enemyTeam) return false;
-        var distance = Vector3.Distance(_currentCharacter.PhysicComponent.Bounds.center,
-            character.PhysicComponent.Bounds.center);
+        if (character == null || !character.IsAlive || character.MainCharacterTeam!=_enemyTeam) return false;
+        var distance = Vector3.Distance(_currentCharacter.MainCollider.bounds.center,
+            character.MainCollider.bounds.center);
         if (distance > DistanceToAttack) {
             return false;
         }
 
-        var angle = Vector3.Angle(_currentCharacter.RotateComponent.RotateTransform.forward,
-            character.PhysicComponent.Bounds.center -
-            _currentCharacter.PhysicComponent.Bounds.center);
+        var angle = Vector3.Angle(_currentCharacter.MainTransform.forward,
+            character.MainCollider.bounds.center -
+            _currentCharacter.MainCollider.bounds.center);
         if (angle > FovAngle) {
             return false;
         }
@@ -156,16 +161,33 @@ public class AutoDamageController : MonoBehaviour, IFullInititable {
         RefreshTeam(_currentCharacter.MainCharacterTeam);
     }
 
+    /// <summary>
+    /// The vision hands over its cone; the controller scans only while the vision is on.
+    /// </summary>
+    public void Initialize(CustomEnemyVision vision) {
+        SwitchActivity(vision.isActiveAndEnabled);
+    }
+
     public void Dispose() {
         _currentCharacter.OnCharacterTeamChanged -= CurrentCharacterOnOnCharacterTeamChanged;
         _currentCharacter.OnCharacterKilled -= CharacterBaseOnOnCharacterKilled;
+        StopAttack();
+    }
+
+    public void SwitchActivity(bool isActive) {
+        enabled = isActive;
+        if (!isActive) {
+            _isFoundTarget = false;
+            StopAttack();
+        }
     }
 
     private void StopAttack() {
         // Does nothing when no attack runs, so OnSwitchTargeting(false) fires once per started
         // attack at most.
         if (_attackCoroutine!=default) {
-            _attackCoroutine.Stop();
+            StopCoroutine(_attackCoroutine);
+            _customCharacter?.RefreshMoveController(true);
             _targetCharacter = default;
             _attackCoroutine = default;
             OnSwitchTargeting?.Invoke(false);
@@ -184,42 +206,39 @@ public class AutoDamageController : MonoBehaviour, IFullInititable {
     }
 
     private IEnumerator Attack() {
-        // Normal movement is switched off for the approach and switched back on only if the loop
-        // ends by itself; StopAttack skips that restore.
-        _customCharacter.RefreshMoveController(false);
+        // Normal movement is switched off for the approach and switched back on when the loop
+        // ends, by itself or through StopAttack.
+        if (_customCharacter != default) {
+            _customCharacter.RefreshMoveController(false);
 
-        // The approach stops at DistanceToAttack, the same radius used to select the target.
-        yield return _customCharacter.MoveController.MoveTowardsTargetCoroutine(_targetCharacter,
-            p => DistanceToAttack, p => default, default);
+            // The approach stops at DistanceToAttack, the same radius used to select the target.
+            yield return _customCharacter.MoveTowardsTarget(_targetCharacter, DistanceToAttack);
+        }
 
         yield return new WaitForSeconds(0.4f);
-        while (_isFoundTarget) {
+        while (_isFoundTarget && _targetCharacter != null && _targetCharacter.IsAlive) {
             _weaponController.StartAttack();
 
             yield return new WaitForSeconds(_delayBetweenAttack);
         }
 
-        _customCharacter.RefreshMoveController(true);
+        _customCharacter?.RefreshMoveController(true);
         _isFoundTarget = false;
+        _attackCoroutine = default;
+        _targetCharacter = default;
+        OnSwitchTargeting?.Invoke(false);
     }
 
     private void RefreshTeam(CharacterTeam newTeam) {
-        if (_customCharacter != default) {
-            _customCharacter.RestoreTeam();
-        }
-
-        _customCharacter = default;
-
-        // A CustomCharacter is added only for these teams or special or typed humans; otherwise
-        // the field stays empty and Update never keeps a moving target.
-        if (newTeam == CharacterTeam.Zombies || newTeam == CharacterTeam.Survived || _currentCharacter.IsSpecialCharacter || _currentCharacter.SpawnInfo.HumanType!=EHumanType.Unknow) {
-            _customCharacter = transform.AddComponent<CustomCharacter>();
-
-            _customCharacter.RefreshTeam(Teams.GetEnemyTeam(newTeam));
-        }
+        // Only a CustomCharacter can walk to its target; any other character attacks where it stands.
+        _customCharacter = _currentCharacter as CustomCharacter;
     }
 
     private void CharacterBaseOnOnCharacterKilled(CharacterBase character) {
+        _isFoundTarget = false;
+        LastMovingTarget = default;
+        StopAttack();
+        enabled = false;
     }
 
     private void CurrentCharacterOnOnCharacterTeamChanged(CharacterTeam oldTeam, CharacterTeam newTeam,

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using MonetizationFramework.SoundManager;
 using UnityEngine;
 using Color = UnityEngine.Color;
 
@@ -36,6 +38,9 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
     [SerializeField] private DefaultSkinReward _defaultSkin;
     [SerializeField] private ObjectSkinInfo[] _defaultSkinInfos;
     
+    private const string DefaultAttackSound = "DefaultAttack";
+    private const string DefaultDeathSound = "DefaultDeath";
+
     private CharacterTeam _characterTeam;
     private CharacterState _currentCharacterState;
 
@@ -55,27 +60,50 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
     public WeaponController WeaponController => _weaponController;
     public CharacterSkinController CharacterSkinController => _characterSkinController;
     public CharacterObjectsSkinController CharacterObjectsSkinController => _characterObjectsSkinController;
+    public CharacterTeam MainCharacterTeam => _characterTeam;
+    public bool IsPlayer => _characterTeam == CharacterTeam.Player;
+    public Transform ObjectTransform => transform;
+    public Animator CharacterAnimator => _animatorController.Animator;
+    public Collider MainCollider => _mainCollider;
 
     /// <summary>
-    /// Captures local, not world, pose so restoring stays relative to the parent; rotation is
-    /// stored as Euler angles.
+    /// The parts this character initialises and disposes itself; unset ones are skipped.
+    /// </summary>
+    protected IFullInititable[] Parts => new IFullInititable[]
+        { _healthComponent, _autoDamageController, _characterCollision, _animatorController, _ragdollController, _weaponController }
+        .Where(x => x as UnityEngine.Object != null).ToArray();
+
+    /// <summary>
+    /// Captures local, not world, pose so restoring stays relative to the parent.
     /// </summary>
     public CheckpointData CheckpointData => new()
     {
-        position = _mainTransform.localPosition,
-        rotation = _mainTransform.localRotation.eulerAngles
+        Position = _mainTransform.localPosition,
+        Rotation = _mainTransform.localRotation
     };
 
     public CharacterTeam CharacterTeam
     {
         get => _characterTeam;
-        set => _characterTeam = value;
+        set
+        {
+            CharacterTeam oldTeam = _characterTeam;
+            _characterTeam = value;
+            if (oldTeam != value)
+                OnCharacterTeamChanged?.Invoke(oldTeam, value, this);
+        }
     }
 
     public CharacterState CurrentCharacterState
     {
         get => _currentCharacterState;
-        set => _currentCharacterState = value;
+        set
+        {
+            if (_currentCharacterState == value)
+                return;
+            _currentCharacterState = value;
+            OnCharacterStateChanged?.Invoke(value);
+        }
     }
 
     public CharacterTeam StartCharacterTeam
@@ -98,14 +126,14 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
     {
         // The current team is reset from the start team on every initialize, discarding any team
         // set earlier.
-        _characterTeam = _startCharacterTeam;
-        _autoDamageController.Initialize();
-        _characterCollision.Initialize();
-        // Runs before the default skin setup below, so the idle clip it picks reflects the skin
-        // equipped at this moment, not the one applied afterwards.
-        _animatorController.Initialize();
-        _ragdollController.Initialize();
+        CharacterTeam = _startCharacterTeam;
+        CurrentCharacterState = CharacterState.Idle;
+        // The animator runs before the default skin setup below, so the idle clip it picks reflects
+        // the skin equipped at this moment, not the one applied afterwards.
+        foreach (IFullInititable part in Parts)
+            part.Initialize();
         _moveTargetInfo.InitializeWithParent(_mainTransform);
+        CharactersComponent.AddCharacter(this);
         // The collision layer comes from the start team, so team-based physics filtering matches
         // the team set just above.
         _mainCollider.gameObject.layer = _startCharacterTeam.ToLayer();
@@ -114,7 +142,8 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
         _healthComponent.OnHealthChanged += HealthComponentOnOnHealthChanged;
         // Static event: Dispose must unsubscribe, or the receiver keeps this character alive and
         // calls it after teardown.
-        CharacterSkinMessageReceiver.OnChangeUsedSkin += InstanceOnChangeUsedSkin;
+        if (_defaultSkin != null && _defaultSkin.Handler != null)
+            _defaultSkin.Handler.OnChangeUsedSkin += InstanceOnChangeUsedSkin;
         SetupDefaultSkin();
     }
 
@@ -124,9 +153,12 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
     /// </summary>
     public virtual void Dispose()
     {
-        _animatorController.Dispose();
+        foreach (IFullInititable part in Parts)
+            part.Dispose();
+        CharactersComponent.RemoveCharacter(this);
         _healthComponent.OnHealthChanged -= HealthComponentOnOnHealthChanged;
-        CharacterSkinMessageReceiver.OnChangeUsedSkin -= InstanceOnChangeUsedSkin;
+        if (_defaultSkin != null && _defaultSkin.Handler != null)
+            _defaultSkin.Handler.OnChangeUsedSkin -= InstanceOnChangeUsedSkin;
         
         
         // Replacing the events with empty delegates drops every external subscriber, and raising
@@ -138,13 +170,12 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
     }
 
     /// <summary>
-    /// Writes back the local pose from CheckpointData; Euler angles may come back as an equivalent
-    /// but different triple.
+    /// Writes back the local pose from CheckpointData.
     /// </summary>
     public void ApplyCheckpointData(CheckpointData data)
     {
-        _mainTransform.localPosition = data.position;
-        _mainTransform.localRotation = Quaternion.Euler(data.rotation);
+        _mainTransform.localPosition = data.Position;
+        _mainTransform.localRotation = data.Rotation;
     }
 
     /// <summary>
@@ -156,17 +187,12 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
         MainRigidbody.velocity = Vector3.zero;
         AnimatorController.Animator.enabled = false;
         AnimatorController.PlayAttack();
-        AudioMessageSender.message.PlayClip(ClipName.DefaultAttack, transform.position, 1f, 1, 1f);
+        SoundManager.Instance.PlaySfx(DefaultAttackSound);
         // Snaps to ground after the velocity is cleared, so the body does not drift off the hit
         // point.
         LocateToGround(_mainTransform);
 
         OnCharacterFinished?.Invoke(this);
-    }
-
-    public void ApplyNewMesh(MeshInfo info)
-    {
-        _autoDamageController.ApplyNewMesh(info.lengthInMeter, info.radius, info.startRotationOffset);
     }
 
     public void Attack()
@@ -176,15 +202,17 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
         else
             _weaponController.Attack();
 
-        AudioMessageSender.message.PlayClip(ClipName.DefaultAttack, transform.position, 1f, 1, 1f);
+        SoundManager.Instance.PlaySfx(DefaultAttackSound);
     }
+
+    public bool TakeDamage(DamageInfo info) => _healthComponent.TryDamage(info);
 
     /// <summary>
     /// float.MaxValue guarantees the hit reaches zero health whatever the current value.
     /// </summary>
-    protected virtual void KillCurrentCharacter()
+    public virtual void KillCurrentCharacter()
     {
-        _healthComponent.TakeDamage(float.MaxValue, TakeHitType.Melee);
+        _healthComponent.TryDamage(new DamageInfo(float.MaxValue, this));
     }
 
     /// <summary>
@@ -210,54 +238,47 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
         if (newHealth > 0)
             return;
 
+        CurrentCharacterState = CharacterState.Killed;
+
         if (_mainCollider)
             _mainCollider.enabled = false;
 
         if (_autoDamageController && _autoDamageController.DamageCollider)
             _autoDamageController.DamageCollider.enabled = false;
 
-        // maxSimultaneously 1 keeps several deaths in one frame from stacking the same clip.
-        AudioMessageSender.message.PlayClip(
-            ClipName.DefaultDeath,
-            transform.position,
-            1f,
-            1,
-            1f,
-            maxSimultaneously: 1);
+        SoundManager.Instance.PlaySfx(DefaultDeathSound);
 
         OnCharacterKilled?.Invoke(this);
 
         if (_killEffect != null)
-            _killEffect.Spawn(_killEffect.transform.position);
+            _killEffect.Spawn();
+
+        if (_ragdollController != null)
+            _ragdollController.Kill();
     }
 
     /// <summary>
-    /// Only replaces a skin that is missing or of Default type unless forced, so a non-default
-    /// equipped skin is kept.
+    /// Only replaces a skin that is missing unless forced, so an equipped skin is kept.
     /// </summary>
     private void SetupDefaultSkin(bool force = false)
     {
         if (_defaultSkin == null || _characterSkinController == null || _characterObjectsSkinController == null)
             return;
 
-        if (_characterObjectsSkinController.CurrentObjectInfo == null ||
-            _characterObjectsSkinController.CurrentObjectInfo.ObjectType == ObjectType.Default || force)
-            _characterObjectsSkinController.Apply(InventoryController.Instance.GetItemInSlot<ObjectSkinInfo>(
-                _characterObjectsSkinController.BodySkinObject));
-
-        if (_characterSkinController.CurrentSkinInfo == null ||
-            _characterSkinController.CurrentSkinInfo.SkinRewardType == SkinRewardType.Default || force)
-            _characterSkinController.Apply(InventoryController.Instance.GetItemInSlot<SkinMesh>(_characterSkinController.Cosmetic));
+        if (_characterSkinController.CurrentSkinInfo == null || force)
+        {
+            foreach (ObjectSkinInfo info in _defaultSkinInfos)
+                _characterObjectsSkinController.SetSkin(info);
+            _characterSkinController.SetSkin(_defaultSkin.SkinInfo);
+        }
     }
 
     /// <summary>
-    /// A switch to a Default skin forces re-applying the inventory slot items even if the current
-    /// ones are non-default.
+    /// A switch to the default skin forces re-applying it even if the current one is another.
     /// </summary>
     private void InstanceOnChangeUsedSkin(ISkinReward info)
     {
-        if (info.GetSkinRewardType() == SkinRewardType.Default && _characterSkinController != null &&
-            _characterSkinController != null)
+        if (info.IsDefault)
             SetupDefaultSkin(true);
     }
 

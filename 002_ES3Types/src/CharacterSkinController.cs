@@ -34,6 +34,8 @@ public class CharacterSkinController : MonoBehaviour, IFullInititable, IInitable
 
 	protected Dictionary<string, Transform> AllBones => null;
 
+	public SkinInfo CurrentSkinInfo => _currentSkinInfo;
+
 	public virtual void Initialize()
 	{
 	}

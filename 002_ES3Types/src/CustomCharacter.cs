@@ -1,8 +1,10 @@
+using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
 /// Character that initialises and disposes every IFullInititable in its children, including
-/// inactive ones.
+/// inactive ones, besides the parts CharacterBase already handles.
 /// </summary>
 public class CustomCharacter : CharacterBase
 {
@@ -13,16 +15,16 @@ public class CustomCharacter : CharacterBase
     
     public TextAboveObject TextAboveObject => _textAboveObject;
 
+    private IFullInititable[] _initableObjects;
+
     public override void Initialize()
     {
         base.Initialize();
 
-        IsAlive = true;
-        
         // Children are looked up once and cached; components added later are not picked up.
         if (_initableObjects == null)
         {
-            _initableObjects = GetComponentsInChildren<IFullInititable>(true);
+            _initableObjects = GetComponentsInChildren<IFullInititable>(true).Except(Parts).ToArray();
         }
         
         foreach (IFullInititable fullInititable in _initableObjects)
@@ -43,6 +45,33 @@ public class CustomCharacter : CharacterBase
         }
     }
     
+    /// <summary>
+    /// Switches the character's own patrol; off while it walks to a target of its own.
+    /// </summary>
+    public void RefreshMoveController(bool isActive)
+    {
+        if (CustomPatrol != null)
+            CustomPatrol.SwitchActivity(isActive);
+    }
+
+    /// <summary>
+    /// Walks with the move controller until the target is within distance or gone.
+    /// </summary>
+    public IEnumerator MoveTowardsTarget(CharacterBase target, float distance)
+    {
+        if (_moveController != null)
+        {
+            _moveController.Target = target.MoveTargetInfo;
+            _moveController.SetActive(true);
+        }
+
+        yield return new WaitWhile(() => _moveController != null && target != null && target.IsAlive &&
+            Vector3.Distance(MainTransform.position, target.MainTransform.position) > distance);
+
+        if (_moveController != null)
+            _moveController.SetActive(false);
+    }
+
     /// <summary>
     /// References are refilled from children whenever the inspector validates, overriding manual
     /// assignments.

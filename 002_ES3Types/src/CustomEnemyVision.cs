@@ -12,8 +12,7 @@ public class CustomEnemyVision : VisionBase
 	{
 		get
 		{
-			// Returns zero for both the field of view and the attack distance.
-			return default(float);
+			return this._damageController.FovAngle;
 		}
 	}
 
@@ -21,7 +20,7 @@ public class CustomEnemyVision : VisionBase
 	{
 		get
 		{
-			return default(float);
+			return this._damageController.DistanceToAttack;
 		}
 	}
 

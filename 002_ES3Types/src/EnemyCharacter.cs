@@ -1,3 +1,4 @@
+using MonetizationFramework.SoundManager;
 using UnityEngine;
 
 /// <summary>
@@ -11,9 +12,9 @@ public class EnemyCharacter : CustomCharacter
     /// <summary>
     /// Kill time-scale and sound settings are serialized here for kill feedback.
     /// </summary>
-    [SerializeField] private TimeChangeInfo _killTimeScaleInfo = null;
+    [SerializeField] private TimeChangeInfo _killTimeScaleInfo;
     [SerializeField] private float _killTimeScaleDuration;
-    [SerializeField, Enum(typeof(SoundType))] private string[] _killSound;
+    [SerializeField, Enum("Sound")] private string[] _killSound;
 
     public CustomEnemyVisionController CustomEnemyVisionController => _customEnemyVisionController;
 
@@ -31,11 +32,18 @@ public class EnemyCharacter : CustomCharacter
     {
         // Spawns at the current position and skips the spawner's duration check, so repeated
         // landings can stack effects.
-        _landingEffect.SpawnEffectWithoutDurationCheck(transform.position);
+        _landingEffect.Info.Spawn(transform);
     }
 
-    protected override void KillCurrentCharacter()
+    public override void KillCurrentCharacter()
     {
         base.KillCurrentCharacter();
+
+        // Kill feedback: time slows for _killTimeScaleDuration real seconds, then returns.
+        TimeManager.Instance.SetTimeScale(_killTimeScaleInfo);
+        DelayManager.Instance.ExecuteInTimeUnscaled(_killTimeScaleDuration,
+            () => TimeManager.Instance.SetDefault(_killTimeScaleInfo.SwitchDuration));
+        if (_killSound != null && _killSound.Length > 0)
+            SoundManager.Instance.PlaySfx(_killSound[Random.Range(0, _killSound.Length)]);
     }
 }

@@ -6,6 +6,8 @@ public class HealthComponent : MonoBehaviour, IFullInititable {
     public event Action<float> OnHealthChanged;
 
     public DamageInfo LastDamageInfo => _lastDamageInfo;
+
+    public bool IsAlive => _currentHealth > 0;
     
     public float StartHealth {
         get => _startHealth;

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class StateAnimatorListener : StateMachineBehaviour
 {
-    [SerializeField, Enum(typeof(EventList))] private string exitKey;
+    [SerializeField, Enum(typeof(EventKeys))] private string exitKey;
 
     /// <summary>
     /// Raises the configured key whenever the animator leaves this state.

@@ -9,4 +9,6 @@ using UnityEngine;
 public struct TeamAnimations {
     public CharacterTeam Team;
     public List<AnimationClip> AnimationClips;
+
+    public AnimationClip GetAnimationClipTypeByName(string name) => AnimationClips?.Find(x => x.name == name);
 }

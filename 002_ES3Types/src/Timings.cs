@@ -26,6 +26,15 @@ public class MoveTargetInfo
 
 	[HideInInspector]
 	public bool IsCharacter;
+
+	/// <summary>
+	/// Makes this info point at its owner, so others can move toward the character.
+	/// </summary>
+	public void InitializeWithParent(Transform parent)
+	{
+		Target = parent;
+		IsCharacter = true;
+	}
 }
 /// <summary>
 /// Haptic pulse repeated after Delay.

@@ -5,5 +5,6 @@ using UnityEngine;
 /// </summary>
 [System.Serializable]
 public class WeaponInfo {
+	public string Name;
 	public WeaponBase WeaponPrefab;
 }

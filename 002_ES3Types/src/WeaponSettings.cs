@@ -22,7 +22,7 @@ public class WeaponSettings : ScriptableSingleton<WeaponSettings>
     
     public static string[] AvailableWeaponsNames()
     { 
-        return instance._availableWeaponsNames;
+        return Instance._availableWeaponsNames;
     }
     
     public string[] ValidateInEditor()

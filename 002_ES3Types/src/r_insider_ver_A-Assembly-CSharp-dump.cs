@@ -583,6 +583,19 @@ public struct DamageInfo
 	[FieldOffset(Offset = "0x30")]
 	[Attribute(Name = "HideInInspector", RVA = "0x6366A0", Offset = "0x6366A0")]
 	public EffectSpawner DamageEffect;
+
+	/// <summary>
+	/// The character that dealt the damage, if any.
+	/// </summary>
+	[HideInInspector]
+	public CharacterBase Source;
+
+	public DamageInfo(float damage, CharacterBase source)
+	{
+		this = default;
+		Damage = damage;
+		Source = source;
+	}
 }
 
 [Token(Token = "0x2000234")]

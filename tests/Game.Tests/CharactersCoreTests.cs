@@ -1,0 +1,260 @@
+using System.Collections.Generic;
+using MonetizationFramework.SoundManager;
+using UnityEngine;
+using Xunit;
+using static CharacterBehavioursTests;
+
+public class CharactersTests : EngineTest
+{
+    private class EventRecorder : IEventHandler
+    {
+        public readonly List<string> Keys = new List<string>();
+        public void OnEvent(string eventKey, params object[] pars) => Keys.Add(eventKey);
+    }
+
+    // A character as a level holds it: root with health, collider, animator, ragdoll body, auto damage
+    // and a fist that hits through its trigger.
+    private static T Place<T>(string name, CharacterTeam team, Vector3 position, float health, float distanceToAttack = 0f) where T : CharacterBase
+    {
+        var go = new GameObject(name);
+        go.transform.position = position;
+        var character = go.AddComponent<T>();
+        var healthComponent = go.AddComponent<HealthComponent>();
+        healthComponent.StartHealth = health;
+        var collider = go.AddComponent<BoxCollider>();
+        var animator = go.AddComponent<Animator>();
+        var animatorController = go.AddComponent<AnimatorControllerBase>();
+        Set(animatorController, "_character", character);
+        Set(animatorController, "_animator", animator);
+        Set(animatorController, "_idleAnimations", new List<TeamAnimations>());
+        var limb = new GameObject(name + "Limb").AddComponent<Rigidbody>();
+        limb.transform.SetParent(go.transform);
+        var ragdoll = go.AddComponent<RagdollControllerBase>();
+        Set(ragdoll, "_character", character);
+        var fist = new GameObject(name + "Fist").AddComponent<Punch>();
+        fist.transform.SetParent(go.transform);
+        fist.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        fist.DamageInfo = new DamageInfo(40f, null);
+        var weapons = go.AddComponent<WeaponController>();
+        weapons.DefaultWeapons = new WeaponBase[] { fist };
+        Set(weapons, "_character", character);
+        var damage = go.AddComponent<AutoDamageController>();
+        Set(damage, "_currentCharacter", character);
+        Set(damage, "_weaponController", weapons);
+        damage.DistanceToAttack = distanceToAttack;
+        Set(damage, "_damageCollider", fist.GetComponent<Collider>());
+        character.StartCharacterTeam = team;
+        foreach (var (field, value) in new (string, object)[] { ("_healthComponent", healthComponent), ("_mainTransform", go.transform),
+            ("_rootTransform", go.transform), ("_mainCollider", collider), ("_animatorController", animatorController),
+            ("_ragdollController", ragdoll), ("_autoDamageController", damage), ("_weaponController", weapons),
+            ("_characterCollision", go.AddComponent<CharacterCollisionController>()), ("_moveTargetInfo", new MoveTargetInfo()) })
+            Set(character, field, value);
+        return character;
+    }
+
+    public CharactersTests()
+    {
+        SoundManager.Instance.Played.Clear();
+        foreach (CharacterBase c in CharactersComponent.CharactersList.ToArray()) CharactersComponent.RemoveCharacter(c);
+    }
+
+    [Fact]
+    public void InitializeSetsTeamStateLayerHealthAndRegistersOnce()
+    {
+        var enemy = Place<EnemyCharacter>("Guard", CharacterTeam.Enemy, Vector3.zero, 100f);
+        var changes = new List<string>();
+        enemy.OnCharacterTeamChanged += (from, to, c) => changes.Add($"{from}->{to}");
+        enemy.OnCharacterStateChanged += s => changes.Add(s.ToString());
+
+        enemy.Initialize();
+
+        Assert.Equal(new[] { "None->Enemy", "Idle" }, changes);
+        Assert.Equal(LayerMask.NameToLayer("Enemy"), enemy.MainCollider.gameObject.layer);
+        Assert.Equal(100f, enemy.HealthComponent.CurrentHealth);
+        var controller = (AnimatorOverrideController)enemy.CharacterAnimator.runtimeAnimatorController;
+        Assert.IsNotType<AnimatorOverrideController>(controller.runtimeAnimatorController);
+        Assert.True(enemy.GetComponentInChildren<Rigidbody>().isKinematic);
+        Assert.Equal(new CharacterBase[] { enemy }, CharactersComponent.EnumerateTeams(CharacterTeam.Enemy, true));
+        Assert.Equal(CharacterTeam.Player, Teams.GetEnemyTeam(enemy.CharacterTeam));
+
+        enemy.Dispose();
+        Assert.Empty(CharactersComponent.CharactersList);
+    }
+
+    [Fact]
+    public void DamageKillsOnceWithSoundEffectRagdollAndRegistryEvent()
+    {
+        var player = Place<CustomCharacter>("Hero", CharacterTeam.Player, Vector3.zero, 100f);
+        player.Initialize();
+        var killed = new List<CharacterBase>();
+        player.OnCharacterKilled += killed.Add;
+        CharactersComponent.OnCharacterKilled += killed.Add;
+        var spawnedBefore = EffectSpawner.Spawned;
+        Set(player, "_killEffect", new GameObject("Blood").AddComponent<EffectSpawner>());
+
+        Assert.True(player.TakeDamage(new DamageInfo(30f, null)));
+        Assert.Equal(70f, player.HealthComponent.CurrentHealth);
+        Assert.True(player.IsAlive);
+
+        player.HealthComponent.ForceKill();
+        CharactersComponent.OnCharacterKilled -= killed.Add;
+
+        Assert.Equal(0f, player.HealthComponent.CurrentHealth);
+        Assert.Equal(CharacterState.Killed, player.CurrentCharacterState);
+        Assert.False(player.MainCollider.enabled);
+        Assert.Equal(new[] { "DefaultDeath" }, SoundManager.Instance.Played);
+        Assert.Equal(new CharacterBase[] { player, player }, killed);
+        Assert.Equal(spawnedBefore + 1, EffectSpawner.Spawned);
+        Assert.False(player.GetComponentInChildren<Rigidbody>().isKinematic);
+        Assert.False(player.CharacterAnimator.enabled);
+        Assert.False(player.TakeDamage(new DamageInfo(10f, null)));
+    }
+
+    [Fact]
+    public void EnemyKillFeedbackSlowsTimeThenRestoresIt()
+    {
+        var enemy = Place<EnemyCharacter>("Guard", CharacterTeam.Enemy, Vector3.zero, 50f);
+        Set(enemy, "_killTimeScaleInfo", new TimeChangeInfo { TimeScale = 0.2f, SwitchDuration = 0.1f });
+        Set(enemy, "_killTimeScaleDuration", 0.5f);
+        Set(enemy, "_killSound", new[] { "Crunch" });
+        enemy.Initialize();
+
+        enemy.KillCurrentCharacter();
+        Assert.False(enemy.IsAlive);
+        Assert.Equal(0.2f, Time.timeScale);
+        Assert.Equal(new[] { "DefaultDeath", "Crunch" }, SoundManager.Instance.Played);
+        EngineLoop.RunSeconds(0.6f);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void WeaponHitsForeignCharactersOnlyInsideTheAttackWindow()
+    {
+        var player = Place<CustomCharacter>("Hero", CharacterTeam.Player, Vector3.zero, 100f);
+        var friend = Place<CustomCharacter>("Friend", CharacterTeam.Player, Vector3.zero, 100f);
+        var enemy = Place<EnemyCharacter>("Guard", CharacterTeam.Enemy, Vector3.zero, 100f);
+        player.Initialize(); friend.Initialize(); enemy.Initialize();
+        var handler = player.gameObject.AddComponent<AnimationWeaponEventHandler>();
+        Set(handler, "_weaponController", player.WeaponController);
+        Set(handler, "_parentCharacter", player);
+        Set(handler, "_eventInfos", Infos<AnimationWeaponEventHandler>(new[] { "Key", "IsActive" },
+            new object[] { "startattack", true }, new object[] { "finishattack", true }));
+        Collider fist = player.WeaponController.DefaultWeapons[0].GetComponent<Collider>();
+
+        player.Attack();
+        Assert.True(player.CharacterAnimator.GetBool("Attack"));
+        Assert.Equal(new[] { "DefaultAttack" }, SoundManager.Instance.Played);
+        UnityEngine.PhysicsEvents.Enter(fist, enemy.MainCollider);
+        Assert.Equal(100f, enemy.HealthComponent.CurrentHealth);
+
+        handler.OnEvent("startattack");
+        UnityEngine.PhysicsEvents.Enter(fist, enemy.MainCollider);
+        UnityEngine.PhysicsEvents.Enter(fist, enemy.MainCollider);
+        UnityEngine.PhysicsEvents.Enter(fist, friend.MainCollider);
+        player.CharacterAnimator.SetBool("IsSimpleHand", true);
+        handler.OnEvent("finishattack");
+        UnityEngine.PhysicsEvents.Enter(fist, enemy.MainCollider);
+
+        Assert.Equal(60f, enemy.HealthComponent.CurrentHealth);
+        Assert.Same(player, enemy.HealthComponent.LastDamageInfo.Source);
+        Assert.Equal(100f, friend.HealthComponent.CurrentHealth);
+        Assert.False(player.CharacterAnimator.GetBool("IsSimpleHand"));
+    }
+
+    // The handler's private EventInfo list, one row of field values per entry.
+    private static object Infos<T>(string[] fields, params object[][] rows)
+    {
+        System.Type infoType = typeof(T).GetNestedType("EventInfo", System.Reflection.BindingFlags.NonPublic);
+        var list = (System.Collections.IList)System.Activator.CreateInstance(typeof(List<>).MakeGenericType(infoType));
+        foreach (object[] row in rows)
+        {
+            object info = System.Activator.CreateInstance(infoType);
+            for (int i = 0; i < fields.Length; i++) infoType.GetField(fields[i]).SetValue(info, row[i]);
+            list.Add(info);
+        }
+        return list;
+    }
+
+    [Fact]
+    public void EnemyAttacksAFoeInItsConeUntilItDies()
+    {
+        var player = Place<CustomCharacter>("Hero", CharacterTeam.Player, new Vector3(0f, 0f, 1.5f), 100f);
+        var behind = Place<CustomCharacter>("Behind", CharacterTeam.Player, new Vector3(0f, 0f, -1f), 100f);
+        var enemy = Place<EnemyCharacter>("Guard", CharacterTeam.Enemy, Vector3.zero, 100f, distanceToAttack: 2f);
+        var targeting = new List<bool>();
+        enemy.AutoDamageController.OnSwitchTargeting += targeting.Add;
+        player.Initialize(); behind.Initialize(); enemy.Initialize();
+
+        EngineLoop.RunSeconds(0.3f);
+        Assert.Equal(new[] { true }, targeting);
+        EngineLoop.RunSeconds(0.2f);
+        Assert.True(enemy.CharacterAnimator.GetBool("Attack"));
+        enemy.CharacterAnimator.SetBool("Attack", false);
+        EngineLoop.RunSeconds(0.5f);
+        Assert.True(enemy.CharacterAnimator.GetBool("Attack"));
+
+        player.KillCurrentCharacter();
+        EngineLoop.RunSeconds(0.6f);
+        Assert.Equal(new[] { true, false }, targeting);
+        Assert.True(behind.IsAlive);
+    }
+
+    [Fact]
+    public void AnimationKeysSpawnEffectsSendEventsAndPlaySounds()
+    {
+        var player = Place<CustomCharacter>("Hero", CharacterTeam.Player, Vector3.zero, 100f);
+        var idle = new AnimationClip { name = "Idle" };
+        Set(player.AnimatorController, "_idleAnimations", new List<TeamAnimations> { new TeamAnimations { Team = CharacterTeam.Player, AnimationClips = new List<AnimationClip> { idle } } });
+        player.Initialize();
+        Assert.Same(idle, ((AnimatorOverrideController)player.CharacterAnimator.runtimeAnimatorController)["Idle"]);
+        player.AnimatorController.IsRun = true;
+        Assert.True(player.CharacterAnimator.GetBool("IsRun"));
+
+        var sounds = player.gameObject.AddComponent<AnimationSoundsEventHandler>();
+        Set(sounds, "_eventInfos", Infos<AnimationSoundsEventHandler>(new[] { "Key", "Sound" }, new object[] { "land", "Thud" }));
+        sounds.OnEvent("land");
+        sounds.OnEvent("Step");
+        Assert.Equal(new[] { "Thud", "Step" }, SoundManager.Instance.Played);
+
+        int spawned = EffectSpawner.Spawned;
+        var effects = player.gameObject.AddComponent<AnimationEffectEventHandler>();
+        Set(effects, "_eventInfos", Infos<AnimationEffectEventHandler>(new[] { "Key", "Effect" }, new object[] { "dust", new GameObject("Dust").AddComponent<EffectSpawner>() }));
+        effects.OnEvent("dust");
+        effects.OnEvent("other");
+        Assert.Equal(spawned + 1, EffectSpawner.Spawned);
+
+        var sent = new EventRecorder();
+        EventsManager.Instance.Subscribe(EventKeys.GameCardShakeEnded, sent, true);
+        EventsManager.Instance.Subscribe(EventKeys.GameInfoHided, sent, true);
+        var keys = player.gameObject.AddComponent<AnimationKeysEventHandler>();
+        Set(keys, "_infos", Infos<AnimationKeysEventHandler>(new[] { "Key", "EventKey" }, new object[] { "shake", EventKeys.GameCardShakeEnded }));
+        keys.OnEvent("shake");
+        var listener = ScriptableObject.CreateInstance<StateAnimatorListener>();
+        Set(listener, "exitKey", EventKeys.GameInfoHided);
+        listener.OnStateExit(player.CharacterAnimator, default, 0);
+        Assert.Equal(new[] { EventKeys.GameCardShakeEnded, EventKeys.GameInfoHided }, sent.Keys);
+    }
+
+    [Fact]
+    public void CheckpointRestoresLocalPoseAndCountryUiShowsARandomInfo()
+    {
+        var player = Place<CustomCharacter>("Hero", CharacterTeam.Player, new Vector3(1f, 0f, 2f), 100f);
+        player.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
+        CheckpointData data = player.CheckpointData;
+        player.transform.position = Vector3.zero;
+        player.transform.rotation = Quaternion.identity;
+        player.ApplyCheckpointData(data);
+        Assert.Equal(new Vector3(1f, 0f, 2f), player.transform.position);
+        Assert.Equal(90f, player.transform.eulerAngles.y, 2);
+
+        var settings = ScriptableObject.CreateInstance<CharacterCountrySettings>();
+        var flag = new Sprite();
+        Set(settings, "_names", new[] { "Ann" });
+        Set(settings, "_availableCountries", new[] { flag });
+        var ui = new GameObject("Country").AddComponent<CharacterCoutryUi>();
+        Set(ui, "_name", ui.gameObject.AddComponent<UnityEngine.UI.Text>());
+        Set(ui, "_country", new GameObject("Flag").AddComponent<UnityEngine.UI.Image>());
+        ui.Initialize(settings.RandomInfo);
+        Assert.Equal("Ann", ui.GetComponent<UnityEngine.UI.Text>().text);
+    }
+}
