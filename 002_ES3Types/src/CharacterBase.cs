@@ -140,7 +140,7 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
         _autoDamageController.DamageCollider.gameObject.layer = _startCharacterTeam.ToLayer();
 
         _healthComponent.OnHealthChanged += HealthComponentOnOnHealthChanged;
-        // Static event: Dispose must unsubscribe, or the receiver keeps this character alive and
+        // The skin handler outlives this character: Dispose must unsubscribe, or it keeps this one alive and
         // calls it after teardown.
         if (_defaultSkin != null && _defaultSkin.Handler != null)
             _defaultSkin.Handler.OnChangeUsedSkin += InstanceOnChangeUsedSkin;

@@ -47,10 +47,15 @@ public class CommonLevel : MonoBehaviour, IFullInititable
     public virtual void Initialize()
     {
         _levelImplementation.Initialize();
+        // Characters placed in the level come to life with it, inactive ones included.
+        foreach (CharacterBase character in GetComponentsInChildren<CharacterBase>(true))
+            character.Initialize();
     }
 
     public virtual void Dispose()
     {
+        foreach (CharacterBase character in GetComponentsInChildren<CharacterBase>(true))
+            character.Dispose();
         // The implementation is disposed before listeners hear of it.
         _levelImplementation.Dispose();
         OnLevelDisposed?.Invoke();

@@ -181,12 +181,26 @@ public class CharactersTests : EngineTest
         var player = Place<CustomCharacter>("Hero", CharacterTeam.Player, new Vector3(0f, 0f, 1.5f), 100f);
         var behind = Place<CustomCharacter>("Behind", CharacterTeam.Player, new Vector3(0f, 0f, -1f), 100f);
         var enemy = Place<EnemyCharacter>("Guard", CharacterTeam.Enemy, Vector3.zero, 100f, distanceToAttack: 2f);
+        var eyes = new GameObject("Eyes");
+        eyes.SetActive(false);
+        eyes.transform.SetParent(enemy.transform);
+        var vision = eyes.AddComponent<CustomEnemyVision>();
+        Set(vision, "_damageController", enemy.AutoDamageController);
+        var alert = new GameObject("Alert");
+        alert.transform.SetParent(eyes.transform);
+        var visionController = eyes.AddComponent<CustomEnemyVisionController>();
+        Set(visionController, "_customEnemyVision", vision);
+        Set(visionController, "_autoDamageController", enemy.AutoDamageController);
+        Set(visionController, "_alertObject", alert);
+        eyes.SetActive(true);
         var targeting = new List<bool>();
         enemy.AutoDamageController.OnSwitchTargeting += targeting.Add;
         player.Initialize(); behind.Initialize(); enemy.Initialize();
+        Assert.False(alert.activeSelf);
 
         EngineLoop.RunSeconds(0.3f);
         Assert.Equal(new[] { true }, targeting);
+        Assert.True(alert.activeSelf);
         EngineLoop.RunSeconds(0.2f);
         Assert.True(enemy.CharacterAnimator.GetBool("Attack"));
         enemy.CharacterAnimator.SetBool("Attack", false);
@@ -196,6 +210,7 @@ public class CharactersTests : EngineTest
         player.KillCurrentCharacter();
         EngineLoop.RunSeconds(0.6f);
         Assert.Equal(new[] { true, false }, targeting);
+        Assert.False(alert.activeSelf);
         Assert.True(behind.IsAlive);
     }
 
