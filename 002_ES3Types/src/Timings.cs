@@ -28,23 +28,53 @@ public class MoveTargetInfo
 	public bool IsCharacter;
 
 	/// <summary>
-	/// Makes this info point at its owner, so others can move toward the character.
+	/// Offset from Target (or the world point itself when there is no Target).
+	/// </summary>
+	public Vector3 Offset;
+
+	public bool Stopped;
+
+	public bool IsMirror;
+
+	public Collider Collider;
+
+	public Vector3 Point => Target != null ? Target.position + Offset : Offset;
+
+	public static MoveTargetInfo Default = new MoveTargetInfo();
+
+	public MoveTargetInfo()
+	{
+	}
+
+	public MoveTargetInfo(Transform target, Vector3 offset)
+	{
+		Target = target;
+		Offset = offset;
+	}
+
+	/// <summary>
+	/// Makes this the target info of the object under parent: its transform and its collider.
 	/// </summary>
 	public void InitializeWithParent(Transform parent)
 	{
 		Target = parent;
-		IsCharacter = true;
+		Collider = parent.GetComponentInChildren<Collider>();
 	}
 }
 /// <summary>
-/// Haptic pulse repeated after Delay.
+/// Haptic pulse repeated after loopDelay.
 /// </summary>
 [Serializable]
 public struct LoopImpactInfo
 {
-	public ImpactFeedback ImpactFeedback;
+	public ImpactFeedback feedback;
 
-	public float Delay;
+	/// <summary>
+	/// Wait before each impact; hapticDelay is the wait after it.
+	/// </summary>
+	public float loopDelay;
+
+	public float hapticDelay;
 }
 /// <summary>
 /// Color and material pair for a mesh.
@@ -55,4 +85,10 @@ public struct MeshInfo
 	public Color Color;
 
 	public Material Material;
+
+	public float lengthInMeter;
+
+	public float radius;
+
+	public float startRotationOffset;
 }

@@ -192,7 +192,7 @@ public class CheckpointData
 
 	[Token(Token = "0x40006AB")]
 	[FieldOffset(Offset = "0x38")]
-	public DefaultSkinReward DefaultSkin;
+	public RewardSO DefaultSkin;
 
 	[Token(Token = "0x40006AC")]
 	[FieldOffset(Offset = "0x40")]
@@ -458,7 +458,7 @@ public struct CustomCurrencyAnimateInfo
 
 	[Token(Token = "0x4000295")]
 	[FieldOffset(Offset = "0x10")]
-	public CurrencyAnimationController CurrencyAnimationController;
+	public MonoBehaviour CurrencyAnimationController;
 
 	[Token(Token = "0x4000296")]
 	[FieldOffset(Offset = "0x18")]
@@ -588,9 +588,9 @@ public struct DamageInfo
 	/// The character that dealt the damage, if any.
 	/// </summary>
 	[HideInInspector]
-	public CharacterBase Source;
+	public Component Source;
 
-	public DamageInfo(float damage, CharacterBase source)
+	public DamageInfo(float damage, Component source)
 	{
 		this = default;
 		Damage = damage;
@@ -662,6 +662,10 @@ public class EffectSpawnInfo
 	[Token(Token = "0x40001F4")]
 	[FieldOffset(Offset = "0x20")]
 	public bool IsUnscaled;
+
+	public PoolInitializeInfo PoolInitInfo;
+
+	public int ChildId;
 }
 
 /// <summary>
