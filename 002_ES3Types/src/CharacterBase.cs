@@ -251,7 +251,7 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
         OnCharacterKilled?.Invoke(this);
 
         if (_killEffect != null)
-            _killEffect.Spawn();
+            _killEffect.Spawn(_killEffect.transform.position);
 
         if (_ragdollController != null)
             _ragdollController.Kill();

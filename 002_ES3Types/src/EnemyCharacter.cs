@@ -32,7 +32,7 @@ public class EnemyCharacter : CustomCharacter
     {
         // Spawns at the current position and skips the spawner's duration check, so repeated
         // landings can stack effects.
-        _landingEffect.Info.Spawn(transform);
+        _landingEffect.SpawnEffectWithoutDurationCheck(transform.position);
     }
 
     public override void KillCurrentCharacter()

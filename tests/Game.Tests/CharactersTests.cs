@@ -91,4 +91,101 @@ public class CharacterBehavioursTests : EngineTest
         Assert.Equal(new[] { "step" }, first.Keys);
         Assert.Equal(new[] { "step" }, second.Keys);
     }
+
+    private class EventRecorder : IEventHandler
+    {
+        public readonly List<string> Keys = new List<string>();
+        public void OnEvent(string eventKey, params object[] pars) => Keys.Add(eventKey);
+    }
+
+    // The handler's private EventInfo list, one row of field values per entry.
+    internal static object Infos<T>(string[] fields, params object[][] rows)
+    {
+        System.Type infoType = typeof(T).GetNestedType("EventInfo", BindingFlags.NonPublic);
+        var list = (System.Collections.IList)System.Activator.CreateInstance(typeof(List<>).MakeGenericType(infoType));
+        foreach (object[] row in rows)
+        {
+            object info = System.Activator.CreateInstance(infoType);
+            for (int i = 0; i < fields.Length; i++) infoType.GetField(fields[i]).SetValue(info, row[i]);
+            list.Add(info);
+        }
+        return list;
+    }
+
+    [Fact]
+    public void AnimationKeysSpawnEffectsAndSendEvents()
+    {
+        var prefab = new GameObject("StepDust");
+        var system = new GameObject("Sparks").AddComponent<ParticleSystem>();
+        system.transform.SetParent(prefab.transform);
+        Set(prefab.AddComponent<ParticleContainer>(), "_particles", new[] { system });
+        prefab.SetActive(false);
+        var spawnerObject = new GameObject("DustSpawner");
+        spawnerObject.SetActive(false);
+        var spawner = spawnerObject.AddComponent<EffectSpawner>();
+        Set(spawner, "info", new EffectSpawnInfo { LifeTime = 1f, PoolInitInfo = new PoolInitializeInfo { PoolObject = prefab } });
+        spawnerObject.SetActive(true);
+        var effects = new GameObject("Body").AddComponent<AnimationEffectEventHandler>();
+        Set(effects, "_eventInfos", Infos<AnimationEffectEventHandler>(new[] { "Key", "Effect" }, new object[] { "dust", spawner }));
+        effects.OnEvent("other");
+        Assert.DoesNotContain(Object.FindObjectsOfType<ParticleSystem>(), x => x.isPlaying);
+        effects.OnEvent("dust");
+        Assert.Contains(Object.FindObjectsOfType<ParticleSystem>(), x => x.isPlaying);
+
+        var sent = new EventRecorder();
+        EventsManager.Instance.Subscribe(EventKeys.GameCardShakeEnded, sent, true);
+        EventsManager.Instance.Subscribe(EventKeys.GameInfoHided, sent, true);
+        var keys = effects.gameObject.AddComponent<AnimationKeysEventHandler>();
+        Set(keys, "_infos", Infos<AnimationKeysEventHandler>(new[] { "Key", "EventKey" }, new object[] { "shake", EventKeys.GameCardShakeEnded }));
+        keys.OnEvent("shake");
+        keys.OnEvent("unknown");
+        var listener = ScriptableObject.CreateInstance<StateAnimatorListener>();
+        Set(listener, "exitKey", EventKeys.GameInfoHided);
+        listener.OnStateExit(new GameObject("A").AddComponent<Animator>(), default, 0);
+        Assert.Equal(new[] { EventKeys.GameCardShakeEnded, EventKeys.GameInfoHided }, sent.Keys);
+    }
+
+    [Fact]
+    public void HealthFallsToZeroOnceAndRefusesDamageOutsideLife()
+    {
+        var health = new GameObject("Body").AddComponent<HealthComponent>();
+        health.StartHealth = 50f;
+        var reported = new List<float>();
+        health.OnHealthChanged += reported.Add;
+        Assert.False(health.TryDamage(new DamageInfo(10f, null)));
+
+        health.Initialize();
+        var source = new GameObject("Hitter").transform;
+        Assert.True(health.TryDamage(new DamageInfo(20f, source)));
+        Assert.Same(source, health.LastDamageInfo.Source);
+        health.Kill(new DamageInfo(1f, source));
+        Assert.False(health.IsAlive);
+        Assert.False(health.TryDamage(new DamageInfo(5f, null)));
+        health.ForceKill();
+        Assert.Equal(new[] { 30f, 0f }, reported);
+
+        health.Initialize();
+        health.ForceKill();
+        Assert.Equal(0f, health.CurrentHealth);
+    }
+
+    [Fact]
+    public void TeamsLayersAndRandomCountryInfo()
+    {
+        Assert.Equal(CharacterTeam.Player, Teams.GetEnemyTeam(CharacterTeam.Enemy));
+        Assert.Equal(CharacterTeam.Enemy, Teams.GetEnemyTeam(CharacterTeam.Player));
+        Assert.Equal(CharacterTeam.None, Teams.GetEnemyTeam(CharacterTeam.None));
+        Assert.Equal(LayerMask.NameToLayer("Enemy"), CharacterTeam.Enemy.ToLayer());
+
+        var settings = ScriptableObject.CreateInstance<CharacterCountrySettings>();
+        var flag = new Sprite();
+        Set(settings, "_names", new[] { "Ann" });
+        Set(settings, "_availableCountries", new[] { flag });
+        var ui = new GameObject("Country").AddComponent<CharacterCoutryUi>();
+        Set(ui, "_name", ui.gameObject.AddComponent<UnityEngine.UI.Text>());
+        Set(ui, "_country", new GameObject("Flag").AddComponent<UnityEngine.UI.Image>());
+        ui.Initialize(settings.RandomInfo);
+        Assert.Equal("Ann", ui.GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Same(flag, ((UnityEngine.UI.Image)typeof(CharacterCoutryUi).GetField("_country", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ui)).sprite);
+    }
 }
