@@ -69,10 +69,10 @@ public class AutoDamageController : MonoBehaviour, IFullInititable {
         // A preferred target from movement is checked first; if it qualifies, the cone scan for
         // this frame is skipped.
         if (LastMovingTarget != default && _customCharacter != default) {
-            if (LastMovingTarget.Target != null) {
+            if (MoveTargetInfo.Default != LastMovingTarget) {
                 if (_shouldChangeTarget) {
                     _shouldChangeTarget = false;
-                    if (CheckCharacter(LastMovingTarget.Target.GetComponentInParent<CharacterBase>()))
+                    if (CheckCharacter(LastMovingTarget.Collider.GetComponentInParent<CharacterBase>()))
                         return;
                 }
             }

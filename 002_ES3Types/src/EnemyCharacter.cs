@@ -12,7 +12,7 @@ public class EnemyCharacter : CustomCharacter
     /// <summary>
     /// Kill time-scale and sound settings are serialized here for kill feedback.
     /// </summary>
-    [SerializeField] private TimeChangeInfo _killTimeScaleInfo;
+    [SerializeField] private TimeChangeInfo _killTimeScaleInfo = null;
     [SerializeField] private float _killTimeScaleDuration;
     [SerializeField, Enum("Sound")] private string[] _killSound;
 
@@ -42,7 +42,7 @@ public class EnemyCharacter : CustomCharacter
         // Kill feedback: time slows for _killTimeScaleDuration real seconds, then returns.
         TimeManager.Instance.SetTimeScale(_killTimeScaleInfo);
         DelayManager.Instance.ExecuteInTimeUnscaled(_killTimeScaleDuration,
-            () => TimeManager.Instance.SetDefault(_killTimeScaleInfo.SwitchDuration));
+            () => TimeManager.Instance.SetDefault(_killTimeScaleInfo.Duration));
         if (_killSound != null && _killSound.Length > 0)
             SoundManager.Instance.PlaySfx(_killSound[Random.Range(0, _killSound.Length)]);
     }

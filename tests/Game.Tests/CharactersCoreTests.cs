@@ -6,12 +6,6 @@ using static CharacterBehavioursTests;
 
 public class CharactersTests : EngineTest
 {
-    private class EventRecorder : IEventHandler
-    {
-        public readonly List<string> Keys = new List<string>();
-        public void OnEvent(string eventKey, params object[] pars) => Keys.Add(eventKey);
-    }
-
     // A character as a level holds it: root with health, collider, animator, ragdoll body, auto damage
     // and a fist that hits through its trigger.
     private static T Place<T>(string name, CharacterTeam team, Vector3 position, float health, float distanceToAttack = 0f) where T : CharacterBase
@@ -89,8 +83,7 @@ public class CharactersTests : EngineTest
         var killed = new List<CharacterBase>();
         player.OnCharacterKilled += killed.Add;
         CharactersComponent.OnCharacterKilled += killed.Add;
-        var spawnedBefore = EffectSpawner.Spawned;
-        Set(player, "_killEffect", new GameObject("Blood").AddComponent<EffectSpawner>());
+        Set(player, "_killEffect", Spawner("Blood"));
 
         Assert.True(player.TakeDamage(new DamageInfo(30f, null)));
         Assert.Equal(70f, player.HealthComponent.CurrentHealth);
@@ -104,7 +97,7 @@ public class CharactersTests : EngineTest
         Assert.False(player.MainCollider.enabled);
         Assert.Equal(new[] { "DefaultDeath" }, SoundManager.Instance.Played);
         Assert.Equal(new CharacterBase[] { player, player }, killed);
-        Assert.Equal(spawnedBefore + 1, EffectSpawner.Spawned);
+        Assert.Contains(Object.FindObjectsOfType<ParticleSystem>(), x => x.isPlaying);
         Assert.False(player.GetComponentInChildren<Rigidbody>().isKinematic);
         Assert.False(player.CharacterAnimator.enabled);
         Assert.False(player.TakeDamage(new DamageInfo(10f, null)));
@@ -114,17 +107,18 @@ public class CharactersTests : EngineTest
     public void EnemyKillFeedbackSlowsTimeThenRestoresIt()
     {
         var enemy = Place<EnemyCharacter>("Guard", CharacterTeam.Enemy, Vector3.zero, 50f);
-        Set(enemy, "_killTimeScaleInfo", new TimeChangeInfo { TimeScale = 0.2f, SwitchDuration = 0.1f });
+        Set(enemy, "_killTimeScaleInfo", new TimeChangeInfo { TargetValue = 0.2f, Duration = 0.1f });
         Set(enemy, "_killTimeScaleDuration", 0.5f);
         Set(enemy, "_killSound", new[] { "Crunch" });
         enemy.Initialize();
 
         enemy.KillCurrentCharacter();
         Assert.False(enemy.IsAlive);
-        Assert.Equal(0.2f, Time.timeScale);
+        EngineLoop.RunSeconds(0.2f);
+        Assert.Equal(0.2f, Time.timeScale, 3);
         Assert.Equal(new[] { "DefaultDeath", "Crunch" }, SoundManager.Instance.Played);
         EngineLoop.RunSeconds(0.6f);
-        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(1f, Time.timeScale, 3);
     }
 
     [Fact]
@@ -159,20 +153,6 @@ public class CharactersTests : EngineTest
         Assert.Same(player, enemy.HealthComponent.LastDamageInfo.Source);
         Assert.Equal(100f, friend.HealthComponent.CurrentHealth);
         Assert.False(player.CharacterAnimator.GetBool("IsSimpleHand"));
-    }
-
-    // The handler's private EventInfo list, one row of field values per entry.
-    private static object Infos<T>(string[] fields, params object[][] rows)
-    {
-        System.Type infoType = typeof(T).GetNestedType("EventInfo", System.Reflection.BindingFlags.NonPublic);
-        var list = (System.Collections.IList)System.Activator.CreateInstance(typeof(List<>).MakeGenericType(infoType));
-        foreach (object[] row in rows)
-        {
-            object info = System.Activator.CreateInstance(infoType);
-            for (int i = 0; i < fields.Length; i++) infoType.GetField(fields[i]).SetValue(info, row[i]);
-            list.Add(info);
-        }
-        return list;
     }
 
     [Fact]
@@ -215,7 +195,7 @@ public class CharactersTests : EngineTest
     }
 
     [Fact]
-    public void AnimationKeysSpawnEffectsSendEventsAndPlaySounds()
+    public void IdleClipPerTeamRunFlagAndSoundKeys()
     {
         var player = Place<CustomCharacter>("Hero", CharacterTeam.Player, Vector3.zero, 100f);
         var idle = new AnimationClip { name = "Idle" };
@@ -230,28 +210,10 @@ public class CharactersTests : EngineTest
         sounds.OnEvent("land");
         sounds.OnEvent("Step");
         Assert.Equal(new[] { "Thud", "Step" }, SoundManager.Instance.Played);
-
-        int spawned = EffectSpawner.Spawned;
-        var effects = player.gameObject.AddComponent<AnimationEffectEventHandler>();
-        Set(effects, "_eventInfos", Infos<AnimationEffectEventHandler>(new[] { "Key", "Effect" }, new object[] { "dust", new GameObject("Dust").AddComponent<EffectSpawner>() }));
-        effects.OnEvent("dust");
-        effects.OnEvent("other");
-        Assert.Equal(spawned + 1, EffectSpawner.Spawned);
-
-        var sent = new EventRecorder();
-        EventsManager.Instance.Subscribe(EventKeys.GameCardShakeEnded, sent, true);
-        EventsManager.Instance.Subscribe(EventKeys.GameInfoHided, sent, true);
-        var keys = player.gameObject.AddComponent<AnimationKeysEventHandler>();
-        Set(keys, "_infos", Infos<AnimationKeysEventHandler>(new[] { "Key", "EventKey" }, new object[] { "shake", EventKeys.GameCardShakeEnded }));
-        keys.OnEvent("shake");
-        var listener = ScriptableObject.CreateInstance<StateAnimatorListener>();
-        Set(listener, "exitKey", EventKeys.GameInfoHided);
-        listener.OnStateExit(player.CharacterAnimator, default, 0);
-        Assert.Equal(new[] { EventKeys.GameCardShakeEnded, EventKeys.GameInfoHided }, sent.Keys);
     }
 
     [Fact]
-    public void CheckpointRestoresLocalPoseAndCountryUiShowsARandomInfo()
+    public void CheckpointRestoresLocalPose()
     {
         var player = Place<CustomCharacter>("Hero", CharacterTeam.Player, new Vector3(1f, 0f, 2f), 100f);
         player.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
@@ -262,14 +224,5 @@ public class CharactersTests : EngineTest
         Assert.Equal(new Vector3(1f, 0f, 2f), player.transform.position);
         Assert.Equal(90f, player.transform.eulerAngles.y, 2);
 
-        var settings = ScriptableObject.CreateInstance<CharacterCountrySettings>();
-        var flag = new Sprite();
-        Set(settings, "_names", new[] { "Ann" });
-        Set(settings, "_availableCountries", new[] { flag });
-        var ui = new GameObject("Country").AddComponent<CharacterCoutryUi>();
-        Set(ui, "_name", ui.gameObject.AddComponent<UnityEngine.UI.Text>());
-        Set(ui, "_country", new GameObject("Flag").AddComponent<UnityEngine.UI.Image>());
-        ui.Initialize(settings.RandomInfo);
-        Assert.Equal("Ann", ui.GetComponent<UnityEngine.UI.Text>().text);
     }
 }

@@ -112,19 +112,26 @@ public class CharacterBehavioursTests : EngineTest
         return list;
     }
 
-    [Fact]
-    public void AnimationKeysSpawnEffectsAndSendEvents()
+    // A spawner of a one-system particle effect; the name keeps its pool apart from other tests'.
+    internal static EffectSpawner Spawner(string name)
     {
-        var prefab = new GameObject("StepDust");
+        var prefab = new GameObject(name);
         var system = new GameObject("Sparks").AddComponent<ParticleSystem>();
         system.transform.SetParent(prefab.transform);
         Set(prefab.AddComponent<ParticleContainer>(), "_particles", new[] { system });
         prefab.SetActive(false);
-        var spawnerObject = new GameObject("DustSpawner");
+        var spawnerObject = new GameObject(name + "Spawner");
         spawnerObject.SetActive(false);
         var spawner = spawnerObject.AddComponent<EffectSpawner>();
         Set(spawner, "info", new EffectSpawnInfo { LifeTime = 1f, PoolInitInfo = new PoolInitializeInfo { PoolObject = prefab } });
         spawnerObject.SetActive(true);
+        return spawner;
+    }
+
+    [Fact]
+    public void AnimationKeysSpawnEffectsAndSendEvents()
+    {
+        var spawner = Spawner("StepDust");
         var effects = new GameObject("Body").AddComponent<AnimationEffectEventHandler>();
         Set(effects, "_eventInfos", Infos<AnimationEffectEventHandler>(new[] { "Key", "Effect" }, new object[] { "dust", spawner }));
         effects.OnEvent("other");
