@@ -30,11 +30,11 @@ public class CharacterSkinController : MonoBehaviour, IFullInititable, IInitable
 
 	protected SkinInfo _currentSkinInfo;
 
+	public SkinInfo CurrentSkinInfo => _currentSkinInfo;
+
 	private Dictionary<string, Transform> _allBones;
 
 	protected Dictionary<string, Transform> AllBones => null;
-
-	public SkinInfo CurrentSkinInfo => _currentSkinInfo;
 
 	public virtual void Initialize()
 	{
