@@ -51,7 +51,7 @@ public static class Program
                     EngineLoop.SendApplicationPause(false);
                     break;
                 case "list":
-                    foreach (var button in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().Where(b => b.interactable))
+                    foreach (var button in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().Where(b => b.Usable && EventSystem.Reaches(b.gameObject)))
                         Console.WriteLine($"button: {button.name}");
                     break;
                 case "quit":

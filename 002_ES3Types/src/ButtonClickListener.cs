@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class ButtonClickListener : MonoBehaviour
 {
-    [SerializeField, Enum(typeof(EventList))] private string _key;
+    [SerializeField, Enum(typeof(EventKeys))] private string _key;
     [SerializeField] private Button _button;
 
     /// <summary>

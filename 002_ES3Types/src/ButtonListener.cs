@@ -14,11 +14,14 @@ public class ButtonListener : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 	public event System.Action EventPointerClick;
 
 	public void OnPointerDown(PointerEventData eventData) {
+		EventPointerDown?.Invoke();
 	}
 
 	public void OnPointerUp(PointerEventData eventData) {
+		EventPointerUp?.Invoke();
 	}
 
 	public void OnPointerClick(PointerEventData eventData) {
+		EventPointerClick?.Invoke();
 	}
 }

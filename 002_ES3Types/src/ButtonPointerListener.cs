@@ -6,8 +6,8 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class ButtonPointerListener : MonoBehaviour, IPointerDownHandler,IPointerUpHandler
 {
-    [SerializeField, Enum(typeof(EventList))] private string _downKey;
-    [SerializeField, Enum(typeof(EventList))] private string _upKey;
+    [SerializeField, Enum(typeof(EventKeys))] private string _downKey;
+    [SerializeField, Enum(typeof(EventKeys))] private string _upKey;
 
     public void OnPointerDown(PointerEventData eventData) => EventsManager.Instance.Send(_downKey);
 

@@ -10,11 +10,29 @@ public class ConditionUiElement : MonoBehaviour, IScreenComponent
     [SerializeField]
     private bool useOr;
 
+    /// <summary>
+    /// With useOr one met condition is enough; otherwise every condition must be met.
+    /// </summary>
     private bool IsCondition
     {
         get
         {
-            return false;
+            foreach (var condition in currentConditions)
+            {
+                bool isMet = ConditionValue(condition.Type) >= condition.TargetValue;
+                if (isMet == useOr) return isMet;
+            }
+            return !useOr;
+        }
+    }
+
+    private static int ConditionValue(string type)
+    {
+        switch (type)
+        {
+            case ConditionUiTypes.WinsCount: return StatisticsManager.Instance.CompletedLevelsCount;
+            case ConditionUiTypes.BattlesCount: return StatisticsManager.Instance.BattlesCount;
+            default: return int.MaxValue;
         }
     }
 
@@ -43,7 +61,7 @@ public class ConditionUiElement : MonoBehaviour, IScreenComponent
     [System.Serializable]
     private struct ConditionInfo
     {
-        [Enum(typeof(Condition))]
+        [Enum(typeof(ConditionUiTypes))]
         public string Type;
         public int TargetValue;
     }

@@ -9,9 +9,19 @@ public class DynamicComponentBase : MonoBehaviour {
 	}
 
 	protected virtual void OnEnable() {
+		foreach (ButtonListener listener in _buttonListeners) {
+			listener.EventPointerDown += OnPointerDown;
+			listener.EventPointerUp += OnPointerUp;
+			listener.EventPointerClick += OnPointerClick;
+		}
 	}
 
 	protected virtual void OnDisable() {
+		foreach (ButtonListener listener in _buttonListeners) {
+			listener.EventPointerDown -= OnPointerDown;
+			listener.EventPointerUp -= OnPointerUp;
+			listener.EventPointerClick -= OnPointerClick;
+		}
 	}
 
 	protected virtual void OnPointerUp() {

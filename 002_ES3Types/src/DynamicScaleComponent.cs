@@ -6,15 +6,27 @@ using DG.Tweening;
 /// </summary>
 public class DynamicScaleComponent : DynamicComponentBase {
     protected override void Awake() {
+        base.Awake();
+        _downVectorInfo = _shouldUseScriptableSettings ? _scaleScriptableSettings.DownDynamicVectorInfo : _downScaleLocalSettings;
+        _upVectorInfo = _shouldUseScriptableSettings ? _scaleScriptableSettings.UpDynamicVectorInfo : _upScaleLocalSettings;
     }
 
     protected override void OnPointerDown() {
+		Scale(_downVectorInfo);
 	}
 
     protected override void OnPointerUp() {
+		Scale(_upVectorInfo);
+	}
+
+	private void Scale(DynamicVectorInfo info) {
+		TryStopTweener();
+		_tweener = _targetTransform.DOScale(info.TargetVector, info.Duration).SetEase(info.Curve);
 	}
 	
 	private void TryStopTweener() {
+		_tweener?.Kill();
+		_tweener = null;
 	}
 	
 	/// <summary>

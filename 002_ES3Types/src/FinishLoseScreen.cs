@@ -1,5 +1,4 @@
-using MyScripts.Ads;
-using MyScripts.Sound;
+using MonetizationFramework.SoundManager;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,6 +10,7 @@ public class FinishLoseScreen : ScreenBase
     public override void Show()
     {
         base.Show();
+        SoundManager.Instance.PlaySfx(_showSound);
         // Added on Show and removed on Hide, so repeated showings keep one listener.
         _nextButton.onClick.AddListener(OnNextButtonClicked);
         TutorialCtrl.Instance.ShowNextShowOnceStep();
@@ -26,9 +26,8 @@ public class FinishLoseScreen : ScreenBase
 
     private void OnNextButtonClicked()
     {
-        GameScreenManager.Instance.ShowNextLevel();
-        // The next level is requested before the interstitial; nothing is shown when no
-        // InterstitialBanner exists in the scene.
-        FindObjectOfType<InterstitialBanner>()?.Show();
+        GameManager.Instance.ShowNextLevel();
+        // The next level is requested before the interstitial.
+        AdvertisementManager.Instance.ShowInterstitial();
     }
 }

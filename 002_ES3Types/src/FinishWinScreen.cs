@@ -1,11 +1,7 @@
-using MyScripts.Obstacle;
-using MyScripts.Sound;
+using Belnetor.ResourcesFramework.Demo;
+using MonetizationFramework.SoundManager;
 using UnityEngine;
 using UnityEngine.UI;
-using MyScripts.Character;
-using MyScripts.Game;
-using MyScripts.Lock;
-using MyScripts.Rewards;
 
 /// <summary>
 /// Carries the skin reward shown by the progress skin controller.
@@ -13,6 +9,8 @@ using MyScripts.Rewards;
 public class FinishWinScreenInfo : ScreenBaseShowInfo, IUiProgressSkinInfo
 {
     public ISkinReward Reward { get; set; }
+    public int FinishedCharactersCount { get; set; }
+    public int FinishedCharactersReward { get; set; }
 }
 
 public class FinishWinScreen : ScreenBase
@@ -32,11 +30,22 @@ public class FinishWinScreen : ScreenBase
 
     public override void Show()
     {
-        
+        base.Show();
+        SoundManager.Instance.PlaySfx(_showSound);
+        var info = showData as FinishWinScreenInfo;
+        _finishedCharactersReward = info.FinishedCharactersReward;
+        _finishedCharactersCountText.text = string.Format(_countTextFormat, info.FinishedCharactersCount);
+        _finishedCharactersCurrencyText.text = string.Format(_rewardCurrencyTextFormat, _finishedCharactersReward);
+        _specialRewardButton.gameObject.SetActive(true);
+        _nextButton.gameObject.SetActive(true);
+        _specialRewardButton.onClick.AddListener(OnSpecialRewardButtonClicked);
+        _nextButton.onClick.AddListener(OnNextButtonClicked);
     }
 
     public override void Hide(ScreenBaseHideInfo data = null)
     {
+        _specialRewardButton.onClick.RemoveListener(OnSpecialRewardButtonClicked);
+        _nextButton.onClick.RemoveListener(OnNextButtonClicked);
         TutorialCtrl.Instance.HideNextShowOnceStep();
         base.Hide(data);
     }
@@ -47,12 +56,19 @@ public class FinishWinScreen : ScreenBase
     /// </summary>
     private void CollectRewards(int multiplier = 1)
     {
-        
+        MainMoneyHandler.Instance.AddResource(_finishedCharactersReward * multiplier);
+        DelayManager.Instance.ExecuteInTime(_delayToHide, ContinueLevel);
     }
 
+    /// <summary>
+    /// A filled skin progress opens the skin screen first; the next level follows it.
+    /// </summary>
     private void ContinueLevel()
     {
-        
+        if (_skinUiController.IsCompleted)
+            _skinUiController.ShowProgressScreen(GameManager.Instance.ShowNextLevel);
+        else
+            GameManager.Instance.ShowNextLevel();
     }
 
     private void OnNextButtonClicked()

@@ -84,6 +84,21 @@ public class GameManager : MonoBehaviour
         SwitchGameState(GameState.Game);
     }
 
+    public void ShowFinishScreen(FinishStatuses status)
+    {
+        ScreensManager.Instance.ShowScreen<FinishLoseScreen>();
+        SwitchGameState(GameState.Finish);
+    }
+
+    /// <summary>
+    /// The saved progress has moved on by then; the menu's Start plays the next level.
+    /// </summary>
+    public void ShowNextLevel()
+    {
+        ScreensManager.Instance.ShowScreen<MenuScreen>();
+        SwitchGameState(GameState.Menu);
+    }
+
     public void SwitchGameState(GameState state)
     {
         GameState = state;

@@ -8,7 +8,7 @@ public class MenuPanelPopupBase : PopupBase
 
     public override void Show()
     {
-        AnalyticsManager.Instance.SendEvent("monetization_type_opened", new Dictionary<string, object> { { "monetization_type", Type } });
+        AnalyticsManager.Instance.SendEvent("monetization_type_opened", new Dictionary<string, object> { { "monetization_type", SnakeCaseScreenName } });
         // Create and Initialize run for every button before any handler is attached, and the first
         // button starts selected.
         if (_menuPanelButtons != null && _menuPanelButtons.Length > 0)
@@ -27,17 +27,15 @@ public class MenuPanelPopupBase : PopupBase
         }
         // Any game state change closes the popup; remove-then-add avoids duplicate handlers across
         // repeated Show calls.
-        InstanceManager.SharedInstance.GameUiHandler.OnGameStateChanged -= InstanceOnOnGameStateChanged;
-        InstanceManager.SharedInstance.GameUiHandler.OnGameStateChanged += InstanceOnOnGameStateChanged;
-        // Hide handling runs before show handling so the popup starts from a hidden state.
-        HandleHide();
-        HandleShow();
-        this.RefreshUi();
+        GameManager.Instance.OnGameStateChanged -= InstanceOnOnGameStateChanged;
+        GameManager.Instance.OnGameStateChanged += InstanceOnOnGameStateChanged;
+        base.Show();
     }
 
     public override void Hide(ScreenBaseHideInfo data = null)
     {
-        AnalyticsManager.Instance.SendEvent("monetization_type_closed", new Dictionary<string, object> { { "monetization_type", Type } });
+        AnalyticsManager.Instance.SendEvent("monetization_type_closed", new Dictionary<string, object> { { "monetization_type", SnakeCaseScreenName } });
+        GameManager.Instance.OnGameStateChanged -= InstanceOnOnGameStateChanged;
         // Panels are cleared before the base hide so no selection survives a reopen.
         HideAllPanels();
         base.Hide(data);

@@ -39,8 +39,11 @@ public class MenuScreen : ScreenBase
         });
     }
 
+    /// <summary>
+    /// The settings panel sits under the menu; a menu without one has nothing to open.
+    /// </summary>
     private void OnSettingsButtonClicked()
     {
-        
+        GetComponentInChildren<AnimatedSettingsComponent>(true)?.SwitchSettingsAvailability();
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using DG.Tweening;
-using MyScripts.Ads;
-using MyScripts.Sound;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -30,12 +28,24 @@ public class ReviveScreen : ScreenBase
         }
     }
 
+    /// <summary>
+    /// The countdown starts from the whole seconds of _timeToAutoHidePopup.
+    /// </summary>
     public override void Show()
     {
+        base.Show();
+        _reviveButton.onClick.AddListener(OnReviveClicked);
+        _skipButton.onClick.AddListener(OnSkipClicked);
+        TimerValue = (int) _timeToAutoHidePopup;
+        SwitchCounterActivity(true);
     }
 
     public override void Hide(ScreenBaseHideInfo data = null)
     {
+        _reviveButton.onClick.RemoveListener(OnReviveClicked);
+        _skipButton.onClick.RemoveListener(OnSkipClicked);
+        SwitchCounterActivity(false);
+        base.Hide(data);
     }
 
 
@@ -51,7 +61,7 @@ public class ReviveScreen : ScreenBase
             .OnComplete(() =>
             {
                 // Running out of time leads to the lose finish screen, the same as declining.
-                GameScreenManager.Instance.ShowFinishScreen(FinishStatuses.Lose);
+                GameManager.Instance.ShowFinishScreen(FinishStatuses.Lose);
             });
     }
 
@@ -90,5 +100,6 @@ public class ReviveScreen : ScreenBase
 
     private void InvokeCallback(bool isSuccess)
     {
+        (showData as ReviveScreenShowInfo)?.Callback?.Invoke(isSuccess);
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections;
 using DG.Tweening;
 using UnityEngine;
 
@@ -40,7 +41,25 @@ public class TextAboveObject : MonoBehaviour, IFullInititable
         // Resets first so each selection replays the particles from a clean state.
         Dispose();
         
+        SetActive(true);
         _selectionEffect.Play();
+        _hideEffectCoroutine = StartCoroutine(HideEffect(info.EffectTime));
+    }
+
+    /// <summary>
+    /// Stops emitting after the effect time, then hides the object once the last particle is gone.
+    /// </summary>
+    private IEnumerator HideEffect(float effectTime)
+    {
+        yield return new WaitForSeconds(effectTime);
+        _selectionEffect.Stop();
+        _disableCoroutine = StartCoroutine(Disable());
+    }
+
+    private IEnumerator Disable()
+    {
+        yield return new WaitWhile(() => _selectionEffect.IsAlive());
+        SetActive(false);
     }
 
     private void SetActive(bool isActive)

@@ -115,6 +115,9 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
+        // Like DOTween, a null tween is ignored.
+        public static void Kill(this Tween t, bool complete = false) => t?.KillTween(complete);
+
         public static T Play<T>(this T t) where T : Tween
         {
             if (t.active && t.owner == null && !t.IsComplete()) t.isPlaying = true;

@@ -48,7 +48,7 @@ namespace DG.Tweening
         public int CompletedLoops() => completedLoops;
 
         // Nested tweens are driven by their sequence and cannot be killed on their own.
-        public void Kill(bool complete = false)
+        internal void KillTween(bool complete = false)
         {
             if (!active || owner != null) return;
             if (complete && !isComplete && loops >= 0) GotoElapsed(duration * loops);
@@ -79,7 +79,7 @@ namespace DG.Tweening
         // One frame: the delay runs out first, then the remaining time moves the tween.
         internal void Advance(float delta)
         {
-            if (target is UnityEngine.Object o && o == null) { Kill(); return; }
+            if (target is UnityEngine.Object o && o == null) { KillTween(); return; }
             if (elapsedDelay < delay)
             {
                 elapsedDelay += delta;
@@ -147,7 +147,7 @@ namespace DG.Tweening
             onUpdate?.Invoke();
             if (!active || !done || wasComplete) return;
             onComplete?.Invoke();
-            if (active && autoKill && owner == null) Kill();
+            if (active && autoKill && owner == null) KillTween();
         }
     }
 
@@ -320,7 +320,7 @@ namespace DG.Tweening
             foreach (Tween t in tweens.ToArray())
                 if (t.active && (ReferenceEquals(t.target, target) || Equals(t.target, target)))
                 {
-                    t.Kill(complete);
+                    t.KillTween(complete);
                     count++;
                 }
             return count;
@@ -346,7 +346,7 @@ namespace DG.Tweening
                 }
                 catch (Exception e)
                 {
-                    t.Kill();
+                    t.KillTween();
                     Debug.LogException(e);
                     if (EngineLoop.ThrowExceptions) throw;
                 }

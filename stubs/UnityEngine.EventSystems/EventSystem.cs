@@ -46,7 +46,8 @@ namespace UnityEngine.EventSystems
             return true;
         }
 
-        private static bool Reaches(GameObject go)
+        /// <summary>Whether Click would deliver a tap to the object (the host lists what can be pressed).</summary>
+        public static bool Reaches(GameObject go)
         {
             if (go == null || !go.InScene || !go.activeInHierarchy) return false;
             for (Transform t = go.transform; t != null; t = t.parent)

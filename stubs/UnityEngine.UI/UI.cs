@@ -39,7 +39,7 @@ namespace UnityEngine.UI
         public bool interactable { get; set; } = true;
 
         // Usable by the player: active, enabled, interactable, and no CanvasGroup above turns that off.
-        internal bool Usable
+        public bool Usable
         {
             get
             {
