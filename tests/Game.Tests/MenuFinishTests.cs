@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class ScreensUiTest : EngineTest
+{
+    protected static void Set(object target, string name, object value)
+    {
+        for (var type = target.GetType(); type != null; type = type.BaseType)
+        {
+            var field = type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            if (field != null) { field.SetValue(target, value); return; }
+        }
+    }
+
+    protected static ScreensManager StartGame()
+    {
+        new GameObject("GameManager").AddComponent<GameManager>();
+        EngineLoop.RunFrames(3);
+        return ScreensManager.Instance;
+    }
+
+    protected class Look : SwitchableUiElementBase
+    {
+        public bool IsOn;
+        public override void SwitchActivity(bool isActive) => IsOn = isActive;
+    }
+
+    protected static SwitchableUiImage Toggle(string name, Transform parent)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent);
+        go.AddComponent<Button>();
+        var toggle = go.AddComponent<SwitchableUiImage>();
+        Set(toggle, "_button", go.GetComponent<Button>());
+        Set(toggle, "_switchableUiElement", go.AddComponent<Look>());
+        return toggle;
+    }
+
+    protected static bool IsOn(Component toggle) => toggle.GetComponent<Look>().IsOn;
+}
+
+public class FinishScreensTests : ScreensUiTest
+{
+    [Fact]
+    public void LoseScreenNextGoesBackToTheMenuAndItsHintShowsOnce()
+    {
+        ScreensManager screens = StartGame();
+        PlayerPrefs.DeleteKey("Tutorial/NextShowOnceStep");
+        GameManager.Instance.ShowFinishScreen(FinishStatuses.Lose);
+        Assert.NotNull(screens.GetCurrentScreen<FinishLoseScreen>());
+        Assert.Equal(GameState.Finish, GameManager.Instance.GameState);
+        GameObject hint = TutorialCtrl.Instance.transform.GetChild(0).gameObject;
+        Assert.True(hint.activeSelf);
+
+        Assert.True(EventSystem.Click(GameObject.Find("nextButton")));
+        Assert.NotNull(screens.GetCurrentScreen<MenuScreen>());
+        Assert.Equal(GameState.Menu, GameManager.Instance.GameState);
+        Assert.False(hint.activeSelf);
+
+        GameManager.Instance.ShowFinishScreen(FinishStatuses.Lose);
+        Assert.False(hint.activeSelf);
+    }
+
+    [Fact]
+    public void ReviveCountsDownAndEachChoiceOrTheTimeoutEndsIt()
+    {
+        ScreensManager screens = StartGame();
+        ReviveScreen revive = screens.GetScreen<ReviveScreen>();
+        Set(revive, "_timeToAutoHidePopup", 3f);
+        var answers = new List<bool>();
+        var info = new ReviveScreenShowInfo { Callback = answers.Add };
+        Text timer = revive.GetComponentInChildren<Text>(true);
+
+        screens.ShowScreen<ReviveScreen>(info);
+        Assert.Equal("3", timer.text);
+        EngineLoop.RunSeconds(1.2f);
+        Assert.Equal("2", timer.text);
+        EventSystem.Click(GameObject.Find("reviveButton"));
+        EngineLoop.RunSeconds(2f);
+        Assert.Same(revive, screens.GetCurrentScreen<ReviveScreen>());
+        screens.ShowScreen<GameScreen>();
+        screens.ShowScreen<ReviveScreen>(info);
+        EventSystem.Click(GameObject.Find("skipButton"));
+        EngineLoop.RunSeconds(4f);
+        Assert.Equal(new[] { true, false }, answers);
+
+        screens.ShowScreen<GameScreen>();
+        screens.ShowScreen<ReviveScreen>(info);
+        EngineLoop.RunSeconds(3.1f);
+        Assert.NotNull(screens.GetCurrentScreen<FinishLoseScreen>());
+        Assert.False(revive.IsActive);
+        Assert.Equal(2, answers.Count);
+    }
+}
+
+public class SettingsPanelTests : ScreensUiTest
+{
+    [Fact]
+    public void MenuSettingsOpensThePanelAndItsTogglesSwitchTheServices()
+    {
+        StartGame();
+        MenuScreen menu = UnityEngine.Object.Instantiate(Resources.Load<MenuScreen>("Screens/MenuScreen"));
+        var panel = new GameObject("Settings").AddComponent<AnimatedSettingsComponent>();
+        panel.transform.SetParent(menu.transform);
+        var root = new GameObject("Buttons");
+        root.transform.SetParent(panel.transform);
+        SwitchableUiImage track = Toggle("Track", root.transform), sfx = Toggle("Sfx", root.transform), taptic = Toggle("Taptic", root.transform);
+        Set(panel, "_buttonsRoot", root);
+        Set(panel, "_settingsButtons", new SwitchableUiImage[0]);
+        Set(panel, "_trackButton", track);
+        Set(panel, "_sfxButton", sfx);
+        Set(panel, "_tapticButton", taptic);
+        Set(panel, "_animatedShowButtons", new[] { track, sfx, taptic });
+        Set(panel, "_background", panel.gameObject.AddComponent<Image>());
+        Set(panel, "_scalingDuration", 0.2f);
+        Set(panel, "_openCurve", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)));
+        var sound = MonetizationFramework.SoundManager.SoundManager.Instance;
+        sound.IsAudioEnabled = true;
+        TapticPlugin.TapticManager.Instance.IsTapticEnabled = false;
+
+        menu.Create();
+        menu.Show(new ScreenBaseShowInfo());
+        Assert.False(root.activeSelf);
+        Assert.True(IsOn(track) && !IsOn(taptic));
+
+        EventSystem.Click(menu.transform.Find("settingsButton").gameObject);
+        EngineLoop.RunSeconds(1f);
+        Assert.True(root.activeSelf);
+        Assert.Equal(Vector3.one, sfx.transform.localScale);
+
+        EventSystem.Click(track.gameObject);
+        EventSystem.Click(taptic.gameObject);
+        Assert.False(sound.IsAudioEnabled || IsOn(track));
+        Assert.True(TapticPlugin.TapticManager.Instance.IsTapticEnabled && IsOn(taptic));
+
+        EventSystem.Click(menu.transform.Find("settingsButton").gameObject);
+        EngineLoop.RunSeconds(1f);
+        Assert.False(root.activeSelf);
+        sound.IsAudioEnabled = true;
+    }
+}
+
+public class MenuPanelPopupTests : ScreensUiTest
+{
+    [Fact]
+    public void PopupSelectsItsFirstTabAndAGameStateChangeClosesIt()
+    {
+        StartGame();
+        MenuPanelPopupBase popup = UnityEngine.Object.Instantiate(Resources.Load<MenuPanelPopupBase>("Screens/MenuPanelPopupBase"));
+        var tabs = new MenuPanelButton[2];
+        for (int i = 0; i < 2; i++)
+        {
+            tabs[i] = new GameObject("Tab" + i).AddComponent<MenuPanelButton>();
+            tabs[i].transform.SetParent(popup.transform);
+            Set(tabs[i], "_selectSwitchableUiImage", Toggle("Look" + i, tabs[i].transform));
+            var stateButton = tabs[i].gameObject.AddComponent<ChangeGameStateButton>();
+            Set(stateButton, "_button", tabs[i].gameObject.AddComponent<Button>());
+            Set(stateButton, "_switchState", i == 0 ? GameState.Menu : GameState.Shop);
+            Set(tabs[i], "_changeGameStateButton", stateButton);
+        }
+        Set(popup, "_menuPanelButtons", tabs);
+        popup.Create();
+
+        popup.Show(new ScreenBaseShowInfo());
+        Assert.True(popup.IsActive);
+        Assert.True(IsOn(tabs[0].transform.GetChild(0)) && !IsOn(tabs[1].transform.GetChild(0)));
+        Assert.Contains("Log: Analytics event: monetization_type_opened (monetization_type: menu_panel_popup_base; )", Logs);
+
+        EventSystem.Click(tabs[1].gameObject);
+        Assert.Equal(GameState.Shop, GameManager.Instance.GameState);
+        Assert.False(popup.IsActive);
+        Assert.False(IsOn(tabs[1].transform.GetChild(0)));
+        Logs.Clear();
+        GameManager.Instance.SwitchGameState(GameState.Menu);
+        Assert.Empty(Logs);
+    }
+}
