@@ -179,3 +179,98 @@ public class MenuPanelPopupTests : ScreensUiTest
         Assert.Empty(Logs);
     }
 }
+
+public class UiElementsTests : ScreensUiTest
+{
+    private class Recorder : IEventHandler
+    {
+        public readonly List<string> Keys = new List<string>();
+        public void OnEvent(string eventKey, params object[] pars) => Keys.Add(eventKey);
+    }
+
+    [Fact]
+    public void ButtonsSendTheirKeysThroughTheEventsHub()
+    {
+        var recorder = new Recorder();
+        foreach (var key in new[] { EventKeys.GameDraggingStart, EventKeys.GameDraggingEnd, EventKeys.GameInfoHided })
+            EventsManager.Instance.Subscribe(key, recorder, true);
+        var go = new GameObject("Keys");
+        go.SetActive(false);
+        var click = go.AddComponent<ButtonClickListener>();
+        Set(click, "_key", EventKeys.GameInfoHided);
+        Set(click, "_button", go.AddComponent<Button>());
+        var pointer = go.AddComponent<ButtonPointerListener>();
+        Set(pointer, "_downKey", EventKeys.GameDraggingStart);
+        Set(pointer, "_upKey", EventKeys.GameDraggingEnd);
+        go.SetActive(true);
+
+        EventSystem.Click(go);
+
+        Assert.Equal(new[] { EventKeys.GameDraggingStart, EventKeys.GameDraggingEnd, EventKeys.GameInfoHided }, recorder.Keys);
+    }
+
+    [Fact]
+    public void PressScalesTheTargetDownAndReleaseBackUp()
+    {
+        var go = new GameObject("Pressable");
+        go.SetActive(false);
+        var listener = go.AddComponent<ButtonListener>();
+        var scale = go.AddComponent<DynamicScaleComponent>();
+        Set(scale, "_buttonListeners", new[] { listener });
+        Set(scale, "_targetTransform", go.transform);
+        Set(scale, "_downScaleLocalSettings", new DynamicVectorInfo { Duration = 0.1f, TargetVector = Vector3.one * 0.8f });
+        Set(scale, "_upScaleLocalSettings", new DynamicVectorInfo { Duration = 0.1f, TargetVector = Vector3.one });
+        go.SetActive(true);
+
+        listener.OnPointerDown(null);
+        EngineLoop.RunSeconds(0.2f);
+        Assert.Equal(0.8f, go.transform.localScale.x, 3);
+        listener.OnPointerUp(null);
+        EngineLoop.RunSeconds(0.2f);
+        Assert.Equal(1f, go.transform.localScale.x, 3);
+    }
+
+    [Fact]
+    public void ConditionElementShowsWhenAllOrAnyOfItsCountsAreReached()
+    {
+        var element = new GameObject("Condition").AddComponent<ConditionUiElement>();
+        var infoType = typeof(ConditionUiElement).GetNestedType("ConditionInfo", System.Reflection.BindingFlags.NonPublic);
+        var list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(infoType));
+        foreach (var (type, target) in new[] { (ConditionUiTypes.WinsCount, 2), (ConditionUiTypes.BattlesCount, 5) })
+        {
+            object info = Activator.CreateInstance(infoType);
+            infoType.GetField("Type").SetValue(info, type);
+            infoType.GetField("TargetValue").SetValue(info, target);
+            list.Add(info);
+        }
+        Set(element, "currentConditions", list);
+        StatisticsManager.Instance.CompletedLevelsCount = 2;
+        StatisticsManager.Instance.BattlesCount = 1;
+
+        element.Show();
+        Assert.False(element.gameObject.activeSelf);
+        Set(element, "useOr", true);
+        element.Show();
+        Assert.True(element.gameObject.activeSelf);
+        StatisticsManager.Instance.CompletedLevelsCount = 0;
+        element.Show();
+        Assert.False(element.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void SelectionEffectPlaysForItsTimeThenHides()
+    {
+        var effect = new GameObject("Selection").AddComponent<TextAboveObject>();
+        var particles = effect.gameObject.AddComponent<ParticleSystem>();
+        Set(effect, "_selectionEffect", particles);
+        effect.Initialize();
+        Assert.False(effect.gameObject.activeSelf);
+
+        effect.PlaySelectionEffect(new CharacterSelectionInfo { EffectTime = 0.5f });
+        Assert.True(effect.gameObject.activeSelf && particles.isPlaying);
+        EngineLoop.RunSeconds(0.4f);
+        Assert.True(particles.isPlaying);
+        EngineLoop.RunSeconds(10f);
+        Assert.False(effect.gameObject.activeSelf || particles.isPlaying);
+    }
+}
