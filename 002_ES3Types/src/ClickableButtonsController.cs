@@ -19,19 +19,41 @@ public class ClickableButtonsController : MonoBehaviour, IFullInititable, IInita
     /// </summary>
     private List<ClickableGameButton> _pressedButtons;
 
+    /// <summary>
+    /// A press hits the first collider on the clickable layers under the pointer; a release goes to
+    /// every button pressed since.
+    /// </summary>
     private void Update()
     {
+        if (!_canTrackClick) return;
+        if (Input.GetMouseButtonDown(0)
+            && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out RaycastHit hit, _rayDistance, LayerMask.GetMask(_clickableLayers)))
+        {
+            ClickableGameButton button = hit.collider.GetComponent<ClickableGameButton>();
+            if (button != null)
+            {
+                _pressedButtons.Add(button);
+                button.OnPointerDown(null);
+            }
+        }
+        if (Input.GetMouseButtonUp(0)) SendUpEvents();
     }
 
     public void Initialize()
     {
+        _pressedButtons = new List<ClickableGameButton>();
+        _canTrackClick = true;
     }
 
     public void Dispose()
     {
+        _canTrackClick = false;
+        SendUpEvents();
     }
 
     private void SendUpEvents()
     {
+        foreach (ClickableGameButton button in _pressedButtons) button.OnPointerUp(null);
+        _pressedButtons.Clear();
     }
 }

@@ -53,5 +53,13 @@ namespace UnityEngine
 
         public Vector3 ScreenToWorldPoint(Vector3 position) =>
             ViewportToWorldPoint(new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z));
+
+        // From the near plane through the screen point.
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            Vector3 near = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
+            Vector3 far = ScreenToWorldPoint(new Vector3(position.x, position.y, farClipPlane));
+            return new Ray(near, far - near);
+        }
     }
 }

@@ -274,3 +274,49 @@ public class UiElementsTests : ScreensUiTest
         Assert.False(effect.gameObject.activeSelf || particles.isPlaying);
     }
 }
+
+public class ClickablesTests : ScreensUiTest
+{
+    [Fact]
+    public void TapOnAGameButtonOfAClickableLayerPressesItAndReleaseLetsItGo()
+    {
+        var camera = new GameObject("Camera").AddComponent<Camera>();
+        camera.tag = "MainCamera";
+        GameObject Key(string name, string layer, float x)
+        {
+            var key = new GameObject(name);
+            key.layer = LayerMask.NameToLayer(layer);
+            key.transform.position = new Vector3(x, 0f, 10f);
+            key.AddComponent<BoxCollider>();
+            return key;
+        }
+        var events = new List<string>();
+        var seven = Key("Seven", "Keypad", 0f).AddComponent<ClickableGameButton>();
+        seven.OnDownEvent += b => events.Add("down " + b.name);
+        seven.OnUpEvent += b => events.Add("up " + b.name);
+        var wall = Key("Wall", "Default", 3f).AddComponent<ClickableGameButton>();
+        wall.OnDownEvent += b => events.Add("down " + b.name);
+        var controller = new GameObject("Clickables").AddComponent<ClickableButtonsController>();
+        Set(controller, "_clickableLayers", new[] { "Keypad" });
+        Set(controller, "_rayDistance", 100f);
+        controller.Initialize();
+
+        foreach (var target in new[] { seven.transform, wall.transform })
+        {
+            Input.mousePosition = camera.WorldToScreenPoint(target.position);
+            Input.SetMouseButton(0, true);
+            EngineLoop.RunFrame();
+            Input.SetMouseButton(0, false);
+            EngineLoop.RunFrame();
+        }
+        Input.mousePosition = camera.WorldToScreenPoint(seven.transform.position);
+        Input.SetMouseButton(0, true);
+        EngineLoop.RunFrame();
+        controller.Dispose();
+        Input.SetMouseButton(0, false);
+        Input.SetMouseButton(0, true);
+        EngineLoop.RunFrames(2);
+
+        Assert.Equal(new[] { "down Seven", "up Seven", "down Seven", "up Seven" }, events);
+    }
+}
