@@ -320,3 +320,27 @@ public class ClickablesTests : ScreensUiTest
         Assert.Equal(new[] { "down Seven", "up Seven", "down Seven", "up Seven" }, events);
     }
 }
+
+public class AnimationEventFanOutTests : ScreensUiTest
+{
+    private class Recorder : AnimationEventHandler
+    {
+        public static readonly List<string> Calls = new List<string>();
+        public override void OnEvent(string eventKey) => Calls.Add(name + " " + eventKey);
+    }
+
+    [Fact]
+    public void AnAnimationEventReachesEveryHandlerInListOrder()
+    {
+        Recorder.Calls.Clear();
+        var go = new GameObject("Model");
+        var combine = go.AddComponent<CombineAnimationEventHandler>();
+        var second = new GameObject("Second").AddComponent<Recorder>();
+        var first = new GameObject("First").AddComponent<Recorder>();
+        Set(combine, "_eventHandlers", new List<AnimationEventHandler> { first, second });
+
+        go.SendMessage("OnEvent", "Hit");
+
+        Assert.Equal(new[] { "First Hit", "Second Hit" }, Recorder.Calls);
+    }
+}
