@@ -1,5 +1,5 @@
 /// <summary>
-/// How a level ended, as the finish screens are chosen by it.
+/// How a level ended, as the finish screens show it.
 /// </summary>
 public enum FinishStatuses
 {
