@@ -1,10 +1,11 @@
+using System;
 using System.Collections.Generic;
 using Belnetor.ResourcesFramework;
 using UnityEngine;
 
 /// <summary>
-/// Reward asset listing candidate rewards for a chest; every property currently returns a default
-/// and Collect does nothing.
+/// Reward asset listing candidate rewards for a chest; collecting it draws one of them and
+/// collects that. OpenChest does the same and then calls ChestOpenCallback.
 /// </summary>
 public class ChestReward : RewardSO
 {
@@ -16,19 +17,32 @@ public class ChestReward : RewardSO
 
 	private RewardSO _reward;
 
-	public RewardSO Reward => null;
+	public Action ChestOpenCallback;
 
-	public override bool CanCollect => false;
+	/// <summary>
+	/// The reward drawn by the last opening; null before the chest is opened.
+	/// </summary>
+	public RewardSO Reward => _reward;
 
-	public override float RewardWeight => 0f;
+	public override bool CanCollect => _availableRewards.Count > 0;
 
-	public override string RewardType => null;
+	public override float RewardWeight => 1f;
 
-	public override Sprite Sprite => null;
+	public override string RewardType => RewardTypes.Chest;
 
-	public override string Text => null;
+	public override Sprite Sprite => _chestSprite;
+
+	public override string Text => _reward != null ? _reward.Text : string.Empty;
 
 	public override void Collect()
 	{
+		_reward = _availableRewards[UnityEngine.Random.Range(0, _availableRewards.Count)];
+		_reward.Collect();
+	}
+
+	public void OpenChest()
+	{
+		Collect();
+		ChestOpenCallback?.Invoke();
 	}
 }

@@ -16,17 +16,38 @@ public struct ChestRoomChestData
 
 	public ChestRoomChestData(int startCanOpenSlotsCount, int addSlotsCount, int attemptsLeft, List<List<RewardSO>> rewards)
     {
-        // Clears every field, including the reward lists, so all counters start at zero.
-        this = default(ChestRoomChestData);
+        CanOpenSlotsCount = startCanOpenSlotsCount;
+        AttemptsLeft = attemptsLeft;
+        _addSlotsCount = addSlotsCount;
+        _startAttempsCount = attemptsLeft;
+        _chestRewards = rewards;
     }
 
+    /// <summary>
+    /// Uses one attempt to add slots; false when no attempt is left.
+    /// </summary>
 	public bool AddSlots()
     {
-        return false;
+        if (AttemptsLeft <= 0)
+            return false;
+
+        AttemptsLeft--;
+        CanOpenSlotsCount += _addSlotsCount;
+        return true;
     }
 
+    /// <summary>
+    /// Takes the next reward of the current attempt's list; null when no slot can be opened.
+    /// </summary>
 	public RewardSO GetReward()
     {
-        return null;
+        if (CanOpenSlotsCount <= 0)
+            return null;
+
+        CanOpenSlotsCount--;
+        var rewards = _chestRewards[_startAttempsCount - AttemptsLeft];
+        var reward = rewards[0];
+        rewards.RemoveAt(0);
+        return reward;
     }
 }

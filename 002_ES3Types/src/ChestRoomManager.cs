@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Belnetor.ResourcesFramework;
 using UnityEngine;
 
@@ -28,38 +29,79 @@ public class ChestRoomManager : SingletonMonoBehaviour<ChestRoomManager>
     /// </summary>
     public ChestRoomChestData CurrentChestData
     {
-        get => default(ChestRoomChestData);
+        get => _currentChestData;
     }
 
     public ChestRoomSettings ChestRoomSettings
     {
-        get => null;
+        get => _chestRoomSettings;
     }
 
     public RewardSO BestReward
     {
-        get => null;
+        get => _bestReward;
     }
 
     public bool CanShowScreen
     {
-        get => false;
+        get => KeysCurrencyHandler.Instance.IsEnoughCurrency(_chestRoomSettings.CurrencyForOpenRoom);
     }
 
+    /// <summary>
+    /// Pays the keys and lays out the rewards: the start slots, then one list per extra attempt.
+    /// </summary>
 	public void OpenChestRoom()
     {
+        SpendChestRoomCurrency();
+
+        var rewards = new List<List<RewardSO>>();
+        for (var i = 0; i <= _chestRoomSettings.UnlockAttempts; i++)
+        {
+            var shouldGetBest = i == _chestRoomSettings.BestRewardAttemptIndexMin;
+            _chestRoomSettings.GetRewards(out var data, shouldGetBest,
+                i == 0 ? _chestRoomSettings.StartOpenSlotsCount : _chestRoomSettings.OpenSlotsCountPerAttempt);
+            if (i == 0 || shouldGetBest)
+                _bestReward = data.bestReward;
+            rewards.Add(data.rewards);
+        }
+
+        _currentChestData = new ChestRoomChestData(_chestRoomSettings.StartOpenSlotsCount,
+            _chestRoomSettings.OpenSlotsCountPerAttempt, _chestRoomSettings.UnlockAttempts, rewards);
     }
 
+    /// <summary>
+    /// More slots come after a rewarded ad, while attempts are left.
+    /// </summary>
 	public void TryAddSlots()
     {
+        AdvertisementManager.Instance.ShowVideo(isSuccess =>
+        {
+            if (isSuccess)
+                AddSlots();
+        }, "chest_room_keys");
     }
 
 	public void TryOpenSlot()
     {
+        if (_currentChestData.CanOpenSlotsCount <= 0)
+            return;
+
+        AddRewardToPlayer(out var reward);
+        OnOpenSlotEvent?.Invoke(reward);
+
+        if (_currentChestData.CanOpenSlotsCount > 0)
+            return;
+
+        if (_currentChestData.AttemptsLeft > 0)
+            OnBaseSlotsIsOver?.Invoke();
+        else
+            OnAdditionalSlotsIsOver?.Invoke();
     }
 
 	public void FinishChestRoom()
     {
+        _currentChestData = default(ChestRoomChestData);
+        _bestReward = null;
     }
 
 	/// <summary>
@@ -67,10 +109,14 @@ public class ChestRoomManager : SingletonMonoBehaviour<ChestRoomManager>
 	/// </summary>
 	protected virtual void SpendChestRoomCurrency()
 	{
+		var keys = KeysCurrencyHandler.Instance;
+		keys.RemoveResource(_chestRoomSettings.ShouldSpendAllCurrency ? keys.Balance : _chestRoomSettings.CurrencyForOpenRoom);
 	}
 
 	private void AddSlots()
     {
+        if (_currentChestData.AddSlots())
+            OnAddSlotsEvent?.Invoke();
     }
 
     /// <summary>
@@ -79,6 +125,7 @@ public class ChestRoomManager : SingletonMonoBehaviour<ChestRoomManager>
     /// </summary>
     private void AddRewardToPlayer(out RewardSO reward)
     {
-        reward = null;
+        reward = _currentChestData.GetReward();
+        reward.Collect();
     }
 }

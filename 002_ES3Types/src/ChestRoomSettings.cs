@@ -25,6 +25,7 @@ public class ChestRoomSettings : ScriptableObject
     public void GetRewards(out ChestRoomRewardsReturnData data, bool shouldGetBest, int count)
     {
         var rewards = new List<RewardSO>(10);
+        var bestReward = GetBestReward();
         // With count zero or less the list stays empty, but the best reward is still looked up for
         // the return data.
         for (var i = 0; i < count; i++)
@@ -32,7 +33,7 @@ public class ChestRoomSettings : ScriptableObject
             var reward = null as RewardSO;
             if (i == 0 && shouldGetBest)
             {
-                reward = GetBestReward();
+                reward = bestReward;
             }
             else
             {
@@ -42,20 +43,21 @@ public class ChestRoomSettings : ScriptableObject
             rewards.Add(reward);
         }
 
-        // The best reward is fetched separately from the list, so it is reported even when
-        // shouldGetBest is false.
-        data = new ChestRoomRewardsReturnData(rewards, GetBestReward());
+        // The best reward is reported even when shouldGetBest is false.
+        data = new ChestRoomRewardsReturnData(rewards, bestReward);
     }
 
+    /// <summary>
+    /// The first collectable first-priority reward, else a random one of the endless collection.
+    /// </summary>
     private RewardSO GetBestReward()
     {
-        // Always null for now, so callers must handle a null best reward.
-        return null;
+        var reward = FirstPriorityBestRewards.Find(x => x.CanCollect);
+        return reward != null ? reward : InfinityCollectionBestRewards[Random.Range(0, InfinityCollectionBestRewards.Count)];
     }
 
     private RewardSO GetBaseReward()
     {
-        // Always null for now, so every list entry is null.
-        return null;
+        return BaseRewards[Random.Range(0, BaseRewards.Count)];
     }
 }

@@ -6,6 +6,8 @@ using UnityEngine;
 /// </summary>
 public class ChooseRewardCurrencyPanel : ChooseRewardPanelBase {
 	public override void Show(RewardSO specialReward, RewardSO defaultReward) {
+		base.Show(specialReward, defaultReward);
+		rewardElement.Initialize(specialReward);
     }
 	
 	[SerializeField]

@@ -1,4 +1,5 @@
 using System;
+using Belnetor.ResourcesFramework;
 using UnityEngine;
 
 [Serializable]
@@ -12,6 +13,8 @@ public class DailyMissionBase
     [SerializeField] int targetValue;
     [HideInInspector]
     [SerializeField] bool isCompleted;
+    [HideInInspector]
+    [SerializeField] bool rewarded;
 
     DailyMissionSettings missionSettings;
 
@@ -39,6 +42,9 @@ public class DailyMissionBase
     public DailyMissionSettings MissionSettings { get => missionSettings; }
     public bool IsCompleted { get => isCompleted; }
     public int TargetValue { get => targetValue; }
+    public string ActionName { get => missionSettings.DailyMissionTarget; }
+    public bool Rewarded { get => rewarded; }
+    public RewardSO RewardElement { get => missionSettings.Reward; }
 
     public void StartMission(int target)
     {
@@ -46,15 +52,23 @@ public class DailyMissionBase
     }
 
     /// <summary>
-    /// Claiming before completion is ignored. Claiming again after completion raises the event
-    /// again.
+    /// Claiming before completion or a second time is ignored; a claim grants the mission's reward.
     /// </summary>
     public void ClaimRewardMission()
     {
-        if (!isCompleted)
+        if (!isCompleted || rewarded)
             return;
 
+        rewarded = true;
+        RewardElement.Collect();
         OnRewardClaimed?.Invoke(this);
+    }
+
+    public bool RewardPlayer()
+    {
+        bool canClaim = isCompleted && !rewarded;
+        ClaimRewardMission();
+        return canClaim;
     }
 
     public void AddValue(int value)
@@ -62,9 +76,8 @@ public class DailyMissionBase
         CurrentValue += value;
         OnMissionProgressChanged?.Invoke();
 
-        // Completion fires on every call once the target is reached, so OnCompleted can be raised
-        // more than once.
-        if (CurrentValue >= TargetValue)
+        // Completion fires once, when the target is first reached.
+        if (!isCompleted && CurrentValue >= TargetValue)
         {
             isCompleted = true;
             OnCompleted?.Invoke();            

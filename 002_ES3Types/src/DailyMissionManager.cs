@@ -96,6 +96,7 @@ public class DailyMissionManager : SingletonMonoBehaviour<DailyMissionManager>
             // The date is stored only when new missions are rolled, not when saved ones are
             // restored.
             LastActiveDailyMissionDate = System.DateTime.Now;
+            SaveMissions();
 
             SubscribeOnMissions();
         }
@@ -117,9 +118,8 @@ public class DailyMissionManager : SingletonMonoBehaviour<DailyMissionManager>
         UnSubscribeFromMission();
 
         activeMissions.Clear();
-        // Clearing the loaded copy leaves the stored value untouched. LoadMissions then reads it
-        // again and may restore the same missions on the same day.
-        LastActiveMissions.Clear();
+        // The stored set is cleared too, so LoadMissions rolls a new one.
+        LastActiveMissions = activeMissions;
 
         LoadMissions();
     }
@@ -135,9 +135,6 @@ public class DailyMissionManager : SingletonMonoBehaviour<DailyMissionManager>
         DailyMissionBase mission = new DailyMissionBase();
 
         mission.ApplySettings(availableMissionsSettings.Find(x => x.MissionType == type));
-        mission.OnCompleted += ActiveMissionOnCompleted;
-        mission.OnRewardClaimed += ActiveMissionOnRewardClaimed;
-        mission.OnMissionProgressChanged += ValueOnOnMissionProgressChanged;
 
         // The int overload excludes the upper bound, so the factor is 85..114 percent. For
         // example, 114 with a basic target of 20 gives round(22.8) = 23.
@@ -152,8 +149,6 @@ public class DailyMissionManager : SingletonMonoBehaviour<DailyMissionManager>
         activeMissions.Add(type, mission);
 
         OnNewMissionAdded?.Invoke(mission);
-
-        MissionEvents.InvokeOnMissionActivation(type, mission);
 
         return mission;
     } 
@@ -172,9 +167,7 @@ public class DailyMissionManager : SingletonMonoBehaviour<DailyMissionManager>
             if (missionSettings == null)
             {
                 Debug.LogError($"Mission Settings Not Find For {activeMission.Key} Mission!");
-                // Returns at the first type without settings, so later missions are also left
-                // without settings.
-                return;
+                continue;
             }
 
             activeMission.Value.ApplySettings(missionSettings);
@@ -188,8 +181,7 @@ public class DailyMissionManager : SingletonMonoBehaviour<DailyMissionManager>
     {
         if (activeMissions == null || activeMissions.Count == 0)
         {
-            // activeMissions may be null here, and then building this message would throw.
-            Debug.LogError($"Mission Settings Not Find For {activeMissions.Count} Mission!");
+            Debug.LogError($"Mission Settings Not Find For {activeMissions?.Count} Mission!");
             return;
         }
 
@@ -199,7 +191,7 @@ public class DailyMissionManager : SingletonMonoBehaviour<DailyMissionManager>
 
             if (missionSettings == null)
             {
-                return;
+                continue;
             }
             
             activeMission.Value.OnCompleted += ActiveMissionOnCompleted;
@@ -214,7 +206,7 @@ public class DailyMissionManager : SingletonMonoBehaviour<DailyMissionManager>
     {
         if (activeMissions == null || activeMissions.Count == 0)
         {
-            Debug.LogError($"Mission Settings Not Find For {activeMissions.Count} Mission!");
+            Debug.LogError($"Mission Settings Not Find For {activeMissions?.Count} Mission!");
             return;
         }
 
@@ -224,7 +216,7 @@ public class DailyMissionManager : SingletonMonoBehaviour<DailyMissionManager>
 
             if (missionSettings == null)
             {
-                return;
+                continue;
             }            
 
             activeMission.Value.OnCompleted -= ActiveMissionOnCompleted;

@@ -15,21 +15,26 @@ public class DailyRewardGameDataSO : ScriptableObject, IInitable
 	{
 		get
 		{
-			return null;
+			return rewards;
 		}
 	}
 
 	public DailyRewardInfoStruct GetRewardForDay(int dayIndex)
 	{
-		return default(DailyRewardInfoStruct);
+		return new DailyRewardInfoStruct(rewards[dayIndex], dayIndex);
 	}
 
 	/// <summary>
-	/// Builds the visible row for the given day index.
+	/// Builds the visible row for the given day index: the row of amountRewardsInStack days that
+	/// holds it.
 	/// </summary>
 	public DailyRewardsStack GetCurrentRewardsStack(int currentDayIndex)
 	{
-		return default(DailyRewardsStack);
+		int firstDayIndex = currentDayIndex / amountRewardsInStack * amountRewardsInStack;
+		var stack = new List<DailyRewardInfoStruct>();
+		for (int i = firstDayIndex; i < firstDayIndex + amountRewardsInStack && i < rewards.Count; i++)
+			stack.Add(GetRewardForDay(i));
+		return new DailyRewardsStack(stack, currentDayIndex - firstDayIndex);
 	}
 
 	public void Initialize()

@@ -11,8 +11,8 @@ public class DailyRewardManager : SingletonMonoBehaviour<DailyRewardManager>
 
     public override void Initialize()
     {
-        // The current field acts as the default when nothing has been stored yet.
-        playerData = SaveSystem.LoadData("DailyRewardData",playerData);
+        // A fresh record (first time) is the default when nothing has been stored yet.
+        playerData = SaveSystem.LoadData("DailyRewardData", new DailyRewardPlayerData());
 
         // On the first run the once-per-day check is skipped, so the pop-up shows even if a date
         // already matches.
@@ -29,16 +29,18 @@ public class DailyRewardManager : SingletonMonoBehaviour<DailyRewardManager>
     {
         // CurrentDayIndex counts claimed days. Once it reaches the reward list length, the pop-up
         // is never shown again.
-        bool allRewardsClaimed = gameData.DailyReward.Count <= playerData.CurrentDayIndex ;
+        bool allRewardsClaimed = gameData.Rewards.Count <= playerData.CurrentDayIndex ;
 
         if ( allRewardsClaimed || (checkIsReceivedToday && IsReceivedRewardToday()))
             return;
 
-        PopUpManager.Instance.AddAndShowPopUp(PopUpType.DailyReward);
+        ScreensManager.Instance.ShowPopup<BaseDailyRewardScreen>(new DailyRewardScreenInfo { dailyRewardsStack = gameData.GetCurrentRewardsStack(playerData.CurrentDayIndex) });
     }
 
     public virtual void RewardClaimed()
     {
+        gameData.GetRewardForDay(playerData.CurrentDayIndex).reward.Collect();
+
         playerData.CurrentDayIndex = playerData.CurrentDayIndex + 1;
 
         playerData.LastRewardDate = DateTime.Now;

@@ -17,15 +17,26 @@ public class DailyRewardPlayerData
 
 	public DateTime lastReceiveDateTime;
 
+	public bool IsFirstTime = true;
+
+	public int CurrentDayIndex { get => nextToReceiveIndex; set => nextToReceiveIndex = value; }
+
+	public DateTime LastRewardDate { get => lastReceiveDateTime; set => lastReceiveDateTime = value; }
+
 	public void LoadData()
 	{
+		nextToReceiveIndex = SaveSystem.LoadDataValue(SaveKeys.FILE_PATH, SaveKeys.NEXT_TO_RECEIVE_INDEX_KEY, 0);
+		lastReceiveDateTime = SaveSystem.LoadDataValue(SaveKeys.FILE_PATH, SaveKeys.LAST_RECEIVE_DATE_TIME_KEY, default(DateTime));
 	}
 
 	public void SaveData()
 	{
+		SaveSystem.SaveDataValue(SaveKeys.FILE_PATH, SaveKeys.NEXT_TO_RECEIVE_INDEX_KEY, nextToReceiveIndex);
+		SaveSystem.SaveDataValue(SaveKeys.FILE_PATH, SaveKeys.LAST_RECEIVE_DATE_TIME_KEY, lastReceiveDateTime);
 	}
 
 	public void DeleteData()
 	{
+		ES3.DeleteFile(new ES3SerializableSettings(SaveKeys.FILE_PATH));
 	}
 }

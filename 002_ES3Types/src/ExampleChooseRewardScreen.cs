@@ -12,15 +12,13 @@ public class ExampleChooseRewardScreen : MonetizationBaseScreen
     private RewardSO specialReward;
 
     /// <summary>
-    /// Base show runs before the panel is given the default reward. The cast throws if
-    /// defaultReward is not a CurrencyRewardSO.
+    /// Base show runs before the panel is given the rewards.
     /// </summary>
     public override void Show()
     {
         base.Show();
 
-        // Default reward
-        chooseRewardPanelBase.Initialize((CurrencyRewardSO)defaultReward);
+        chooseRewardPanelBase.Show(specialReward, defaultReward);
     }
 
     public override void Hide(ScreenBaseHideInfo data = null)

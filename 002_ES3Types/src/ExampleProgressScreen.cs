@@ -31,7 +31,7 @@ public class ExampleProgressScreen : MonetizationBaseScreen
     public override void Show()
     {
         // UI is refreshed before the base show so it appears with current values.
-        RefreshUi();
+        progressController.Create();
         base.Show();
     }
 

@@ -46,7 +46,7 @@ public class ExampleRewardUi : MonetizationBaseScreen
             // passes can be compared.
             rewards.ForEach(x => Debug.Log($"before {x.Chance()}"));
 
-            bestRewards.For(x => Debug.Log($"best {x.Chance()}"));
+            bestRewards.ForEach(x => Debug.Log($"best {x.Chance()}"));
 
             rewards.ForEach(x => Debug.Log($"after {x.Chance()}"));
 

@@ -10,7 +10,7 @@ public class IdleCardConfig
 	/// <summary>
 	/// Held as a string, with the attribute given the Currency type.
 	/// </summary>
-	[EnumAttribute(typeof(Currency))]
+	[EnumAttribute(typeof(IdleTypes))]
 	public string idleType;
 
 	public Sprite cardBackground;
@@ -37,16 +37,16 @@ public class IdleCardConfig
 
 	public int Price(int level)
 	{
-		return 0;
+		return startPrice + priceChangeValue * level;
 	}
 
 	public float Modificator(int level)
 	{
-		return 0f;
+		return startModificator + modificatorChangeValue * level;
 	}
 
 	public bool IsMaxLevel(int level)
 	{
-		return false;
+		return level >= maxLevel;
 	}
 }

@@ -27,6 +27,10 @@ public class IdleSettings : ScriptableObject
     public string LevelFormatText;
     public float TimeBetweenFreeCards;
 
-    public IdleCardConfig GetIdleConfig(string type) { return null; }
-    public IdleLevelInfo GetIdleLevelInfo(string type, int level) { return null; }
+    public IdleCardConfig GetIdleConfig(string type) { return idleCardConfigs.Find(x => x.idleType == type); }
+    public IdleLevelInfo GetIdleLevelInfo(string type, int level)
+    {
+        var config = GetIdleConfig(type);
+        return new IdleLevelInfo { modificator = config.Modificator(level), price = config.Price(level) };
+    }
 }

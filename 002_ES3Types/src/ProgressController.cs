@@ -35,6 +35,7 @@ public abstract class ProgressController : MonoBehaviour
             rewardElementBase.Create();
         // Elements up to count minus one show as complete; with a count of zero none do.
         this.RefreshProgressElements(this.CurrentProgress - 1);
+        this.ApplyProgress(this.CurrentProgress - 1);
     }
 
     /// <summary>
@@ -51,16 +52,16 @@ public abstract class ProgressController : MonoBehaviour
             this.RefreshProgressElements(currentProgress);
             this.ApplyNextValue((float) (this.CurrentProgress - 1) / (float) (this.progressRewardElementBases.Length - 1), (Action) (() =>
             {
-                // After the tween, elements are rebuilt and the fill snaps to (count minus one)
-                // divided by the element count, a different divisor than the tween used.
-                this.Create();
+                // After the tween, elements are refreshed and the fill snaps to the tween's value.
                 this.RefreshProgressElements(this.CurrentProgress - 1);
                 this.ApplyProgress(this.CurrentProgress - 1);
             }));
         }
         else
         {
-            // Subscribers hear about completion before any reset.
+            // The last element completes, and subscribers hear about it before any reset.
+            this.lastProgressValue = currentProgress;
+            this.RefreshProgressElements(currentProgress);
             Action onProgressReached = this.OnProgressReached;
             if (onProgressReached != null)
                 onProgressReached();
@@ -81,13 +82,11 @@ public abstract class ProgressController : MonoBehaviour
             {
                 if (!this.shouldRefreshProgressAfterComplete)
                     return;
-                // Count is zeroed before the fill animates to full; after it, progress resets and
-                // the fill is set from the pre-increment value.
+                // Count is zeroed before the fill animates to full; after it, progress resets.
                 this.CurrentProgress = 0;
                 this.ApplyNextValue(1f, (Action) (() =>
                 {
                     this.ResetProgress();
-                    this.ApplyProgress(currentProgress);
                 }));
             }
         }
@@ -118,11 +117,11 @@ public abstract class ProgressController : MonoBehaviour
     }
 
     /// <summary>
-    /// Converts a step count to a fill fraction over the element count; 2 of 4 gives 0.5.
+    /// Converts an element index to a fill fraction, as the tween does; 2 of 5 elements gives 0.5.
     /// </summary>
     protected void ApplyProgress(int value)
     {
-        this.ApplyProgress((float) value / (float) this.progressRewardElementBases.Length);
+        this.ApplyProgress((float) value / (float) (this.progressRewardElementBases.Length - 1));
     }
 
     protected virtual void ApplyProgress(float value)

@@ -8,7 +8,6 @@ public class ProgressRewardElement : ProgressRewardElementBase
 
 	public override void GetReward()
 	{
-		// Grants the pack configured on the reward asset.
-		InstanceManager.SharedInstance.ResourceManager.AddReward(reward.rewardPack);
+		reward.Collect();
 	}
 }

@@ -10,6 +10,28 @@ public class ProgressRewardElementBase : MonoBehaviour {
   private GameObjectsSwitcher completeSwitcher;
 
   /// <summary>
+  /// Unknown (null) after Create, so the first refresh only shows the state; a later change to
+  /// completed grants the reward.
+  /// </summary>
+  private bool? isCompleted;
+
+  public void Create() {
+    isCompleted = null;
+  }
+
+  public void RefreshCompleteState() {
+    if (isCompleted != true) {
+      Complete(isCompleted == false);
+    }
+  }
+
+  public void RefreshActiveState() {
+    if (isCompleted != false) {
+      UnComplete();
+    }
+  }
+
+  /// <summary>
   /// Completion is always shown before any reward is granted, so GetReward sees the element already
   /// completed.
   /// </summary>
@@ -32,6 +54,7 @@ public class ProgressRewardElementBase : MonoBehaviour {
   }
 
   private void SwitchCompletion(bool isCompleted) {
+    this.isCompleted = isCompleted;
     this.completeSwitcher.Switch(isCompleted);
   }
 

@@ -15,22 +15,24 @@ public class RewardPopupChooseReward : RewardPopupTwoButtons
     {
         base.Initialize(data);
 
-        if (mainReward.Type == RewardType.Chest)
+        if (mainReward.Type == RewardTypes.Chest)
         {
             chooseRewardPanelBase.gameObject.SetActive(false);
 
             mainRewardImage.gameObject.SetActive(true);
 
-            mainRewardTexts.For(x => x.gameObject.SetActive(true));
+            System.Array.ForEach(mainRewardTexts, x => x.gameObject.SetActive(true));
 
             // Chest popups keep the claim button disabled.
             mainClaimButton.interactable = false;
         }
         else
         {
-            // A non-chest reward is passed as RewardParentSO; the as-cast gives null for any other
-            // type.
-            chooseRewardPanelBase.Initialize(mainReward as RewardParentSO);
+            // The panel offers the main reward as the special one beside the default reward.
+            chooseRewardPanelBase.gameObject.SetActive(true);
+            chooseRewardPanelBase.Show(mainReward, ((RewardPopupChooseRewardInfo)data).defaultReward);
+            // The claim button only closes the popup; the hide claims the picked reward.
+            EventManager.Add(mainClaimButton, () => Hide());
 
             mainRewardImage.gameObject.SetActive(false);
 
@@ -40,8 +42,8 @@ public class RewardPopupChooseReward : RewardPopupTwoButtons
 
     public override void Hide(ScreenBaseHideInfo data = null)
     {
-        if (mainReward.Type == RewardType.Chest)
-            mainRewardTexts.For(x => x.transform.DOScale(0f, disableDuration));
+        if (mainReward.Type == RewardTypes.Chest)
+            System.Array.ForEach(mainRewardTexts, x => x.transform.DOScale(0f, disableDuration));
         else
         {
             // Stopping the panel fixes the pick. A null pick claims nothing, and the claim runs
@@ -49,7 +51,7 @@ public class RewardPopupChooseReward : RewardPopupTwoButtons
             var reward = chooseRewardPanelBase.Stop();
 
             if (reward != null)
-                reward.Details.Reward.Claim();
+                reward.Collect();
         }
 
         base.Hide(data);

@@ -17,7 +17,8 @@ public class RewardPopupTwoButtons : RewardPopupBase
         base.Show();
 
         // Pops in with the same scale tween as the claim button.
-        additionalButton.transform.DOScale(1f, disableDuration).ResetTo(0f).SetEaseInertiaScaleOut();
+        additionalButton.transform.localScale = Vector3.zero;
+        additionalButton.transform.DOScale(1f, disableDuration).SetEase(Ease.OutBack);
 
         EventManager.Add(additionalButton, () =>
                OnAdditionalButtonClicked()
@@ -26,7 +27,7 @@ public class RewardPopupTwoButtons : RewardPopupBase
 
     public override void Hide(ScreenBaseHideInfo data = null)
     {
-        base.Hide();
+        base.Hide(data);
     }
 
     private void OnAdditionalButtonClicked()

@@ -15,9 +15,11 @@ public class RewardUIElement : MonoBehaviour
     /// <summary>
     /// Exposes the image transform for animations.
     /// </summary>
-    public UnityEngine.Transform ImageTransform { get; }
+    public UnityEngine.Transform ImageTransform => rewardImage.transform;
 
     public void Initialize(RewardSO info)
 	{
+		rewardText.text = info.Text;
+		rewardImage.sprite = uiSettings.GetSprite(info.RewardType) ?? info.Sprite;
 	}
 }

@@ -11,20 +11,20 @@ public class RewardUiSettings : ScriptableObject
 	private List<RewardUiInfo> rewardUiInfos;
 
     /// <summary>
-    /// Returns the sprite for a reward type, matched by its CurrencyType name.
+    /// Returns the sprite for a reward type, matched by its RewardTypes name; null when none is set.
     /// </summary>
     public Sprite GetSprite(string currencyType)
     {
-        return null;
+        return rewardUiInfos.Find(x => x.RewardType == currencyType)?.RewardSprite;
     }
 
     [System.Serializable]
     private class RewardUiInfo
     {
         /// <summary>
-        /// Stored as a string, but picked in the inspector from the CurrencyType enum names.
+        /// Stored as a string, but picked in the inspector from the RewardTypes names.
         /// </summary>
-        [Enum(typeof(CurrencyType))]
+        [Enum(typeof(RewardTypes))]
 		public string RewardType;
 		public Sprite RewardSprite;
     }

@@ -511,6 +511,10 @@ public class DailyMissionSettings : ScriptableObject
 	[FieldOffset(Offset = "0x30")]
 	public RewardSO Reward;
 
+	public string MissionType => DailyMissionType;
+
+	/// <summary>A target drawn between MinValue and MaxValue, both included.</summary>
+	public int BasicTargetValue => UnityEngine.Random.Range(MinValue, MaxValue + 1);
 }
 
 /// <summary>
