@@ -6,11 +6,8 @@ using UnityEngine;
 /// </summary>
 public class ChestRoomElement3d : ChestRoomElementBase
 {
-    /// <summary>
-    /// Never assigned here, so it keeps the default value of zero.
-    /// </summary>
-    private static readonly int ShowAnimatorParameter;
-    private static readonly int OpenAnimatorParameter;
+    private static readonly int ShowAnimatorParameter = Animator.StringToHash("Show");
+    private static readonly int OpenAnimatorParameter = Animator.StringToHash("Open");
 
     [SerializeField]
     private Animator _animator;
@@ -24,13 +21,26 @@ public class ChestRoomElement3d : ChestRoomElementBase
     private SpawnedEffect _spawnedEffect;
 
     /// <summary>
-    /// Overrides the base closed state; the body is empty.
+    /// The chest shows closed, after its show delay.
     /// </summary>
     protected override void SetClosed()
     {
+        base.SetClosed();
+        _spawnedEffect?.DestroyEffect();
+        _spawnedEffect = null;
+        _animator.enabled = true;
+        _animator.SetBool(OpenAnimatorParameter, false);
+        DelayManager.Instance.ExecuteInTime(_showDelay, () => _animator.SetTrigger(ShowAnimatorParameter));
     }
 
+    /// <summary>
+    /// The chest opens with its effect; the animator stops after its delay.
+    /// </summary>
     protected override void ApplyRewarded(RewardSO reward, RewardTypeInfo info)
     {
+        base.ApplyRewarded(reward, info);
+        _animator.SetBool(OpenAnimatorParameter, true);
+        _spawnedEffect = _openEffect.SpawnOnObject(gameObject);
+        DelayManager.Instance.ExecuteInTime(_delayToHideAnimator, () => _animator.enabled = false);
     }
 }

@@ -43,15 +43,22 @@ public class ChestRoomElementBase : MonoBehaviour, IScreenComponent
     /// </summary>
     public int Index { get; set; }
 
+    private bool _isOpened;
+
     private bool IsOpened
     {
         set
         {
+            _isOpened = value;
+            _openedElementsSwitcher.Switch(value);
+            if (_openedSwitcherElement != null)
+                _openedSwitcherElement.SwitchActivity(value);
         }
     }
 
     public void Create()
     {
+        _button.onClick.AddListener(ButtonDown);
     }
 
     public void Initialize(ScreenBaseShowInfo info)
@@ -60,6 +67,7 @@ public class ChestRoomElementBase : MonoBehaviour, IScreenComponent
 
     public void Show()
     {
+        SetClosed();
     }
 
     public void Hide()
@@ -71,26 +79,58 @@ public class ChestRoomElementBase : MonoBehaviour, IScreenComponent
     /// </summary>
     public virtual void SetRewarded(RewardSO reward)
     {
+        IsOpened = true;
+        SetImageSprite(reward.Sprite);
+        _text.text = reward.Text;
+        ApplyRewarded(reward, _rewardTypeInfos.Find(x => x.RewardType == reward.RewardType));
+        CollectReward(reward);
     }
 
     protected virtual void ApplyRewarded(RewardSO reward, RewardTypeInfo info)
     {
+        MonetizationFramework.SoundManager.SoundManager.Instance.PlaySfx(string.IsNullOrEmpty(info.OpenSound) ? _openSound : info.OpenSound);
     }
 
     protected virtual void SetClosed()
     {
+        IsOpened = false;
+        SetImageSprite(ChestRoomManager.Instance.ChestRoomSettings.ClosedElementSprite);
+        _text.text = string.Empty;
+        _currencyRewardSwitcher.Switch(false);
     }
 
     private void CollectCurrencyReward(RewardSO reward)
     {
+        _currencyRewardSwitcher.Switch(true);
+        _implementation.CollectReward(true, reward, () =>
+        {
+            if (_currencySwitcherElement != null)
+                _currencySwitcherElement.SwitchActivity(false);
+        });
     }
 
     private void SetImageSprite(Sprite sprite)
     {
+        foreach (var image in _images)
+            image.sprite = sprite;
     }
 
+    /// <summary>
+    /// The manager has already granted the reward; this shows it being collected.
+    /// </summary>
     private void CollectReward(RewardSO reward)
     {
+        if (reward is IHasAmount)
+            CollectCurrencyReward(reward);
+        else
+            _implementation.CollectReward(false, reward, null);
+    }
+
+    private void ButtonDown()
+    {
+        // An opened slot takes no more taps.
+        if (!_isOpened)
+            OnButtonDownEvent?.Invoke(this);
     }
 
     [Serializable]

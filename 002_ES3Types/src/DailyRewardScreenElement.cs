@@ -32,5 +32,10 @@ public class DailyRewardScreenElement : MonoBehaviour
 	/// </summary>
 	public void Initialize(DailyRewardInfoStruct rewardInfo, DailyRewardStates state)
 	{
+		backgroundImage.sprite = state == DailyRewardStates.Received ? receivedBackgroundSprite
+			: state == DailyRewardStates.CurrentReceive ? currentReceiveBackgroundSprite : notReceivedBackgroundSprite;
+		rewardImage.sprite = rewardInfo.reward.Sprite;
+		topText.text = $"Day {rewardInfo.dayIndex + 1}";
+		bottomText.text = rewardInfo.reward.Text;
 	}
 }

@@ -9,5 +9,7 @@ public class KeysRow : MonoBehaviour
     /// </summary>
     public void SetKeysCount(int count, bool isAnimate = false)
     {
+        for (var i = 0; i < _switchableKeysElements.Length; i++)
+            _switchableKeysElements[i].SwitchActivity(i < count);
     }
 }
