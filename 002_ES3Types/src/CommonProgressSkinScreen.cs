@@ -25,10 +25,17 @@ public class CommonProgressSkinScreen : ScreenBase
 
     public override void Initialize(ScreenBaseShowInfo data)
 	{
+		base.Initialize(data);
+		_showInfo = (CommonProgressSkinScreenInfo)data;
+		_reward = _showInfo.Reward;
+		_characterSkinController.SetSkin(_reward.SkinInfo);
 	}
 
 	public override void Show()
 	{
+		_getButton.onClick.AddListener(GetButtonClicked);
+		_skipButton.onClick.AddListener(SkipButtonClicked);
+		base.Show();
 	}
 
 	/// <summary>
@@ -36,17 +43,36 @@ public class CommonProgressSkinScreen : ScreenBase
 	/// </summary>
 	public override void Hide([System.Runtime.InteropServices.Optional] ScreenBaseHideInfo data)
 	{
+		_getButton.onClick.RemoveListener(GetButtonClicked);
+		_skipButton.onClick.RemoveListener(SkipButtonClicked);
+		base.Hide(data);
 	}
 
 	private void SkipButtonClicked()
 	{
+		Hide();
+		DelayManager.Instance.ExecuteInTime(_invokeDelay, InvokeCallback);
 	}
 
+	/// <summary>
+	/// The skin is taken after a rewarded ad: collected and put on. A failed ad keeps the screen.
+	/// </summary>
 	private void GetButtonClicked()
 	{
+		AdvertisementManager.Instance.ShowVideo(isSuccess =>
+		{
+			if (!isSuccess)
+				return;
+
+			_reward.Collect();
+			_reward.Use();
+			Hide();
+			DelayManager.Instance.ExecuteInTime(_invokeDelay, InvokeCallback);
+		}, _addSkinAdPlacement);
 	}
 
 	private void InvokeCallback()
 	{
+		_showInfo.Callback?.Invoke();
 	}
 }

@@ -30,7 +30,30 @@ public class IdleCardUi : MonoBehaviour
     [SerializeField]
     private GameObjectsSwitcher coinPriceSwitcher;
 
-    public void InitCard(IdleCard data) { }
-    public void OnClickButton() { }
-    public void UpdateCard() { }
+    public void InitCard(IdleCard data)
+    {
+        cardData = data;
+        headerText.text = data.staticData.headerText;
+        button.onClick.RemoveListener(OnClickButton);
+        button.onClick.AddListener(OnClickButton);
+        UpdateCard();
+    }
+
+    public void OnClickButton() { cardData.TryBuyCard(); }
+
+    /// <summary>
+    /// Shows level and price; a locked or maxed card takes its disabled look, and the coin price
+    /// shows only while the card can be bought.
+    /// </summary>
+    public void UpdateCard()
+    {
+        var update = cardData.dynamicData.GetUpdateData();
+        var isEnabled = update.state == IdleCardStates.Unlocked;
+        levelInfoText.text = string.Format(IdleController.Instance.gameData.LevelFormatText, update.levelText);
+        priceText.text = update.priceText;
+        backgroundImage.sprite = isEnabled ? cardData.staticData.background : cardData.staticData.disabledBackground;
+        iconImage.sprite = isEnabled ? cardData.staticData.icon : cardData.staticData.disabledIcon;
+        button.interactable = update.state != IdleCardStates.LockedMax;
+        coinPriceSwitcher.Switch(update.state != IdleCardStates.LockedMax);
+    }
 }

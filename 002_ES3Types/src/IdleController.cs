@@ -1,7 +1,10 @@
 using System;
+using System.Linq;
 using Belnetor;
-using Belnetor.AgarSimulator;
 using Belnetor.ResourcesFramework;
+using Belnetor.ResourcesFramework.Demo;
+using MonetizationFramework.SoundManager;
+using TapticPlugin;
 using DG.Tweening;
 using UnityEngine;
 
@@ -19,9 +22,9 @@ public class IdleController : DataSaverBase<IdleController>
 
 	private float currentTime;
 
-	private string IDLE_REWARDED_KEY;
+	private string IDLE_REWARDED_KEY = "idle_card";
 
-	private string INCOME_REWARDED_KEY;
+	private string INCOME_REWARDED_KEY = "idle_income";
 
 	private IdlePopUp idlePopUp;
 
@@ -36,74 +39,165 @@ public class IdleController : DataSaverBase<IdleController>
 
 	public override void Initialize()
 	{
+		base.Initialize();
+		InitCards();
+		MainMoneyHandler.Instance.UpdateBalance += InstanceOnUpdateBalance;
 	}
 
+	/// <summary>
+	/// Income since the last collect: the money card's modificator per whole minute away.
+	/// </summary>
 	public int CalculatePassiveIncome(int moneyIdleLevel)
 	{
-		return 0;
+		var minutes = (int)(DateTime.Now - playerData.lastReceivePassiveIncomeTime).TotalMinutes;
+		return Mathf.RoundToInt(minutes * gameData.GetIdleLevelInfo(IdleTypes.IdleMoneys, moneyIdleLevel).modificator);
 	}
 
 	public override void SaveData()
 	{
+		playerData.SaveData();
 	}
 
 	public override void LoadData()
 	{
+		playerData = new IdlePlayerData();
+		playerData.LoadData();
 	}
 
 	/// <summary>
 	/// Virtual, like the other popup and card handlers, so subclasses can replace the behaviour.
+	/// Shows the collect popup when money was earned while away.
 	/// </summary>
 	public virtual void CheckIdlePopup()
 	{
+		currentIncome = CalculatePassiveIncome(playerData.GetIdleLevel(IdleTypes.IdleMoneys));
+		if (currentIncome <= 0)
+			return;
+
+		idlePopUp = ScreensManager.Instance.GetScreen<IdlePopUp>();
+		idlePopUp.SetPopUp(currentIncome);
+		idlePopUp.CollectEvent += IdlePopUp_CollectEvent;
+		idlePopUp.CollectIncreaseEvent += IdlePopUp_CollectIncreaseEvent;
+		ScreensManager.Instance.ShowPopup(idlePopUp);
 	}
 
 	protected virtual void CardAddLevel(IdleCard card)
 	{
+		playerData.IncreaseLevel(card.staticData.type);
+		TapticManager.Instance.Impact(gameData.levelUpImpact);
+		SoundManager.Instance.PlaySfx(gameData.levelUpCardSound);
+		UpdateCards();
 	}
 
 	protected void BuyCard(int price)
 	{
+		MainMoneyHandler.Instance.RemoveResource(price);
 	}
 
 	protected virtual void CollectIdleMoney(int money)
 	{
+		MainMoneyHandler.Instance.AddResource(money);
+		playerData.lastReceivePassiveIncomeTime = DateTime.Now;
+		SaveData();
 	}
 
 	protected bool IsEnoughMoneyToUnlock(IdleCardConfig config, int level)
 	{
-		return false;
+		return MainMoneyHandler.Instance.IsEnoughCurrency(config.Price(level));
 	}
 
 	protected virtual void HideIdlePopup()
 	{
+		idlePopUp.CollectEvent -= IdlePopUp_CollectEvent;
+		idlePopUp.CollectIncreaseEvent -= IdlePopUp_CollectIncreaseEvent;
+		idlePopUp.Hide();
 	}
 
+	/// <summary>
+	/// Sets each card's level, price and state from the saved levels and the balance.
+	/// </summary>
 	protected virtual void UpdateCards()
 	{
+		foreach (var card in idleCards)
+		{
+			var config = gameData.GetIdleConfig(card.staticData.type);
+			var level = playerData.GetIdleLevel(card.staticData.type);
+			var state = config.IsMaxLevel(level) ? IdleCardStates.LockedMax
+				: IsEnoughMoneyToUnlock(config, level) ? IdleCardStates.Unlocked : IdleCardStates.Locked;
+			card.dynamicData.Set(state, level, config.Price(level));
+		}
+
+		UpdateCardsEvent?.Invoke(idleCards);
 	}
 
+	/// <summary>
+	/// The ad-multiplied collect; a failed ad collects nothing and keeps the popup.
+	/// </summary>
 	private void IdlePopUp_CollectIncreaseEvent()
 	{
+		AdvertisementManager.Instance.ShowVideo(isSuccess =>
+		{
+			if (isSuccess)
+				CollectMoneys(gameData.idleMoneysAdMultiplier);
+		}, INCOME_REWARDED_KEY);
 	}
 
 	private void IdlePopUp_CollectEvent()
 	{
+		CollectMoneys(1);
 	}
 
 	private void CollectMoneys(int multiplier)
 	{
+		CollectIdleMoney(currentIncome * multiplier);
+		HideIdlePopup();
 	}
 
 	private void InitCards()
 	{
+		idleCards = gameData.idleCardConfigs.Select(config => new IdleCard
+		{
+			staticData = new IdleCardStaticData
+			{
+				type = config.idleType,
+				background = config.cardBackground,
+				disabledBackground = config.disabledCardBackground,
+				icon = config.cardIcon,
+				disabledIcon = config.disabledCardIcon,
+				headerText = config.name
+			},
+			dynamicData = new IdleCardDynamicData()
+		}).ToArray();
+
+		foreach (var card in idleCards)
+			card.TryBuyCardEvent += OnTryBuyCard;
+
+		UpdateCards();
 	}
 
+	/// <summary>
+	/// A card at its max level, or one the balance cannot pay, is refused with the fail feedback.
+	/// </summary>
 	private void OnTryBuyCard(IdleCard card)
 	{
+		var config = gameData.GetIdleConfig(card.staticData.type);
+		var level = playerData.GetIdleLevel(card.staticData.type);
+		if (config.IsMaxLevel(level) || !IsEnoughMoneyToUnlock(config, level))
+		{
+			TapticManager.Instance.Impact(gameData.failLevelUpImpact);
+			SoundManager.Instance.PlaySfx(gameData.failLevelUpCardSound);
+			return;
+		}
+
+		BuyCard(config.Price(level));
+		CardAddLevel(card);
 	}
 
+	/// <summary>
+	/// The balance is written after its listeners run, so the cards refresh on the next frame.
+	/// </summary>
 	private void InstanceOnUpdateBalance(CurrencyUpdateData obj)
 	{
+		DelayManager.Instance.ExecuteInOneFrame(UpdateCards);
 	}
 }

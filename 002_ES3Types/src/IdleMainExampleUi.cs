@@ -1,9 +1,7 @@
 public class IdleMainExampleUi : MonetizationBaseScreen
 {
-	/// <summary>
-	/// Overrides the base Show without calling base.Show.
-	/// </summary>
 	public override void Show()
 	{
+		base.Show();
 	}
 }

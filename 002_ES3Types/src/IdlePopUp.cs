@@ -30,6 +30,11 @@ public class IdlePopUp : PopupBase
     public Text incomeText;
 
     /// <summary>
+    /// Set while an idle pop-up is open, so other pop-ups can wait for it.
+    /// </summary>
+    public static bool isPopupGlobalLock;
+
+    /// <summary>
     /// Shows the income with a leading dollar sign, e.g. 250 becomes "$250".
     /// </summary>
     public void SetPopUp(int income)
@@ -45,7 +50,14 @@ public class IdlePopUp : PopupBase
     {
         isPopupGlobalLock = true;
 
+        collectButton.onClick.AddListener(OnCollectDefaultClicked);
+        collectIncreaseButton.onClick.AddListener(OnCollectSpecialClicked);
+        noThanksButtonCanvasGroup.alpha = 0;
+        noThanksButtonCanvasGroup.blocksRaycasts = false;
+        noThanksButtonCanvasGroup.interactable = false;
+
         base.Show();
+        StartCoroutine(ShowRewardedTypeRoutine());
     }
     /// <summary>
     /// Releases the global lock before the base hide runs.
@@ -53,6 +65,9 @@ public class IdlePopUp : PopupBase
     public override void Hide([Optional] ScreenBaseHideInfo data)
     {
         isPopupGlobalLock = false;
+
+        collectButton.onClick.RemoveListener(OnCollectDefaultClicked);
+        collectIncreaseButton.onClick.RemoveListener(OnCollectSpecialClicked);
 
         base.Hide(data);
     }
@@ -65,11 +80,11 @@ public class IdlePopUp : PopupBase
     {
         // Wrapped in a multicall guard so repeated triggers within the lock time don't stack
         // coroutines.
-        new MulticallInfo().TryPlay(() =>
+        new MulticallInfo { Key = nameof(IdlePopUp) }.TryPlay(() =>
         {
             collectIncreaseButton.gameObject.SetActive(true);
 
-            StartCoroutine(this.WaitCoroutine(showTime, () =>
+            DelayManager.Instance.ExecuteInTime(showTime, () =>
             {
                 // Activating alone is not enough: raycasts, interactivity and alpha must be
                 // restored too, or the button stays invisible or unclickable.
@@ -77,7 +92,7 @@ public class IdlePopUp : PopupBase
                 noThanksButtonCanvasGroup.blocksRaycasts = true;
                 noThanksButtonCanvasGroup.interactable = true;
                 noThanksButtonCanvasGroup.alpha = 1;
-            }));
+            });
         });
         yield break;
     }

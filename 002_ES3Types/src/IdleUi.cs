@@ -19,13 +19,9 @@ public class IdleUi : MonoBehaviour, IScreenComponent
     {
         if (isInited)
         {
-            BalanceManager.Instance.currencyChangedEvent += OnMoneyValueChanged;
-            // Pushes the current balance immediately, so the view does not wait for the next
-            // change.
-            OnMoneyValueChanged(CurrencyType.Money, BalanceManager.Instance.Money);
-
-            IdleModel.Instance.cardsChangedEvent += UpdateCards;
-            UpdateCards(IdleModel.Instance.idleCards);
+            IdleController.Instance.UpdateCardsEvent -= UpdateCards;
+            IdleController.Instance.UpdateCardsEvent += UpdateCards;
+            UpdateCards(IdleController.Instance.idleCards);
         }
     }
 
@@ -36,8 +32,7 @@ public class IdleUi : MonoBehaviour, IScreenComponent
     {
         if (isInited)
         {
-            BalanceManager.Instance.currencyChangedEvent -= OnMoneyValueChanged;
-            IdleModel.Instance.cardsChangedEvent -= UpdateCards;
+            IdleController.Instance.UpdateCardsEvent -= UpdateCards;
         }
     }
 
@@ -52,22 +47,19 @@ public class IdleUi : MonoBehaviour, IScreenComponent
     }
 
     /// <summary>
-    /// Show subscribes as OnEnable does; both running adds the handler twice, so Hide and OnDisable
-    /// must balance them.
+    /// Show subscribes as OnEnable does; the handler is taken off first, so it is never added
+    /// twice. The cards refresh when the controller updates them, which it does on balance changes.
     /// </summary>
     public void Show()
     {
-        BalanceManager.Instance.currencyChangedEvent += OnMoneyValueChanged;
-        OnMoneyValueChanged(CurrencyType.Money, BalanceManager.Instance.Money);
-
-        IdleModel.Instance.cardsChangedEvent += UpdateCards;
-        UpdateCards(IdleModel.Instance.idleCards);
+        IdleController.Instance.UpdateCardsEvent -= UpdateCards;
+        IdleController.Instance.UpdateCardsEvent += UpdateCards;
+        UpdateCards(IdleController.Instance.idleCards);
     }
 
     public void Hide()
     {
-        BalanceManager.Instance.currencyChangedEvent -= OnMoneyValueChanged;
-        IdleModel.Instance.cardsChangedEvent -= UpdateCards;
+        IdleController.Instance.UpdateCardsEvent -= UpdateCards;
     }
 
     /// <summary>
@@ -87,7 +79,7 @@ public class IdleUi : MonoBehaviour, IScreenComponent
         if (isInited) return;
         isInited = true;
 
-        var cards = IdleModel.Instance.idleCards;
+        var cards = IdleController.Instance.idleCards;
 
         // Indexes idleCards by model position, so the serialized list needs at least as many
         // entries as the model, in the same order.
@@ -100,6 +92,6 @@ public class IdleUi : MonoBehaviour, IScreenComponent
 
     private IdleCardUi GetCardForType(string type)
     {
-        return null;
+        return idleCards.Find(x => x.cardData != null && x.cardData.staticData.type == type);
     }
 }

@@ -8,15 +8,17 @@ namespace DailyMissions.Example
         [SerializeField] private DailyMissionExampleUiElement missionPrefab;
         [SerializeField] private Transform missionsRoot;
 
-        private List<DailyMissionExampleUiElement> createdMissions;
+        private List<DailyMissionExampleUiElement> createdMissions = new List<DailyMissionExampleUiElement>();
 
         public override void Create()
         {
             base.Create();
 
             // Subscribed in Create rather than Show, so missions added while the screen is hidden
-            // still get an element.
-            DailyMissionManager.OnNewMissionAdded += DailyMissionManagerOnNewMissionAdded;
+            // still get an element; the missions already rolled get theirs now.
+            DailyMissionManager.Instance.OnNewMissionAdded += DailyMissionManagerOnNewMissionAdded;
+            foreach (var mission in DailyMissionManager.Instance.ActiveMissions.Values)
+                AddNewMission(mission);
         }
 
         public override void Show()
@@ -37,6 +39,13 @@ namespace DailyMissions.Example
 
         private void AddNewMission(DailyMissionBase missionBase)
         {
+            // Elements of missions no longer active (a claim rolls a new set) are freed first.
+            createdMissions.BusyElementsCount(element =>
+            {
+                if (!DailyMissionManager.Instance.ActiveMissions.ContainsValue(element.Mission))
+                    element.gameObject.SetActive(false);
+            });
+
             var mission = createdMissions.GetFreeElementOrCreate(missionPrefab, missionsRoot);
             mission.Create(missionBase);
             mission.OnMissionClaimed += MissionUiElementOnOnMissionClaimed;

@@ -1,5 +1,4 @@
 using System;
-using DailyMissions.Interfaces;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,6 +21,8 @@ namespace DailyMissions.Example
 
         private DailyMissionBase currentMissionBase;
 
+        public DailyMissionBase Mission => currentMissionBase;
+
         private void OnEnable()
         {
             // currentMissionBase stays null until Create, which subscribes on its own.
@@ -43,18 +44,19 @@ namespace DailyMissions.Example
 
         public void Create(DailyMissionBase missionBase)
         {
+            Unsubscribe();
             currentMissionBase = missionBase;
             currentMissionBase.OnMissionProgressChanged += CurrentMissionBaseOnOnMissionProgressChanged;
-            missionTargetText.text = $"{currentMissionBase.StartValue} {currentMissionBase.ActionName}";
+            missionTargetText.text = $"{currentMissionBase.TargetValue} {currentMissionBase.ActionName}";
             Refresh();
         }
 
         public void Refresh()
         {
-            var isComplete = currentMissionBase.IsComplete;
-            missionProgressText.text = $"{currentMissionBase.CurrentValue} / {currentMissionBase.StartValue}";
-            // The float cast keeps the division fractional: 3 of 10 fills 0.3.
-            missionProgressBar.fillAmount = (float) currentMissionBase.CurrentValue / currentMissionBase.StartValue;
+            var isComplete = currentMissionBase.IsCompleted;
+            missionProgressText.text = currentMissionBase.CurrentProgressText;
+            // The float division keeps it fractional: 3 of 10 fills 0.3.
+            missionProgressBar.fillAmount = currentMissionBase.CurrentProgress;
             completeElementsSwitcher.Switch(isComplete);
             skipButton.gameObject.SetActive(!isComplete);
 
@@ -63,7 +65,7 @@ namespace DailyMissions.Example
             if (isComplete)
             {
                 claimButton.interactable = !currentMissionBase.Rewarded;
-                rewardElement.SetReward(currentMissionBase.RewardElement);
+                rewardElement.Initialize(currentMissionBase.RewardElement);
             }
         }
 
@@ -91,18 +93,12 @@ namespace DailyMissions.Example
 
         private void SkipButtonOnclick()
         {
-            // With no skip controller present, the skip button does nothing.
-            if(SkipAdController.Instance == null)
-            {
-                return;
-            }
-
-            SkipAdController.Instance.RewardedSkipAd(isSuccess =>
+            AdvertisementManager.Instance.ShowVideo(isSuccess =>
             {
                 // A failed ad leaves the mission unchanged.
                 if (isSuccess)
                 {
-                    currentMissionBase.Complete();
+                    currentMissionBase.SkipMission();
                 }
             }, "blaze_game_dailyTask");
         }
