@@ -16,6 +16,11 @@ public interface ISkinReward
 
 	SkinProgressInfo GetInfo { get; }
 
+	/// <summary>
+	/// This skin's own progress, as saved by its handler.
+	/// </summary>
+	SkinProgressInfo Progress { get; }
+
 	List<SkinProgressInfo> SkinGetInfos { get; }
 
 	SkinInfo SkinInfo { get; }

@@ -30,6 +30,7 @@ using UnityEngine;
     /// Reports progress for the currently used skin, not for this asset's own skin.
     /// </summary>
     public SkinProgressInfo GetInfo => Handler.GetSkinProgressInfo(new SkinValue(Handler.UsedSkin));
+    public SkinProgressInfo Progress => Handler.GetSkinProgressInfo(_skin) ?? _skin.Progress;
     /// <summary>
     /// Collectable only once the handler's progress for this skin's own value reports completion.
     /// </summary>
