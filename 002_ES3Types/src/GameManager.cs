@@ -11,7 +11,9 @@ public class GameManager : MonoBehaviour
 
     public Transform CheckPoint { get; private set; }
 
-    public GameState State { get; private set; }
+    public GameState GameState { get; private set; }
+
+    public event Action<GameState> OnGameStateChanged;
 
     /// <summary>
     /// False when a level is entered straight from the start, without the home screen.
@@ -36,6 +38,11 @@ public class GameManager : MonoBehaviour
         Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.DummyCall();
         DefaultSkinResourceHandler.Instance.DummyCall();
         SkinsManager.Instance.DummyCall();
+        ScreensManager.Instance.LoadAllScreensAsync(() =>
+        {
+            ScreensManager.Instance.ShowScreen<MenuScreen>();
+            SwitchGameState(GameState.Menu);
+        });
         // Deep links carry their keys in the query: "app://open?key=..&key2=..".
         Application.deepLinkActivated -= OnDeepLink;
         Application.deepLinkActivated += OnDeepLink;
@@ -57,11 +64,6 @@ public class GameManager : MonoBehaviour
         CheckPoint = checkPoint;
     }
 
-    public void ChangeState(GameState state)
-    {
-        State = state;
-    }
-
     /// <summary>
     /// Enters the named level after the delay: levelEntered gets the level's name, then loadScene
     /// loads its scene.
@@ -74,5 +76,17 @@ public class GameManager : MonoBehaviour
             levelEntered(level);
             loadScene();
         });
+    }
+
+    public void ShowGameScreen(GameScreeenShowInfo info)
+    {
+        ScreensManager.Instance.ShowScreen<GameScreen>(info);
+        SwitchGameState(GameState.Game);
+    }
+
+    public void SwitchGameState(GameState state)
+    {
+        GameState = state;
+        OnGameStateChanged?.Invoke(state);
     }
 }
