@@ -38,10 +38,14 @@ public class GameManager : MonoBehaviour
         Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.DummyCall();
         DefaultSkinResourceHandler.Instance.DummyCall();
         SkinsManager.Instance.DummyCall();
+        DailyMissionManager.Instance.DummyCall();
         ScreensManager.Instance.LoadAllScreensAsync(() =>
         {
             ScreensManager.Instance.ShowScreen<MenuScreen>();
             SwitchGameState(GameState.Menu);
+            // Once a day the daily reward pops up; income earned while away is offered too.
+            DailyRewardManager.Instance.DummyCall();
+            IdleController.Instance.CheckIdlePopup();
         });
         // Deep links carry their keys in the query: "app://open?key=..&key2=..".
         Application.deepLinkActivated -= OnDeepLink;

@@ -42,7 +42,9 @@ public class RewardPopupChooseReward : RewardPopupTwoButtons
 
     public override void Hide(ScreenBaseHideInfo data = null)
     {
-        if (mainReward.Type == RewardTypes.Chest)
+        // The hide at creation comes before any reward is set.
+        if (mainReward == null) { }
+        else if (mainReward.Type == RewardTypes.Chest)
             System.Array.ForEach(mainRewardTexts, x => x.transform.DOScale(0f, disableDuration));
         else
         {

@@ -89,10 +89,13 @@ namespace UnityEngine
             if (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject) || type == typeof(Object))
             {
                 if (type.IsAbstract && type != typeof(Object)) return null;
-                GameObject prefab = Placeholders.Prefab(name, type == typeof(GameObject) || type == typeof(Object) ? null : type);
+                // A GameObject prefab's file may name the script it carries, as a component's does.
+                Type script = type == typeof(GameObject) ? ScriptType(json, typeof(Component)) : null;
+                GameObject prefab = Placeholders.Prefab(name, type == typeof(GameObject) || type == typeof(Object) ? (script != typeof(Component) ? script : null) : type);
                 Component c = type == typeof(GameObject) || type == typeof(Object) ? null : prefab.GetComponent(type);
+                if (script != null && script != typeof(Component)) c = prefab.GetComponent(script);
                 if (json != null && c != null) JsonUtility.FromJsonOverwrite(json, c);
-                return c != null ? c : prefab;
+                return c != null && script == null ? c : prefab;
             }
             if (type.IsAbstract) return null;
             var blank = (Object)Activator.CreateInstance(type, true);
