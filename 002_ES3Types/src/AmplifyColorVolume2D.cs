@@ -6,12 +6,12 @@ public class AmplifyColorVolume2D : AmplifyColorVolumeBase
 {
 	private void OnTriggerEnter2D(Collider2D other)
 	{
-		// This tag is set by AmplifyColorTriggerProxy2D.Start. Tagged colliders without a
-		// ColorTriggerProxy are ignored.
+		// This tag is set by AmplifyColorTriggerProxy2D.Start. Tagged colliders without an
+		// AmplifyColorTriggerProxyBase are ignored.
 		if(other.transform != null && other.gameObject.tag == "AmplifyColorEffect2D")
 		{
-			ColorTriggerProxy parent;
-			parent = other.gameObject.GetComponent<ColorTriggerProxy>();
+			AmplifyColorTriggerProxyBase parent;
+			parent = other.gameObject.GetComponent<AmplifyColorTriggerProxyBase>();
 			if(parent != null) SetLocal(parent);
 		}
 	}
@@ -21,8 +21,8 @@ public class AmplifyColorVolume2D : AmplifyColorVolumeBase
 		// Uses the same tag and component check as enter.
 		if(other.transform != null && other.gameObject.tag == "AmplifyColorEffect2D")
 		{
-			ColorTriggerProxy parent;
-			parent = other.gameObject.GetComponent<ColorTriggerProxy>();
+			AmplifyColorTriggerProxyBase parent;
+			parent = other.gameObject.GetComponent<AmplifyColorTriggerProxyBase>();
 			if(parent != null) ResetLocal(parent);
 		}
 	}

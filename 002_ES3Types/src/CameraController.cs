@@ -20,9 +20,7 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x873384", Offset = "0x873384", VA = "0x873384")]
 		get
 		{
-			// Camera is a reference type, so this getter yields null; callers reading
-			// CurrentCamera must handle a missing camera.
-			return default(Camera);
+			return this.currentCamera;
 		}
 	}
 
@@ -33,9 +31,7 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x87338C", Offset = "0x87338C", VA = "0x87338C")]
 		get
 		{
-			// The default of CameraInfo is returned here, which is null if CameraInfo is a class;
-			// the shown code never assigns a setup.
-			return default(CameraInfo);
+			return this.currentCameraInfo;
 		}
 	}
 
@@ -46,13 +42,13 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x873394", Offset = "0x873394", VA = "0x873394")]
 		get
 		{
-			// default(Vector3) is (0, 0, 0), so reads report the world origin.
-			return default(Vector3);
+			return base.transform.position;
 		}
 		[Token(Token = "0x60002A0")]
 		[Address(RVA = "0x8733DC", Offset = "0x8733DC", VA = "0x8733DC")]
 		set
 		{
+			base.transform.position = value;
 		}
 	}
 
@@ -63,14 +59,13 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x873454", Offset = "0x873454", VA = "0x873454")]
 		get
 		{
-			// default(Quaternion) is (0, 0, 0, 0), not Quaternion.identity (0, 0, 0, 1); rotating
-			// by it or normalising it gives no usable orientation.
-			return default(Quaternion);
+			return base.transform.rotation;
 		}
 		[Token(Token = "0x60002A2")]
 		[Address(RVA = "0x87349C", Offset = "0x87349C", VA = "0x87349C")]
 		set
 		{
+			base.transform.rotation = value;
 		}
 	}
 
@@ -81,12 +76,13 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x87351C", Offset = "0x87351C", VA = "0x87351C")]
 		get
 		{
-			return default(Transform);
+			return this.currentTarget;
 		}
 		[Token(Token = "0x60002A4")]
 		[Address(RVA = "0x873524", Offset = "0x873524", VA = "0x873524")]
 		set
 		{
+			this.currentTarget = value;
 		}
 	}
 
@@ -155,12 +151,15 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x87372C", Offset = "0x87372C", VA = "0x87372C")]
 		get
 		{
-			return default(float);
+			return this.additionalOffset;
 		}
 		[Token(Token = "0x60002B0")]
 		[Address(RVA = "0x873734", Offset = "0x873734", VA = "0x873734")]
 		set
 		{
+			// The extra distance moves the camera further along its preset offset.
+			this.additionalOffset = value;
+			this.additionalOffsetVector = this.targetPositionOffset.normalized * value;
 		}
 	}
 
@@ -171,7 +170,7 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x8737F8", Offset = "0x8737F8", VA = "0x8737F8")]
 		get
 		{
-			return default(float);
+			return this.currentCamera.orthographic ? this.currentCamera.orthographicSize : this.currentCamera.fieldOfView;
 		}
 		// The setter is private, so only this class can change CameraSize; outside code goes
 		// through SwitchSize.
@@ -179,6 +178,10 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x873850", Offset = "0x873850", VA = "0x873850")]
 		private set
 		{
+			if (this.currentCamera.orthographic)
+				this.currentCamera.orthographicSize = value;
+			else
+				this.currentCamera.fieldOfView = value;
 		}
 	}
 
@@ -189,7 +192,7 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x873610", Offset = "0x873610", VA = "0x873610")]
 		get
 		{
-			return default(Vector3);
+			return this.currentTarget != null ? this.currentTarget.position : this.Position;
 		}
 	}
 
@@ -200,12 +203,13 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x8738C0", Offset = "0x8738C0", VA = "0x8738C0")]
 		get
 		{
-			return default(bool);
+			return this.useTargetForwardForPosition;
 		}
 		[Token(Token = "0x60002B5")]
 		[Address(RVA = "0x8738C8", Offset = "0x8738C8", VA = "0x8738C8")]
 		set
 		{
+			this.useTargetForwardForPosition = value;
 		}
 	}
 
@@ -216,7 +220,7 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x87394C", Offset = "0x87394C", VA = "0x87394C")]
 		get
 		{
-			return default(Vector3);
+			return this.CalculatePositionOffset(this.targetPositionOffset + this.additionalOffsetVector);
 		}
 	}
 
@@ -227,8 +231,9 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x873C00", Offset = "0x873C00", VA = "0x873C00")]
 		get
 		{
-			// Like Rotation, this returns the all-zero quaternion rather than identity.
-			return default(Quaternion);
+			// With a look target the camera turns to it, otherwise it keeps the preset's angle.
+			Quaternion rotation = this.CurrentLookTarget != null ? Quaternion.LookRotation(this.LookDirection) : this.targetRotationOffset;
+			return rotation * Quaternion.Euler(this.AdditionalRotationOffset);
 		}
 	}
 
@@ -239,7 +244,7 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x873CE4", Offset = "0x873CE4", VA = "0x873CE4")]
 		get
 		{
-			return default(Vector3);
+			return this.TargetRotation.eulerAngles;
 		}
 	}
 
@@ -250,7 +255,7 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x873E88", Offset = "0x873E88", VA = "0x873E88")]
 		get
 		{
-			return default(Quaternion);
+			return this.targetRotationOffset;
 		}
 	}
 
@@ -261,7 +266,9 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x873F80", Offset = "0x873F80", VA = "0x873F80")]
 		get
 		{
-			return default(Vector3);
+			if (this.UseLookForward)
+				return this.CurrentLookTarget.forward;
+			return this.CurrentLookTarget.position + Vector3.up * this.lookTargetCorrectionOffset - this.Position;
 		}
 	}
 
@@ -272,8 +279,7 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x874100", Offset = "0x874100", VA = "0x874100")]
 		get
 		{
-			// Returns 0, so any step scaled by FollowDeltaTime would not move the camera.
-			return default(float);
+			return this.currentCameraInfo != null && this.currentCameraInfo.IsUnscaleFollowTime ? Time.unscaledDeltaTime : Time.deltaTime;
 		}
 	}
 
@@ -284,8 +290,7 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x87412C", Offset = "0x87412C", VA = "0x87412C")]
 		get
 		{
-			// Returns 0, so any step scaled by LookDeltaTime would not turn the camera.
-			return default(float);
+			return this.currentCameraInfo != null && this.currentCameraInfo.IsUnscaleLookTime ? Time.unscaledDeltaTime : Time.deltaTime;
 		}
 	}
 
@@ -293,24 +298,35 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 	[Address(RVA = "0x874158", Offset = "0x874158", VA = "0x874158")]
 	private void Awake()
 	{
+		this.Initialize();
 	}
 
 	[Token(Token = "0x60002C0")]
 	[Address(RVA = "0x87438C", Offset = "0x87438C", VA = "0x87438C")]
 	private void OnDisable()
 	{
+		this.Dispose();
 	}
 
 	[Token(Token = "0x60002C1")]
 	[Address(RVA = "0x8743A4", Offset = "0x8743A4", VA = "0x8743A4", Slot = "4")]
 	public void Initialize()
 	{
+		this.ResetDefault();
+		this.SetNewCameraInfo(this.defaultCameraType, null, null, true);
 	}
 
 	[Token(Token = "0x60002C2")]
 	[Address(RVA = "0x8743A8", Offset = "0x8743A8", VA = "0x8743A8", Slot = "5")]
 	public void Dispose()
 	{
+		this.switchSizeTweener?.Kill();
+		this.switchPositionTweener?.Kill();
+		this.switchRotationTweener?.Kill();
+		this.switchPositionFollowTweener?.Kill();
+		this.switchRotationFollowTweener?.Kill();
+		this.isShake = false;
+		this.shakeCallback = null;
 	}
 
 	/// <summary>
@@ -321,6 +337,16 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 	[Address(RVA = "0x8742AC", Offset = "0x8742AC", VA = "0x8742AC")]
 	public void SetNewCameraInfo(string type, [Optional] Action switchCallback, [Optional] Action setupCallback, bool isForce = false)
 	{
+		// An unknown type falls back to the default preset.
+		CameraInfo info = Array.Find(this.cameraInfos, i => i.Type == type) ?? Array.Find(this.cameraInfos, i => i.Type == this.defaultCameraType);
+		if (info == null)
+		{
+			Debug.LogError("No camera info of type " + type);
+			return;
+		}
+		this.prevCameraType = this.currentCameraInfo?.Type;
+		this.currentCameraInfo = info;
+		this.ApplyNewSettings(isForce, switchCallback, setupCallback);
 	}
 
 	/// <summary>
@@ -330,12 +356,16 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 	[Address(RVA = "0x874A28", Offset = "0x874A28", VA = "0x874A28")]
 	public void Shake([Optional] Action callback)
 	{
+		this.Shake(this.defaultShakeInfo, callback);
 	}
 
 	[Token(Token = "0x60002C5")]
 	[Address(RVA = "0x874A40", Offset = "0x874A40", VA = "0x874A40")]
 	public void Shake(CameraShakeInfo shakeInfo, [Optional] Action callback)
 	{
+		this.currentShakeInfo = shakeInfo;
+		this.shakeCallback = callback;
+		this.isShake = true;
 	}
 
 	/// <summary>
@@ -345,6 +375,15 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 	[Address(RVA = "0x874A58", Offset = "0x874A58", VA = "0x874A58")]
 	public void SwitchSize(TweenInfo info, [Optional] Action callback, bool isForce = false)
 	{
+		this.switchSizeTweener?.Kill();
+		if (isForce || info.Duration <= 0f)
+		{
+			this.CameraSize = info.Value;
+			callback?.Invoke();
+			return;
+		}
+		float from = this.CameraSize;
+		this.switchSizeTweener = DOTween.To(() => 0f, t => this.CameraSize = Mathf.LerpUnclamped(from, info.Value, Evaluate(info.Curve, t)), 1f, info.Duration).SetEase(Ease.Linear).OnComplete(() => callback?.Invoke());
 	}
 
 	/// <summary>
@@ -355,24 +394,105 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 	[Address(RVA = "0x874C4C", Offset = "0x874C4C", VA = "0x874C4C")]
 	private void LateUpdate()
 	{
+		this.UpdateCamera();
 	}
 
 	[Token(Token = "0x60002C8")]
 	[Address(RVA = "0x874C50", Offset = "0x874C50", VA = "0x874C50")]
 	public void UpdateCamera()
 	{
+		if (this.currentCameraInfo == null)
+			return;
+		if (this.shouldSetNewInfoInUpdate)
+		{
+			this.targetPositionOffset = this.currentCameraInfo.PositionOffset;
+			this.targetRotationOffset = Quaternion.Euler(this.currentCameraInfo.Angle);
+		}
+		// While a switch blends, its tweens move the camera.
+		if (this.switchPositionTweener == null || !this.switchPositionTweener.IsActive())
+		{
+			Vector3 position = Vector3.Lerp(this.Position, this.TargetPosition, this.currentFollowSpeed * this.FollowDeltaTime);
+			this.Position = Mask(this.Position, position, this.CurrentControlledPositionAxis);
+			Vector3 euler = Quaternion.Slerp(this.Rotation, this.TargetRotation, this.currentLookSpeed * this.LookDeltaTime).eulerAngles;
+			this.Rotation = Quaternion.Euler(Mask(this.Rotation.eulerAngles, euler, this.CurrentControlledRotationAxis));
+		}
+		if (this.isShake)
+		{
+			// The camera shakes around the rig, less and less, until the duration runs out.
+			float delta = this.currentShakeInfo.IsUnscale ? Time.unscaledDeltaTime : Time.deltaTime;
+			this.currentShakeInfo.Duration -= delta * this.currentShakeInfo.DecreaseFactor;
+			this.currentShakeInfo.Amount = Mathf.Max(0f, this.currentShakeInfo.Amount - delta * this.currentShakeInfo.DecreaseFactor);
+			bool ended = this.currentShakeInfo.Duration <= 0f;
+			this.currentCamera.transform.localPosition = ended ? Vector3.zero : UnityEngine.Random.insideUnitSphere * this.currentShakeInfo.Amount;
+			if (ended)
+			{
+				this.isShake = false;
+				Action callback = this.shakeCallback;
+				this.shakeCallback = null;
+				callback?.Invoke();
+			}
+		}
 	}
 
 	[Token(Token = "0x60002C9")]
 	[Address(RVA = "0x874484", Offset = "0x874484", VA = "0x874484")]
 	private void ApplyNewSettings(bool isForce, Action switchCallback, Action setupCallback)
 	{
+		CameraInfo info = this.currentCameraInfo;
+		this.targetPositionOffset = info.PositionOffset;
+		this.targetRotationOffset = Quaternion.Euler(info.Angle);
+		this.additionalOffsetVector = this.targetPositionOffset.normalized * this.additionalOffset;
+		this.currentCamera.orthographic = info.IsOrtographic;
+		setupCallback?.Invoke();
+		this.switchPositionTweener?.Kill();
+		this.switchRotationTweener?.Kill();
+		this.switchPositionFollowTweener?.Kill();
+		this.switchRotationFollowTweener?.Kill();
+		float duration = info.switchDuration;
+		float followSpeed = info.FollowSpeed;
+		float lookSpeed = info.LookSpeed;
+		// Custom settings apply when switching from one of the listed presets.
+		if (info.SwitchSettings.PrevCameraTypes != null && info.SwitchSettings.PrevCameraTypes.Contains(this.prevCameraType))
+		{
+			duration = info.SwitchSettings.SwitchDuration;
+			followSpeed = info.SwitchSettings.SwitchFollowSpeed;
+			lookSpeed = info.SwitchSettings.SwitchLookSpeed;
+		}
+		if (isForce || duration <= 0f)
+		{
+			this.currentFollowSpeed = info.FollowSpeed;
+			this.currentLookSpeed = info.LookSpeed;
+			this.Position = this.TargetPosition;
+			this.Rotation = this.TargetRotation;
+			switchCallback?.Invoke();
+			return;
+		}
+		Vector3 startPosition = this.Position;
+		Quaternion startRotation = this.Rotation;
+		this.currentFollowSpeed = followSpeed;
+		this.currentLookSpeed = lookSpeed;
+		this.switchRotationTweener = DOTween.To(() => 0f, t => this.Rotation = Quaternion.Slerp(startRotation, this.TargetRotation, Evaluate(info.SwitchRotationCurve, t)), 1f, duration).SetEase(Ease.Linear).SetUpdate(info.IsUnscaleLookTime);
+		this.switchPositionTweener = DOTween.To(() => 0f, t => this.Position = Vector3.LerpUnclamped(startPosition, this.TargetPosition, Evaluate(info.SwitchPositionCurve, t)), 1f, duration).SetEase(Ease.Linear).SetUpdate(info.IsUnscaleFollowTime).OnComplete(delegate
+		{
+			// After the switch the speeds ease back to the preset's own.
+			float smooth = Mathf.Max(0f, info.SmoothSpeedsChangeDurationAfterSwitch);
+			this.switchPositionFollowTweener = DOTween.To(() => 0f, t => this.currentFollowSpeed = Mathf.LerpUnclamped(followSpeed, info.FollowSpeed, Evaluate(info.SmoothSpeedsChangeCurve, t)), 1f, smooth).SetEase(Ease.Linear);
+			this.switchRotationFollowTweener = DOTween.To(() => 0f, t => this.currentLookSpeed = Mathf.LerpUnclamped(lookSpeed, info.LookSpeed, Evaluate(info.SmoothSpeedsChangeCurve, t)), 1f, smooth).SetEase(Ease.Linear);
+			switchCallback?.Invoke();
+		});
 	}
 
 	[Token(Token = "0x60002CA")]
 	[Address(RVA = "0x874274", Offset = "0x874274", VA = "0x874274")]
 	private void ResetDefault()
 	{
+		this.currentTarget = this.defaultTarget;
+		this.CurrentLookTarget = this.defaultLookTarget;
+		this.CurrentControlledPositionAxis = this.defaultControlPositionAxis;
+		this.CurrentControlledRotationAxis = this.defaultControlRotationAxis;
+		this.AdditionalRotationOffset = Vector3.zero;
+		this.additionalOffset = 0f;
+		this.useTargetForwardForPosition = false;
 	}
 
 	/// <summary>
@@ -383,14 +503,37 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 	[Address(RVA = "0x873A14", Offset = "0x873A14", VA = "0x873A14")]
 	private Vector3 CalculatePositionOffset(Vector3 targetOffset)
 	{
-		return default(Vector3);
+		// The offset turns with the target when it follows the target's forward; otherwise it is global.
+		if (this.useTargetForwardForPosition && this.currentTarget != null)
+			targetOffset = this.currentTarget.rotation * targetOffset;
+		return this.CalculatePositionOffset(targetOffset, VectorAxis.All);
 	}
 
 	[Token(Token = "0x60002B9")]
 	[Address(RVA = "0x873924", Offset = "0x873924", VA = "0x873924")]
 	private Vector3 CalculatePositionOffset(Vector3 targetOffset, VectorAxis axis)
 	{
-		return default(Vector3);
+		// Only the offset's axes in the mask are added to the target's position.
+		return this.CurrentTargetPosition + Mask(Vector3.zero, targetOffset, axis);
+	}
+
+	/// <summary>
+	/// Applies the current preset again at once (the example's refresh button).
+	/// </summary>
+	public void TestRefresh()
+	{
+		this.SetNewCameraInfo(this.currentCameraInfo != null ? this.currentCameraInfo.Type : this.defaultCameraType, null, null, true);
+	}
+
+	// An empty curve means a straight blend.
+	private static float Evaluate(AnimationCurve curve, float t)
+	{
+		return curve != null && curve.length > 0 ? curve.Evaluate(t) : t;
+	}
+
+	private static Vector3 Mask(Vector3 current, Vector3 target, VectorAxis axis)
+	{
+		return new Vector3((axis & VectorAxis.X) != 0 ? target.x : current.x, (axis & VectorAxis.Y) != 0 ? target.y : current.y, (axis & VectorAxis.Z) != 0 ? target.z : current.z);
 	}
 
 	/// <summary>

@@ -11,7 +11,7 @@ public class CommonLevel : MonoBehaviour, IFullInititable
     public event Action OnLevelDisposed;
     public event Action<CommonLevelFinishInfo> OnLevelFinished;
 
-    [SerializeField, Enum(typeof(CommonLevelType))] private string _levelType;
+    [SerializeField, Enum(typeof(LevelTypes))] private string _levelType;
     [SerializeField, Enum(typeof(TutorialType))] private string _tutorialType;
     [SerializeField] private CameraController _cameraController;
     [SerializeField] private Transform _spawnObjectsRoot;
@@ -31,7 +31,7 @@ public class CommonLevel : MonoBehaviour, IFullInititable
     public virtual float Progress => 0;
     public CommonLevelFinishInfo FinishInfo => _finishInfo;
     public Transform SpawnObjectsRoot => _spawnObjectsRoot;
-    public virtual bool IsLevelFinished => false;
+    public virtual bool IsLevelFinished => _currentState == CommonLevelState.Finished;
     public CommonLevelState CurrentState
     {
         get => _currentState;
@@ -47,6 +47,7 @@ public class CommonLevel : MonoBehaviour, IFullInititable
     public virtual void Initialize()
     {
         _levelImplementation.Initialize();
+        CurrentState = CommonLevelState.Initialized;
     }
 
     public virtual void Dispose()
@@ -59,6 +60,7 @@ public class CommonLevel : MonoBehaviour, IFullInititable
     public virtual void StartLevel()
     {
         _levelStartTime = Time.time;
+        CurrentState = CommonLevelState.Started;
     }
 
     /// <summary>
@@ -72,12 +74,14 @@ public class CommonLevel : MonoBehaviour, IFullInititable
             // Subclasses supply their own info through DefaultFinishInfo. Otherwise a plain
             // instance is used.
             _finishInfo = DefaultFinishInfo ?? new CommonLevelFinishInfo();
+            _finishInfo.IsWin = true;
         }
         else
         {
             _finishInfo = null;
         }
 
+        CurrentState = CommonLevelState.Finished;
         OnLevelFinished?.Invoke(_finishInfo);
     }
 

@@ -8,6 +8,12 @@ public class CommonLevelInfo
 	{
 		get
 		{
+			if (this._levelPrefab == null)
+			{
+				// The link loads the prefab's object; the level is its component.
+				UnityEngine.Object asset = this.LevelPrefabAsset.GetAsset();
+				this._levelPrefab = (asset as GameObject ?? ((Component)asset).gameObject).GetComponent<CommonLevel>();
+			}
 			return this._levelPrefab;
 		}
 	}
@@ -42,7 +48,7 @@ public class CommonLevelInfo
 		}
 	}
 
-	[Enum(typeof(CommonLevelType))]
+	[Enum(typeof(LevelTypes))]
 	public string Type;
 
 	[ResourceLink]

@@ -6,19 +6,21 @@ public class CommonLevelTutorualUiComponent : MonoBehaviour, IScreenComponent
 {
     [SerializeField] private List<LevelTutorialInfo> _levelTutorialInfos;
 
+    private ScreenBaseShowInfo _showInfo;
+
     public void Create()
     {
     }
 
     public void Initialize(ScreenBaseShowInfo info)
     {
+        _showInfo = info;
     }
 
     public void Show()
     {
         // The cast throws if the current screen's show info is of another type.
-        var tutorialType = ((CommonLevelTutorialShowInfo) HandlersController.Instance.ScreensController
-            .CurrentScreenShowInfo).TutorialType;
+        var tutorialType = ((CommonLevelTutorialShowInfo) _showInfo).TutorialType;
         for (var i = 0; i < _levelTutorialInfos.Count; i++)
         {
             var levelTutorialInfo = _levelTutorialInfos[i];

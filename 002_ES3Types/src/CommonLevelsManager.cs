@@ -34,24 +34,23 @@ public class CommonLevelsManager : SingletonMonoBehaviour<CommonLevelsManager>
 		}
 	}
 
-	private CommonLevelInfo CurrentLevelInfo { get; set; }
+	public CommonLevelInfo CurrentLevelInfo { get; private set; }
 
-	private CommonLocationInfo CurrentLocationInfo { get; set; }
+	public CommonLocationInfo CurrentLocationInfo { get; private set; }
 
 	/// <summary>
-	/// A null location falls back to the first configured location; a null levelInfo falls back to
-	/// that location's current level from player storage.
+	/// A null location falls back to the current location of the saved progress; a null levelInfo
+	/// falls back to that location's current level from player storage.
 	/// </summary>
 	public virtual void CreateLevel(CommonLevelInfo levelInfo, CommonLocationInfo location)
 	{
-		ObjectUiIndicator.Instance.Indicator.ClearTarget();
 		if (location != null)
 		{
 			this.CurrentLocationInfo = location;
 		}
 		else
 		{
-			this.CurrentLocationInfo = this.CurrentLocationsSettings.LocationByIndex(0);
+			this.CurrentLocationInfo = this.CurrentLocationsSettings.CurrentLocation;
 		}
 		if (levelInfo == null)
 		{
@@ -60,7 +59,7 @@ public class CommonLevelsManager : SingletonMonoBehaviour<CommonLevelsManager>
 		this.CurrentLevelInfo = levelInfo;
 		CommonLevel commonLevel = (CommonLevel)MonoBehaviour.Instantiate(this.CurrentLevelInfo.LevelPrefab.gameObject).GetComponent(typeof(CommonLevel));
 		this._currentLevel = commonLevel;
-		commonLevel.BackgroundColor.backgroundColor = this.CurrentLocationInfo.EnvironmentColor;
+		commonLevel.CameraController.CurrentCamera.backgroundColor = this.CurrentLocationInfo.EnvironmentColor;
 		// The previous skybox material is destroyed before the new one is assigned, so the
 		// outgoing material must not be shared by another location.
 		UnityEngine.Object.DestroyImmediate(RenderSettings.skybox);
@@ -70,7 +69,18 @@ public class CommonLevelsManager : SingletonMonoBehaviour<CommonLevelsManager>
 		LightProbes.TetrahedralizeAsync();
 		// A listener is added to each new level, so finish reports come only from levels built
 		// here.
-		commonLevel.OnFinished.AddListener(new UnityAction<CommonLevelFinishInfo>(this.CurrentLevelOnOnLevelFinished));
+		commonLevel.OnLevelFinished += this.CurrentLevelOnOnLevelFinished;
+		if (this._currentLevelAnalytics.LevelName != commonLevel.name)
+		{
+			this._currentLevelAnalytics = new CurrentLevelAnalyticsInfo
+			{
+				LevelNumber = this.CurrentLocationsSettings.LevelNumber(this.CurrentLocationInfo, levelInfo),
+				LevelName = commonLevel.name,
+				LevelCount = StatisticsManager.Instance.CompletedLevelsCount + 1,
+				LevelType = levelInfo.Type
+			};
+		}
+		commonLevel.Initialize();
 	}
 
 	public void CreateLevel()
@@ -83,18 +93,59 @@ public class CommonLevelsManager : SingletonMonoBehaviour<CommonLevelsManager>
 	{
 		// The level state is applied immediately, while the started event fires 0.15 seconds later
 		// through the tween timer.
-		CommonLevelState commonLevelState = new CommonLevelState(1, 3, 0, 0UL, this.CurrentLocationInfo.LocationName, this.CurrentLevel.name, this.CurrentLocationInfo);
-		CommonLevelState commonLevelState2 = commonLevelState;
-		DGTweenUtility.WaitTimer(0.15f).OnComplete(delegate
+		Dictionary<string, object> data = this.LevelEventData();
+		this.EditStartEventData(data);
+		DelayManager.Instance.ExecuteInTime(0.15f, delegate
 		{
-			Events.OnCommonLevelStarted((int)this.CurrentLevel.ExperienceLevel, this.CurrentLevel.StartTimerToStart);
+			AnalyticsManager.Instance.SendEvent(AnalyticsKeys.Levels.LevelStart, data);
 		});
-		this.CurrentLevel.StateController.TrySetState(commonLevelState2);
+		this.CurrentLevel.StartLevel();
 	}
 
+	/// <summary>
+	/// A loss comes without finish info. A win counts the level and moves the saved progress to the
+	/// next level, and to the next location after the last one.
+	/// </summary>
 	protected virtual void CurrentLevelOnOnLevelFinished(CommonLevelFinishInfo info)
 	{
-		this.InvokeFinishEvent(info.IsWin);
+		bool isWin = info != null && info.IsWin;
+		this._currentLevelAnalytics.AttemptsCount++;
+		this._currentLevelAnalytics.IsWon = isWin;
+		this.InvokeFinishEvent(isWin);
+		if (!isWin)
+		{
+			return;
+		}
+		StatisticsManager statistics = StatisticsManager.Instance;
+		if (this._useAnotherCounterForBonusLevel && this.CurrentLevelInfo.Type == LevelTypes.Bonus)
+		{
+			statistics.CompletedBonusLevelsCount++;
+		}
+		else
+		{
+			statistics.CompletedLevelsCount++;
+		}
+		if (statistics.CurrentLocationLevelIndex + 1 < this.CurrentLocationInfo.LevelInfos.Count)
+		{
+			statistics.CurrentLocationLevelIndex++;
+		}
+		else
+		{
+			statistics.CurrentLocationLevelIndex = 0;
+			statistics.CurrentLocationIndex++;
+		}
+	}
+
+	private Dictionary<string, object> LevelEventData()
+	{
+		CurrentLevelAnalyticsInfo info = this._currentLevelAnalytics;
+		return new Dictionary<string, object>
+		{
+			{ AnalyticsKeys.Levels.Parameters.Level, info.LevelName },
+			{ AnalyticsKeys.Levels.Parameters.Number, info.LevelNumber },
+			{ AnalyticsKeys.Levels.Parameters.Count, info.LevelCount },
+			{ AnalyticsKeys.Levels.Parameters.Type, info.LevelType }
+		};
 	}
 
 	protected virtual void EditStartEventData(Dictionary<string, object> data)
@@ -107,7 +158,12 @@ public class CommonLevelsManager : SingletonMonoBehaviour<CommonLevelsManager>
 
 	private void InvokeFinishEvent(bool isWin)
 	{
-		Events.OnCommonLevelCompleted((int)this.CurrentLevel.ExperienceLevel, this.CurrentLevel.Score, this.CurrentLevel.LifetimeAfterStart, isWin, this.CurrentLevel.StartTimerToStart);
+		Dictionary<string, object> data = this.LevelEventData();
+		data[AnalyticsKeys.Levels.Parameters.Result] = isWin ? AnalyticsKeys.Levels.Values.Win : AnalyticsKeys.Levels.Values.Lose;
+		data[AnalyticsKeys.Levels.Parameters.Time] = (int)this.CurrentLevel.PlayTime;
+		data[AnalyticsKeys.Levels.Parameters.Progress] = this.CurrentLevel.Progress;
+		this.EditFinishEventData(data);
+		AnalyticsManager.Instance.SendEvent(AnalyticsKeys.Levels.LevelFinish, data);
 	}
 
 	[SerializeField]

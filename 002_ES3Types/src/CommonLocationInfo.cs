@@ -12,7 +12,7 @@ public class CommonLocationInfo
 	{
 		get
 		{
-			return this.LevelByIndex(InstanceManager.PlayerStorages.Stage.CurrentLevel);
+			return this.LevelByIndex(StatisticsManager.Instance.CurrentLocationLevelIndex);
 		}
 	}
 

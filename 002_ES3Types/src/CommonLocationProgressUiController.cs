@@ -8,11 +8,12 @@ public class CommonLocationProgressUiController : MonoBehaviour, IScreenComponen
 	public void Create()
 	{
 		this._createdElements = new List<CommonLocationProgressUiElement>();
-		CommonLocationInfo currentLocationInfo = InstanceManager.LevelsManager.CurrentLocationInfo;
+		CommonLocationInfo currentLocationInfo = CommonLevelsManager.Instance.CurrentLocationInfo;
 		List<CommonLevelInfo> levelInfos = currentLocationInfo.LevelInfos;
 		this._currentLocationImage = UnityEngine.Object.Instantiate<CommonLocationUiSideElement>(this._currentLocationImagePrefab, this._progressElementsRoot);
 		this._currentLocationImage.Initialize(currentLocationInfo);
 		this._nextLocationImage = UnityEngine.Object.Instantiate<CommonLocationUiSideElement>(this._nextLocationImagePrefab, this._progressElementsRoot);
+		this._nextLocationImage.Initialize(CommonLevelsManager.Instance.CurrentLocationsSettings.NextLocation);
 		RectTransform rect = this._currentLocationImage.Rect;
 		RectTransform rect2 = this._nextLocationImage.Rect;
 		// Number of leading elements that are not scaled down; with 10 levels and a max of 7 it is
@@ -59,7 +60,7 @@ public class CommonLocationProgressUiController : MonoBehaviour, IScreenComponen
 		// while the game is paused.
 		base.gameObject.transform.localScale = new Vector3(0f, 0f, 1f);
 		base.gameObject.transform.DOScale(Vector3.one, 0.3f).SetEase(Ease.OutBack);
-		DGTweenUtility.WaitUnscaledTimer(6f).OnComplete(delegate
+		DelayManager.Instance.ExecuteInTimeUnscaled(6f, delegate
 		{
 			this.Hide();
 		});

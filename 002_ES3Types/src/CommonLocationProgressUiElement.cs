@@ -27,9 +27,9 @@ public class CommonLocationProgressUiElement : MonoBehaviour
 	{
 		// Indices below the stored current level are completed and those above it are disabled.
 		// The current index depends on this level's attempt record.
-		if (index != InstanceManager.PlayerStorages.Stage.CurrentLevel)
+		if (index != StatisticsManager.Instance.CurrentLocationLevelIndex)
 		{
-			if (index >= InstanceManager.PlayerStorages.Stage.CurrentLevel)
+			if (index >= StatisticsManager.Instance.CurrentLocationLevelIndex)
 			{
 				return CommonLocationProgressUiElement.ProgressType.Disabled;
 			}
@@ -39,11 +39,11 @@ public class CommonLocationProgressUiElement : MonoBehaviour
 		{
 			// With no attempts yet the level shows as current, after a win as completed, and
 			// otherwise as disabled.
-			if (InstanceManager.LevelsManager.CurrentLevelAnalytics.AttemptsCount <= 0)
+			if (CommonLevelsManager.Instance.CurrentLevelAnalytics.AttemptsCount <= 0)
 			{
 				return CommonLocationProgressUiElement.ProgressType.Current;
 			}
-			if (InstanceManager.LevelsManager.CurrentLevelAnalytics.IsWon)
+			if (CommonLevelsManager.Instance.CurrentLevelAnalytics.IsWon)
 			{
 				return CommonLocationProgressUiElement.ProgressType.Completed;
 			}
@@ -98,7 +98,7 @@ public class CommonLocationProgressUiElement : MonoBehaviour
 	[Serializable]
 	private struct ElementLevelInfo
 	{
-		[Enum(typeof(CommonLevelType))]
+		[Enum(typeof(LevelTypes))]
 		public string LevelType;
 
 		public Sprite LevelImageSprite;

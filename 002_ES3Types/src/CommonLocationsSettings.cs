@@ -15,7 +15,7 @@ public class CommonLocationsSettings : ScriptableObject, IRefreshable
     /// Wraps by the global level, so it cycles through the regular locations and never returns a
     /// tutorial one; an empty list throws.
     /// </summary>
-    public CommonLocationInfo NextLocation => _locationInfos[GameData.Global.Level % _locationInfos.Count];
+    public CommonLocationInfo NextLocation => _locationInfos[StatisticsManager.Instance.CurrentLocationIndex % _locationInfos.Count];
 
     /// <summary>
     /// The tutorial runs while fewer games have been launched than there are tutorial locations;
@@ -33,7 +33,7 @@ public class CommonLocationsSettings : ScriptableObject, IRefreshable
             if(IsTutorialSequence)
                 locationIndex = PlayerPrefs.GetInt("totalGamesLaunched", 0);
             else
-                locationIndex = GameData.Global.Level;
+                locationIndex = StatisticsManager.Instance.CurrentLocationIndex;
 
             return LocationByIndex(locationIndex);
         }
@@ -47,7 +47,7 @@ public class CommonLocationsSettings : ScriptableObject, IRefreshable
             if (this._levelsCount == null)
             {
                 int sum = 0;
-                this._locationInfos.ForEach(info => sum += info.Levels.Count);
+                this._locationInfos.ForEach(info => sum += info.LevelInfos.Count);
                 this._levelsCount = sum;
             }
             return this._levelsCount.Value;
@@ -73,9 +73,9 @@ public class CommonLocationsSettings : ScriptableObject, IRefreshable
 
         foreach (CommonLocationInfo current in this._tutorialLocationInfos)
         {
-            info = current.Levels.Find(delegate(CommonLevelInfo level)
+            info = current.LevelInfos.Find(delegate(CommonLevelInfo level)
             {
-                return level.LevelSceneName == levelName;
+                return level.LevelPrefabAsset.Name == levelName;
             });
 
             if (info != null)
@@ -86,9 +86,9 @@ public class CommonLocationsSettings : ScriptableObject, IRefreshable
         }
         foreach (CommonLocationInfo current2 in this._locationInfos)
         {
-            info = current2.Levels.Find(delegate(CommonLevelInfo level)
+            info = current2.LevelInfos.Find(delegate(CommonLevelInfo level)
             {
-                return level.LevelSceneName == levelName;
+                return level.LevelPrefabAsset.Name == levelName;
             });
 
             if (info != null)
@@ -111,7 +111,7 @@ public class CommonLocationsSettings : ScriptableObject, IRefreshable
         isFounded = false;
         foreach (CommonLocationInfo current in infos)
         {
-            foreach (CommonLevelInfo current2 in current.Levels)
+            foreach (CommonLevelInfo current2 in current.LevelInfos)
             {
                 if (current == location && current2 == level)
                 {
@@ -146,6 +146,8 @@ public class CommonLocationsSettings : ScriptableObject, IRefreshable
 
     private void RefreshLocations(bool isForce)
     {
+        this._tutorialLocationInfos.ForEach(info => info.Refresh(isForce));
+        this._locationInfos.ForEach(info => info.Refresh(isForce));
     }
 
     public void Refresh()

@@ -4,14 +4,24 @@ using UnityEngine;
 [Serializable]
 public class LevelInfo : IDisposable
 {
-	[ResourceLink(typeof(LevelBase))]
+	[ResourceLink(typeof(CommonLevel))]
     public AssetLink LevelPrefabAsset;
 
-    private LevelBase _levelPrefab;
-    public LevelBase LevelPrefab
+    private CommonLevel _levelPrefab;
+    public CommonLevel LevelPrefab
     {
-        get { return _levelPrefab; }
+        get
+        {
+            if (_levelPrefab == null)
+            {
+                UnityEngine.Object asset = LevelPrefabAsset.GetAsset();
+                _levelPrefab = (asset as GameObject ?? ((Component)asset).gameObject).GetComponent<CommonLevel>();
+            }
+            return _levelPrefab;
+        }
     }
+
+    public string Name => LevelPrefabAsset.Name;
 
 	/// <summary>
 	/// Releases the linked asset, so LevelPrefabAsset must be assigned before Dispose.

@@ -17,7 +17,7 @@ public class LevelsSettings : ScriptableObject
 		int i = 0;
 		for (int count = _levelInfos.Count; i < count; i++)
 		{
-			if (_levelInfos[i].name == levelName)
+			if (_levelInfos[i].Name == levelName)
 			{
 				return _levelInfos[i];
 			}

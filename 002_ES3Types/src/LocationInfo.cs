@@ -23,5 +23,7 @@ public class LocationInfo
 
 	public LevelInfo[] LocationLevels;
 
+	public System.Collections.Generic.IList<LevelInfo> Levels => LocationLevels;
+
 	public Color CameraColor;
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -13,5 +14,15 @@ public partial class LocationManager : SingletonMonoBehaviour<LocationManager>
         // Runs as a coroutine on this object, so the callback comes later, and it does not run if
         // the object is disabled or destroyed first.
         base.StartCoroutine(this.GetGeographicalCoordinatesEnumerator(callback));
+    }
+
+    private IEnumerator GetGeographicalCoordinatesEnumerator(Action<GeoDataInfo> callback)
+    {
+        using (UnityWebRequest request = UnityWebRequest.Get(this.locationRemoteSettings.Uri))
+        {
+            yield return request.SendWebRequest();
+            // Without an answer the settings' default stands in.
+            callback?.Invoke(request.result == UnityWebRequest.Result.Success ? JsonUtility.FromJson<GeoDataInfo>(request.downloadHandler.text) : this.locationRemoteSettings.DefaultValue);
+        }
     }
 }

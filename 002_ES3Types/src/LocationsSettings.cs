@@ -1,4 +1,3 @@
-using Match3;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -19,7 +18,7 @@ public class LocationsSettings : ScriptableObject
 	/// <summary>
 	/// Level indices are global: tutorial levels first, then regular ones, in list order.
 	/// </summary>
-	public LocationInfo CurrentLocation => LocationByIndex(Save.Locations.currentLevelIndex);
+	public LocationInfo CurrentLocation => LocationByIndex(StatisticsManager.Instance.CompletedLevelsCount);
 
 	public int LevelsCount
 	{
@@ -50,7 +49,7 @@ public class LocationsSettings : ScriptableObject
 		get
 		{
 			List<LocationInfo> list = _tutorialLocationInfos;
-			int currentLevelIndex = Save.Locations.currentLevelIndex;
+			int currentLevelIndex = StatisticsManager.Instance.CompletedLevelsCount;
 			int num;
 			for (num = 0; num < 2; num++)
 			{
@@ -80,9 +79,9 @@ public class LocationsSettings : ScriptableObject
 		}
 	}
 
-	public LevelInfo CurrentLevelInfo => LevelByIndex(Save.Locations.currentLevelIndex);
+	public LevelInfo CurrentLevelInfo => LevelByIndex(StatisticsManager.Instance.CompletedLevelsCount);
 
-	public bool IsTutorialSequence => IsTutorialIndex(Save.Locations.currentLevelIndex);
+	public bool IsTutorialSequence => IsTutorialIndex(StatisticsManager.Instance.CompletedLevelsCount);
 
 	/// <summary>
 	/// Example: tutorial sizes 3 and 2, regular 5; index 6 returns the regular location.

@@ -26,8 +26,11 @@ public class UiLevelNumber : MonoBehaviour, IScreenComponent
   public void Show()
   {
     // _offset shifts the index, so an offset of 1 shows index 0 as 1.
-    var number = Index + _offset;
-    
+    SetNumber(Index + _offset);
+  }
+
+  public void SetNumber(int number)
+  {
     if (!_shouldUseCustomFormat)
     {
       _levelText.text = number.ToString();
@@ -45,5 +48,5 @@ public class UiLevelNumber : MonoBehaviour, IScreenComponent
   /// <summary>
   /// Subclasses can override this to show a different index.
   /// </summary>
-  protected virtual int Index => LevelsManager.Instance.CurrentIndex;
+  protected virtual int Index => StatisticsManager.Instance.CompletedLevelsCount;
 }

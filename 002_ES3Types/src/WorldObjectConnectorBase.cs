@@ -17,7 +17,7 @@ public class WorldObjectConnectorBase<T> : MonoBehaviour
     protected CommonLevel _level;
 
     [SerializeField]
-    [Enum(Type = typeof(WorldObjectConnectorController.WorldObjectConnectorType), Tooltip = "This type should be defined in WorldObjectConnectorController.WorldObjectConnectorType")]
+    [Enum(Type = typeof(WorldObjectConnectorTypes), Tooltip = "This type should be defined in WorldObjectConnectorController.WorldObjectConnectorType")]
     private string _type;
 
     private List<T> _currentTargets = new List<T>();

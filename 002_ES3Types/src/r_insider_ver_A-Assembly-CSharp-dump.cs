@@ -431,6 +431,10 @@ public struct CurrentLevelAnalyticsInfo
 	[Token(Token = "0x4000206")]
 	[FieldOffset(Offset = "0x30")]
 	public string LevelGameMode;
+
+	public int AttemptsCount;
+
+	public bool IsWon;
 }
 
 [Token(Token = "0x200009E")]

@@ -11,7 +11,7 @@ namespace CommonCamera.Example
         [SerializeField]
         private CameraController controller;
 
-        [Enum(typeof(Camera_Key))]
+        [Enum(typeof(CameraTypes))]
         [SerializeField]
         private string cameraType;
 
