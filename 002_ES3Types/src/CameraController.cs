@@ -341,7 +341,7 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		CameraInfo info = Array.Find(this.cameraInfos, i => i.Type == type) ?? Array.Find(this.cameraInfos, i => i.Type == this.defaultCameraType);
 		if (info == null)
 		{
-			Debug.LogError("No camera info of type " + type);
+			Debug.LogWarning("No camera info of type " + type);
 			return;
 		}
 		this.prevCameraType = this.currentCameraInfo?.Type;

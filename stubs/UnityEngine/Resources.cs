@@ -78,10 +78,14 @@ namespace UnityEngine
             if (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject) || type == typeof(Object))
             {
                 if (type.IsAbstract && type != typeof(Object)) return null;
-                GameObject prefab = Placeholders.Prefab(name, type == typeof(GameObject) || type == typeof(Object) ? null : type);
-                Component c = type == typeof(GameObject) || type == typeof(Object) ? null : prefab.GetComponent(type);
+                // A prefab asked for as an object holds the component its file names in "m_Script".
+                bool whole = type == typeof(GameObject) || type == typeof(Object);
+                Type component = whole ? ScriptType(json, typeof(Component)) : type;
+                if (component == typeof(Component)) component = null;
+                GameObject prefab = Placeholders.Prefab(name, component);
+                Component c = component == null ? null : prefab.GetComponent(component);
                 if (json != null && c != null) JsonUtility.FromJsonOverwrite(json, c);
-                return c != null ? c : prefab;
+                return c != null && !whole ? c : prefab;
             }
             if (type.IsAbstract) return null;
             var blank = (Object)Activator.CreateInstance(type, true);
@@ -266,7 +270,8 @@ namespace UnityEngine
             }
             // A reference to an asset is written as its Resources path.
             if (typeof(Object).IsAssignableFrom(type)) return v.GetValueKind() == JsonValueKind.String ? Resources.Load(v.GetValue<string>(), type) : existing;
-            object target = existing ?? (type.IsValueType ? Activator.CreateInstance(type) : Activator.CreateInstance(type, true));
+            // Like the engine, a class without a parameterless constructor is made without one.
+            object target = existing ?? (type.IsValueType || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type));
             return ReadInto(v, target);
         }
     }

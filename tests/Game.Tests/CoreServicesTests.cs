@@ -353,6 +353,7 @@ public class AssetLinkTests : EngineTest
         finally
         {
             Resources.RootPath = root;
+            EngineLoop.Reset(); // drops the cached map of the test's folder
             typeof(GuidMapper).GetMethod("RuntimeInitialize", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
         }
     }

@@ -1,0 +1,99 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LevelsTests : EngineTest
+{
+    private static CommonLevelsManager Levels => CommonLevelsManager.Instance;
+
+    private int EventsOf(string name) => Logs.Count(l => l.StartsWith("Log: Analytics event: " + name));
+
+    [Fact]
+    public void CreateLevelBuildsTheSavedLevelOfItsLocationAndStartReportsItALittleLater()
+    {
+        StatisticsManager.Instance.CurrentLocationIndex = 1;
+        Levels.CreateLevel(null, null);
+        CommonLevel level = Levels.CurrentLevel;
+        var states = new System.Collections.Generic.List<CommonLevelState>();
+        level.OnLevelStateChanged += states.Add;
+
+        Assert.Equal("Level3(Clone)", level.name);
+        Assert.Equal(CommonLevelState.Initialized, level.CurrentState);
+        Assert.Equal(new Color(0.2f, 0.3f, 0.5f, 1f), level.CameraController.CurrentCamera.backgroundColor);
+        Assert.Null(RenderSettings.skybox);
+
+        Levels.StartLevel();
+        EngineLoop.RunSeconds(0.1f);
+        Assert.Equal(0, EventsOf("level_start"));
+        EngineLoop.RunSeconds(0.1f);
+        Assert.Contains("Log: Analytics event: level_start (level_name: Level3(Clone); level_number: 3; level_count: 1; level_type: Boss; )", Logs);
+        Assert.Equal(new[] { CommonLevelState.Started }, states);
+        Assert.InRange(level.PlayTime, 0.19f, 0.21f);
+    }
+
+    [Fact]
+    public void AWinIsReportedCountedAndMovesTheSavedLevelOnALossOnlyReports()
+    {
+        Levels.CreateLevel(null, null);
+        Assert.Equal("TownSky", RenderSettings.skybox.name);
+        Levels.StartLevel();
+        EngineLoop.RunSeconds(2f);
+        Levels.CurrentLevel.FinishLevel(false);
+
+        Assert.Null(Levels.CurrentLevel.FinishInfo);
+        Assert.True(Levels.CurrentLevel.IsLevelFinished);
+        Assert.Contains("Log: Analytics event: level_finish (level_name: Level1(Clone); level_number: 1; level_count: 1; level_type: Default; result: lose; time: 2; progress: 0; )", Logs);
+        Assert.Equal(0, StatisticsManager.Instance.CompletedLevelsCount);
+        Assert.Equal(1, Levels.CurrentLevelAnalytics.AttemptsCount);
+
+        // The second level of the first location is its last: a win moves on to the next location.
+        StatisticsManager.Instance.CurrentLocationLevelIndex = 1;
+        Levels.CreateLevel(null, null);
+        Levels.StartLevel();
+        Levels.CurrentLevel.FinishLevel(true);
+
+        Assert.True(Levels.CurrentLevel.FinishInfo.IsWin);
+        Assert.Equal(1, EventsOf("level_finish (level_name: Level2(Clone); level_number: 2; level_count: 1; level_type: Bonus; result: win;"));
+        Assert.True(Levels.CurrentLevelAnalytics.IsWon);
+        Assert.Equal(1, StatisticsManager.Instance.CompletedLevelsCount);
+        Assert.Equal(0, StatisticsManager.Instance.CurrentLocationLevelIndex);
+        Assert.Equal(1, StatisticsManager.Instance.CurrentLocationIndex);
+    }
+
+    [Fact]
+    public void LevelDisposeDisposesItsImplementationThenTellsListeners()
+    {
+        Levels.CreateLevel(null, null);
+        bool disposed = false;
+        Levels.CurrentLevel.OnLevelDisposed += () => disposed = true;
+        Levels.CurrentLevel.Dispose();
+        Assert.True(disposed);
+    }
+
+    [Fact]
+    public void CatalogueAnswersCurrentNextByNameAndNumberFromTheSavedCounters()
+    {
+        CommonLocationsSettings settings = Levels.CurrentLocationsSettings;
+        StatisticsManager.Instance.CurrentLocationIndex = 3;
+        StatisticsManager.Instance.CurrentLocationLevelIndex = 0;
+
+        CommonLocationInfo current = settings.CurrentLocation;
+        Assert.Equal("Harbour", current.LocationName);
+        Assert.Equal("Harbour", settings.NextLocation.LocationName);
+        Assert.False(settings.IsTutorialSequence);
+        Assert.Equal(3, settings.LevelsCount);
+        Assert.Equal("Level3", current.CurrentLevelPrefab.name);
+        Assert.Same(current.CurrentLevel, settings.LevelInfoByName("Level3", out CommonLocationInfo found));
+        Assert.Same(current, found);
+        Assert.Equal(3, settings.LevelNumber(current, current.CurrentLevel));
+        Assert.Null(settings.LevelInfoByName("Nowhere", out found));
+        Assert.Null(found);
+        Assert.Equal(6, settings.LevelNumber(null, null));
+
+        // A disposed entry loads its prefab again.
+        CommonLevel prefab = current.CurrentLevelPrefab;
+        current.CurrentLevel.Dispose();
+        Assert.True(prefab == null);
+        Assert.Equal("Level3", current.CurrentLevelPrefab.name);
+    }
+}
