@@ -192,7 +192,8 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 		[Address(RVA = "0x873610", Offset = "0x873610", VA = "0x873610")]
 		get
 		{
-			return this.currentTarget != null ? this.currentTarget.position : this.Position;
+			// Without a target the offset is a place in the world.
+			return this.currentTarget != null ? this.currentTarget.position : Vector3.zero;
 		}
 	}
 
@@ -298,6 +299,8 @@ public class CameraController : MonoBehaviour, IFullInititable, IInitable, IDisp
 	[Address(RVA = "0x874158", Offset = "0x874158", VA = "0x874158")]
 	private void Awake()
 	{
+		if (this.currentCamera == null)
+			this.currentCamera = base.GetComponentInChildren<Camera>();
 		this.Initialize();
 	}
 
