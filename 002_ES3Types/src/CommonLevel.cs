@@ -10,6 +10,10 @@ public class CommonLevel : MonoBehaviour, IFullInititable
     public event Action<CommonLevelState> OnLevelStateChanged;
     public event Action OnLevelDisposed;
     public event Action<CommonLevelFinishInfo> OnLevelFinished;
+    /// <summary>
+    /// Raised when the level's state is restored from a checkpoint; IsLoaded tells it happened.
+    /// </summary>
+    public event Action OnCheckpointLoaded;
 
     [SerializeField, Enum(typeof(LevelTypes))] private string _levelType;
     [SerializeField, Enum(typeof(TutorialType))] private string _tutorialType;
@@ -31,6 +35,7 @@ public class CommonLevel : MonoBehaviour, IFullInititable
     public virtual float Progress => 0;
     public CommonLevelFinishInfo FinishInfo => _finishInfo;
     public Transform SpawnObjectsRoot => _spawnObjectsRoot;
+    public bool IsLoaded { get; private set; }
     public virtual bool IsLevelFinished => _currentState == CommonLevelState.Finished;
     public CommonLevelState CurrentState
     {

@@ -54,10 +54,10 @@ public class FinishTrigger : TriggerBase
         }
     }
 
-    private void CurrentLevelOnOnLevelFinished(bool isWin, string finishType)
+    private void CurrentLevelOnOnLevelFinished(CommonLevelFinishInfo info)
     {
-        // Only a win moves the checkpoint to the finish.
-        if (isWin)
+        // Only a win moves the checkpoint to the finish; a loss comes without finish info.
+        if (info != null && info.IsWin)
         {
             GameManager.Instance.UpdateCheckPoint(transform);
         }

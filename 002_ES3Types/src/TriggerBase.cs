@@ -1,4 +1,3 @@
-using Obi;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -32,9 +31,9 @@ public class TriggerBase : MonoBehaviour
 		// the game controller and the collider.
 		if (this._shouldDisableAfterTrigger)
 		{
-			if (ZalrevexGameController.Instance == null)
+			if (GameManager.Instance == null)
 			{
-				Debug.LogError("TriggerBase ZalrevexGameController = null");
+				Debug.LogError("TriggerBase GameManager = null");
 				return;
 			}
 			if (this._triggerCollider == null)
@@ -49,7 +48,7 @@ public class TriggerBase : MonoBehaviour
 	{
 		// When a level is already loaded, a self-disabling trigger turns off right away; otherwise
 		// it waits for the checkpoint load.
-		if (this._shouldDisableAfterTrigger && ZalrevexGameController.IsLoad())
+		if (this._shouldDisableAfterTrigger && GameManager.IsLoad())
 		{
 			this.TryDisableTrigger();
 		}
@@ -57,16 +56,16 @@ public class TriggerBase : MonoBehaviour
 
 	protected virtual void OnDestroy()
 	{
-		if (ZalrevexGameController.Instance == null)
+		if (GameManager.Instance == null)
 		{
 			return;
 		}
-		if (ZalrevexGameController.Instance.Level == null)
+		if (GameManager.Instance.CurrentLevel == null)
 		{
 			return;
 		}
 		// Unsubscribe so a destroyed trigger is not called back when a checkpoint loads.
-		ZalrevexGameController.Instance.Level.OnCheckpointLoaded -= this.Dispose;
+		GameManager.Instance.CurrentLevel.OnCheckpointLoaded -= this.Dispose;
 	}
 
 	public virtual void AnyTrigger(CharacterBase character)
@@ -108,26 +107,26 @@ public class TriggerBase : MonoBehaviour
 
 	protected virtual void TryDisableTrigger()
 	{
-		if (ZalrevexGameController.Instance.Level != null && ZalrevexGameController.Instance.Level.IsLoaded)
+		if (GameManager.Instance.CurrentLevel != null && GameManager.Instance.CurrentLevel.IsLoaded)
 		{
 			this.DisableObject();
 			return;
 		}
 		// Dispose is subscribed here and removes itself once it has run, so each subscription
 		// disables the trigger only once.
-		ZalrevexGameController.Instance.Level.OnCheckpointLoaded += this.Dispose;
+		GameManager.Instance.CurrentLevel.OnCheckpointLoaded += this.Dispose;
 	}
 
 	protected virtual void Dispose()
 	{
 		this.DisableObject();
-		ZalrevexGameController.Instance.Level.OnCheckpointLoaded -= this.Dispose;
+		GameManager.Instance.CurrentLevel.OnCheckpointLoaded -= this.Dispose;
 	}
 
 	private void Collision(string[] sounds)
 	{
 		// Ignores contacts until the run time reaches the configured minimum.
-		if (this._triggerMulticallInfo.MinActivationTimePerSecond > TimeController.RunTime)
+		if (this._triggerMulticallInfo.MinActivationTimePerSecond > SessionManager.Instance.SessionTime)
 		{
 			return;
 		}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Random picks over lists and arrays, on the engine's random generator.
+/// </summary>
+public static class CollectionExtensions
+{
+    /// <summary>
+    /// Reorders the items in place (Fisher–Yates).
+    /// </summary>
+    public static void Shuffle<T>(this IList<T> list)
+    {
+        for (int i = list.Count - 1; i > 0; i--)
+        {
+            int j = Random.Range(0, i + 1);
+            (list[i], list[j]) = (list[j], list[i]);
+        }
+    }
+}
