@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class LevelUiTests : EngineTest
+{
+    private static T Make<T>(string json) where T : Component
+    {
+        T component = Object.Instantiate(Placeholders.Prefab(typeof(T).Name, typeof(T))).GetComponent<T>();
+        JsonUtility.FromJsonOverwrite(json, component);
+        return component;
+    }
+
+    private static Text TextOf(Component component) => component.GetComponentInChildren<Text>(true);
+
+    [Fact]
+    public void LevelNumberShowsTheSavedLevelWithItsOffsetOrInItsFormat()
+    {
+        StatisticsManager.Instance.CompletedLevelsCount = 4;
+        var plain = Make<UiLevelNumber>("{\"_offset\": 1}");
+        plain.Show();
+        var formatted = Make<UiLevelNumber>("{\"_shouldUseCustomFormat\": true, \"_customFormat\": \"Level {0}\"}");
+        formatted.SetNumber(7);
+
+        Assert.Equal("5", TextOf(plain).text);
+        Assert.Equal("Level 7", TextOf(formatted).text);
+    }
+}
