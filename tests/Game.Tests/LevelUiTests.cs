@@ -25,4 +25,15 @@ public class LevelUiTests : EngineTest
         Assert.Equal("5", TextOf(plain).text);
         Assert.Equal("Level 7", TextOf(formatted).text);
     }
+
+    [Fact]
+    public void TutorialHintShowsOnlyTheHintsOfTheLevelsTutorialType()
+    {
+        var hint = Make<CommonLevelTutorualUiComponent>("{\"_levelTutorialInfos\": [{\"Type\": \"Pressing\", \"Tutorial\": \"Hints/Press\"}, {\"Type\": \"OpenSimpleLock\", \"Tutorial\": \"Hints/Lock\"}]}");
+        hint.Initialize(new CommonLevelTutorialShowInfo { TutorialType = "Pressing" });
+        hint.Show();
+
+        Assert.True(Resources.Load<GameObject>("Hints/Press").activeSelf);
+        Assert.False(Resources.Load<GameObject>("Hints/Lock").activeSelf);
+    }
 }
