@@ -36,4 +36,31 @@ public class LevelUiTests : EngineTest
         Assert.True(Resources.Load<GameObject>("Hints/Press").activeSelf);
         Assert.False(Resources.Load<GameObject>("Hints/Lock").activeSelf);
     }
+
+    private static T Field<T>(object owner, string name) =>
+        (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+
+    private const string ProgressLooks = @"{ ""_elementLevelInfos"": [], ""_elementProgressInfos"": [
+        { ""ProgressType"": 0, ""ImageColor"": { ""r"": 1, ""g"": 1, ""b"": 0, ""a"": 1 }, ""EnabledObjects"": [] },
+        { ""ProgressType"": 1, ""ImageColor"": { ""r"": 0, ""g"": 1, ""b"": 0, ""a"": 1 }, ""EnabledObjects"": [] },
+        { ""ProgressType"": 2, ""ImageColor"": { ""r"": 0, ""g"": 0, ""b"": 0, ""a"": 1 }, ""EnabledObjects"": [] } ] }";
+
+    [Fact]
+    public void ProgressStripMarksLevelsOfTheLocationPopsInAndGoesAwayAfterSixSeconds()
+    {
+        StatisticsManager.Instance.CurrentLocationIndex = 0;
+        StatisticsManager.Instance.CurrentLocationLevelIndex = 1;
+        CommonLevelsManager.Instance.CreateLevel(null, null);
+        var strip = Make<CommonLocationProgressUiController>("{\"_maxNormalELementsCount\": 7, \"_downScalePerElement\": 0.1}");
+        JsonUtility.FromJsonOverwrite(ProgressLooks, Field<CommonLocationProgressUiElement>(strip, "_progressUiElementPrefab"));
+        strip.Create();
+        strip.Show();
+        EngineLoop.RunSeconds(0.5f);
+
+        var colors = Field<System.Collections.Generic.List<CommonLocationProgressUiElement>>(strip, "_createdElements").ConvertAll(e => Field<Image>(e, "_mainImage").color);
+        Assert.Equal(new[] { Color.green, Color.yellow }, colors);
+        Assert.Equal(Vector3.one, strip.transform.localScale);
+        EngineLoop.RunSeconds(6f);
+        Assert.True(strip == null);
+    }
 }
