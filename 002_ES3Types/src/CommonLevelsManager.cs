@@ -160,7 +160,7 @@ public class CommonLevelsManager : SingletonMonoBehaviour<CommonLevelsManager>
 	{
 		Dictionary<string, object> data = this.LevelEventData();
 		data[AnalyticsKeys.Levels.Parameters.Result] = isWin ? AnalyticsKeys.Levels.Values.Win : AnalyticsKeys.Levels.Values.Lose;
-		data[AnalyticsKeys.Levels.Parameters.Time] = (int)this.CurrentLevel.PlayTime;
+		data[AnalyticsKeys.Levels.Parameters.Time] = Mathf.RoundToInt(this.CurrentLevel.PlayTime);
 		data[AnalyticsKeys.Levels.Parameters.Progress] = this.CurrentLevel.Progress;
 		this.EditFinishEventData(data);
 		AnalyticsManager.Instance.SendEvent(AnalyticsKeys.Levels.LevelFinish, data);

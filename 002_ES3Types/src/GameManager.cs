@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -9,6 +10,15 @@ public class GameManager : MonoBehaviour
     public static GameManager Instance { get; private set; }
 
     public Transform CheckPoint { get; private set; }
+
+    public GameState GameState { get; private set; }
+
+    public event Action<GameState> OnGameStateChanged;
+
+    /// <summary>
+    /// False when a level is entered straight from the start, without the home screen.
+    /// </summary>
+    public bool ShowHome { get; private set; } = true;
 
     private void Awake()
     {
@@ -22,6 +32,17 @@ public class GameManager : MonoBehaviour
         SessionManager.Instance.DummyCall();
         PoolManager.Instance.DummyCall();
         EffectsManager.Instance.DummyCall();
+        MonetizationFramework.SoundManager.SoundManager.Instance.DummyCall();
+        TapticPlugin.TapticManager.Instance.DummyCall();
+        Instantiate(Resources.Load<MonetizationFramework.Localization.LocalizationManager>("Prefabs/LocalizationManager"));
+        Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.DummyCall();
+        DefaultSkinResourceHandler.Instance.DummyCall();
+        SkinsManager.Instance.DummyCall();
+        ScreensManager.Instance.LoadAllScreensAsync(() =>
+        {
+            ScreensManager.Instance.ShowScreen<MenuScreen>();
+            SwitchGameState(GameState.Menu);
+        });
         // Deep links carry their keys in the query: "app://open?key=..&key2=..".
         Application.deepLinkActivated -= OnDeepLink;
         Application.deepLinkActivated += OnDeepLink;
@@ -41,5 +62,31 @@ public class GameManager : MonoBehaviour
     public void UpdateCheckPoint(Transform checkPoint)
     {
         CheckPoint = checkPoint;
+    }
+
+    /// <summary>
+    /// Enters the named level after the delay: levelEntered gets the level's name, then loadScene
+    /// loads its scene.
+    /// </summary>
+    public void EnterLevel(float delay, Action<string> levelEntered, Action loadScene, string level, bool showHome)
+    {
+        ShowHome = showHome;
+        DelayManager.Instance.ExecuteInTime(delay, () =>
+        {
+            levelEntered(level);
+            loadScene();
+        });
+    }
+
+    public void ShowGameScreen(GameScreeenShowInfo info)
+    {
+        ScreensManager.Instance.ShowScreen<GameScreen>(info);
+        SwitchGameState(GameState.Game);
+    }
+
+    public void SwitchGameState(GameState state)
+    {
+        GameState = state;
+        OnGameStateChanged?.Invoke(state);
     }
 }

@@ -1,6 +1,8 @@
 // Stand-in for Resources, PlayerPrefs and JsonUtility. Resources reads the data files shipped with the
-// game (<Resources>/<path>.json, filled with JsonUtility's rules); art that is not here comes back as a
-// blank placeholder of the asked type; a field that refers to an asset holds its Resources path. PlayerPrefs keeps its values in a file under persistentDataPath.
+// game (<Resources>/<path>.json, filled with JsonUtility's rules; a text asset may also be <path>.txt);
+// art that is not here comes back as a blank placeholder of the asked type. In a data file, a reference to
+// another asset is written as its Resources path; an abstract type is met by the concrete type that the
+// asset's file name names, or that its "m_Script" names. PlayerPrefs keeps its values in a file under persistentDataPath.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,6 +35,7 @@ namespace UnityEngine
             if (path == null) return null;
             if (cache.TryGetValue((path, type), out Object cached) && cached) return cached;
             string file = Path.Combine(RootPath, path + ".json");
+            if (type == typeof(TextAsset) && !File.Exists(file)) file = Path.Combine(RootPath, path + ".txt");
             string json = File.Exists(file) ? File.ReadAllText(file) : null;
             Object asset = Create(path, type, json);
             if (asset != null) cache[(path, type)] = asset;
@@ -61,9 +64,17 @@ namespace UnityEngine
         }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
 
+        private static IEnumerable<Type> Types(Assembly assembly)
+        {
+            try { return assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
+        }
+
         private static Object Create(string path, Type type, string json)
         {
             string name = Path.GetFileName(path);
+            if (type.IsAbstract && type != typeof(Object))
+                type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).FirstOrDefault(t => t.Name == name && !t.IsAbstract && type.IsAssignableFrom(t)) ?? type;
             if (type == typeof(TextAsset))
                 return json == null ? null : new TextAsset(json) { name = name };
             if (typeof(ScriptableObject).IsAssignableFrom(type))
@@ -93,13 +104,12 @@ namespace UnityEngine
             return blank;
         }
 
-        // An asset file names its class in "m_Script", as Unity's asset files do; needed where the asked type is a base.
+        // An asset file may name its class in "m_Script", as Unity's asset files do; needed where the asked type is a base.
         private static Type ScriptType(string json, Type asked)
         {
             string script = json == null ? null : JsonNode.Parse(json)?["m_Script"]?.GetValue<string>();
             if (script == null) return asked;
-            return AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
-                .FirstOrDefault(t => t.Name == script && asked.IsAssignableFrom(t)) ?? asked;
+            return AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).FirstOrDefault(t => t.Name == script && asked.IsAssignableFrom(t)) ?? asked;
         }
     }
 
@@ -111,9 +121,28 @@ namespace UnityEngine
         public static GameObject Prefab(string name, Type componentType)
         {
             var go = new GameObject(name, true);
+            if (componentType != null && IsUi(componentType)) go.AddComponent(typeof(RectTransform));
             if (componentType != null) Fill(go.AddComponent(componentType), 0);
+            // The prefab as the editor saved it: each behaviour's OnValidate has run once.
+            foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(true))
+                for (Type t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                {
+                    MethodInfo m = t.GetMethod("OnValidate", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                    if (m == null) continue;
+                    try { m.Invoke(b, null); } catch (TargetInvocationException) { }
+                    break;
+                }
+            // What OnValidate found missing on the object itself stays a blank of its type.
+            if (componentType != null) Fill(go.GetComponent(componentType), 0);
             return go;
         }
+
+        // A component that holds UI pieces sits on a RectTransform.
+        private static bool IsUi(Type type) => Object.AllFields(type).Any(f =>
+        {
+            Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.IsGenericType ? f.FieldType.GetGenericArguments()[0] : f.FieldType;
+            return t.Namespace == "UnityEngine.UI" || t == typeof(Canvas) || t == typeof(CanvasGroup) || t == typeof(RectTransform);
+        });
 
         internal static void Fill(object target, int depth)
         {
@@ -121,9 +150,32 @@ namespace UnityEngine
             {
                 if (!JsonUtility.IsSerialized(f) || f.DeclaringType.Assembly == typeof(Object).Assembly) continue;
                 if (f.GetValue(target) is Object existing && existing) continue;
+                if (!typeof(Object).IsAssignableFrom(f.FieldType))
+                {
+                    // Serialized lists, arrays and plain classes are never null after loading.
+                    if (f.GetValue(target) == null && depth <= 2) f.SetValue(target, Plain(f.FieldType, target as Component, f.Name, depth));
+                    continue;
+                }
                 object blank = Blank(f.FieldType, target as Component, f.Name, depth);
                 if (blank != null) f.SetValue(target, blank);
             }
+        }
+
+        // A list of UI objects holds one blank, so a screen's buttons exist.
+        private static object Plain(Type type, Component owner, string name, int depth)
+        {
+            Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+            if (element != null)
+            {
+                object item = owner != null && owner.transform is RectTransform && element.Namespace == "UnityEngine.UI" ? Blank(element, owner, name, depth) : null;
+                IList list = type.IsArray ? Array.CreateInstance(element, item != null ? 1 : 0) : (IList)Activator.CreateInstance(type);
+                if (item != null) { if (type.IsArray) list[0] = item; else list.Add(item); }
+                return list;
+            }
+            if (type.IsValueType || type.IsAbstract || type.IsGenericType || type == typeof(string) || !type.IsSerializable || type.GetConstructor(Type.EmptyTypes) == null) return null;
+            object plain = Activator.CreateInstance(type);
+            Fill(plain, depth + 1);
+            return plain;
         }
 
         private static object Blank(Type type, Component owner, string name, int depth)
@@ -132,7 +184,11 @@ namespace UnityEngine
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 if (owner == null || type == typeof(Transform) && depth > 0) return null;
+                // A UI object's canvas, group and raycaster sit on the object itself.
+                if (owner.transform is RectTransform && (type == typeof(Canvas) || type == typeof(CanvasGroup) || type.Name == "GraphicRaycaster"))
+                    return owner.GetComponent(type) ?? owner.gameObject.AddComponent(type);
                 var child = new GameObject(name.TrimStart('_', 'm'), owner.gameObject.isTemplate);
+                if (owner.transform is RectTransform && type != typeof(Transform) && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && (type.Namespace == "UnityEngine.UI" || IsUi(type)))) child.AddComponent(typeof(RectTransform));
                 child.transform.SetParentRaw(owner.transform);
                 if (type == typeof(GameObject)) return child;
                 if (type == typeof(Transform)) return child.transform;
@@ -223,7 +279,7 @@ namespace UnityEngine
             if (value is bool b) return JsonValue.Create(b);
             if (t.IsEnum) return JsonValue.Create(Convert.ToInt64(value));
             if (t.IsPrimitive || value is decimal) return JsonValue.Create(Convert.ToDouble(value));
-            if (value is Object o) return new JsonObject { ["instanceID"] = o.GetInstanceID() };
+            if (value is Object o && depth > 0) return new JsonObject { ["instanceID"] = o.GetInstanceID() };
             if (value is IList list)
             {
                 var arr = new JsonArray();
@@ -241,6 +297,7 @@ namespace UnityEngine
             foreach (FieldInfo f in Fields(target.GetType()))
             {
                 if (!obj.TryGetPropertyValue(f.Name, out JsonNode v)) continue;
+                if (typeof(Object).IsAssignableFrom(f.FieldType) && v?.GetValueKind() != JsonValueKind.String) continue;
                 f.SetValue(target, Read(v, f.FieldType, f.GetValue(target)));
             }
             return target;
@@ -268,7 +325,6 @@ namespace UnityEngine
                 foreach (JsonNode i in v.AsArray()) list.Add(Read(i, e, null));
                 return list;
             }
-            // A reference to an asset is written as its Resources path.
             if (typeof(Object).IsAssignableFrom(type)) return v.GetValueKind() == JsonValueKind.String ? Resources.Load(v.GetValue<string>(), type) : existing;
             // Like the engine, a class without a parameterless constructor is made without one.
             object target = existing ?? (type.IsValueType || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type));

@@ -58,7 +58,7 @@ public class LevelUiTests : EngineTest
         EngineLoop.RunSeconds(0.5f);
 
         var colors = Field<System.Collections.Generic.List<CommonLocationProgressUiElement>>(strip, "_createdElements").ConvertAll(e => Field<Image>(e, "_mainImage").color);
-        Assert.Equal(new[] { Color.green, Color.yellow }, colors);
+        Assert.Equal(new[] { Color.green, new Color(1, 1, 0, 1) }, colors);
         Assert.Equal(Vector3.one, strip.transform.localScale);
         EngineLoop.RunSeconds(6f);
         Assert.True(strip == null);

@@ -22,7 +22,6 @@ namespace Belnetor.ResourcesFramework
         protected int _balance;
         public int Balance => _balance;
         protected abstract string SaveKey { get; }
-        protected virtual ES3.EncryptionType SaveEncryption => ES3.EncryptionType.None;
 
         public override void Initialize()
         {
@@ -63,9 +62,7 @@ namespace Belnetor.ResourcesFramework
             // A spend larger than the balance is refused, and the balance stays as it was.
             if (amount > _balance) return false;
 
-            // This spend path changes the balance without raising UpdateBalance.
-            _balance -= amount;
-            SaveData();
+            RemoveResource(amount);
             return true;
         }
 
