@@ -56,6 +56,8 @@ public class CommonLevelsManager : SingletonMonoBehaviour<CommonLevelsManager>
 		{
 			levelInfo = this.CurrentLocationInfo.CurrentLevel;
 		}
+		// Attempts are counted per level: a replay keeps the record, another level starts anew.
+		bool isReplay = this.CurrentLevelInfo == levelInfo;
 		this.CurrentLevelInfo = levelInfo;
 		CommonLevel commonLevel = (CommonLevel)MonoBehaviour.Instantiate(this.CurrentLevelInfo.LevelPrefab.gameObject).GetComponent(typeof(CommonLevel));
 		this._currentLevel = commonLevel;
@@ -70,7 +72,7 @@ public class CommonLevelsManager : SingletonMonoBehaviour<CommonLevelsManager>
 		// A listener is added to each new level, so finish reports come only from levels built
 		// here.
 		commonLevel.OnLevelFinished += this.CurrentLevelOnOnLevelFinished;
-		if (this._currentLevelAnalytics.LevelName != commonLevel.name)
+		if (!isReplay)
 		{
 			this._currentLevelAnalytics = new CurrentLevelAnalyticsInfo
 			{

@@ -20,6 +20,13 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public bool ShowHome { get; private set; } = true;
 
+    public CommonLevel CurrentLevel => CommonLevelsManager.Instance.CurrentLevel;
+
+    /// <summary>
+    /// True once the current level has been restored from a checkpoint.
+    /// </summary>
+    public static bool IsLoad() => Instance != null && Instance.CurrentLevel != null && Instance.CurrentLevel.IsLoaded;
+
     private void Awake()
     {
         Instance = this;
@@ -38,6 +45,7 @@ public class GameManager : MonoBehaviour
         Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.DummyCall();
         DefaultSkinResourceHandler.Instance.DummyCall();
         SkinsManager.Instance.DummyCall();
+        CreateLevel();
         ScreensManager.Instance.LoadAllScreensAsync(() =>
         {
             ScreensManager.Instance.ShowScreen<MenuScreen>();
@@ -78,10 +86,55 @@ public class GameManager : MonoBehaviour
         });
     }
 
+    /// <summary>
+    /// The level built behind the menu starts when its game screen first shows.
+    /// </summary>
     public void ShowGameScreen(GameScreeenShowInfo info)
     {
+        info.TutorialType = CurrentLevel.TutorialType;
         ScreensManager.Instance.ShowScreen<GameScreen>(info);
         SwitchGameState(GameState.Game);
+        if (CurrentLevel.CurrentState == CommonLevelState.Initialized)
+            CommonLevelsManager.Instance.StartLevel();
+    }
+
+    /// <summary>
+    /// A level still running is finished with this result first; its finish shows the screen.
+    /// </summary>
+    public void ShowFinishScreen(FinishStatuses status)
+    {
+        if (!CurrentLevel.IsLevelFinished)
+        {
+            CurrentLevel.FinishLevel(status == FinishStatuses.Win);
+            return;
+        }
+        SwitchGameState(GameState.Finish);
+    }
+
+    /// <summary>
+    /// Replaces the finished level by the saved current one (the next after a win) and goes back
+    /// to the menu.
+    /// </summary>
+    public void ShowNextLevel()
+    {
+        CommonLevel level = CurrentLevel;
+        level.OnLevelFinished -= OnLevelFinished;
+        level.Dispose();
+        Destroy(level.gameObject);
+        CreateLevel();
+        ScreensManager.Instance.ShowScreen<MenuScreen>();
+        SwitchGameState(GameState.Menu);
+    }
+
+    private void CreateLevel()
+    {
+        CommonLevelsManager.Instance.CreateLevel(null, null);
+        CurrentLevel.OnLevelFinished += OnLevelFinished;
+    }
+
+    private void OnLevelFinished(CommonLevelFinishInfo info)
+    {
+        ShowFinishScreen(info != null && info.IsWin ? FinishStatuses.Win : FinishStatuses.Lose);
     }
 
     public void SwitchGameState(GameState state)

@@ -1,7 +1,7 @@
 /// <summary>
 /// IsFirstShow tells the game screen the level was entered from the menu.
 /// </summary>
-public class GameScreeenShowInfo : ScreenBaseShowInfo
+public class GameScreeenShowInfo : CommonLevelTutorialShowInfo
 {
     public bool IsFirstShow;
 }

@@ -35,6 +35,7 @@ public class LevelsTests : EngineTest
     public void AWinIsReportedCountedAndMovesTheSavedLevelOnALossOnlyReports()
     {
         Levels.CreateLevel(null, null);
+        int attempts = Levels.CurrentLevelAnalytics.AttemptsCount;
         Assert.Equal("TownSky", RenderSettings.skybox.name);
         Levels.StartLevel();
         EngineLoop.RunSeconds(2f);
@@ -44,7 +45,7 @@ public class LevelsTests : EngineTest
         Assert.True(Levels.CurrentLevel.IsLevelFinished);
         Assert.Contains("Log: Analytics event: level_finish (level_name: Level1(Clone); level_number: 1; level_count: 1; level_type: Default; result: lose; time: 2; progress: 0; )", Logs);
         Assert.Equal(0, StatisticsManager.Instance.CompletedLevelsCount);
-        Assert.Equal(1, Levels.CurrentLevelAnalytics.AttemptsCount);
+        Assert.Equal(attempts + 1, Levels.CurrentLevelAnalytics.AttemptsCount);
 
         // The second level of the first location is its last: a win moves on to the next location.
         StatisticsManager.Instance.CurrentLocationLevelIndex = 1;

@@ -1,0 +1,8 @@
+/// <summary>
+/// How a level ended, as the finish screens show it.
+/// </summary>
+public enum FinishStatuses
+{
+    Win,
+    Lose
+}
