@@ -74,4 +74,19 @@ public class CameraTests : EngineTest
         controller.SetNewCameraInfo("NoSuchCamera", null, null, true);
         Assert.Equal(CameraTypes.DefaultCamera, controller.CurrentCameraInfo.Type);
     }
+
+    [Fact]
+    public void TestButtonsRefreshThePresetAndShakeTheCamera()
+    {
+        var buttons = Object.Instantiate(Placeholders.Prefab("CameraTest", typeof(CommonCamera.Example.CameraTestController))).GetComponent<CommonCamera.Example.CameraTestController>();
+        var controller = buttons.GetComponentInChildren<CameraController>();
+        JsonUtility.FromJsonOverwrite(Presets, controller);
+        controller.Position = new Vector3(100, 0, 0);
+
+        buttons.Refresh();
+        Near(new Vector3(0, 10, -10), controller.Position);
+        buttons.Shake();
+        EngineLoop.RunFrame();
+        Assert.NotEqual(Vector3.zero, controller.CurrentCamera.transform.localPosition);
+    }
 }
