@@ -97,4 +97,32 @@ public class LevelsTests : EngineTest
         Assert.True(prefab == null);
         Assert.Equal("Level3", current.CurrentLevelPrefab.name);
     }
+
+    [Fact]
+    public void OlderCatalogueAnswersByTheGlobalSavedLevel()
+    {
+        var settings = ScriptableObject.CreateInstance<LocationsSettings>();
+        JsonUtility.FromJsonOverwrite(@"{
+            ""_tutorialLocationInfos"": [ { ""LocationName"": ""Intro"", ""LocationLevels"": [ { ""LevelPrefabAsset"": { ""AssetGuid"": ""5e1a0c3b7d2f4e6a9b8c1d0e2f3a4b01"" } } ] } ],
+            ""_locationInfos"": [ { ""LocationName"": ""Town"", ""LocationLevels"": [
+                { ""LevelPrefabAsset"": { ""AssetGuid"": ""5e1a0c3b7d2f4e6a9b8c1d0e2f3a4b02"" } },
+                { ""LevelPrefabAsset"": { ""AssetGuid"": ""5e1a0c3b7d2f4e6a9b8c1d0e2f3a4b03"" } } ] } ] }", settings);
+        StatisticsManager.Instance.CompletedLevelsCount = 0;
+        Assert.True(settings.IsTutorialSequence);
+        Assert.Equal("Intro", settings.CurrentLocation.LocationName);
+
+        StatisticsManager.Instance.CompletedLevelsCount = 2;
+        LevelInfo level = settings.CurrentLevelInfo;
+        Assert.False(settings.IsTutorialSequence);
+        Assert.Equal("Town", settings.CurrentLocation.LocationName);
+        Assert.Equal("Level3", level.LevelPrefab.name);
+        Assert.Equal(3, settings.LevelsCount);
+        Assert.Same(level, settings.LevelInfoByName("Level3", out LocationInfo location));
+        Assert.Equal(3, settings.LevelNumber(location, level));
+        Assert.Equal(-1, settings.LevelNumber(null, new LevelInfo()));
+
+        StatisticsManager.Instance.CompletedLevelsCount = 3;
+        Assert.Null(settings.CurrentLocation);
+        Assert.Null(settings.CurrentLevelInfo);
+    }
 }
