@@ -94,7 +94,7 @@ public class CommonLevelsManager : SingletonMonoBehaviour<CommonLevelsManager>
 	public virtual void StartLevel()
 	{
 		// The level state is applied immediately, while the started event fires 0.15 seconds later
-		// through the tween timer.
+		// through the delay timer.
 		Dictionary<string, object> data = this.LevelEventData();
 		this.EditStartEventData(data);
 		DelayManager.Instance.ExecuteInTime(0.15f, delegate
