@@ -89,13 +89,14 @@ namespace UnityEngine
             if (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject) || type == typeof(Object))
             {
                 if (type.IsAbstract && type != typeof(Object)) return null;
-                // A GameObject prefab's file may name the script it carries, as a component's does.
-                Type script = type == typeof(GameObject) ? ScriptType(json, typeof(Component)) : null;
-                GameObject prefab = Placeholders.Prefab(name, type == typeof(GameObject) || type == typeof(Object) ? (script != typeof(Component) ? script : null) : type);
-                Component c = type == typeof(GameObject) || type == typeof(Object) ? null : prefab.GetComponent(type);
-                if (script != null && script != typeof(Component)) c = prefab.GetComponent(script);
+                // A prefab asked for as an object holds the component its file names in "m_Script".
+                bool whole = type == typeof(GameObject) || type == typeof(Object);
+                Type component = whole ? ScriptType(json, typeof(Component)) : type;
+                if (component == typeof(Component)) component = null;
+                GameObject prefab = Placeholders.Prefab(name, component);
+                Component c = component == null ? null : prefab.GetComponent(component);
                 if (json != null && c != null) JsonUtility.FromJsonOverwrite(json, c);
-                return c != null && script == null ? c : prefab;
+                return c != null && !whole ? c : prefab;
             }
             if (type.IsAbstract) return null;
             var blank = (Object)Activator.CreateInstance(type, true);
