@@ -10,8 +10,12 @@ public class CommonLevel : MonoBehaviour, IFullInititable
     public event Action<CommonLevelState> OnLevelStateChanged;
     public event Action OnLevelDisposed;
     public event Action<CommonLevelFinishInfo> OnLevelFinished;
+    /// <summary>
+    /// Raised when the level's state is restored from a checkpoint; IsLoaded tells it happened.
+    /// </summary>
+    public event Action OnCheckpointLoaded;
 
-    [SerializeField, Enum(typeof(CommonLevelType))] private string _levelType;
+    [SerializeField, Enum(typeof(LevelTypes))] private string _levelType;
     [SerializeField, Enum(typeof(TutorialType))] private string _tutorialType;
     [SerializeField] private CameraController _cameraController;
     [SerializeField] private Transform _spawnObjectsRoot;
@@ -31,7 +35,8 @@ public class CommonLevel : MonoBehaviour, IFullInititable
     public virtual float Progress => 0;
     public CommonLevelFinishInfo FinishInfo => _finishInfo;
     public Transform SpawnObjectsRoot => _spawnObjectsRoot;
-    public virtual bool IsLevelFinished => false;
+    public bool IsLoaded { get; private set; }
+    public virtual bool IsLevelFinished => _currentState == CommonLevelState.Finished;
     public CommonLevelState CurrentState
     {
         get => _currentState;
@@ -48,14 +53,16 @@ public class CommonLevel : MonoBehaviour, IFullInititable
     {
         _levelImplementation.Initialize();
         // Characters placed in the level come to life with it, inactive ones included.
-        foreach (CharacterBase character in GetComponentsInChildren<CharacterBase>(true))
-            character.Initialize();
+        // (Issue 6's lines; on again once CharacterBase is in the build.)
+        // foreach (CharacterBase character in GetComponentsInChildren<CharacterBase>(true))
+        //     character.Initialize();
+        CurrentState = CommonLevelState.Initialized;
     }
 
     public virtual void Dispose()
     {
-        foreach (CharacterBase character in GetComponentsInChildren<CharacterBase>(true))
-            character.Dispose();
+        // foreach (CharacterBase character in GetComponentsInChildren<CharacterBase>(true))
+        //     character.Dispose();
         // The implementation is disposed before listeners hear of it.
         _levelImplementation.Dispose();
         OnLevelDisposed?.Invoke();
@@ -64,6 +71,7 @@ public class CommonLevel : MonoBehaviour, IFullInititable
     public virtual void StartLevel()
     {
         _levelStartTime = Time.time;
+        CurrentState = CommonLevelState.Started;
     }
 
     /// <summary>
@@ -77,12 +85,14 @@ public class CommonLevel : MonoBehaviour, IFullInititable
             // Subclasses supply their own info through DefaultFinishInfo. Otherwise a plain
             // instance is used.
             _finishInfo = DefaultFinishInfo ?? new CommonLevelFinishInfo();
+            _finishInfo.IsWin = true;
         }
         else
         {
             _finishInfo = null;
         }
 
+        CurrentState = CommonLevelState.Finished;
         OnLevelFinished?.Invoke(_finishInfo);
     }
 

@@ -10,7 +10,6 @@ public class FinishWinScreenInfo : ScreenBaseShowInfo, IUiProgressSkinInfo
 {
     public ISkinReward Reward { get; set; }
     public int FinishedCharactersCount { get; set; }
-    public int FinishedCharactersReward { get; set; }
 }
 
 public class FinishWinScreen : ScreenBase
@@ -25,6 +24,7 @@ public class FinishWinScreen : ScreenBase
     [SerializeField] private string _countTextFormat;
     [SerializeField] private string _rewardCurrencyTextFormat;
     [SerializeField] private string _showSound;
+    [SerializeField] private int _rewardForCharacter;
 
     private int _finishedCharactersReward;
 
@@ -33,7 +33,8 @@ public class FinishWinScreen : ScreenBase
         base.Show();
         SoundManager.Instance.PlaySfx(_showSound);
         var info = showData as FinishWinScreenInfo;
-        _finishedCharactersReward = info.FinishedCharactersReward;
+        // Each character that reached the finish brings the same reward.
+        _finishedCharactersReward = info.FinishedCharactersCount * _rewardForCharacter;
         _finishedCharactersCountText.text = string.Format(_countTextFormat, info.FinishedCharactersCount);
         _finishedCharactersCurrencyText.text = string.Format(_rewardCurrencyTextFormat, _finishedCharactersReward);
         _specialRewardButton.gameObject.SetActive(true);

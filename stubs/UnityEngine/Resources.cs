@@ -89,10 +89,14 @@ namespace UnityEngine
             if (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject) || type == typeof(Object))
             {
                 if (type.IsAbstract && type != typeof(Object)) return null;
-                GameObject prefab = Placeholders.Prefab(name, type == typeof(GameObject) || type == typeof(Object) ? null : type);
-                Component c = type == typeof(GameObject) || type == typeof(Object) ? null : prefab.GetComponent(type);
+                // A prefab asked for as an object holds the component its file names in "m_Script".
+                bool whole = type == typeof(GameObject) || type == typeof(Object);
+                Type component = whole ? ScriptType(json, typeof(Component)) : type;
+                if (component == typeof(Component)) component = null;
+                GameObject prefab = Placeholders.Prefab(name, component);
+                Component c = component == null ? null : prefab.GetComponent(component);
                 if (json != null && c != null) JsonUtility.FromJsonOverwrite(json, c);
-                return c != null ? c : prefab;
+                return c != null && !whole ? c : prefab;
             }
             if (type.IsAbstract) return null;
             var blank = (Object)Activator.CreateInstance(type, true);
@@ -148,8 +152,9 @@ namespace UnityEngine
                 if (f.GetValue(target) is Object existing && existing) continue;
                 if (!typeof(Object).IsAssignableFrom(f.FieldType))
                 {
-                    // Serialized lists, arrays and plain classes are never null after loading.
-                    if (f.GetValue(target) == null && depth <= 2) f.SetValue(target, Plain(f.FieldType, target as Component, f.Name, depth));
+                    // Serialized lists, arrays and plain classes are never null after loading (lists at any depth).
+                    if (f.GetValue(target) == null && (depth <= 2 || f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+                        f.SetValue(target, Plain(f.FieldType, target as Component, f.Name, depth));
                     continue;
                 }
                 object blank = Blank(f.FieldType, target as Component, f.Name, depth);

@@ -56,7 +56,7 @@ public class FinishScreensTests : ScreensUiTest
         GameObject hint = TutorialCtrl.Instance.transform.GetChild(0).gameObject;
         Assert.True(hint.activeSelf);
 
-        Assert.True(EventSystem.Click(GameObject.Find("nextButton")));
+        Assert.True(EventSystem.Click(screens.GetScreen<FinishLoseScreen>().transform.Find("nextButton").gameObject));
         Assert.NotNull(screens.GetCurrentScreen<MenuScreen>());
         Assert.Equal(GameState.Menu, GameManager.Instance.GameState);
         Assert.False(hint.activeSelf);
@@ -79,12 +79,12 @@ public class FinishScreensTests : ScreensUiTest
         Assert.Equal("3", timer.text);
         EngineLoop.RunSeconds(1.2f);
         Assert.Equal("2", timer.text);
-        EventSystem.Click(GameObject.Find("reviveButton"));
+        EventSystem.Click(revive.transform.Find("reviveButton").gameObject);
         EngineLoop.RunSeconds(2f);
         Assert.Same(revive, screens.GetCurrentScreen<ReviveScreen>());
         screens.ShowScreen<GameScreen>();
         screens.ShowScreen<ReviveScreen>(info);
-        EventSystem.Click(GameObject.Find("skipButton"));
+        EventSystem.Click(revive.transform.Find("skipButton").gameObject);
         EngineLoop.RunSeconds(4f);
         Assert.Equal(new[] { true, false }, answers);
 
