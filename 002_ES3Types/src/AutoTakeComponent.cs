@@ -26,7 +26,7 @@ public class AutoTakeComponent : MonoBehaviour {
         obstacle = default;
 
         if (_takableObstacle == default) {
-            if (!TryTake(DefaultTakableObstacle))
+            if (DefaultTakableObstacle == default || !TryTake(DefaultTakableObstacle))
                 return false;
         }
 

@@ -14,12 +14,15 @@ public abstract class MoveControllerBase : MonoBehaviour, IFullInititable
     [SerializeField] private VectorAxis _forwardAxis = VectorAxis.Right;
 
     protected bool _isActive = false;
+    private Transform _rootTransform;
     
     public bool CanStopped { get; set; } = true;
     public MoveTargetInfo Target { get; set; } = null;
 
-    protected abstract Rigidbody RigidBody { get; }
-    protected abstract Transform RootTransform { get; }
+    public event System.Action OnReachedTarget;
+
+    protected virtual Rigidbody RigidBody => RootTransform.GetComponent<Rigidbody>();
+    protected virtual Transform RootTransform => _rootTransform != null ? _rootTransform : transform;
     protected virtual float MovingSpeed => _movingSpeed;
     /// <summary>
     /// Two physics steps of travel, e.g. speed 5 at 0.02 s gives 0.2 units of tolerance around the
@@ -64,7 +67,8 @@ public abstract class MoveControllerBase : MonoBehaviour, IFullInititable
         
         RigidBody.MoveRotation(Quaternion.Euler(0, 90f * direction, 0f));
         
-        Vector3 velocity = RigidBody.velocity;
+        // Moves along the heading at the current speed.
+        Vector3 velocity = RigidBody.rotation * Vector3.forward * MovingSpeed;
         // Overwrites vertical velocity every step so the body is pressed down at a fixed -10
         // rather than accelerating under gravity.
         velocity.y = -10f;
@@ -88,18 +92,57 @@ public abstract class MoveControllerBase : MonoBehaviour, IFullInititable
     }
 
     /// <summary>
-    /// Branch order matters: the X comparison wins first, and Z is checked only when X positions
-    /// are exactly equal.
+    /// Moves the given root (its own transform when none) and takes the start speeds.
+    /// </summary>
+    public void Initisalize(Transform rootTransform)
+    {
+        _rootTransform = rootTransform;
+        Initialize();
+    }
+
+    /// <summary>
+    /// Heads for the point along X, facing it, and starts moving.
+    /// </summary>
+    public void ToMovePoint(MoveTargetInfo target)
+    {
+        Target = target;
+        _forwardAxis = target.Point.x < RootTransform.position.x ? VectorAxis.NegativeRight : VectorAxis.Right;
+        SetActive(true);
+    }
+
+    public void StopMoving()
+    {
+        Stop();
+        SetActive(false);
+    }
+
+    /// <summary>
+    /// The target is passed: stops and tells the target's and this mover's listeners.
+    /// </summary>
+    protected void ReachTarget()
+    {
+        Stop();
+        MoveTargetInfo target = Target;
+        Target = null;
+        target.OnReachedTarget?.Invoke();
+        OnReachedTarget?.Invoke();
+    }
+
+    /// <summary>
+    /// Branch order matters: the X comparison (along the heading) wins first, and Z is checked only
+    /// when X positions are exactly equal.
     /// </summary>
     protected virtual void MovingTowardsTarget()
     {
-        if (RigidBody.position.x > Target.Point.x)
+        float heading = _forwardAxis == VectorAxis.NegativeForward || _forwardAxis == VectorAxis.NegativeRight ? -1f : 1f;
+        
+        if (RigidBody.position.x * heading < Target.Point.x * heading)
         {
             _movingSpeed = StartMovingSpeed;
         }
-        else if (RigidBody.position.x < Target.Point.x)
+        else if (RigidBody.position.x * heading > Target.Point.x * heading)
         {
-            Stop();
+            ReachTarget();
         }
         else if (RigidBody.position.z - Target.Point.z > MinDistanceToTarget)
         {
@@ -108,7 +151,7 @@ public abstract class MoveControllerBase : MonoBehaviour, IFullInititable
         else if ((Target.Stopped && RigidBody.position.z - Target.Point.z < -MinDistanceToTarget) ||
                  (!Target.Stopped && RigidBody.position.z - Target.Point.z < MinDistanceToTarget))
         {
-            Stop();
+            ReachTarget();
         }
         else
         {

@@ -16,12 +16,23 @@ public class ObstacleBase : MonoBehaviour
     {
         if (_moveController != null)
         {
-            _moveController.Invoke(Random.value);
+            Invoke(nameof(StartMoving), Random.value);
         }
 
         if (_customPatrolBase != null)
         {
-            _customPatrolBase.Invoke(Random.value);
+            Invoke(nameof(StartPatrol), Random.value);
         }
+    }
+
+    private void StartMoving()
+    {
+        _moveController.Initialize();
+        _moveController.SetActive(true);
+    }
+
+    private void StartPatrol()
+    {
+        _customPatrolBase.Initialize();
     }
 }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Drives the body along world X at the current moving speed, keeping the physics-set Y and Z
-/// components.
+/// Drives the body along world X (the way it faces) at the current moving speed, keeping the
+/// physics-set Y and Z components.
 /// </summary>
 public class ObstacleMoveController : MoveControllerBase
 {
@@ -17,7 +17,9 @@ public class ObstacleMoveController : MoveControllerBase
         // Base runs first so Stop() and target logic set _movingSpeed before it is applied to
         // velocity.
         base.FixedUpdate();
+        if (!_isActive)
+            return;
         
-        RigidBody.velocity = new Vector3(_movingSpeed, RigidBody.velocity.y, RigidBody.velocity.z);
+        RigidBody.velocity = new Vector3((RigidBody.rotation * Vector3.forward).x * _movingSpeed, RigidBody.velocity.y, RigidBody.velocity.z);
     }
 }

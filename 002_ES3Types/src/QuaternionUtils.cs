@@ -32,4 +32,12 @@ public static class QuaternionUtils
 		source.w = value;
 		return source;
 	}
+
+	/// <summary>
+	/// Keeps only the turn around Y, so a look rotation stays level.
+	/// </summary>
+	public static Quaternion Y(this Quaternion source)
+	{
+		return Quaternion.Euler(0f, source.eulerAngles.y, 0f);
+	}
 }

@@ -6,12 +6,22 @@ public class TakableObstacle : MonoBehaviour
     [SerializeField] protected Rigidbody _rigidbody;
     [SerializeField] protected bool _canTake;
     [SerializeField] private float _delayToDeactivate;
+    [SerializeField] private ETakableObstacleType _obstacleType;
 
     private bool _isTaking;
 
     public Rigidbody Rigidbody => _rigidbody;
 
     public bool CanTake => _canTake;
+
+    public ETakableObstacleType ObstacleType => _obstacleType;
+
+    public bool IsDead { get; private set; }
+
+    /// <summary>
+    /// A takable obstacle that nobody holds reacts to a touch.
+    /// </summary>
+    public bool CanTouch => _canTake && !_isTaking;
 
     public bool IsDefaultObstacle { get; set; }
 
@@ -30,8 +40,43 @@ public class TakableObstacle : MonoBehaviour
         SwitchActivity(true);
     }
 
+    /// <summary>
+    /// An active obstacle is a free body under gravity; an inactive one is held still.
+    /// </summary>
     public virtual void SwitchActivity(bool isActive)
     {
+        if (_rigidbody == null)
+            return;
+
+        _rigidbody.isKinematic = !isActive;
+        _rigidbody.useGravity = isActive;
+    }
+
+    public virtual void AutoTouch(ObstacleBaseTouchInfo touchInfo)
+    {
+        Activate();
+    }
+
+    /// <summary>
+    /// Called when a take point takes this obstacle and again when it throws it; a thrown obstacle
+    /// is deactivated after _delayToDeactivate.
+    /// </summary>
+    public virtual void AutoTake(ObstacleBaseTouchInfo touchInfo)
+    {
+        _isTaking = !_isTaking;
+
+        if (!_isTaking)
+            Invoke(nameof(Deactivate), _delayToDeactivate);
+    }
+
+    /// <summary>
+    /// A solid hit breaks the obstacle: it drops and is deactivated after _delayToDeactivate.
+    /// </summary>
+    public virtual void Collision()
+    {
+        IsDead = true;
+        Activate();
+        Invoke(nameof(Deactivate), _delayToDeactivate);
     }
 
     public virtual void Deactivate()

@@ -15,6 +15,7 @@ public class VisionBase : MonoBehaviour
     [SerializeField] private LayerMask       _obstacle_mask;
     [SerializeField] private LayerMask       _ground_mask;
     [SerializeField] private Vector3         _positionOffset;
+    [SerializeField] protected Transform[]   _ignoreAliveCharacters = new Transform[0];
 
     [Header("|-Status-|")]
     [SerializeField] private int             _precision;
@@ -31,6 +32,8 @@ public class VisionBase : MonoBehaviour
     private float _step;
     private int _vertexCount;
 
+    protected CharacterTeam Team { get; private set; } = CharacterTeam.Enemy;
+
     protected virtual float FovAngle         => default;
     protected virtual float DistanceToAttack => default;
 
@@ -39,12 +42,12 @@ public class VisionBase : MonoBehaviour
     protected virtual void Start()
     {
         _vertices  = new CustomList<Vector3>(_precision);
-        // One centre vertex plus the ray end points; the loop writes precision + 1 of them.
-        _vertexCount = _precision * 2 +  1;
+        // One centre vertex plus the precision + 1 ray end points.
+        _vertexCount = _precision + 2;
         _rayDistance = DistanceToAttack;
         // Index buffer length, read once here, so changing _precision at runtime needs Start to
         // run again.
-        _size        = 1 + _precision * 2 * 3;
+        _size        = _precision * 3;
         // With zero precision this divides by zero; for example 90 degrees over 9 rays gives a
         // 10-degree step.
         _step        = FovAngle       / _precision;
@@ -110,11 +113,8 @@ public class VisionBase : MonoBehaviour
 
         var k = 1;
 
-        for (int i = 0; i < _size; ++i)
+        for (int i = 0; i < _size; i += 3)
         {
-            // Every third slot is skipped, so each written triple starts one slot into its group.
-            if (i % 3 == 0) continue;
-            
             triangle[i]   = k;
             triangle[i+1] = k+1;
             triangle[i+2] = 0;
@@ -122,10 +122,6 @@ public class VisionBase : MonoBehaviour
             k += 1;
         }
 
-        // The last two slots are set outright because the loop's final triple runs off its group.
-        triangle[_size -2] = _vertexCount -1;
-        triangle[_size - 1] = 0;
-        
         mesh.vertices  = vertices;
         mesh.triangles = triangle;
 
@@ -133,6 +129,20 @@ public class VisionBase : MonoBehaviour
         
         // Turns toward the target on the Y axis only, smoothed by deltaTime.
         transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(_target.position - transform.position).Y(), 5 * Time.deltaTime);
+    }
+
+    /// <summary>
+    /// Puts the cone under the target and sets the team it looks out for enemies of.
+    /// </summary>
+    public void Initialize(Transform target, CharacterTeam team)
+    {
+        _target = target;
+        Team = team;
+    }
+
+    public void Dispose()
+    {
+        _target = null;
     }
 
     protected void SetColorVision(bool isAttack)

@@ -480,7 +480,8 @@ public enum CustomEnemyPatrolType
 	[Token(Token = "0x40007AF")]
 	FacingOnly = 2,
 	[Token(Token = "0x40007B0")]
-	None = 3
+	None = 3,
+	Point = 4
 }
 
 /// <summary>
