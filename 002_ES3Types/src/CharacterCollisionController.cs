@@ -81,9 +81,10 @@ public class CharacterCollisionController : MonoBehaviour, IFullInititable {
         // Every child collider is wrapped, including the trigger spheres added just above.
         _collisionEntities = GetComponentsInChildren<Collider>().Select(p => new CollisionEntity(p)).ToArray();
         foreach (var collisionEntity in _collisionEntities) {
-            // Only solid hits are subscribed; Dispose also removes trigger and exit handlers,
-            // which has no effect when none were added.
             collisionEntity.OnCollide += EntityOnOnCollide;
+            collisionEntity.OnTriggerCollide += EntityOnOnTriggerCollide;
+            collisionEntity.OnTriggerExitEvent += EntityOnOnTriggerExitEvent;
+            collisionEntity.OnCollideExitEvent += EntityOnOnCollideExitEvent;
         }
     }
 
@@ -100,13 +101,15 @@ public class CharacterCollisionController : MonoBehaviour, IFullInititable {
     public void ThrowObstacle() {
         // The first take point that can throw wins, so at most one obstacle leaves per call.
         foreach (var takeComponent in TakeComponents) {
-            if (takeComponent.TryThrowObstacle(out var obstacle))
+            if (takeComponent.TryThrowObstacle(out var obstacle)) {
+                OnTrowObstacle?.Invoke(obstacle);
                 break;
+            }
         }
     }
 
     /// <summary>
-    /// Returns null when TakeComponents is empty, which the caller does not check.
+    /// Returns null when TakeComponents is empty.
     /// </summary>
     private AutoTakeComponent GetNearestAutoTakeComponent(Vector3 point) {
         AutoTakeComponent componentBase = default;
@@ -141,7 +144,7 @@ public class CharacterCollisionController : MonoBehaviour, IFullInititable {
             }
 
             var componentBase = GetNearestAutoTakeComponent(takableObstacle.transform.position);
-            if (componentBase.TryTake(takableObstacle)) {
+            if (componentBase != default && componentBase.TryTake(takableObstacle)) {
                 OnTakeObstacle?.Invoke(takableObstacle);
             }
         }

@@ -19,6 +19,14 @@ public static class MonoBehaviourUtils
 		return null;
 	}
 
+	/// <summary>
+	/// True for a missing or destroyed engine object.
+	/// </summary>
+	public static bool IsNull(this UnityEngine.Object obj)
+	{
+		return obj == null;
+	}
+
 	public static string OriginalName(this UnityEngine.Object gameObject)
 	{
 		return gameObject.name.Replace("(Clone)", "").Trim();

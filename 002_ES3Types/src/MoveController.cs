@@ -1,3 +1,4 @@
+using System;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.AI;
@@ -6,9 +7,21 @@ public class MoveController : MoveControllerBase {
     [SerializeField]
     protected CustomCharacter _customCharacter;
 
-    protected CrowdController CrowdController => _prBindedCharacter.CrowdController;
+    [SerializeField]
+    private NavMeshAgent _navMeshAgent;
 
-    protected CrowdMoveController CrowdMoveController => CrowdController.MoveController;
+    public event Action OnTargetRecievedEvent;
+
+    public bool IgnoreRigidBody { get; set; }
+
+    protected bool UseNavMesh => _navMeshAgent != null && _navMeshAgent.enabled;
+
+    protected bool _isAttacking => _customCharacter != null && _customCharacter.CurrentCharacterState == CharacterState.Attack;
+
+    // The character's crowd is the one it stands in.
+    protected CrowdController CrowdController => GetComponentInParent<CrowdController>();
+
+    protected CrowdMoveController CrowdMoveController => CrowdController != default ? CrowdController.MoveController : default;
 
     protected override Rigidbody RigidBody {
         get {
@@ -24,7 +37,7 @@ public class MoveController : MoveControllerBase {
     protected override Transform RootTransform {
         get {
             // While the crowd moves, its root is moved instead of the character's own root.
-            if (!CrowdMoveController.IsMove) {
+            if (CrowdMoveController == default || !CrowdMoveController.IsMove) {
                 var transform = base.RootTransform;
                 return transform;
             }
@@ -36,7 +49,7 @@ public class MoveController : MoveControllerBase {
 
     protected override float MinDistanceToTarget {
         get {
-            if (!CrowdMoveController.IsMove) return 0.1f;
+            if (CrowdMoveController == default || !CrowdMoveController.IsMove) return 0.1f;
             // Example: a crowd DistanceToTarget of 1 stops the character at 1.15 units.
             var distanceToTarget = CrowdMoveController.Settings.DistanceToTarget + 0.15f;
 
@@ -47,19 +60,30 @@ public class MoveController : MoveControllerBase {
     protected override void ContinueMovingTowardsTarget() {
         // With no agent target the handler removes itself, so it stops being called on later
         // target events.
-        if (TargetingComponent.AgentTargeting == default) {
-            _customCharacter.OnTargetRecievedEvent -= ContinueMovingTowardsTarget;
+        if (Target == default) {
+            OnTargetRecievedEvent -= ContinueMovingTowardsTarget;
             return;
         }
 
         // While attacking the rigidbody is ignored, so the step moves the transform directly.
-        _customCharacter.MoveController.IgnoreRigidBody = _isAttacking;
-        _customCharacter.MoveController.DirectMoveTowards(TargetingComponent.AgentTargeting, UseNavMesh);
+        IgnoreRigidBody = _isAttacking;
+        DirectMoveTowards(Target, UseNavMesh);
+    }
+
+    /// <summary>
+    /// One step straight at the target: through the agent, or by moving the root itself.
+    /// </summary>
+    public void DirectMoveTowards(MoveTargetInfo target, bool useNavMesh) {
+        if (useNavMesh) {
+            _navMeshAgent.SetDestination(target.Point);
+            return;
+        }
+
+        RootTransform.position = Vector3.MoveTowards(RootTransform.position, target.Point, MovingSpeed * Time.fixedDeltaTime);
     }
 
     protected override void Stop() {
-        if (_customCharacter != default) {
-            _customCharacter.OnTargetRecievedEvent -= ContinueMovingTowardsTarget;
-        }
+        base.Stop();
+        OnTargetRecievedEvent -= ContinueMovingTowardsTarget;
     }
 }

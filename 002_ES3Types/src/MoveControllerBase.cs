@@ -15,13 +15,27 @@ public abstract class MoveControllerBase : MonoBehaviour, IFullInititable
 
     protected bool _isActive = false;
     private Transform _rootTransform;
+    private MoveTargetInfo _target = null;
     
     public bool CanStopped { get; set; } = true;
-    public MoveTargetInfo Target { get; set; } = null;
+
+    /// <summary>
+    /// A new target turns the heading toward it along X.
+    /// </summary>
+    public MoveTargetInfo Target
+    {
+        get => _target;
+        set
+        {
+            _target = value;
+            if (value != null)
+                _forwardAxis = value.Point.x < RootTransform.position.x ? VectorAxis.NegativeRight : VectorAxis.Right;
+        }
+    }
 
     public event System.Action OnReachedTarget;
 
-    protected virtual Rigidbody RigidBody => RootTransform.GetComponent<Rigidbody>();
+    protected virtual Rigidbody RigidBody => RootTransform.GetComponentInParent<Rigidbody>();
     protected virtual Transform RootTransform => _rootTransform != null ? _rootTransform : transform;
     protected virtual float MovingSpeed => _movingSpeed;
     /// <summary>
@@ -100,13 +114,9 @@ public abstract class MoveControllerBase : MonoBehaviour, IFullInititable
         Initialize();
     }
 
-    /// <summary>
-    /// Heads for the point along X, facing it, and starts moving.
-    /// </summary>
     public void ToMovePoint(MoveTargetInfo target)
     {
         Target = target;
-        _forwardAxis = target.Point.x < RootTransform.position.x ? VectorAxis.NegativeRight : VectorAxis.Right;
         SetActive(true);
     }
 

@@ -54,13 +54,13 @@ public class ObstacleVision : VisionBase, IDisposable
 	{
 		base.Start();
 		// Any character death re-checks whether the attack should end.
-		CharacterController.OnCharacterKilled += this.CharacterBaseOnOnCharacterKilled;
+		CharactersComponent.OnCharacterKilled += this.CharacterBaseOnOnCharacterKilled;
 	}
 
 	protected override void OnDestroy()
 	{
 		base.OnDestroy();
-		CharacterController.OnCharacterKilled -= this.CharacterBaseOnOnCharacterKilled;
+		CharactersComponent.OnCharacterKilled -= this.CharacterBaseOnOnCharacterKilled;
 		this.StopAttack();
 	}
 
@@ -71,6 +71,14 @@ public class ObstacleVision : VisionBase, IDisposable
 		if (this._currentObstacle == null)
 		{
 			return;
+		}
+		if (!this._isFoundTarget)
+		{
+			CharacterBase target = this.FindTarget();
+			if (target != null)
+			{
+				this.Targeting(target);
+			}
 		}
 		Vector3 position = base.transform.position;
 		Vector3 vector = position + base.transform.right * this._distanceToAttack;
@@ -96,9 +104,9 @@ public class ObstacleVision : VisionBase, IDisposable
 			// The attack ends when no enemy-team characters remain outside the ignore list and
 			// there is no player or hostage prefab, or when the target is gone or has switched
 			// teams.
-			if (((from x in CharacterController.CharactersList
+			if (((from x in CharactersComponent.CharactersList
 			where x != null && x.CharacterTeam == this._enemyTeam
-			select x).Count((CharacterBase x) => !this._ignoreAliveCharacters.Any((Transform t) => x.ObjectTransform == t)) == 0 && CharacterController.PlayerPrefab == null && CharacterController.HostagePrefab == null) || this._targetCharacter == null || this._targetCharacter.CharacterTeam != this._enemyTeam)
+			select x).Count((CharacterBase x) => !this._ignoreAliveCharacters.Any((Transform t) => x.ObjectTransform == t)) == 0 && CharactersComponent.PlayerPrefab == null && CharactersComponent.HostagePrefab == null) || this._targetCharacter == null || this._targetCharacter.CharacterTeam != this._enemyTeam)
 			{
 				using (IEnumerator<DestructibleObject> enumerator = (from x in this._currentObstacle.GetComponentsInChildren<DestructibleObject>()
 				where !x.IsNull()
@@ -118,6 +126,7 @@ public class ObstacleVision : VisionBase, IDisposable
 				}
 				// Restores the obstacle's colliders that Targeting turned off.
 				this._currentObstacle.GetComponentInChildren<ColliderParent>().Switch(true, TagMask.Default);
+				base.SetColorVision(false);
 				if (this._coroutineAfterTargeting != null)
 				{
 					base.StopCoroutine(this._coroutineAfterTargeting);
@@ -133,19 +142,47 @@ public class ObstacleVision : VisionBase, IDisposable
 		}
 		// These are reset even when no attack was running.
 		this._isFoundTarget = false;
-		this._enemyTeam = CharacterTeam.Neutral;
+		this._enemyTeam = CharacterTeam.None;
+	}
+
+	/// <summary>
+	/// The first living character of the team this vision's team fights, not ignored, within the
+	/// attack distance and inside the cone.
+	/// </summary>
+	private CharacterBase FindTarget()
+	{
+		return CharactersComponent.EnumerateTeams(Teams.GetEnemyTeam(base.Team), true).FirstOrDefault((CharacterBase x) =>
+			!this._ignoreAliveCharacters.Contains(x.ObjectTransform) &&
+			Vector3.Distance(x.ObjectTransform.position, base.transform.position) <= this._distanceToAttack &&
+			Vector3.Angle(base.transform.forward, Vector3.ProjectOnPlane(x.ObjectTransform.position - base.transform.position, Vector3.up)) <= this._fovAngle / 2f);
 	}
 
 	private void Targeting(CharacterBase characterBase)
 	{
-		this._isFoundTarget = false;
-		this._enemyTeam = CharacterTeam.Neutral;
+		this._isFoundTarget = true;
+		this._enemyTeam = characterBase.CharacterTeam;
+		this._targetCharacter = characterBase;
+		base.SetColorVision(true);
 		// Collisions on the obstacle stay off until StopAttack turns them back on.
 		this._currentObstacle.GetComponentInChildren<ColliderParent>().Switch(false, TagMask.Default);
 		Action<CharacterBase, bool> onSwitchTargeting = this.OnSwitchTargeting;
 		if (onSwitchTargeting != null)
 		{
 			onSwitchTargeting(characterBase, true);
+		}
+		this._coroutineAfterTargeting = base.StartCoroutine(this.ReleaseAfterTargeting());
+	}
+
+	/// <summary>
+	/// After the delay the obstacle's pieces fall free and break on the target.
+	/// </summary>
+	private IEnumerator ReleaseAfterTargeting()
+	{
+		yield return new WaitForSeconds(this._delayAfterTargeting);
+		foreach (DestructibleObject destructibleObject in this._currentObstacle.GetComponentsInChildren<DestructibleObject>())
+		{
+			destructibleObject.SetDestructionTag(this._targetCharacter.tag);
+			destructibleObject.ReleaseObject();
 		}
 	}
 

@@ -75,15 +75,15 @@ public class PlayerMovementController : MoveController
             .SetAutoKill(false));
         MovingSequence.Append(RootTransform.DORotate(forwardRotation, .2f));
 
-        // MovingSpeed is already reduced here, so the cut depends on isMovingAwayFromCrowd, which
-        // is set only afterwards.
+        // Halves the speed while out of the crowd; back in the crowd it returns to the start speed.
         _movingSpeed -= MovingSpeed / 2;
         isMovingAwayFromCrowd = true;
 
         MovingSequence.AppendInterval(2).Play().OnComplete(() =>
         {
-            _movingSpeed += MovingSpeed;
+            _movingSpeed = StartMovingSpeed;
             isMovingAwayFromCrowd = false;
+            Events.MoveBackToCrowdEvent.Send();
         });
         
         // E.g. correction 6: forward gives 7.5 - 7.5 = 0, backward gives 5.5 - 4.5 = 1 on X.
@@ -94,8 +94,8 @@ public class PlayerMovementController : MoveController
         
         Vector3[] positions = new Vector3[]
         {
-            transform.position + new Vector3(xPosition, 0.0f, transform.position.z),
-            transform.position + new Vector3(xPosition, 0.0f, targetZ)
+            transform.position + new Vector3(xPosition, 0.0f, 0.0f),
+            new Vector3(transform.position.x + xPosition, transform.position.y, targetZ)
         };
 
         isMovingWithCrowd = true;
