@@ -1,6 +1,8 @@
 // Stand-in for Resources, PlayerPrefs and JsonUtility. Resources reads the data files shipped with the
-// game (<Resources>/<path>.json, filled with JsonUtility's rules); art that is not here comes back as a
-// blank placeholder of the asked type; a field that refers to an asset holds its Resources path. PlayerPrefs keeps its values in a file under persistentDataPath.
+// game (<Resources>/<path>.json, filled with JsonUtility's rules; a text asset may also be <path>.txt);
+// art that is not here comes back as a blank placeholder of the asked type. In a data file, a reference to
+// another asset is written as its Resources path; an abstract type is met by the concrete type that the
+// asset's file name names, or that its "m_Script" names. PlayerPrefs keeps its values in a file under persistentDataPath.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,6 +35,7 @@ namespace UnityEngine
             if (path == null) return null;
             if (cache.TryGetValue((path, type), out Object cached) && cached) return cached;
             string file = Path.Combine(RootPath, path + ".json");
+            if (type == typeof(TextAsset) && !File.Exists(file)) file = Path.Combine(RootPath, path + ".txt");
             string json = File.Exists(file) ? File.ReadAllText(file) : null;
             Object asset = Create(path, type, json);
             if (asset != null) cache[(path, type)] = asset;
@@ -61,9 +64,17 @@ namespace UnityEngine
         }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
 
+        private static IEnumerable<Type> Types(Assembly assembly)
+        {
+            try { return assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
+        }
+
         private static Object Create(string path, Type type, string json)
         {
             string name = Path.GetFileName(path);
+            if (type.IsAbstract && type != typeof(Object))
+                type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).FirstOrDefault(t => t.Name == name && !t.IsAbstract && type.IsAssignableFrom(t)) ?? type;
             if (type == typeof(TextAsset))
                 return json == null ? null : new TextAsset(json) { name = name };
             if (typeof(ScriptableObject).IsAssignableFrom(type))
@@ -89,13 +100,12 @@ namespace UnityEngine
             return blank;
         }
 
-        // An asset file names its class in "m_Script", as Unity's asset files do; needed where the asked type is a base.
+        // An asset file may name its class in "m_Script", as Unity's asset files do; needed where the asked type is a base.
         private static Type ScriptType(string json, Type asked)
         {
             string script = json == null ? null : JsonNode.Parse(json)?["m_Script"]?.GetValue<string>();
             if (script == null) return asked;
-            return AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
-                .FirstOrDefault(t => t.Name == script && asked.IsAssignableFrom(t)) ?? asked;
+            return AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).FirstOrDefault(t => t.Name == script && asked.IsAssignableFrom(t)) ?? asked;
         }
     }
 
@@ -219,7 +229,7 @@ namespace UnityEngine
             if (value is bool b) return JsonValue.Create(b);
             if (t.IsEnum) return JsonValue.Create(Convert.ToInt64(value));
             if (t.IsPrimitive || value is decimal) return JsonValue.Create(Convert.ToDouble(value));
-            if (value is Object o) return new JsonObject { ["instanceID"] = o.GetInstanceID() };
+            if (value is Object o && depth > 0) return new JsonObject { ["instanceID"] = o.GetInstanceID() };
             if (value is IList list)
             {
                 var arr = new JsonArray();
@@ -237,6 +247,7 @@ namespace UnityEngine
             foreach (FieldInfo f in Fields(target.GetType()))
             {
                 if (!obj.TryGetPropertyValue(f.Name, out JsonNode v)) continue;
+                if (typeof(Object).IsAssignableFrom(f.FieldType) && v?.GetValueKind() != JsonValueKind.String) continue;
                 f.SetValue(target, Read(v, f.FieldType, f.GetValue(target)));
             }
             return target;
@@ -264,7 +275,6 @@ namespace UnityEngine
                 foreach (JsonNode i in v.AsArray()) list.Add(Read(i, e, null));
                 return list;
             }
-            // A reference to an asset is written as its Resources path.
             if (typeof(Object).IsAssignableFrom(type)) return v.GetValueKind() == JsonValueKind.String ? Resources.Load(v.GetValue<string>(), type) : existing;
             object target = existing ?? (type.IsValueType ? Activator.CreateInstance(type) : Activator.CreateInstance(type, true));
             return ReadInto(v, target);
