@@ -11,6 +11,13 @@ public static class CharactersComponent
 
     public static List<CharacterBase> CharactersList { get; } = new List<CharacterBase>();
 
+    /// <summary>
+    /// The player and hostage characters waiting to be placed, if any; a hazard keeps attacking while one is.
+    /// </summary>
+    public static CharacterBase PlayerPrefab { get; set; }
+
+    public static CharacterBase HostagePrefab { get; set; }
+
     public static void AddCharacter(CharacterBase character)
     {
         if (!CharactersList.Contains(character))

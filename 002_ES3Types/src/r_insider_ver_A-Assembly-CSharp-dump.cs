@@ -589,9 +589,9 @@ public struct DamageInfo
 	/// The character that dealt the damage, if any.
 	/// </summary>
 	[HideInInspector]
-	public Component Source;
+	public CharacterBase Source;
 
-	public DamageInfo(float damage, Component source)
+	public DamageInfo(float damage, CharacterBase source)
 	{
 		this = default;
 		Damage = damage;

@@ -162,7 +162,7 @@ public class CharacterBehavioursTests : EngineTest
         Assert.False(health.TryDamage(new DamageInfo(10f, null)));
 
         health.Initialize();
-        var source = new GameObject("Hitter").transform;
+        var source = new GameObject("Hitter").AddComponent<CharacterBase>();
         Assert.True(health.TryDamage(new DamageInfo(20f, source)));
         Assert.Same(source, health.LastDamageInfo.Source);
         health.Kill(new DamageInfo(1f, source));
