@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using MonetizationFramework.SoundManager;
 using UnityEngine;
 using Xunit;
@@ -46,9 +47,16 @@ public class CharactersTests : EngineTest
         return character;
     }
 
+    // The effects the real sound manager's units play right now (a blank clip stops after a frame).
+    private static string[] Played() => Object.FindObjectsOfType<AudioSourceUnit>()
+        .Where(u => u.IsPlaying && u.AudioSource.clip != null).Select(u => u.Name).OrderBy(x => x).ToArray();
+
     public CharactersTests()
     {
-        SoundManager.Instance.Played.Clear();
+        SoundManager.Instance.StopEveryControllableSfx();
+        EngineLoop.RunSeconds(0.3f);
+        // The repeater's times outlive the scene while the test scene's clock starts again at zero.
+        ((Dictionary<string, float>)typeof(SoundRepeater).GetField("_lastPlayTimes", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
         foreach (CharacterBase c in CharactersComponent.CharactersList.ToArray()) CharactersComponent.RemoveCharacter(c);
     }
 
@@ -95,7 +103,7 @@ public class CharactersTests : EngineTest
         Assert.Equal(0f, player.HealthComponent.CurrentHealth);
         Assert.Equal(CharacterState.Killed, player.CurrentCharacterState);
         Assert.False(player.MainCollider.enabled);
-        Assert.Equal(new[] { "DefaultDeath" }, SoundManager.Instance.Played);
+        Assert.Equal(new[] { "DefaultDeath" }, Played());
         Assert.Equal(new CharacterBase[] { player, player }, killed);
         Assert.Contains(Object.FindObjectsOfType<ParticleSystem>(), x => x.isPlaying);
         Assert.False(player.GetComponentInChildren<Rigidbody>().isKinematic);
@@ -109,14 +117,14 @@ public class CharactersTests : EngineTest
         var enemy = Place<EnemyCharacter>("Guard", CharacterTeam.Enemy, Vector3.zero, 50f);
         Set(enemy, "_killTimeScaleInfo", new TimeChangeInfo { TargetValue = 0.2f, Duration = 0.1f });
         Set(enemy, "_killTimeScaleDuration", 0.5f);
-        Set(enemy, "_killSound", new[] { "Crunch" });
+        Set(enemy, "_killSound", new[] { "Click" });
         enemy.Initialize();
 
         enemy.KillCurrentCharacter();
         Assert.False(enemy.IsAlive);
+        Assert.Equal(new[] { "Click", "DefaultDeath" }, Played());
         EngineLoop.RunSeconds(0.2f);
         Assert.Equal(0.2f, Time.timeScale, 3);
-        Assert.Equal(new[] { "DefaultDeath", "Crunch" }, SoundManager.Instance.Played);
         EngineLoop.RunSeconds(0.6f);
         Assert.Equal(1f, Time.timeScale, 3);
     }
@@ -137,7 +145,7 @@ public class CharactersTests : EngineTest
 
         player.Attack();
         Assert.True(player.CharacterAnimator.GetBool("Attack"));
-        Assert.Equal(new[] { "DefaultAttack" }, SoundManager.Instance.Played);
+        Assert.Equal(new[] { "DefaultAttack" }, Played());
         UnityEngine.PhysicsEvents.Enter(fist, enemy.MainCollider);
         Assert.Equal(100f, enemy.HealthComponent.CurrentHealth);
 
@@ -166,6 +174,8 @@ public class CharactersTests : EngineTest
         eyes.transform.SetParent(enemy.transform);
         var vision = eyes.AddComponent<CustomEnemyVision>();
         Set(vision, "_damageController", enemy.AutoDamageController);
+        Set(vision, "_meshFilter", eyes.AddComponent<MeshFilter>());
+        Set(vision, "_meshRenderer", eyes.AddComponent<MeshRenderer>());
         var alert = new GameObject("Alert");
         alert.transform.SetParent(eyes.transform);
         var visionController = eyes.AddComponent<CustomEnemyVisionController>();
@@ -206,10 +216,10 @@ public class CharactersTests : EngineTest
         Assert.True(player.CharacterAnimator.GetBool("IsRun"));
 
         var sounds = player.gameObject.AddComponent<AnimationSoundsEventHandler>();
-        Set(sounds, "_eventInfos", Infos<AnimationSoundsEventHandler>(new[] { "Key", "Sound" }, new object[] { "land", "Thud" }));
+        Set(sounds, "_eventInfos", Infos<AnimationSoundsEventHandler>(new[] { "Key", "Sound" }, new object[] { "land", "Sfx" }));
         sounds.OnEvent("land");
-        sounds.OnEvent("Step");
-        Assert.Equal(new[] { "Thud", "Step" }, SoundManager.Instance.Played);
+        sounds.OnEvent("Click");
+        Assert.Equal(new[] { "Click", "Sfx" }, Played());
     }
 
     [Fact]
