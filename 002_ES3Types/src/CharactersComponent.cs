@@ -11,6 +11,13 @@ public static class CharactersComponent
 
     public static List<CharacterBase> CharactersList { get; } = new List<CharacterBase>();
 
+    /// <summary>
+    /// A player or hostage still waiting to be spawned, so the level is not out of characters yet.
+    /// </summary>
+    public static CharacterBase PlayerPrefab { get; set; }
+
+    public static CharacterBase HostagePrefab { get; set; }
+
     public static void AddCharacter(CharacterBase character)
     {
         if (!CharactersList.Contains(character))
