@@ -138,11 +138,13 @@ public class VisionBase : MonoBehaviour
     {
         _target = target;
         Team = team;
+        enabled = true;
     }
 
     public void Dispose()
     {
         _target = null;
+        enabled = false;
     }
 
     protected void SetColorVision(bool isAttack)
