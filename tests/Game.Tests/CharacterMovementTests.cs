@@ -84,7 +84,7 @@ public class CharacterMovementTests : EngineTest
     }
 
     [Fact]
-    public void HazardVisionIgnoresListedAndOtherTeamCharactersAndNeedsAnObstacle()
+    public void HazardVisionIgnoresListedFarAndSameTeamCharacters()
     {
         var cone = new GameObject("Cone");
         var vision = cone.AddComponent<ObstacleVision>();
