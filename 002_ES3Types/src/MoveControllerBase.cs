@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.Events;
 
 /// <summary>
-/// Base for physics-driven movers; subclasses supply the Rigidbody and root transform, and nothing
+/// Base for physics-driven movers; subclasses may supply the Rigidbody and root transform (by
+/// default the root given to Initisalize, else its own, and the body on it or above), and nothing
 /// moves until SetActive(true).
 /// </summary>
 public abstract class MoveControllerBase : MonoBehaviour, IFullInititable
