@@ -12,7 +12,7 @@ public static class CharactersComponent
     public static List<CharacterBase> CharactersList { get; } = new List<CharacterBase>();
 
     /// <summary>
-    /// The player and hostage characters waiting to be placed, if any; a hazard keeps attacking while one is.
+    /// A player or hostage still waiting to be spawned, so the level is not out of characters yet.
     /// </summary>
     public static CharacterBase PlayerPrefab { get; set; }
 
