@@ -164,7 +164,7 @@ public class CharactersTests : EngineTest
     }
 
     [Fact]
-    public void EnemyAttacksAFoeInItsConeUntilItDies()
+    public void EnemyOfALevelAttacksAFoeInItsConeUntilItDies()
     {
         var player = Place<CustomCharacter>("Hero", CharacterTeam.Player, new Vector3(0f, 0f, 1.5f), 100f);
         var behind = Place<CustomCharacter>("Behind", CharacterTeam.Player, new Vector3(0f, 0f, -1f), 100f);
@@ -185,7 +185,11 @@ public class CharactersTests : EngineTest
         eyes.SetActive(true);
         var targeting = new List<bool>();
         enemy.AutoDamageController.OnSwitchTargeting += targeting.Add;
-        player.Initialize(); behind.Initialize(); enemy.Initialize();
+        var level = new GameObject("Level").AddComponent<CommonLevel>();
+        Set(level, "_levelImplementation", level.gameObject.AddComponent<CommonLevelImplementation>());
+        foreach (CharacterBase c in new CharacterBase[] { player, behind, enemy }) c.transform.SetParent(level.transform);
+        level.Initialize();
+        Assert.Equal(3, CharactersComponent.CharactersList.Count);
         Assert.False(alert.activeSelf);
 
         EngineLoop.RunSeconds(0.3f);
@@ -202,6 +206,9 @@ public class CharactersTests : EngineTest
         Assert.Equal(new[] { true, false }, targeting);
         Assert.False(alert.activeSelf);
         Assert.True(behind.IsAlive);
+
+        level.Dispose();
+        Assert.Empty(CharactersComponent.CharactersList);
     }
 
     [Fact]
