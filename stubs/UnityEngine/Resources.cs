@@ -91,7 +91,7 @@ namespace UnityEngine
                 if (type.IsAbstract && type != typeof(Object)) return null;
                 // A prefab asked for as an object holds the component its file names in "m_Script".
                 bool whole = type == typeof(GameObject) || type == typeof(Object);
-                Type component = whole ? ScriptType(json, typeof(Component)) : type;
+                Type component = ScriptType(json, whole ? typeof(Component) : type);
                 if (component == typeof(Component)) component = null;
                 GameObject prefab = Placeholders.Prefab(name, component);
                 Component c = component == null ? null : prefab.GetComponent(component);

@@ -164,6 +164,25 @@ public class CharactersTests : EngineTest
     }
 
     [Fact]
+    public void StartWeaponComesFromTheSettingsBeforeTheDefaultsWithTheStartDamage()
+    {
+        var player = Place<CustomCharacter>("Hero", CharacterTeam.Player, Vector3.zero, 100f);
+        player.WeaponController.StartWeapon = WeaponsType.Punch;
+        player.WeaponController.StartDamageInfo = new DamageInfo(25f, null);
+        Set(player.WeaponController, "_applyStartDamageInfo", true);
+        player.Initialize();
+
+        Assert.Equal(new[] { "Punch" }, WeaponSettings.AvailableWeaponsNames());
+        Assert.Null(WeaponSettings.Instance.GetWeaponInfo("Axe"));
+        WeaponBase held = player.MainTransform.GetComponentsInChildren<Punch>().Single(x => x != player.WeaponController.DefaultWeapons[0]);
+        Assert.Equal(25f, held.DamageInfo.Damage);
+        Assert.Equal(25f, player.WeaponController.DefaultWeapons[0].DamageInfo.Damage);
+        player.WeaponController.AttackStartSlot(1, true);
+        Assert.True(held.IsAttacking);
+        Assert.False(player.WeaponController.DefaultWeapons[0].IsAttacking);
+    }
+
+    [Fact]
     public void EnemyOfALevelAttacksAFoeInItsConeUntilItDies()
     {
         var player = Place<CustomCharacter>("Hero", CharacterTeam.Player, new Vector3(0f, 0f, 1.5f), 100f);
