@@ -51,8 +51,13 @@ public class AnimatorControllerBase : MonoBehaviour, IFullInititable
         IsRun = _isStartRun;
     }
 
+    /// <summary>
+    /// Puts back the controller the override wrapped, so the next Initialize wraps it again.
+    /// </summary>
     public void Dispose()
     {
+        if (_animatorOverrideController != null)
+            _animator.runtimeAnimatorController = _animatorOverrideController.runtimeAnimatorController;
     }
 
     public void PlayAttack() =>

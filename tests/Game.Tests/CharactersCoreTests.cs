@@ -81,6 +81,7 @@ public class CharactersTests : EngineTest
 
         enemy.Dispose();
         Assert.Empty(CharactersComponent.CharactersList);
+        Assert.Same(controller.runtimeAnimatorController, enemy.CharacterAnimator.runtimeAnimatorController);
     }
 
     [Fact]
