@@ -74,14 +74,16 @@ public class DailyMissionBase
     public void AddValue(int value)
     {
         CurrentValue += value;
+        // Completion is set before progress is reported, so the save and the views see it; it
+        // fires once, when the target is first reached.
+        bool isCompletedNow = !isCompleted && CurrentValue >= TargetValue;
+        if (isCompletedNow)
+            isCompleted = true;
+
         OnMissionProgressChanged?.Invoke();
 
-        // Completion fires once, when the target is first reached.
-        if (!isCompleted && CurrentValue >= TargetValue)
-        {
-            isCompleted = true;
-            OnCompleted?.Invoke();            
-        }
+        if (isCompletedNow)
+            OnCompleted?.Invoke();
     }
 
     public void SkipMission()
