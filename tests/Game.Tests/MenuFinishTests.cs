@@ -66,6 +66,28 @@ public class FinishScreensTests : ScreensUiTest
     }
 
     [Fact]
+    public void WinScreenPaysPerFinishedCharacterThreeTimesForTheSpecialRewardThenGoesOn()
+    {
+        ScreensManager screens = StartGame();
+        var money = Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance;
+        int balance = money.Balance;
+        FinishWinScreen win = screens.ShowScreen<FinishWinScreen>(new FinishWinScreenInfo { FinishedCharactersCount = 5 });
+        Transform Child(string name) => win.transform.Find(name);
+        Assert.Equal("x5", Child("finishedCharactersCountText").GetComponent<Text>().text);
+        Assert.Equal("+50", Child("finishedCharactersCurrencyText").GetComponent<Text>().text);
+
+        EventSystem.Click(Child("specialRewardButton").gameObject);
+        Assert.Equal(balance + 150, money.Balance);
+        Assert.False(Child("nextButton").gameObject.activeSelf || Child("specialRewardButton").gameObject.activeSelf);
+        EngineLoop.RunSeconds(0.6f);
+        Assert.NotNull(screens.GetCurrentScreen<MenuScreen>());
+
+        screens.ShowScreen<FinishWinScreen>(new FinishWinScreenInfo { FinishedCharactersCount = 2 });
+        EventSystem.Click(Child("nextButton").gameObject);
+        Assert.Equal(balance + 170, money.Balance);
+    }
+
+    [Fact]
     public void ReviveCountsDownAndEachChoiceOrTheTimeoutEndsIt()
     {
         ScreensManager screens = StartGame();
