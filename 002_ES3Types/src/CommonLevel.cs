@@ -98,7 +98,12 @@ public class CommonLevel : MonoBehaviour, IFullInititable
     public virtual WorldObjectConnectorBase<T> GetWorldObjectConnector<T>(string type)
         where T : IWorldObjectConnectorTarget
     {
-        // The base level has no connectors, so callers must handle null.
+        // The level's connector of that type and target; null when the level has none.
+        foreach (WorldObjectConnectorBase<T> connector in GetComponentsInChildren<WorldObjectConnectorBase<T>>(true))
+        {
+            if (connector.Type == type)
+                return connector;
+        }
         return null;
     }
 }

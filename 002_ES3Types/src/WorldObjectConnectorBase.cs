@@ -42,12 +42,23 @@ public class WorldObjectConnectorBase<T> : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The targets placed in the connector's level are tracked from the start.
+    /// </summary>
     public virtual void Initialize()
     {
+        foreach (T target in _level.GetComponentsInChildren<T>(true))
+        {
+            AddTarget(target);
+        }
     }
 
     public virtual void Dispose()
     {
+        foreach (T target in _currentTargets.ToArray())
+        {
+            RemoveTarget(target);
+        }
     }
 
     public void AddTarget(T target)

@@ -6,7 +6,7 @@ public class WorldObjectConnectorUiControllerBase<T, UiElement> : MonoBehaviour,
     where UiElement : WorldObjectConnectorUiElementBase<T>
 {
     [SerializeField]
-    [Enum(Type = typeof(WorldObjectConnectorController.WorldObjectConnectorType), Tooltip = "This type should be defined in WorldObjectConnectorController.WorldObjectConnectorType")]
+    [Enum(Type = typeof(WorldObjectConnectorTypes), Tooltip = "This type should be defined in WorldObjectConnectorController.WorldObjectConnectorType")]
     private string _type;
 
     [SerializeField]
@@ -25,8 +25,7 @@ public class WorldObjectConnectorUiControllerBase<T, UiElement> : MonoBehaviour,
 
     public void Initialize(ScreenBaseShowInfo info)
     {
-        // The cast throws if the connector registered under _type has a different target type.
-        _targetsController = (WorldObjectConnectorBase<T>)WorldObjectsConnectionController.Instance.GetConnector(_type);
+        _targetsController = CommonLevelsManager.Instance.CurrentLevel.GetWorldObjectConnector<T>(_type);
 
         // Markers for targets already present are built before subscribing, so each existing
         // target gets exactly one marker.

@@ -85,6 +85,8 @@ public class FinishScreensTests : ScreensUiTest
         screens.ShowScreen<FinishWinScreen>(new FinishWinScreenInfo { FinishedCharactersCount = 2 });
         EventSystem.Click(Child("nextButton").gameObject);
         Assert.Equal(balance + 170, money.Balance);
+        EngineLoop.RunSeconds(0.6f);
+        Assert.NotNull(screens.GetCurrentScreen<MenuScreen>());
     }
 
     [Fact]
@@ -364,5 +366,55 @@ public class AnimationEventFanOutTests : ScreensUiTest
         go.SendMessage("OnEvent", "Hit");
 
         Assert.Equal(new[] { "First Hit", "Second Hit" }, Recorder.Calls);
+    }
+}
+
+public class WorldMarkersTests : ScreensUiTest
+{
+    private class Connector : WorldObjectConnectorBase<WorldObjectConnectorTransformTarget> { }
+    private class Marker : WorldObjectConnectorUiElementBase<WorldObjectConnectorTransformTarget> { }
+    private class Markers : WorldObjectConnectorUiControllerBase<WorldObjectConnectorTransformTarget, Marker> { }
+
+    [Fact]
+    public void LevelTargetsGetMarkersOverThemAndRemovedTargetsLoseTheirs()
+    {
+        StartGame();
+        var camera = new GameObject("Camera").AddComponent<Camera>();
+        camera.tag = "MainCamera";
+        CommonLevel level = CommonLevelsManager.Instance.CurrentLevel;
+        WorldObjectConnectorTransformTarget Target(float x)
+        {
+            var target = new GameObject("Target").AddComponent<WorldObjectConnectorTransformTarget>();
+            target.transform.SetParent(level.transform);
+            target.transform.position = new Vector3(x, 0f, 10f);
+            return target;
+        }
+        var first = Target(-1f);
+        var connector = new GameObject("Connector").AddComponent<Connector>();
+        connector.transform.SetParent(level.transform);
+        Set(connector, "_level", level);
+        Set(connector, "_type", WorldObjectConnectorTypes.Default);
+        connector.Initialize();
+
+        var template = new GameObject("Marker").AddComponent<Marker>();
+        template.gameObject.SetActive(false);
+        Set(template, "_activitySwitcher", new GameObjectsSwitcher());
+        var ui = new GameObject("Markers").AddComponent<Markers>();
+        Set(ui, "_type", WorldObjectConnectorTypes.Default);
+        Set(ui, "_elementPrefab", template);
+        Set(ui, "_targetsRoot", ui.transform);
+        ui.Initialize(null);
+        var second = Target(1f);
+        connector.AddTarget(second);
+
+        Assert.Equal(2, ui.transform.childCount);
+        Assert.Equal(camera.WorldToScreenPoint(second.transform.position), ui.transform.GetChild(1).position);
+        connector.RemoveTarget(first);
+        EngineLoop.RunFrame();
+        Assert.Equal(1, ui.transform.childCount);
+        Assert.Same(second, ui.GetComponentInChildren<Marker>(true).Target);
+        connector.Dispose();
+        EngineLoop.RunFrame();
+        Assert.Equal(0, ui.transform.childCount);
     }
 }
