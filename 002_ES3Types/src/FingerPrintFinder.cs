@@ -3,8 +3,7 @@ using CustomUpdate;
 using UnityEngine;
 
 /// <summary>
-/// Drags a scanner over the keypad and reports which fingerprint button lies under it; bodies are
-/// empty stubs here, so every behaviour rests on the signatures and serialized fields.
+/// Drags a scanner over the keypad and reports which fingerprint button lies under it.
 /// </summary>
 [Il2CppDummyDll.TokenAttribute(Token = "0x20001E8")]
 public class FingerPrintFinder : MonoBehaviour, IInitable, IEventHandler, IFullInititable, IDisposable
@@ -113,21 +112,7 @@ public class FingerPrintFinder : MonoBehaviour, IInitable, IEventHandler, IFullI
 	/// destroyed.
 	/// </summary>
 	[Il2CppDummyDll.TokenAttribute(Token = "0x1400005A")]
-	public event Action<FingerPrintButton> OnCollideButton
-	{
-		[Il2CppDummyDll.TokenAttribute(Token = "0x6000C64")]
-		[Il2CppDummyDll.AddressAttribute(RVA = "0x8226F8", Offset = "0x8226F8", VA = "0x8226F8")]
-		[Il2CppDummyDll.AttributeAttribute(Name = "CompilerGeneratedAttribute", RVA = "0x63D6B0", Offset = "0x63D6B0")]
-		add
-		{
-		}
-		[Il2CppDummyDll.TokenAttribute(Token = "0x6000C65")]
-		[Il2CppDummyDll.AddressAttribute(RVA = "0x82279C", Offset = "0x82279C", VA = "0x82279C")]
-		[Il2CppDummyDll.AttributeAttribute(Name = "CompilerGeneratedAttribute", RVA = "0x63D6C0", Offset = "0x63D6C0")]
-		remove
-		{
-		}
-	}
+	public event Action<FingerPrintButton> OnCollideButton;
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x170001DA")]
 	public CameraController CameraController
@@ -136,7 +121,7 @@ public class FingerPrintFinder : MonoBehaviour, IInitable, IEventHandler, IFullI
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x822840", Offset = "0x822840", VA = "0x822840")]
 		get
 		{
-			return default(CameraController);
+			return _cameraController ?? (_cameraController = FindObjectOfType<CameraController>());
 		}
 	}
 
@@ -144,24 +129,56 @@ public class FingerPrintFinder : MonoBehaviour, IInitable, IEventHandler, IFullI
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x822908", Offset = "0x822908", VA = "0x822908")]
 	private void Update()
 	{
+		// While dragged the finder follows the pointer at its distance from the camera, shifted by the
+		// offset; otherwise it returns to its resting place.
+		if (_isDragging)
+		{
+			Vector3 pointer = Input.mousePosition;
+			targetMovingPosition = Camera.main.ScreenToWorldPoint(new Vector3(pointer.x, pointer.y, _finderDistanceFromCamera)) + _finderOffset;
+		}
+		transform.position = Vector3.Lerp(transform.position, targetMovingPosition, Mathf.Clamp01(_moveAcceleration * Time.deltaTime));
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000C68")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x822BD4", Offset = "0x822BD4", VA = "0x822BD4", Slot = "5")]
 	public void Initialize()
 	{
+		EventsManager.Instance.Subscribe(EventKeys.GameDraggingStart, this);
+		EventsManager.Instance.Subscribe(EventKeys.GameDraggingEnd, this);
+		_scanTimer = _scanTimer ?? new Timer();
+		_isDragging = false;
+		_currentDefaultPoint = _defaultPoint;
+		targetMovingPosition = _currentDefaultPoint.position;
+		transform.position = targetMovingPosition;
+		SwitchScanEffectActivity(false);
+		ResumeIdleRaycasting();
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000C69")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x822CD4", Offset = "0x822CD4", VA = "0x822CD4", Slot = "6")]
 	public void Dispose()
 	{
+		EventsManager.Instance.Unsubscribe(EventKeys.GameDraggingStart, this);
+		EventsManager.Instance.Unsubscribe(EventKeys.GameDraggingEnd, this);
+		StopAll();
+		_isDragging = false;
+		_currentDefaultPoint = _finishPoint;
+		targetMovingPosition = _currentDefaultPoint.position;
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000C6A")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x822E38", Offset = "0x822E38", VA = "0x822E38", Slot = "4")]
 	public void OnEvent(string eventKey, params object[] pars)
 	{
+		if (eventKey == EventKeys.GameDraggingStart)
+		{
+			_isDragging = true;
+		}
+		else if (eventKey == EventKeys.GameDraggingEnd)
+		{
+			_isDragging = false;
+			targetMovingPosition = _currentDefaultPoint.position;
+		}
 	}
 
 	/// <summary>
@@ -172,6 +189,25 @@ public class FingerPrintFinder : MonoBehaviour, IInitable, IEventHandler, IFullI
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x822F00", Offset = "0x822F00", VA = "0x822F00")]
 	public void Scan(FingerPrintButton scanButton, Action successCallback)
 	{
+		StopAll();
+		SwitchScanEffectActivity(true);
+		_scanTimer.Start(_scanTime, () =>
+		{
+			StopAll();
+			successCallback?.Invoke();
+			ResumeIdleRaycasting();
+		});
+		_delayedRaycastCoroutine = StartCoroutine(WatchScan());
+
+		// The scan breaks once the finder no longer lies over the scanned button.
+		System.Collections.IEnumerator WatchScan()
+		{
+			while (RaycastButton() == scanButton)
+			{
+				yield return null;
+			}
+			BreakScan();
+		}
 	}
 
 	/// <summary>
@@ -181,24 +217,46 @@ public class FingerPrintFinder : MonoBehaviour, IInitable, IEventHandler, IFullI
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x82305C", Offset = "0x82305C", VA = "0x82305C")]
 	private void BreakScan()
 	{
+		StopAll();
+		ResumeIdleRaycasting();
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000C6D")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x822CB0", Offset = "0x822CB0", VA = "0x822CB0")]
 	private void ResumeIdleRaycasting()
 	{
+		StartTryRaycast();
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000C6E")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x822CB4", Offset = "0x822CB4", VA = "0x822CB4")]
 	private void SwitchScanEffectActivity(bool isActive)
 	{
+		_scanEffect.SetActive(isActive);
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000C6F")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x823080", Offset = "0x823080", VA = "0x823080")]
 	private void StartTryRaycast()
 	{
+		if (_delayedRaycastCoroutine != null)
+		{
+			StopCoroutine(_delayedRaycastCoroutine);
+		}
+		_delayedRaycastCoroutine = StartCoroutine(TryRaycast());
+
+		// Waits between finds, then reports the first button the finder lies over.
+		System.Collections.IEnumerator TryRaycast()
+		{
+			yield return new WaitForSeconds(_delayBetweenFinds);
+			FingerPrintButton button;
+			while ((button = RaycastButton()) == null)
+			{
+				yield return null;
+			}
+			_delayedRaycastCoroutine = null;
+			OnCollideButton?.Invoke(button);
+		}
 	}
 
 	/// <summary>
@@ -208,7 +266,18 @@ public class FingerPrintFinder : MonoBehaviour, IInitable, IEventHandler, IFullI
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x8231C8", Offset = "0x8231C8", VA = "0x8231C8")]
 	private FingerPrintButton RaycastButton()
 	{
-		return default(FingerPrintButton);
+		foreach (Transform raycast in _raycastsForwardsRoot)
+		{
+			if (Physics.Raycast(raycast.position, raycast.forward, out RaycastHit hit))
+			{
+				FingerPrintButton button = hit.collider.GetComponentInParent<FingerPrintButton>();
+				if (button != null)
+				{
+					return button;
+				}
+			}
+		}
+		return null;
 	}
 
 	/// <summary>
@@ -218,5 +287,12 @@ public class FingerPrintFinder : MonoBehaviour, IInitable, IEventHandler, IFullI
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x822D98", Offset = "0x822D98", VA = "0x822D98")]
 	private void StopAll()
 	{
+		_scanTimer?.Stop();
+		if (_delayedRaycastCoroutine != null)
+		{
+			StopCoroutine(_delayedRaycastCoroutine);
+			_delayedRaycastCoroutine = null;
+		}
+		SwitchScanEffectActivity(false);
 	}
 }

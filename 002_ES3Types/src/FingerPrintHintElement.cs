@@ -42,16 +42,11 @@ public class FingerPrintHintElement : MonoBehaviour
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000C73")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x823530", Offset = "0x823530", VA = "0x823530")]
 		[Il2CppDummyDll.AttributeAttribute(Name = "CompilerGeneratedAttribute", RVA = "0x63D6D0", Offset = "0x63D6D0")]
-		get
-		{
-			return default(bool);
-		}
+		get;
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000C74")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x823538", Offset = "0x823538", VA = "0x823538")]
 		[Il2CppDummyDll.AttributeAttribute(Name = "CompilerGeneratedAttribute", RVA = "0x63D6E0", Offset = "0x63D6E0")]
-		private set
-		{
-		}
+		private set;
 	}
 
 	/// <summary>
@@ -61,6 +56,7 @@ public class FingerPrintHintElement : MonoBehaviour
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x823544", Offset = "0x823544", VA = "0x823544")]
 	public void SetText()
 	{
+		SetText(_defaultSymbol, true);
 	}
 
 	/// <summary>
@@ -70,11 +66,18 @@ public class FingerPrintHintElement : MonoBehaviour
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x823550", Offset = "0x823550", VA = "0x823550")]
 	public void SetText(string text, bool isDefault = false)
 	{
+		_hintText.text = text;
+		IsDefault = isDefault;
+		if (!isDefault)
+		{
+			_animator.SetTrigger(Change);
+		}
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000C78")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x823668", Offset = "0x823668", VA = "0x823668")]
 	static FingerPrintHintElement()
 	{
+		Change = Animator.StringToHash("Change");
 	}
 }

@@ -124,41 +124,13 @@ public class FingerPrintLockController : BaseLockController
 	private string _enteredCode;
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x1400005B")]
-	public event Action OnButtonClicked
-	{
-		[Il2CppDummyDll.TokenAttribute(Token = "0x6000C79")]
-		[Il2CppDummyDll.AddressAttribute(RVA = "0x8236CC", Offset = "0x8236CC", VA = "0x8236CC")]
-		[Il2CppDummyDll.AttributeAttribute(Name = "CompilerGeneratedAttribute", RVA = "0x63D6F0", Offset = "0x63D6F0")]
-		add
-		{
-		}
-		[Il2CppDummyDll.TokenAttribute(Token = "0x6000C7A")]
-		[Il2CppDummyDll.AddressAttribute(RVA = "0x823770", Offset = "0x823770", VA = "0x823770")]
-		[Il2CppDummyDll.AttributeAttribute(Name = "CompilerGeneratedAttribute", RVA = "0x63D700", Offset = "0x63D700")]
-		remove
-		{
-		}
-	}
+	public event Action OnButtonClicked;
 
 	/// <summary>
 	/// Raised once every hint has been found.
 	/// </summary>
 	[Il2CppDummyDll.TokenAttribute(Token = "0x1400005C")]
-	public event Action OnPrintsFound
-	{
-		[Il2CppDummyDll.TokenAttribute(Token = "0x6000C7B")]
-		[Il2CppDummyDll.AddressAttribute(RVA = "0x823814", Offset = "0x823814", VA = "0x823814")]
-		[Il2CppDummyDll.AttributeAttribute(Name = "CompilerGeneratedAttribute", RVA = "0x63D710", Offset = "0x63D710")]
-		add
-		{
-		}
-		[Il2CppDummyDll.TokenAttribute(Token = "0x6000C7C")]
-		[Il2CppDummyDll.AddressAttribute(RVA = "0x8238B8", Offset = "0x8238B8", VA = "0x8238B8")]
-		[Il2CppDummyDll.AttributeAttribute(Name = "CompilerGeneratedAttribute", RVA = "0x63D720", Offset = "0x63D720")]
-		remove
-		{
-		}
-	}
+	public event Action OnPrintsFound;
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x170001DC")]
 	public override string CameraType
@@ -167,7 +139,7 @@ public class FingerPrintLockController : BaseLockController
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x82395C", Offset = "0x82395C", VA = "0x82395C", Slot = "6")]
 		get
 		{
-			return default(string);
+			return CameraTypes.OpenFingerPrintLockCamera;
 		}
 	}
 
@@ -178,7 +150,7 @@ public class FingerPrintLockController : BaseLockController
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x8239A4", Offset = "0x8239A4", VA = "0x8239A4", Slot = "7")]
 		get
 		{
-			return default(string);
+			return AnalyticsKeys.Levels.LevelFinishTypes.FingerprintLockLose;
 		}
 	}
 
@@ -189,7 +161,7 @@ public class FingerPrintLockController : BaseLockController
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x8239EC", Offset = "0x8239EC", VA = "0x8239EC", Slot = "8")]
 		get
 		{
-			return default(TutorialType);
+			return TutorialType.OpenFingerprintLock;
 		}
 	}
 
@@ -202,16 +174,11 @@ public class FingerPrintLockController : BaseLockController
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000C80")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x8239F4", Offset = "0x8239F4", VA = "0x8239F4")]
 		[Il2CppDummyDll.AttributeAttribute(Name = "CompilerGeneratedAttribute", RVA = "0x63D730", Offset = "0x63D730")]
-		get
-		{
-			return default(string);
-		}
+		get;
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000C81")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x8239FC", Offset = "0x8239FC", VA = "0x8239FC")]
 		[Il2CppDummyDll.AttributeAttribute(Name = "CompilerGeneratedAttribute", RVA = "0x63D740", Offset = "0x63D740")]
-		set
-		{
-		}
+		set;
 	}
 
 	/// <summary>
@@ -224,12 +191,14 @@ public class FingerPrintLockController : BaseLockController
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x823A04", Offset = "0x823A04", VA = "0x823A04")]
 		get
 		{
-			return default(string);
+			return _enteredCode;
 		}
 		[Il2CppDummyDll.TokenAttribute(Token = "0x6000C83")]
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x823A0C", Offset = "0x823A0C", VA = "0x823A0C")]
 		set
 		{
+			_enteredCode = value;
+			_enteredCodeText.text = value;
 		}
 	}
 
@@ -243,7 +212,7 @@ public class FingerPrintLockController : BaseLockController
 		[Il2CppDummyDll.AddressAttribute(RVA = "0x823AE8", Offset = "0x823AE8", VA = "0x823AE8")]
 		get
 		{
-			return default(int);
+			return _createdHints.FindAll(x => x.IsDefault).Count;
 		}
 	}
 
@@ -251,6 +220,17 @@ public class FingerPrintLockController : BaseLockController
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x823B48", Offset = "0x823B48", VA = "0x823B48", Slot = "11")]
 	protected override void ShowLockScreen()
 	{
+		ShowLockScreen<FingerprintLockScreen>();
+		SwitchPaperActivity(false);
+		_clickableButtonsController.Initialize();
+		_finderPrintFinder.Initialize();
+		_finderPrintFinder.OnCollideButton += FinderPrintFinderOnOnCollideButton;
+		foreach (FingerPrintButton button in _fingerPrintButtons)
+		{
+			button.OnDownEvent += NumberOnOnDownEvent;
+		}
+		_enterGameButton.OnDownEvent += EnterGameButtonOnOnDownEvent;
+		_removeGameButton.OnDownEvent += RemoveGameButtonOnOnDownEvent;
 	}
 
 	/// <summary>
@@ -261,6 +241,36 @@ public class FingerPrintLockController : BaseLockController
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x823BDC", Offset = "0x823BDC", VA = "0x823BDC", Slot = "9")]
 	public override void SetSettings(BaseLockSettings settings)
 	{
+		base.SetSettings(settings);
+		FingerPrintLockSettings fingerPrintSettings = (FingerPrintLockSettings)settings;
+
+		// The code takes NumbersCount different digits of the keypad.
+		AvailableNumbers.Clear();
+		foreach (FingerPrintButton button in _fingerPrintButtons)
+		{
+			AvailableNumbers.Add(button.Number);
+		}
+		string code = "";
+		for (int i = 0; i < fingerPrintSettings.NumbersCount; i++)
+		{
+			int index = UnityEngine.Random.Range(0, AvailableNumbers.Count);
+			code += AvailableNumbers[index];
+			AvailableNumbers.RemoveAt(index);
+		}
+		CurrentCode = code;
+		EnteredCode = "";
+
+		foreach (FingerPrintHintElement hint in _createdHints)
+		{
+			Destroy(hint.gameObject);
+		}
+		_createdHints.Clear();
+		for (int i = 0; i < fingerPrintSettings.NumbersCount; i++)
+		{
+			FingerPrintHintElement hint = Instantiate(_fingerPrintHintPrefab, _hintRoot);
+			hint.SetText();
+			_createdHints.Add(hint);
+		}
 	}
 
 	/// <summary>
@@ -270,18 +280,34 @@ public class FingerPrintLockController : BaseLockController
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x82409C", Offset = "0x82409C", VA = "0x82409C", Slot = "12")]
 	protected override void EndGame(bool isOpenLock, bool isSkipped = false)
 	{
+		TryStopFinder();
+		foreach (FingerPrintButton button in _fingerPrintButtons)
+		{
+			button.OnDownEvent -= NumberOnOnDownEvent;
+		}
+		_enterGameButton.OnDownEvent -= EnterGameButtonOnOnDownEvent;
+		_removeGameButton.OnDownEvent -= RemoveGameButtonOnOnDownEvent;
+		_clickableButtonsController.Dispose();
+		base.EndGame(isOpenLock, isSkipped);
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000C88")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x8240D4", Offset = "0x8240D4", VA = "0x8240D4")]
 	private void TryStopFinder()
 	{
+		_finderPrintFinder.OnCollideButton -= FinderPrintFinderOnOnCollideButton;
+		_finderPrintFinder.Dispose();
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000C89")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x823FE8", Offset = "0x823FE8", VA = "0x823FE8")]
 	private void SwitchPaperActivity(bool isActive)
 	{
+		_paperOutline.enabled = isActive;
+		if (isActive)
+		{
+			_paperAnimator.Play(PaperCompleteIdleAnimationName);
+		}
 	}
 
 	/// <summary>
@@ -291,6 +317,12 @@ public class FingerPrintLockController : BaseLockController
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x82422C", Offset = "0x82422C", VA = "0x82422C")]
 	private void RemoveGameButtonOnOnDownEvent(ClickableGameButton button)
 	{
+		if (EnteredCode.Length == 0)
+		{
+			return;
+		}
+		EnteredCode = EnteredCode.Substring(0, EnteredCode.Length - 1);
+		OnButtonClicked?.Invoke();
 	}
 
 	/// <summary>
@@ -301,6 +333,25 @@ public class FingerPrintLockController : BaseLockController
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x824280", Offset = "0x824280", VA = "0x824280")]
 	private void EnterGameButtonOnOnDownEvent(ClickableGameButton button)
 	{
+		OnButtonClicked?.Invoke();
+		bool isRight = EnteredCode == CurrentCode;
+		_enteredCodeText.color = isRight ? _rightColor : _wrongColor;
+		if (!isRight)
+		{
+			_enteredCodeAnimator.SetTrigger(Shake);
+		}
+		DelayManager.Instance.ExecuteInTime(_timeOfColorChanged, () =>
+		{
+			_enteredCodeText.color = _defaultColor;
+			if (!isRight)
+			{
+				EnteredCode = "";
+			}
+		});
+		if (isRight)
+		{
+			EndGame(true);
+		}
 	}
 
 	/// <summary>
@@ -310,6 +361,12 @@ public class FingerPrintLockController : BaseLockController
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x82441C", Offset = "0x82441C", VA = "0x82441C")]
 	private void NumberOnOnDownEvent(ClickableGameButton button)
 	{
+		if (EnteredCode.Length >= CurrentCode.Length)
+		{
+			return;
+		}
+		EnteredCode += ((FingerPrintButton)button).Number;
+		OnButtonClicked?.Invoke();
 	}
 
 	/// <summary>
@@ -319,17 +376,35 @@ public class FingerPrintLockController : BaseLockController
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x8244F4", Offset = "0x8244F4", VA = "0x8244F4")]
 	private void FinderPrintFinderOnOnCollideButton(FingerPrintButton collisionButton)
 	{
+		int index = CurrentCode.IndexOf(collisionButton.Number.ToString());
+		_finderPrintFinder.Scan(collisionButton, () =>
+		{
+			if (index < 0 || !_createdHints[index].IsDefault)
+			{
+				return;
+			}
+			_createdHints[index].SetText(collisionButton.Number.ToString());
+			if (EmptyNumbersCount == 0)
+			{
+				SwitchPaperActivity(true);
+				OnPrintsFound?.Invoke();
+			}
+		});
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000C8E")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x824678", Offset = "0x824678", VA = "0x824678")]
 	public FingerPrintLockController()
 	{
+		AvailableNumbers = new List<int>();
+		_createdHints = new List<FingerPrintHintElement>();
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000C8F")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x8247F0", Offset = "0x8247F0", VA = "0x8247F0")]
 	static FingerPrintLockController()
 	{
+		Shake = Animator.StringToHash("Shake");
+		PaperCompleteIdleAnimationName = Animator.StringToHash("PaperCompleteIdle");
 	}
 }

@@ -1,5 +1,3 @@
-using MyScripts.Lock;
-using MyScripts.Sound;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -8,5 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class FingerprintLockScreen : LockScreenBase
 {
+    [SerializeField] private FingerPrintLockController _lockController;
 
+    public FingerPrintLockController LockController => _lockController;
 }

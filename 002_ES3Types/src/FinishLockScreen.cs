@@ -1,6 +1,3 @@
-using MyScripts.Ads;
-using MyScripts.Lock;
-using MyScripts.Sound;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,6 +13,10 @@ public class FinishLockScreen : ScreenBase
     /// </summary>
     public void GameOver(bool isWin)
     {
-        
+        _finalText.text = isWin ? _winText : _loseText;
+        if (isWin)
+        {
+            _winParticle.Play();
+        }
     }
 }

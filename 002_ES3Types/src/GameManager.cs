@@ -16,6 +16,11 @@ public class GameManager : MonoBehaviour
     public event Action<GameState> OnGameStateChanged;
 
     /// <summary>
+    /// Raised when the level is won or lost (true on a win), before the finish screen shows.
+    /// </summary>
+    public event Action<bool> OnGameOver;
+
+    /// <summary>
     /// False when a level is entered straight from the start, without the home screen.
     /// </summary>
     public bool ShowHome { get; private set; } = true;
@@ -88,5 +93,11 @@ public class GameManager : MonoBehaviour
     {
         GameState = state;
         OnGameStateChanged?.Invoke(state);
+    }
+
+    public void GameOver(bool isWin)
+    {
+        OnGameOver?.Invoke(isWin);
+        ScreensManager.Instance.ShowScreen<FinishLockScreen>().GameOver(isWin);
     }
 }

@@ -1,6 +1,4 @@
 using DG.Tweening;
-using MyScripts.Lock;
-using MyScripts.Sound;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,6 +6,8 @@ using UnityEngine.UI;
 public class LockScreenBase : ScreenBase
 {
     [SerializeField] private Button _skipButton;
+    // The lock's game-time display, one of the screen's components.
+    [SerializeField] private TimerUiComponent _timerUiComponent;
 
     public override void Show()
     {
@@ -19,13 +19,12 @@ public class LockScreenBase : ScreenBase
     public override void Hide(ScreenBaseHideInfo data = null)
     {
         _skipButton.onClick.RemoveListener(OnSkipButtonClicked);
-        // data is not passed on, so the base always receives null.
-        base.Hide();
+        base.Hide(data);
     }
 
     private void OnSkipButtonClicked()
     {
         // Skipping counts as a lost game.
-        GameEvents.GameOverInvoke(false);
+        GameManager.Instance.GameOver(false);
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 public abstract class LockTriggerBase : OpenDoorTrigger
@@ -21,8 +22,8 @@ public abstract class LockTriggerBase : OpenDoorTrigger
         {
             // The spawn targets the team's last character when one is found, or else the one that
             // touched the door.
-            PlayerTeam playerTeam = Functions.GetComponentInAllParents<PlayerTeam>(character.transform);
-            new SpawnEnemiesEvent(_spawnEnemiesRoot, playerTeam != null ? playerTeam.LastCharacter : character).FireEvent();
+            CharacterBase lastCharacter = CharactersComponent.EnumerateCharacters(true, true).LastOrDefault();
+            new SpawnEnemiesEvent(_spawnEnemiesRoot, lastCharacter != null ? lastCharacter : character).FireEvent();
             _spawnEnemiesRoot = null;
         }
 
@@ -39,6 +40,6 @@ public abstract class LockTriggerBase : OpenDoorTrigger
     /// </summary>
     protected void OpenLock(bool isWin)
     {
-        StartCoroutine(Functions.DelayCoroutine(0.1f, () => TryOpen(isWin)));
+        DelayManager.Instance.ExecuteInTime(0.1f, () => TryOpen(isWin));
     }
 }

@@ -48,7 +48,7 @@ public abstract class OpenDoorTrigger : TriggerBase
 
         _isOpening = true;
 
-        StartCoroutine(Functions.DelayCoroutine(0.1f, () => TryOpen(true)));
+        DelayManager.Instance.ExecuteInTime(0.1f, () => TryOpen(true));
     }
 
     /// <summary>
@@ -60,6 +60,11 @@ public abstract class OpenDoorTrigger : TriggerBase
         if (isSuccess)
         {
             _isOpened = true;
+            // A lock door clears its blocking colliders only once its lock is opened.
+            foreach (Collider collider in _collidersForDisableInSuccess)
+            {
+                collider.enabled = false;
+            }
             if (_openObjectsSwitcher != null)
             {
                 _openObjectsSwitcher.Switch(true);

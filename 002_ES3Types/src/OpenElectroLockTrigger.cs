@@ -7,10 +7,10 @@ public class OpenElectroLockTrigger : LockTriggerBase
 
     protected override void RunLockOpening()
     {
-        // The panel is shared, so its data is set before Show, and each run adds another handler
-        // to OnLockOpened.
-        ElectroLockUI electroLockUI = PanelManager.GetPanelUI<ElectroLockUI>(PanelType.ElectroLock);
-        electroLockUI.SetData(_electroLockSettings);
+        // The panel is shared, so its data is set before Show; its OnLockOpened handlers are
+        // dropped once the result is raised.
+        ElectroLockController electroLockUI = ScreensManager.Instance.GetScreen<ElectroLockScreen>().LockController;
+        electroLockUI.SetSettings(_electroLockSettings);
         electroLockUI.Show();
         electroLockUI.OnLockOpened += OpenLock;
     }

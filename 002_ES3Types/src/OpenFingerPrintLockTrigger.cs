@@ -7,10 +7,10 @@ public class OpenFingerPrintLockTrigger : LockTriggerBase
 
     protected override void RunLockOpening()
     {
-        // The shared panel gets this lock's settings before Show; every run adds one more
-        // OnLockOpened handler.
-        FingerPrintLockUI fingerPrintLockUI = PanelManager.GetPanelUI<FingerPrintLockUI>(PanelType.FingerPrintLock);
-        fingerPrintLockUI.SetData(_lockSettings);
+        // The shared panel gets this lock's settings before Show; its OnLockOpened handlers are
+        // dropped once the result is raised.
+        FingerPrintLockController fingerPrintLockUI = ScreensManager.Instance.GetScreen<FingerprintLockScreen>().LockController;
+        fingerPrintLockUI.SetSettings(_lockSettings);
         fingerPrintLockUI.Show();
         fingerPrintLockUI.OnLockOpened += OpenLock;
     }

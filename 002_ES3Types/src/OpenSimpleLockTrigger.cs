@@ -7,10 +7,10 @@ public class OpenSimpleLockTrigger : LockTriggerBase
 
     protected override void RunLockOpening()
     {
-        // The shared panel gets this lock's settings before Show; each run subscribes OpenLock
-        // once more.
-        SimpleLockUI simpleLockUI = PanelManager.GetPanelUI<SimpleLockUI>(PanelType.SimpleLock);
-        simpleLockUI.SetData(_simpleLockSettings);
+        // The shared panel gets this lock's settings before Show; its OnLockOpened handlers are
+        // dropped once the result is raised.
+        SimpleLockController simpleLockUI = ScreensManager.Instance.GetScreen<SimpleLockScreen>().LockController;
+        simpleLockUI.SetSettings(_simpleLockSettings);
         simpleLockUI.Show();
         simpleLockUI.OnLockOpened += OpenLock;
     }

@@ -58,9 +58,8 @@ public class ProgressBarUiController : MonoBehaviour, IScreenComponent
 
     private void Setup()
     {
-        // Integer division if MaxStep is an int: MaxStep 7 gives 51, not 51.43, so zones drift
-        // from a full circle; zero throws.
-        _step = 360 / _lockController.Settings.MaxStep;
+        // Degrees in one step; MaxStep 7 gives 51.43.
+        _step = 360f / _lockController.Settings.MaxStep;
         _zoneInfos = new List<ProgressBarZoneInfo>();
 
         float current = _lockController.Settings.RotationAtStart;
@@ -78,7 +77,7 @@ public class ProgressBarUiController : MonoBehaviour, IScreenComponent
             zonesInfo.RangeFrom =
                 current - (zone.FullscreenDelta + (zone.WarningDelta - zone.FullscreenDelta) / 2 - zone.FullscreenDelta / 2);
 
-            zonesInfo.Range = (zone.WarningDelta - zone.FullscreenDelta) / _lockController.Settings.MaxStep;
+            zonesInfo.Range = zone.WarningDelta - zone.FullscreenDelta;
 
             // Each checkpoint advances the running position by its full WarningDelta, split over
             // this line and the later one.
@@ -101,13 +100,13 @@ public class ProgressBarUiController : MonoBehaviour, IScreenComponent
 
             var image = Instantiate(zone.Stage == SimpleLockController.StageType.Success
                 ? _completeOpenPrefab : _progressOpenPrefab, rect);
-            // With MaxStep 10 and Range 0.4, fill is 0.04 of the circle.
+            // With MaxStep 10 and Range 4 steps, fill is 0.4 of the circle.
             image.fillAmount = 1f / _lockController.Settings.MaxStep * zonesInfo.Range;
 
             rect.gameObject.SetActive(true);
 
             image.type = Image.Type.Filled;
-            image.fillOrigin = (int)Image.FillMethod.Radial360;
+            image.fillMethod = Image.FillMethod.Radial360;
 
             _zoneInfos.Add(zonesInfo);
         }
@@ -128,18 +127,19 @@ public class ProgressBarUiController : MonoBehaviour, IScreenComponent
         var eulerAngles = _arrowTransform.rotation.eulerAngles;
         var currentZ = eulerAngles.z;
 
-        foreach (var zone in _zoneInfos)
+        for (int i = 0; i < _zoneInfos.Count; i++)
         {
-            // Fires on every frame the arrow stays within 0.05 degrees, so the lock may be
-            // notified more than once per pass.
-            if (Mathf.Abs(zone.StartPoint - currentZ) < 0.05f)
+            var zone = _zoneInfos[i];
+            // Zones lie in steps and the arrow in degrees; a passed checkpoint is not notified again.
+            if (!_lockController.Settings.CheckPoints[i].IsCheckpointPassed &&
+                Mathf.Abs(Mathf.DeltaAngle(zone.StartPoint * _step, currentZ)) < 0.05f)
             {
                 _lockController.NofityCheckpoint();
             }
 
             // Only Warning zones switch on filling; the flag is never reset here.
             if (zone.Type == SimpleLockController.StageType.Warning &&
-            currentZ > zone.RangeFrom && currentZ < zone.RangeFrom + zone.Range * _step)
+            currentZ > zone.RangeFrom * _step && currentZ < (zone.RangeFrom + zone.Range) * _step)
             {
                 IsFillingState = true;
             }

@@ -23,8 +23,12 @@ public class TimerUiComponent : MonoBehaviour, IScreenComponent
 
     public void Initialize(ScreenBaseShowInfo info)
     {
-        // Subscribes per Initialize; Hide unsubscribes, so each Initialize must be paired with one
-        // Hide or updates arrive twice.
+        // Follows the lock the screen is shown for; Hide unsubscribes, so each Initialize must be
+        // paired with one Hide or updates arrive twice.
+        if (!(info is LockScreenShowInfo lockInfo))
+            return;
+
+        _lockController = lockInfo.LockController;
         _lockController.OnGameTimeChanged += GameTimeChanged;
     }
 
@@ -34,7 +38,8 @@ public class TimerUiComponent : MonoBehaviour, IScreenComponent
 
     public void Hide()
     {
-        _lockController.OnGameTimeChanged -= GameTimeChanged;
+        if (_lockController != null)
+            _lockController.OnGameTimeChanged -= GameTimeChanged;
     }
 
     #endregion

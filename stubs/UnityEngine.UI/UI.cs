@@ -23,6 +23,7 @@ namespace UnityEngine.UI
         public Sprite sprite { get; set; }
         public Type type { get; set; }
         public int fillOrigin { get; set; }
+        public FillMethod fillMethod { get; set; }
         public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
     }
 

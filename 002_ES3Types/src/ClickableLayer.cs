@@ -1,0 +1,6 @@
+/// <summary>
+/// Names of the layers whose game buttons can be pressed.
+/// </summary>
+public static class ClickableLayer
+{
+}
