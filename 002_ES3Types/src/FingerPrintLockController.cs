@@ -377,6 +377,7 @@ public class FingerPrintLockController : BaseLockController
 	private void FinderPrintFinderOnOnCollideButton(FingerPrintButton collisionButton)
 	{
 		int index = CurrentCode.IndexOf(collisionButton.Number.ToString());
+		TapticPlugin.TapticManager.Instance.Impact(TapticSettings.Instance.FingerprintLockScan);
 		_finderPrintFinder.Scan(collisionButton, () =>
 		{
 			if (index < 0 || !_createdHints[index].IsDefault)
@@ -384,6 +385,7 @@ public class FingerPrintLockController : BaseLockController
 				return;
 			}
 			_createdHints[index].SetText(collisionButton.Number.ToString());
+			TapticPlugin.TapticManager.Instance.Impact(TapticSettings.Instance.FingerprintLockOpenNumber);
 			if (EmptyNumbersCount == 0)
 			{
 				SwitchPaperActivity(true);

@@ -98,6 +98,7 @@ public class GameManager : MonoBehaviour
     public void GameOver(bool isWin)
     {
         OnGameOver?.Invoke(isWin);
+        SwitchGameState(GameState.Finish);
         ScreensManager.Instance.ShowScreen<FinishLockScreen>().GameOver(isWin);
     }
 }
