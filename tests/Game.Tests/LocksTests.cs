@@ -219,6 +219,7 @@ public class FingerprintLockTests : LockTest
         GameManager.Instance.GameOver(true);
         Assert.Equal("Lock opened!", Get<Text>(finish, "_finalText").text);
         Assert.True(Get<ParticleSystem>(finish, "_winParticle").isPlaying);
+        Get<ParticleSystem>(finish, "_winParticle").Stop();
     }
 }
 
