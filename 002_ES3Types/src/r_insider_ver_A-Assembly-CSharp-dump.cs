@@ -431,6 +431,10 @@ public struct CurrentLevelAnalyticsInfo
 	[Token(Token = "0x4000206")]
 	[FieldOffset(Offset = "0x30")]
 	public string LevelGameMode;
+
+	public int AttemptsCount;
+
+	public bool IsWon;
 }
 
 [Token(Token = "0x200009E")]
@@ -511,6 +515,10 @@ public class DailyMissionSettings : ScriptableObject
 	[FieldOffset(Offset = "0x30")]
 	public RewardSO Reward;
 
+	public string MissionType => DailyMissionType;
+
+	/// <summary>A target drawn between MinValue and MaxValue, both included.</summary>
+	public int BasicTargetValue => UnityEngine.Random.Range(MinValue, MaxValue + 1);
 }
 
 /// <summary>

@@ -208,6 +208,8 @@ public class FingerprintLockTests : LockTest
         Assert.False(controller.IsPlaying);
         FinishLockScreen finish = screens.GetCurrentScreen<FinishLockScreen>();
         Assert.Equal("You lose", Get<Text>(finish, "_finalText").text);
+        Assert.True(GameManager.Instance.CurrentLevel.IsLevelFinished);
+        Assert.Equal(GameState.Finish, GameManager.Instance.GameState);
 
         controller.SetSettings(new FingerPrintLockSettings { NumbersCount = 1, GameTime = 60 });
         controller.OnLockOpened += x => results.Add("second " + x);
