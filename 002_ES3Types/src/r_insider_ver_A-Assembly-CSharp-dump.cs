@@ -484,7 +484,8 @@ public enum CustomEnemyPatrolType
 	[Token(Token = "0x40007AF")]
 	FacingOnly = 2,
 	[Token(Token = "0x40007B0")]
-	None = 3
+	None = 3,
+	Point = 4
 }
 
 /// <summary>
@@ -596,9 +597,9 @@ public struct DamageInfo
 	/// The character that dealt the damage, if any.
 	/// </summary>
 	[HideInInspector]
-	public Component Source;
+	public CharacterBase Source;
 
-	public DamageInfo(float damage, Component source)
+	public DamageInfo(float damage, CharacterBase source)
 	{
 		this = default;
 		Damage = damage;
