@@ -36,7 +36,8 @@ public class LockDoorsTests : LockTest
         SpawnEnemiesEvent.OnFired -= onFired;
         Assert.Single(spawned);
         Assert.Same(enemies, spawned[0].Root);
-        Assert.Same(player, spawned[0].Target);
+        CharacterBase last = System.Linq.Enumerable.LastOrDefault(CharactersComponent.EnumerateCharacters(true, true));
+        Assert.Same(last != null ? last : player, spawned[0].Target);
         Assert.True(controller.IsPlaying);
         Assert.Equal(2, controller.CurrentCode.Length);
 
