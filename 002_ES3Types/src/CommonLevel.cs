@@ -53,16 +53,15 @@ public class CommonLevel : MonoBehaviour, IFullInititable
     {
         _levelImplementation.Initialize();
         // Characters placed in the level come to life with it, inactive ones included.
-        // (Issue 6's lines; on again once CharacterBase is in the build.)
-        // foreach (CharacterBase character in GetComponentsInChildren<CharacterBase>(true))
-        //     character.Initialize();
+        foreach (CharacterBase character in GetComponentsInChildren<CharacterBase>(true))
+            character.Initialize();
         CurrentState = CommonLevelState.Initialized;
     }
 
     public virtual void Dispose()
     {
-        // foreach (CharacterBase character in GetComponentsInChildren<CharacterBase>(true))
-        //     character.Dispose();
+        foreach (CharacterBase character in GetComponentsInChildren<CharacterBase>(true))
+            character.Dispose();
         // The implementation is disposed before listeners hear of it.
         _levelImplementation.Dispose();
         OnLevelDisposed?.Invoke();

@@ -12,8 +12,8 @@ public class FinishTrigger : TriggerBase
     private GameObjectsSwitcher _availableObjects;
 
     /// <summary>
-    /// Subscribes on Start and unsubscribes on OnDestroy; both assume GameManager and its current
-    /// level exist.
+    /// Subscribes on Start, which assumes GameManager and its current level exist; OnDestroy
+    /// unsubscribes unless they are already gone (scene teardown).
     /// </summary>
     protected override void Start()
     {
@@ -28,7 +28,8 @@ public class FinishTrigger : TriggerBase
     protected override void OnDestroy()
     {
         base.OnDestroy();
-        GameManager.Instance.CurrentLevel.OnLevelFinished -= CurrentLevelOnOnLevelFinished;
+        if (GameManager.Instance != null && GameManager.Instance.CurrentLevel != null)
+            GameManager.Instance.CurrentLevel.OnLevelFinished -= CurrentLevelOnOnLevelFinished;
     }
 
     public override void PlayerTeamTrigger(CharacterBase character)

@@ -68,6 +68,37 @@ public class TriggerBase : MonoBehaviour
 		GameManager.Instance.CurrentLevel.OnCheckpointLoaded -= this.Dispose;
 	}
 
+	/// <summary>
+	/// A character entering the zone counts for any character, then for the player's team and for
+	/// the living.
+	/// </summary>
+	private void OnTriggerEnter(Collider other)
+	{
+		CharacterBase character = other.GetComponentInParent<CharacterBase>();
+		if (character == null)
+		{
+			return;
+		}
+		this.AnyTrigger(character);
+		if (character.IsPlayer)
+		{
+			this.PlayerTeamTrigger(character);
+		}
+		if (character.IsAlive)
+		{
+			this.AliveTrigger(character);
+		}
+	}
+
+	private void OnTriggerExit(Collider other)
+	{
+		CharacterBase character = other.GetComponentInParent<CharacterBase>();
+		if (character != null)
+		{
+			this.ExitTrigger(character);
+		}
+	}
+
 	public virtual void AnyTrigger(CharacterBase character)
 	{
 		this.Collision(this._anyTriggerCollisionSounds);
