@@ -38,6 +38,7 @@ public class GameManager : MonoBehaviour
         Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.DummyCall();
         DefaultSkinResourceHandler.Instance.DummyCall();
         SkinsManager.Instance.DummyCall();
+        RateManager.Instance.DummyCall();
         ScreensManager.Instance.LoadAllScreensAsync(() =>
         {
             ScreensManager.Instance.ShowScreen<MenuScreen>();

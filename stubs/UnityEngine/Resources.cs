@@ -190,6 +190,8 @@ namespace UnityEngine
                 if (type == typeof(Transform)) return child.transform;
                 if (type == typeof(Component)) return child.transform;
                 Component c = child.GetComponent(type) ?? child.AddComponent(type);
+                // A blank button carries its image, as the editor's button does.
+                if (c is UI.Button) child.AddComponent(typeof(UI.Image));
                 Fill(c, depth + 1);
                 return c;
             }

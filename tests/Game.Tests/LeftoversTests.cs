@@ -1,0 +1,105 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class RateTests : EngineTest
+{
+    private static Button RateButton()
+    {
+        var example = new GameObject("RateExample").AddComponent<Rate.Example.RateExampleControllerUi>();
+        var button = new GameObject("rateButton").AddComponent<Button>();
+        typeof(Rate.Example.RateExampleControllerUi).GetField("rateButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(example, button);
+        EngineLoop.RunFrame();
+        return button;
+    }
+
+    private static T Field<T>(object target, string name) => (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
+
+    [Fact]
+    public void RateButtonOpensThePopupAndThirdStarThenRateStoresTheMarkAndOpensTheStore()
+    {
+        new GameObject("GameManager").AddComponent<GameManager>();
+        EngineLoop.RunFrames(3);
+        Assert.True(EventSystem.Click(RateButton().gameObject));
+        RatePopup popup = ScreensManager.Instance.GetScreen<RatePopup>();
+        Assert.True(popup.IsActive);
+        Assert.False(Field<Button>(popup, "_rateButton").interactable);
+
+        var stars = Field<System.Collections.Generic.List<RateStarUiElement>>(popup, "_starUiElements");
+        Assert.Equal(5, stars.Count);
+        Assert.True(EventSystem.Click(Field<Button>(stars[2], "_startButton").gameObject));
+        Assert.True(Field<Button>(popup, "_rateButton").interactable);
+        Assert.True(EventSystem.Click(Field<Button>(popup, "_rateButton").gameObject));
+
+        Assert.Equal(3, GoogleReviewCheck.GoogleReviewStars);
+        Assert.Equal(1, PlayerPrefs.GetInt("IsRatePopupRated"));
+        Assert.True(RateManager.Instance.IsGameRated);
+        Assert.Equal(UnityAppIDs.GameAppLink, Application.LastOpenedUrl);
+        Assert.Contains(Logs, l => l.StartsWith("Log: Analytics event: rate_us (show_reason: rate_popup; rate_result: 3;"));
+        Assert.False(popup.IsActive);
+    }
+
+    [Fact]
+    public void NotRateReportsZeroAndThePopupWaitsADayAndNeverShowsOnceRated()
+    {
+        new GameObject("GameManager").AddComponent<GameManager>();
+        EngineLoop.RunFrames(3);
+        RateManager.Instance.TryShowRatePopup();
+        RatePopup popup = ScreensManager.Instance.GetScreen<RatePopup>();
+        Assert.True(EventSystem.Click(Field<Button>(popup, "_notRateButton").gameObject));
+        Assert.Contains(Logs, l => l.StartsWith("Log: Analytics event: rate_us (show_reason: not_rated; rate_result: 0;"));
+        Assert.False(RateManager.Instance.IsGameRated);
+        Assert.Equal(1, RateManager.Instance.ShowsCount);
+        Assert.False(RateManager.Instance.CanShow);
+
+        RateManager.Instance.LastShowedRateDate = System.DateTime.Now.AddDays(-2);
+        Assert.True(RateManager.Instance.CanShow);
+        RateManager.Instance.IsGameRated = true;
+        RateManager.Instance.TryShowRatePopup();
+        Assert.Equal(1, RateManager.Instance.ShowsCount);
+    }
+}
+
+public class AdMoneyButtonTests : EngineTest
+{
+    private static void Set(object target, string name, object value) =>
+        target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.FlattenHierarchy).SetValue(target, value);
+
+    [Fact]
+    public void ButtonShowsTheRewardAndAWatchedVideoGrantsItARefusedOneDoesNot()
+    {
+        new GameObject("GameManager").AddComponent<GameManager>();
+        var handler = Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance;
+        if (!MaxSdk.Calls.Any(c => c.Method == "InitializeSdk"))
+            AdvertisementManager.Instance.Initialize();
+        var go = new GameObject("AdMoney");
+        var button = go.AddComponent<Button>();
+        var adMoney = go.AddComponent<ButtonGetAdMoney>();
+        var reward = ScriptableObject.CreateInstance<Belnetor.ResourcesFramework.Demo.MainCurrencyRewardSO>();
+        JsonUtility.FromJsonOverwrite("{\"amountToAdd\":50}", reward);
+        var switchable = go.AddComponent<SwitchableUiButtonElement>();
+        Set(switchable, "_button", button);
+        Set(switchable, "_switchType", System.Enum.Parse(typeof(SwitchableUiButtonElement).GetField("_switchType", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).FieldType, "Interactable"));
+        Set(adMoney, "button", button);
+        Set(adMoney, "_adReward", reward);
+        Set(adMoney, "_adMoneyText", new GameObject("text").AddComponent<Text>());
+        Set(adMoney, "_switchable", switchable);
+        EngineLoop.RunSeconds(11);
+        adMoney.Show();
+        Assert.Equal("50", ((Text)typeof(ButtonGetAdMoney).GetField("_adMoneyText", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(adMoney)).text);
+        Assert.True(button.interactable);
+
+        int before = handler.Balance;
+        Assert.True(EventSystem.Click(go));
+        EngineLoop.RunFrames(3);
+        Assert.Equal(before + 50, handler.Balance);
+
+        AdvertisementManager.Instance.IsAdsDisabled = true;
+        Assert.True(EventSystem.Click(go));
+        AdvertisementManager.Instance.IsAdsDisabled = false;
+        EngineLoop.RunFrames(3);
+        Assert.Equal(before + 50, handler.Balance);
+    }
+}
