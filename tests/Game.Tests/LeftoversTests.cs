@@ -103,3 +103,37 @@ public class AdMoneyButtonTests : EngineTest
         Assert.Equal(before + 50, handler.Balance);
     }
 }
+
+public class ClickFeedbackTests : EngineTest
+{
+    private class FeedbackScreen : ScreenBase { }
+
+    [Fact]
+    public void ScreenButtonsPlayTheirSoundsAndVibrateWhileTheScreenIsShown()
+    {
+        var screen = Object.Instantiate(Resources.Load<FeedbackScreen>("Screens/FeedbackScreen"));
+        var sound = new GameObject("sound").AddComponent<Button>().gameObject.AddComponent<SoundButton>();
+        var taptic = new GameObject("taptic").AddComponent<Button>().gameObject.AddComponent<TapticButton>();
+        var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+        typeof(SoundButton).GetField("_clickSounds", flags).SetValue(sound, new[] { "Click" });
+        typeof(TapticButton).GetField("impactFeedbackType", flags).SetValue(taptic, TapticPlugin.ImpactFeedback.Medium);
+        foreach (ButtonBase b in new ButtonBase[] { sound, taptic })
+        {
+            typeof(ButtonBase).GetField("button", flags).SetValue(b, b.GetComponent<Button>());
+            b.transform.SetParent(screen.transform);
+        }
+        screen.Create();
+        screen.Show();
+        PlayerPrefs.SetInt("Taptic", 1);
+
+        Assert.True(EventSystem.Click(sound.gameObject));
+        Assert.True(EventSystem.Click(taptic.gameObject));
+        Assert.Contains(Object.FindObjectsOfType<AudioSource>(), s => s.isPlaying && s.clip != null && s.clip.name == "Click");
+        Assert.Equal(1, Handheld.VibrateCount);
+
+        screen.Hide();
+        EngineLoop.RunSeconds(1f);
+        EventSystem.Click(taptic.gameObject);
+        Assert.Equal(1, Handheld.VibrateCount);
+    }
+}
