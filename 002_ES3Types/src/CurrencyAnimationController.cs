@@ -61,8 +61,8 @@ public class CurrencyAnimationController : MonoBehaviour
     {
         List<CurrencyUiObject> currencyObjects = new List<CurrencyUiObject>();
 
-        // The loop bound is read again on every iteration.
-        for (int i = 0; i < currencyAnimationSpawnInfo.CurrencyCount.IntRandomValue; i++)
+        int currencyCount = currencyAnimationSpawnInfo.CurrencyCount.IntRandomValue;
+        for (int i = 0; i < currencyCount; i++)
         {
             yield return currencyAnimationSpawnInfo.SpawnDelay.WaitForSecondsByRandomValue();
 
@@ -124,7 +124,8 @@ public class CurrencyAnimationController : MonoBehaviour
     {
         // The 0..1 tween value is a lerp factor from the coin's current position each update. At
         // 0.5, half the remaining distance is covered in that step.
-        DOTween.To(() => 0f, val =>
+        // Held by the coin, so StopTweener ends the flight once it collides.
+        currencyObject.CurrentTweeners = new List<Tweener> { DOTween.To(() => 0f, val =>
         {
             currencyObject.transform.position = UnityEngine.Vector3.LerpUnclamped(currencyObject.transform.position, targetCurrencyPoint.position, val);
 
@@ -143,7 +144,7 @@ public class CurrencyAnimationController : MonoBehaviour
                     {
                         collideIteractionMulticallInfo.AddCallback(() =>
                         {
-                            SoundManager.PlaySound(info.CollideSound);
+                            MonetizationFramework.SoundManager.SoundManager.Instance.PlaySfx(info.CollideSound);
                             lastSoundRealtime = Time.realtimeSinceStartup;
                         });
                     }
@@ -152,7 +153,7 @@ public class CurrencyAnimationController : MonoBehaviour
                     collideIteractionMulticallInfo.AddCallback(() => BounceTargetPoint(info));
 
                     // Taptic
-                    collideIteractionMulticallInfo.AddCallback(() => TapticPlugin.TapticManager.Impact(info.CollideTaptic));
+                    collideIteractionMulticallInfo.AddCallback(() => TapticPlugin.TapticManager.Instance.Impact(info.CollideTaptic));
                 }
 
                 // Effects run before the coin is destroyed while its transform still exists.
@@ -161,6 +162,6 @@ public class CurrencyAnimationController : MonoBehaviour
                 currencyObject.DestroyObject();
             }
         }, 1f, info.MoveCurveDuration)
-        .SetEase(info.MoveCurve);
+        .SetEase(info.MoveCurve) };
     }
 }

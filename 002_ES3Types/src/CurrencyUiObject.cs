@@ -10,6 +10,11 @@ public class CurrencyUiObject : MonoBehaviour
 
     public List<Tweener> CurrentTweeners { get; set; }
 
+    public CurrencyUiObject Create(Transform parent)
+    {
+        return Instantiate(this, parent);
+    }
+
     public void StopTweener()
     {
         if (CurrentTweeners != null)

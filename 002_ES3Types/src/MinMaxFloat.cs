@@ -15,6 +15,16 @@ public struct MinMaxFloat
 
     public float RandomValue => UnityEngine.Random.Range(Min, Max);
 
+    /// <summary>
+    /// Both ends inclusive: 2..4 gives 2, 3 or 4.
+    /// </summary>
+    public int IntRandomValue => UnityEngine.Random.Range(Mathf.RoundToInt(Min), Mathf.RoundToInt(Max) + 1);
+
+    public WaitForSeconds WaitForSecondsByRandomValue()
+    {
+        return new WaitForSeconds(RandomValue);
+    }
+
     public float Clamp(float value)
     {
         return Mathf.Clamp(value, Min, Max);

@@ -192,7 +192,7 @@ public class CheckpointData
 
 	[Token(Token = "0x40006AB")]
 	[FieldOffset(Offset = "0x38")]
-	public RewardSO DefaultSkin;
+	public DefaultSkinReward DefaultSkin;
 
 	[Token(Token = "0x40006AC")]
 	[FieldOffset(Offset = "0x40")]
@@ -356,6 +356,26 @@ public class CurrencyAnimationSettings : ScriptableObject
 	[Token(Token = "0x4000307")]
 	[FieldOffset(Offset = "0x78")]
 	public AnimationCurve TargetInteractCurve;
+
+	// What CurrencyAnimationController reads.
+	public CurrencyUiObject CurrencyBasePrefab;
+	public int FirstCollideCorutineActionNum;
+	public MulticallInfo FirstCollideMulticallInfo;
+	public float RandomDistanceMin;
+	public float RandomDistanceMax;
+	public float DelayBeforeShowObject;
+	public MinMaxFloat SpawnScaleObjectColor;
+	public float SpawnCurveDuration;
+	public AnimationCurve SpawnScaleCurve;
+	public float DistanceToCollideTarget;
+	public bool UsingDefaultCollideInteraction;
+	public float SoundMinDelay;
+	public string CollideSound;
+	public TapticPlugin.ImpactFeedback CollideTaptic;
+	public float MoveCurveDuration;
+	public AnimationCurve MoveCurve;
+	public float TargetPointBounceAmount;
+	public float TargetPointBounceDuration;
 }
 
 /// <summary>
@@ -390,6 +410,10 @@ public struct CurrencyAnimationSpawnInfo
 	[Token(Token = "0x40002EF")]
 	[FieldOffset(Offset = "0x15")]
 	public bool ShouldUseSpawnZPosition;
+
+	// What CurrencyAnimationController reads: how many coins and the pause before each.
+	public MinMaxFloat CurrencyCount;
+	public MinMaxFloat SpawnDelay;
 }
 
 /// <summary>
@@ -458,7 +482,7 @@ public struct CustomCurrencyAnimateInfo
 
 	[Token(Token = "0x4000295")]
 	[FieldOffset(Offset = "0x10")]
-	public MonoBehaviour CurrencyAnimationController;
+	public CurrencyAnimationController CurrencyAnimationController;
 
 	[Token(Token = "0x4000296")]
 	[FieldOffset(Offset = "0x18")]

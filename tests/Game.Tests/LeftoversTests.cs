@@ -137,3 +137,50 @@ public class ClickFeedbackTests : EngineTest
         Assert.Equal(1, Handheld.VibrateCount);
     }
 }
+
+public class CoinFlyTests : EngineTest
+{
+    [Fact]
+    public void CoinsFlyToTheTargetThenSoundBounceAndVibrateAndTheCallbackComesOnceAllAreGone()
+    {
+        PlayerPrefs.SetInt("Taptic", 1);
+        var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+        var controller = new GameObject("Coins").AddComponent<CurrencyAnimationController>();
+        var root = new GameObject("root").transform;
+        var target = new GameObject("target").transform;
+        target.position = new Vector3(100, 0, 0);
+        typeof(CurrencyAnimationController).GetField("spawnCurrencyRoot", flags).SetValue(controller, root);
+        typeof(CurrencyAnimationController).GetField("collideIteractionMulticallInfo", flags).SetValue(controller, new MulticallInfo { Key = "coinCollide" });
+        controller.TargetCurrencyPoint = target;
+        var settings = ScriptableObject.CreateInstance<CurrencyAnimationSettings>();
+        settings.CurrencyBasePrefab = new GameObject("coin").AddComponent<CurrencyUiObject>();
+        settings.FirstCollideCorutineActionNum = 1;
+        settings.FirstCollideMulticallInfo = new MulticallInfo { Key = "coinFirst", LockTime = 5 };
+        settings.RandomDistanceMin = 10;
+        settings.RandomDistanceMax = 20;
+        settings.SpawnScaleObjectColor = new MinMaxFloat { Min = 0.5f, Max = 0.5f };
+        settings.SpawnCurveDuration = 0.2f;
+        settings.SpawnScaleCurve = settings.MoveCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+        settings.DistanceToCollideTarget = 5;
+        settings.UsingDefaultCollideInteraction = true;
+        settings.CollideSound = "Click";
+        settings.CollideTaptic = TapticPlugin.ImpactFeedback.Light;
+        settings.MoveCurveDuration = 1;
+        settings.TargetPointBounceAmount = 1.2f;
+        settings.TargetPointBounceDuration = 0.2f;
+        int done = 0, first = 0;
+
+        controller.Play(new CurrencyAnimationSpawnInfo { CurrencyCount = new MinMaxFloat { Min = 3, Max = 3 }, SpawnDelay = new MinMaxFloat { Min = 0.1f, Max = 0.1f } },
+            settings, () => done++, () => first++);
+        EngineLoop.RunSeconds(0.25f);
+        Assert.Equal(2, root.childCount);
+        Assert.Equal(1, first);
+        EngineLoop.RunSeconds(2f);
+
+        Assert.Equal(0, root.childCount);
+        Assert.Equal(1, done);
+        Assert.True(Handheld.VibrateCount >= 1);
+        Assert.Contains(Object.FindObjectsOfType<AudioSource>(), s => s.clip != null && s.clip.name == "Click");
+        Assert.Equal(Vector3.one, target.localScale);
+    }
+}
