@@ -26,10 +26,11 @@ public class SpendForAdSettings : SpendSettingsBase
     #region Methods
 
     /// <summary>
-    /// Does nothing here, so the callback is never invoked.
+    /// Pays with a rewarded video: the callback gets true when it was watched to the end.
     /// </summary>
     public override void TrySpend(Action<bool> callback)
     {
+        AdvertisementManager.Instance.ShowVideo(callback, _placement);
     }
 
     #endregion

@@ -184,3 +184,27 @@ public class CoinFlyTests : EngineTest
         Assert.Equal(Vector3.one, target.localScale);
     }
 }
+
+public class AdSpendTests : EngineTest
+{
+    [Fact]
+    public void AdSpendPaysWithAWatchedVideoAndIsRefusedWhenAdsAreOff()
+    {
+        new GameObject("GameManager").AddComponent<GameManager>();
+        if (!MaxSdk.Calls.Any(c => c.Method == "InitializeSdk"))
+            AdvertisementManager.Instance.Initialize();
+        var spend = ScriptableObject.CreateInstance<SpendForAdSettings>();
+        JsonUtility.FromJsonOverwrite("{\"_placement\":\"shop_unlock\"}", spend);
+        var results = new System.Collections.Generic.List<bool>();
+        EngineLoop.RunSeconds(11);
+
+        spend.TrySpend(results.Add);
+        EngineLoop.RunFrames(3);
+        AdvertisementManager.Instance.IsAdsDisabled = true;
+        spend.TrySpend(results.Add);
+        AdvertisementManager.Instance.IsAdsDisabled = false;
+
+        Assert.Equal(new[] { true, false }, results);
+        Assert.Contains(Logs, l => l.StartsWith("Log: Analytics event: AdShow (AdType: rewarded; Result: success; AdPlace: shop_unlock;"));
+    }
+}
