@@ -87,6 +87,9 @@ public class GameManager : MonoBehaviour
 
     public void SwitchGameState(GameState state)
     {
+        // The menu panel's shop tab switches to the shop state, which opens the shop.
+        if (state == GameState.Shop)
+            ScreensManager.Instance.ShowScreen<ShopScreenBase>();
         GameState = state;
         OnGameStateChanged?.Invoke(state);
     }
