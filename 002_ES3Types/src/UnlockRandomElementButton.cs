@@ -38,6 +38,7 @@ public class UnlockRandomElementButton : ButtonBase
 
     public override void Show()
     {
+        base.Show();
         _spendSettings.Initialize();
         _spendSettings.OnRefresh += SpendSettingsOnOnRefresh;
         _section.OnItemFinishUnlock += SectionOnItemFinishUnlock;
@@ -46,6 +47,7 @@ public class UnlockRandomElementButton : ButtonBase
 
     public override void Hide()
     {
+        base.Hide();
         _spendSettings.OnRefresh -= SpendSettingsOnOnRefresh;
         _section.OnItemFinishUnlock -= SectionOnItemFinishUnlock;
         _spendSettings.Dispose();

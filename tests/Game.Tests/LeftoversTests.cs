@@ -21,7 +21,7 @@ public class RateTests : EngineTest
     public void RateButtonOpensThePopupAndThirdStarThenRateStoresTheMarkAndOpensTheStore()
     {
         new GameObject("GameManager").AddComponent<GameManager>();
-        EngineLoop.RunFrames(3);
+        EngineLoop.RunSeconds(1f);
         Assert.True(EventSystem.Click(RateButton().gameObject));
         RatePopup popup = ScreensManager.Instance.GetScreen<RatePopup>();
         Assert.True(popup.IsActive);
@@ -45,7 +45,7 @@ public class RateTests : EngineTest
     public void NotRateReportsZeroAndThePopupWaitsADayAndNeverShowsOnceRated()
     {
         new GameObject("GameManager").AddComponent<GameManager>();
-        EngineLoop.RunFrames(3);
+        EngineLoop.RunSeconds(1f);
         RateManager.Instance.TryShowRatePopup();
         RatePopup popup = ScreensManager.Instance.GetScreen<RatePopup>();
         Assert.True(EventSystem.Click(Field<Button>(popup, "_notRateButton").gameObject));
@@ -206,5 +206,87 @@ public class AdSpendTests : EngineTest
 
         Assert.Equal(new[] { true, false }, results);
         Assert.Contains(Logs, l => l.StartsWith("Log: Analytics event: AdShow (AdType: rewarded; Result: success; AdPlace: shop_unlock;"));
+    }
+}
+
+public class ShopScreenTests : EngineTest
+{
+    private static DefaultSkinShopSection Section(string key, Transform parent)
+    {
+        var section = Object.Instantiate(Resources.Load<DefaultSkinShopSection>("Prefabs/ShopSection"), parent);
+        JsonUtility.FromJsonOverwrite("{\"_sectionKey\":\"" + key + "\"}", section);
+        var select = (SelectShopSectionButton)SkinTests.Field(section.GetType(), "_selectSectionButton").GetValue(section);
+        SkinTests.Set(select, "_switchable", select.gameObject.AddComponent<SwitchableUiImageElement>());
+        return section;
+    }
+
+    [Fact]
+    public void ShopOpensOnItsSectionArrowsAndTabsSwitchItAndCloseHidesTheShop()
+    {
+        new GameObject("GameManager").AddComponent<GameManager>();
+        EngineLoop.RunSeconds(1f);
+        var shop = Object.Instantiate(Resources.Load<HorizontalShopScreen>("Screens/HorizontalShopScreen"));
+        DefaultSkinShopSection hats = Section("Hats", shop.transform), shirts = Section("Shirts", shop.transform);
+        SkinTests.Set(shop, "_sections", new System.Collections.Generic.List<ShopSectionBase> { hats, shirts });
+        var changed = new System.Collections.Generic.List<ShopSectionBase>();
+        shop.OnSectionChanged += changed.Add;
+        shop.Create();
+        var screens = (System.Collections.Generic.List<ScreenBase>)SkinTests.Field(typeof(ScreensManager), "existedScreens").GetValue(ScreensManager.Instance);
+        screens.Add(shop);
+        GameManager.Instance.SwitchGameState(GameState.Shop);
+
+        Assert.True(shop.IsActive);
+        Assert.Same(hats, shop.CurrentSection);
+        Assert.True(((GameObject)SkinTests.Field(hats.GetType(), "_rootSectionObject").GetValue(hats)).activeSelf);
+        Assert.False(((GameObject)SkinTests.Field(shirts.GetType(), "_rootSectionObject").GetValue(shirts)).activeSelf);
+
+        Assert.True(EventSystem.Click(((Button)SkinTests.Field(typeof(ShopScreenBase), "_switchSectionRight").GetValue(shop)).gameObject));
+        Assert.Same(shirts, shop.CurrentSection);
+        Assert.Equal("Shirts", ((Text)SkinTests.Field(typeof(HorizontalShopScreen), "_currentSectionHeader").GetValue(shop)).text);
+        Assert.True(EventSystem.Click(((Button)SkinTests.Field(typeof(SelectShopSectionButton), "_selectSectionButton").GetValue(SkinTests.Field(hats.GetType(), "_selectSectionButton").GetValue(hats))).gameObject));
+        Assert.Equal(new ShopSectionBase[] { shirts, hats }, changed);
+        Assert.False(((GameObject)SkinTests.Field(shirts.GetType(), "_rootSectionObject").GetValue(shirts)).activeSelf);
+
+        Assert.True(EventSystem.Click(((Button)SkinTests.Field(typeof(ShopScreenBase), "_closeButton").GetValue(shop)).gameObject));
+        Assert.False(shop.IsActive);
+        screens.Remove(shop);
+    }
+}
+
+public class ResourceDeepLinkTests : EngineTest
+{
+    [Fact]
+    public void CoinsLinkShowsTheRewardPopupOnceAndItsClaimGrantsTheCoins()
+    {
+        new GameObject("GameManager").AddComponent<GameManager>();
+        EngineLoop.RunSeconds(1f);
+        var money = Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance;
+        int before = money.Balance;
+        var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        typeof(DeepLinkHandler).GetField("_implementations", flags).SetValue(DeepLinkHandler.Instance,
+            new System.Collections.Generic.List<DeepLinkImplementation> { Resources.Load<DeepLinkImplementation>("DeepLinks/ResourceDeepLinkImplementation") });
+        // The link asks for any reward popup; earlier tests may leave other kinds registered first.
+        var screens = (System.Collections.Generic.List<ScreenBase>)typeof(ScreensManager).GetField("existedScreens", flags).GetValue(ScreensManager.Instance);
+        var popup = Object.Instantiate(Resources.Load<RewardPopupTwoButtons>("Screens/RewardPopupTwoButtons"));
+        popup.Create();
+        screens.Insert(0, popup);
+        try
+        {
+            Application.OpenDeepLink("game://open?coins=1");
+            Assert.True(popup.IsActive);
+            Assert.Contains("Log: Player received 100 of Belnetor.ResourcesFramework.Demo.MainCurrencyRewardSO", Logs);
+            EngineLoop.RunSeconds(1f);
+            Assert.True(EventSystem.Click(((Button)typeof(RewardPopupBase).GetField("mainClaimButton", flags).GetValue(popup)).gameObject));
+            Assert.Equal(before + 100, money.Balance);
+            Assert.Equal(1, PlayerPrefs.GetInt("MainMoney100_deeplink_collected"));
+            Assert.False(popup.IsActive);
+
+            Application.OpenDeepLink("game://open?coins=1");
+            Assert.False(popup.IsActive);
+        }
+        finally
+        {
+            screens.Remove(popup);
+        }
     }
 }
