@@ -290,3 +290,87 @@ public class ResourceDeepLinkTests : EngineTest
         }
     }
 }
+
+public class PrivacyTests : EngineTest
+{
+    private static readonly System.Reflection.BindingFlags Flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+
+    private PrivacyPolicyPopup StartIn(string country)
+    {
+        System.IO.Directory.CreateDirectory(DataPath);
+        string file = System.IO.Path.Combine(DataPath, "geo.json");
+        System.IO.File.WriteAllText(file, "{\"status\": \"success\", \"country\": \"" + country + "\"}");
+        var settings = (LocationRemoteSettings)typeof(LocationManager).GetField("locationRemoteSettings", Flags).GetValue(LocationManager.Instance);
+        JsonUtility.FromJsonOverwrite("{\"uri\": \"" + new System.Uri(file).AbsoluteUri + "\"}", settings);
+        new GameObject("GameManager").AddComponent<GameManager>();
+        var watch = System.Diagnostics.Stopwatch.StartNew();
+        PrivacyPolicyPopup popup = null;
+        while (watch.Elapsed.TotalSeconds < 2 && !(popup != null && popup.IsActive))
+        {
+            EngineLoop.RunFrame();
+            popup = ScreensManager.Instance.GetScreen<PrivacyPolicyPopup>();
+            System.Threading.Thread.Sleep(1);
+        }
+        return popup;
+    }
+
+    [Fact]
+    public void ListedCountryIsAskedTheToggleRevealsAcceptAndTheConsentIsRememberedOnTheNextRun()
+    {
+        int accepted = 0;
+        PrivacyPolicyManager.Instance.OnAccepted += () => accepted++;
+        PrivacyPolicyPopup popup = StartIn("Germany");
+        Assert.True(popup.IsActive);
+        var toggle = (Toggle)typeof(PrivacyPolicyPopup).GetField("acceptToggle", Flags).GetValue(popup);
+        var accept = (Button)typeof(PrivacyPolicyPopup).GetField("acceptButton", Flags).GetValue(popup);
+        Assert.StartsWith("We keep only", ((Text[])typeof(PrivacyPolicyPopup).GetField("policyTexts", Flags).GetValue(popup))[0].text);
+        Assert.False(accept.gameObject.activeSelf);
+
+        toggle.isOn = true;
+        Assert.True(EventSystem.Click(accept.gameObject));
+        Assert.Equal(1, accepted);
+        Assert.True(PrivacyPolicyManager.Instance.IsAccepted);
+        Assert.False(popup.IsActive);
+
+        PrivacyPolicyPopup again = StartIn("Germany");
+        Assert.False(again.IsActive);
+    }
+
+    [Fact]
+    public void OtherCountriesAreNotAskedAndRemovingTheDataForgetsTheConsent()
+    {
+        Assert.False(StartIn("Brazil").IsActive);
+        PrivacyPolicyManager.Instance.IsAccepted = true;
+        PrivacyPolicyManager.Instance.RemoveData();
+        Assert.False(PrivacyPolicyManager.Instance.IsAccepted);
+    }
+}
+
+public class MonetizationHubTests : EngineTest
+{
+    private static Button Get(object target, string field) => (Button)target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
+
+    [Fact]
+    public void HubButtonOpensItsExampleScreenAndAnExampleScreenClosesWithItsButton()
+    {
+        new GameObject("GameManager").AddComponent<GameManager>();
+        EngineLoop.RunSeconds(1f);
+        var hub = Object.Instantiate(Resources.Load<Monetization.Example.MonetizationUiScreen>("Screens/MonetizationUiScreen"));
+        hub.Create();
+        hub.Show();
+        Assert.True(EventSystem.Click(Get(hub, "chestRoomButton").gameObject));
+        ExampleChestRoomScreen chestRoom = ScreensManager.Instance.GetScreen<ExampleChestRoomScreen>();
+        Assert.True(chestRoom.IsActive);
+        chestRoom.Hide();
+
+        var privacy = Object.Instantiate(Resources.Load<ExamplePrivacyPolicyUI>("Screens/ExamplePrivacyPolicyUI"));
+        privacy.Create();
+        privacy.Show();
+        Assert.True(privacy.IsActive);
+        PrivacyPolicyManager.Instance.IsAccepted = true;
+        Assert.True(EventSystem.Click(Get(privacy, "removeDataButton").gameObject));
+        Assert.False(PrivacyPolicyManager.Instance.IsAccepted);
+        Assert.True(EventSystem.Click(Get(privacy, "showPopupAndCloseButton").gameObject));
+        Assert.False(privacy.IsActive);
+    }
+}
