@@ -51,6 +51,7 @@ public class GameManager : MonoBehaviour
         DefaultSkinResourceHandler.Instance.DummyCall();
         SkinsManager.Instance.DummyCall();
         DailyMissionManager.Instance.DummyCall();
+        RateManager.Instance.DummyCall();
         CreateLevel();
         ScreensManager.Instance.LoadAllScreensAsync(() =>
         {
@@ -59,6 +60,8 @@ public class GameManager : MonoBehaviour
             // Once a day the daily reward pops up; income earned while away is offered too.
             DailyRewardManager.Instance.DummyCall();
             IdleController.Instance.CheckIdlePopup();
+            // Players in the listed countries are asked to accept the privacy policy until they do.
+            PrivacyPolicyManager.Instance.CheckPrivacyPolicy<PrivacyPolicyPopup>();
         });
         // Deep links carry their keys in the query: "app://open?key=..&key2=..".
         Application.deepLinkActivated -= OnDeepLink;
@@ -155,6 +158,9 @@ public class GameManager : MonoBehaviour
 
     public void SwitchGameState(GameState state)
     {
+        // The menu panel's shop tab switches to the shop state, which opens the shop.
+        if (state == GameState.Shop)
+            ScreensManager.Instance.ShowScreen<ShopScreenBase>();
         GameState = state;
         OnGameStateChanged?.Invoke(state);
     }

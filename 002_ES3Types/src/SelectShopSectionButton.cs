@@ -21,8 +21,12 @@ public class SelectShopSectionButton : MonoBehaviour, IScreenComponent
     /// </summary>
     public event Action OnSectionButtonClicked;
 
+    /// <summary>
+    /// Both the screen and the owning section create this button, so the listener is added once.
+    /// </summary>
     public void Create()
     {
+        _selectSectionButton.onClick.RemoveListener(OnSectionSelected);
         _selectSectionButton.onClick.AddListener(OnSectionSelected);
     }
 

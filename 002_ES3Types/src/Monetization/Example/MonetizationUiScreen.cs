@@ -26,6 +26,7 @@ namespace Monetization.Example
         /// </summary>
         public override void Create()
         {
+            base.Create();
             // Each lambda reads MonetizationController.Instance at click time, so that controller
             // must exist by then, not when Create runs.
             idleButton.onClick.AddListener(() => MonetizationController.Instance.ShowIdleScreen());
