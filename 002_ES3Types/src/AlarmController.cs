@@ -12,12 +12,49 @@ public class AlarmController : MonoBehaviour
 
     private System.Action _stopAlarmCallback;
 
-    public void Initialize()
+    /// <summary>
+    /// The level's alarm: started with the scene, it answers every SpawnEnemiesEvent.
+    /// </summary>
+    private void Start()
     {
+        Initialize();
     }
 
+    private void OnDestroy()
+    {
+        SpawnEnemiesEvent.OnFired -= SpawnEnemiesEventOnFired;
+    }
+
+    public void Initialize()
+    {
+        _alarms = new List<AlarmObject>(FindObjectsOfType<AlarmObject>());
+        SpawnEnemiesEvent.OnFired -= SpawnEnemiesEventOnFired;
+        SpawnEnemiesEvent.OnFired += SpawnEnemiesEventOnFired;
+    }
+
+    /// <summary>
+    /// Plays every alarm and pushes one special enemy out of each point under additionalEnemiesPoint;
+    /// the first of them to touch the player runs stopCallback.
+    /// </summary>
     public void PlayAlarm(Transform additionalEnemiesPoint, System.Action stopCallback = null, string placementType = "")
     {
+        _stopAlarmCallback = stopCallback;
+        foreach (var alarmObject in _alarms)
+            alarmObject.PlayAlarm();
+
+        foreach (Transform point in additionalEnemiesPoint)
+        {
+            var character = Instantiate(_enemyCharacterPrefab, point.position, point.rotation);
+            character.Initialize();
+            character.RootRigidbody.AddForce(point.forward * _spawnForce, ForceMode.Impulse);
+            character.CharacterCollision.OnCollide += CharacterCollisionOnOnCollide;
+            AddCharacter(character);
+        }
+    }
+
+    private void SpawnEnemiesEventOnFired(SpawnEnemiesEvent spawnEvent)
+    {
+        PlayAlarm(spawnEvent.Root, StopAlarm);
     }
 
     /// <summary>
@@ -33,6 +70,7 @@ public class AlarmController : MonoBehaviour
         {
             character.CharacterCollision.OnCollide -= CharacterCollisionOnOnCollide;
             character.Dispose();
+            Destroy(character.gameObject);
         }
 
         _createdSpecCharacters.Clear();

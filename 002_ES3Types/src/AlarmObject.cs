@@ -19,6 +19,10 @@ public class AlarmObject : MonoBehaviour
     public void PlayAlarm()
     {
         _alarmAnimation.speed = 1;
+        if (_alarmEffect != null && _spawnedEffect == null)
+        {
+            _spawnedEffect = _alarmEffect.SpawnOnObject(gameObject);
+        }
     }
 
     /// <summary>
@@ -28,5 +32,7 @@ public class AlarmObject : MonoBehaviour
     public void StopAlarm()
     {
         _alarmAnimation.speed = 0;
+        _spawnedEffect?.DestroyEffect(true);
+        _spawnedEffect = null;
     }
 }

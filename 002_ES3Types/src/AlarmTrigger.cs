@@ -36,7 +36,7 @@ public class AlarmTrigger : TriggerBase
         // second alarm.
         _canAlarm = false;
         SetRayColor(_alarmRayColor);
-        new SpawnEnemiesEvent().FireEvent();
+        new SpawnEnemiesEvent(_spawnEnemiesRoot, character).FireEvent();
     }
 
     /// <summary>

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -10,6 +12,9 @@ public class CommonLevel : MonoBehaviour, IFullInititable
     public event Action<CommonLevelState> OnLevelStateChanged;
     public event Action OnLevelDisposed;
     public event Action<CommonLevelFinishInfo> OnLevelFinished;
+    public event Action OnCheckpointLoaded;
+    public event Action<KeyCardType, Pair<int, int>> OnKeyCardsCountChanged;
+    public event Action<KeyCardType> OnKeyCardNotFound;
 
     [SerializeField, Enum(typeof(CommonLevelType))] private string _levelType;
     [SerializeField, Enum(typeof(TutorialType))] private string _tutorialType;
@@ -20,6 +25,7 @@ public class CommonLevel : MonoBehaviour, IFullInititable
     private float _levelStartTime;
     private CommonLevelFinishInfo _finishInfo;
     private CommonLevelState _currentState;
+    private readonly Dictionary<KeyCardType, int> _keyCards = new Dictionary<KeyCardType, int>();
 
     public CameraController CameraController => _cameraController;
     public string LevelType => _levelType;
@@ -43,6 +49,15 @@ public class CommonLevel : MonoBehaviour, IFullInititable
         }
     }
     protected virtual CommonLevelFinishInfo DefaultFinishInfo => null;
+    /// <summary>
+    /// True once the checkpoint's state has been put back on this level.
+    /// </summary>
+    public bool IsLoaded { get; private set; }
+    /// <summary>
+    /// The key card types whose pickups are placed in this level.
+    /// </summary>
+    public IEnumerable<KeyCardType> KeyCardTypes =>
+        GetComponentsInChildren<PickUpKeyCardTrigger>(true).Select(x => x.KeyCardType).Distinct();
 
     public virtual void Initialize()
     {
@@ -79,6 +94,38 @@ public class CommonLevel : MonoBehaviour, IFullInititable
         }
 
         OnLevelFinished?.Invoke(_finishInfo);
+    }
+
+    public void CheckpointLoaded()
+    {
+        IsLoaded = true;
+        OnCheckpointLoaded?.Invoke();
+    }
+
+    /// <summary>
+    /// Cards held of the type, and cards of the type placed in the level.
+    /// </summary>
+    public Pair<int, int> GetKeyCardsCount(KeyCardType type)
+    {
+        _keyCards.TryGetValue(type, out int count);
+        return new Pair<int, int>(count, GetComponentsInChildren<PickUpKeyCardTrigger>(true).Count(x => x.KeyCardType == type));
+    }
+
+    public void AddKeyCard(KeyCardType type)
+    {
+        _keyCards[type] = GetKeyCardsCount(type).Item1 + 1;
+        OnKeyCardsCountChanged?.Invoke(type, GetKeyCardsCount(type));
+    }
+
+    /// <summary>
+    /// A shortfall is reported through OnKeyCardNotFound.
+    /// </summary>
+    public bool HasKeyCards(KeyCardType type, int count)
+    {
+        if (GetKeyCardsCount(type).Item1 >= count)
+            return true;
+        OnKeyCardNotFound?.Invoke(type);
+        return false;
     }
 
     public virtual WorldObjectConnectorBase<T> GetWorldObjectConnector<T>(string type)

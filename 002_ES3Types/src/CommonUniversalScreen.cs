@@ -147,7 +147,7 @@ public class CommonUniversalScreen : ScreenBase {
     }
     
     private void RefreshKeysCount(int newCount, bool isAnimate = false) {
-        keysRow.Refresh(newCount, isAnimate ? durationOfAccrual : 0);
+        keysRow.SetKeysCount(newCount, isAnimate);
     }
     
     private void SetCurrencyText(Text text, int amount) {

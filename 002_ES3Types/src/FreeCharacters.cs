@@ -22,7 +22,7 @@ public class FreeCharacters : OpenDoorNoLockTrigger
             foreach (var character in _characters)
             {
                 character.ActivateAgent();
-                StartCoroutine(Functions.WaitCoroutine(() => character.NavMeshAgent.speed < _maxSpeedToTarget, 
+                StartCoroutine(DelayManager.Instance.CustomDelayedCoroutine(new WaitUntil(() => character.NavMeshAgent.speed < _maxSpeedToTarget), 
                     () => character.SetCustomRun(character.TargetPoint, true)));
             }
             // Props start falling or moving only on a successful open.

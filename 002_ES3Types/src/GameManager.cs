@@ -18,6 +18,11 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public bool ShowHome { get; private set; } = true;
 
+    /// <summary>
+    /// True while the game plays on from a checkpoint rather than from the level's start.
+    /// </summary>
+    public static bool IsLoad() => Instance != null && Instance.CheckPoint != null;
+
     private void Awake()
     {
         Instance = this;

@@ -15,12 +15,20 @@ public class KeyCardDoorTrigger : OpenDoorTrigger
     private List<OpenKeyCardInfo> _openConditions;
 
     /// <summary>
-    /// Always true, so _openConditions have no effect on opening.
+    /// Opens only when the level holds every condition's count of cards; a missing card is
+    /// reported by the level.
     /// </summary>
     protected override bool CanOpen
     {
         get
         {
+            foreach (OpenKeyCardInfo condition in _openConditions)
+            {
+                if (!CommonLevelsManager.Instance.CurrentLevel.HasKeyCards(condition.Type, condition.Count))
+                {
+                    return false;
+                }
+            }
             return true;
         }
     }

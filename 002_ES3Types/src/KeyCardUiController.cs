@@ -13,20 +13,44 @@ public class KeyCardUiController : MonoBehaviour, IScreenComponent
 
     private Dictionary<KeyCardType, KeyCardUiElement> _keyCardUiElements;
 
+    private CommonLevel _level;
+
     public void Create()
     {
+        _keyCardUiElements = new Dictionary<KeyCardType, KeyCardUiElement>();
     }
 
+    /// <summary>
+    /// One element per key card type placed in the current level, showing its count.
+    /// </summary>
     public void Initialize(ScreenBaseShowInfo info)
     {
+        foreach (var element in _keyCardUiElements.Values)
+            Destroy(element.gameObject);
+        _keyCardUiElements.Clear();
+        _level = CommonLevelsManager.Instance.CurrentLevel;
+        if (_level == null) return;
+        foreach (var type in _level.KeyCardTypes)
+        {
+            var element = Instantiate(_keyCardUiElementPrefab, _keyCardsRoot);
+            element.Initialize(type);
+            element.SetText(_level.GetKeyCardsCount(type));
+            _keyCardUiElements[type] = element;
+        }
     }
 
     public void Show()
     {
+        if (_level == null) return;
+        _level.OnKeyCardsCountChanged += CurrentLevelOnKeyOnKeyCardsCountChanged;
+        _level.OnKeyCardNotFound += CurrentLevelOnOnKeyCardNotFound;
     }
 
     public void Hide()
     {
+        if (_level == null) return;
+        _level.OnKeyCardsCountChanged -= CurrentLevelOnKeyOnKeyCardsCountChanged;
+        _level.OnKeyCardNotFound -= CurrentLevelOnOnKeyCardNotFound;
     }
 
     private void SetCardText(KeyCardType type, Pair<int, int> pair)

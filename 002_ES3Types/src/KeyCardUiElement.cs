@@ -41,10 +41,23 @@ public class KeyCardUiElement : MonoBehaviour, IEventHandler
 
     public void Initialize(KeyCardType type)
     {
+        _currentInfo = _keyCardsSettings.GetKeyCardInfo(type);
+        _cardImage.sprite = _currentInfo.CardSprite;
+        EventsManager.Instance.Subscribe(EventKeys.GameCardShakeEnded, this);
     }
 
+    private void OnDestroy()
+    {
+        EventsManager.Instance.Unsubscribe(EventKeys.GameCardShakeEnded, this);
+    }
+
+    /// <summary>
+    /// Shows have/need through _cardTextFormat ({0} held, {1} needed) and bounces the card.
+    /// </summary>
     public void SetText(Pair<int, int> pair)
     {
+        _cardCountText.text = string.Format(_cardTextFormat, pair.Item1, pair.Item2);
+        Bounce();
     }
 
     private void Bounce()
@@ -59,10 +72,18 @@ public class KeyCardUiElement : MonoBehaviour, IEventHandler
 
     public void Shake()
     {
+        _isShaking = true;
+        SwitchShaking(true);
     }
 
+    /// <summary>
+    /// The shake animation reports its end; only a shaking card stops.
+    /// </summary>
     public void OnEvent(string eventKey, params object[] pars)
     {
+        if (eventKey != EventKeys.GameCardShakeEnded || !_isShaking) return;
+        _isShaking = false;
+        SwitchShaking(false);
     }
 
     /// <summary>

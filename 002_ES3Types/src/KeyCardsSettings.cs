@@ -9,7 +9,7 @@ public class KeyCardsSettings : ScriptableObject
 
 	public KeyCardInfo GetKeyCardInfo(KeyCardType type)
 	{
-		// Returns the first match by type, or null when none is listed.
-		return _keyCardInfos.Find((KeyCardInfo x) => x.type == type);
+		// Returns the first match by type, or a default entry (no sprite) when none is listed.
+		return _keyCardInfos.Find((KeyCardInfo x) => x.CardType == type);
 	}
 }

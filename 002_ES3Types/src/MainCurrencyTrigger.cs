@@ -1,3 +1,4 @@
+using Belnetor.ResourcesFramework.Demo;
 using UnityEngine;
 
 public class MainCurrencyTrigger : TriggerBase
@@ -9,10 +10,12 @@ public class MainCurrencyTrigger : TriggerBase
     private EffectSpawner _collideEffect;
 
     /// <summary>
-    /// Only plays the effect on the touching character; no currency is added.
+    /// Adds _addCurrencyValue to the main money and plays the effect on the touching character.
     /// </summary>
     public override void PlayerTeamTrigger(CharacterBase character)
     {
+        base.PlayerTeamTrigger(character);
+        MainMoneyHandler.Instance.AddResource(_addCurrencyValue);
         if (_collideEffect != null) _collideEffect.SpawnOnObject(character.gameObject);
     }
 }

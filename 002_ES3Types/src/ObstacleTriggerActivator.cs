@@ -41,7 +41,7 @@ public class ObstacleTriggerActivator : ObstacleTriggerBase
 
         if (_objectsSwitcherOnActivation != null)
         {
-            _objectsSwitcherOnActivation.Switch(false);
+            _objectsSwitcherOnActivation.Switch(true);
         }
 
         // A repeat hit restarts the timer, so the damage stays on for a full _activeTime after the
@@ -51,13 +51,13 @@ public class ObstacleTriggerActivator : ObstacleTriggerBase
             StopCoroutine(_activateCoroutine);
         }
 
-        _activateCoroutine = StartCoroutine(Functions.DelayCoroutine(_activeTime, () =>
+        _activateCoroutine = StartCoroutine(DelayManager.Instance.DelayedCoroutine(new WaitForSeconds(_activeTime), () =>
         {
             // After _activeTime seconds the damage turns off and the switcher state is put back.
             _damageTrigger.Deactivate();
             if (_objectsSwitcherOnActivation != null)
             {
-                _objectsSwitcherOnActivation.Switch(true);
+                _objectsSwitcherOnActivation.Switch(false);
             }
         }));
     }
@@ -68,5 +68,6 @@ public class ObstacleTriggerActivator : ObstacleTriggerBase
         {
             StopCoroutine(_activateCoroutine);
         }
+        base.Dispose();
     }
 }

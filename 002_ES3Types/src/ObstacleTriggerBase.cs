@@ -10,12 +10,10 @@ public class ObstacleTriggerBase : TriggerBase
 
     protected bool _isActive;
 
-    /// <summary>
-    /// Only clears the flag; Activate does not set it here.
-    /// </summary>
     public virtual void Deactivate()
     {
         _isActive = false;
+        _animator.SetTrigger(DeactivateAnimation);
     }
 
     /// <summary>
@@ -23,6 +21,17 @@ public class ObstacleTriggerBase : TriggerBase
     /// </summary>
     public virtual void Activate()
     {
+        _isActive = true;
+        _animator.SetTrigger(ActivateAnimation);
         OnTriggerEnter(null);
+    }
+
+    /// <summary>
+    /// While active, a living character that enters is killed.
+    /// </summary>
+    public override void AliveTrigger(CharacterBase character)
+    {
+        base.AliveTrigger(character);
+        if (_isActive) character.KillCurrentCharacter();
     }
 }

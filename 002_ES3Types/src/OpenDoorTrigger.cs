@@ -1,3 +1,4 @@
+using MonetizationFramework.SoundManager;
 using UnityEngine;
 
 public abstract class OpenDoorTrigger : TriggerBase
@@ -47,23 +48,27 @@ public abstract class OpenDoorTrigger : TriggerBase
         }
 
         _isOpening = true;
+        base.PlayerTeamTrigger(character);
 
-        StartCoroutine(Functions.DelayCoroutine(0.1f, () => TryOpen(true)));
+        StartCoroutine(DelayManager.Instance.DelayedCoroutine(new WaitForSeconds(0.1f), () => TryOpen(true)));
     }
 
     /// <summary>
-    /// The door animators play whether the result is success or failure; only success marks the
-    /// door opened and flips the switcher.
+    /// Only success marks the door opened, flips the switcher and plays the door animators; each
+    /// result plays its sound.
     /// </summary>
     protected virtual void TryOpen(bool isSuccess)
     {
-        if (isSuccess)
+        SoundManager.Instance.PlaySfx(isSuccess ? _openingDoorSound : _notOpeningDoorSound);
+        if (!isSuccess)
         {
-            _isOpened = true;
-            if (_openObjectsSwitcher != null)
-            {
-                _openObjectsSwitcher.Switch(true);
-            }
+            return;
+        }
+
+        _isOpened = true;
+        if (_openObjectsSwitcher != null)
+        {
+            _openObjectsSwitcher.Switch(true);
         }
 
         foreach (Animator animator in _doorAnimations)

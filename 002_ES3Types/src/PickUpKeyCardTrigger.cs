@@ -11,10 +11,13 @@ public class PickUpKeyCardTrigger : TriggerBase
     public KeyCardType KeyCardType => _keyCardType;
 
     /// <summary>
-    /// Only spawns the effect; the card type is exposed for others to read.
+    /// Adds the card to the level's count and spawns the effect; the card type is exposed for
+    /// others to read.
     /// </summary>
     public override void PlayerTeamTrigger(CharacterBase character)
     {
+        base.PlayerTeamTrigger(character);
+        CommonLevelsManager.Instance.CurrentLevel.AddKeyCard(_keyCardType);
         if (_triggerEffect != null) _triggerEffect.SpawnOnObject(character.gameObject);
     }
 }

@@ -1,4 +1,4 @@
-using Obi;
+using MonetizationFramework.SoundManager;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -32,9 +32,9 @@ public class TriggerBase : MonoBehaviour
 		// the game controller and the collider.
 		if (this._shouldDisableAfterTrigger)
 		{
-			if (ZalrevexGameController.Instance == null)
+			if (GameManager.Instance == null)
 			{
-				Debug.LogError("TriggerBase ZalrevexGameController = null");
+				Debug.LogError("TriggerBase GameManager = null");
 				return;
 			}
 			if (this._triggerCollider == null)
@@ -49,7 +49,7 @@ public class TriggerBase : MonoBehaviour
 	{
 		// When a level is already loaded, a self-disabling trigger turns off right away; otherwise
 		// it waits for the checkpoint load.
-		if (this._shouldDisableAfterTrigger && ZalrevexGameController.IsLoad())
+		if (this._shouldDisableAfterTrigger && GameManager.IsLoad())
 		{
 			this.TryDisableTrigger();
 		}
@@ -57,16 +57,47 @@ public class TriggerBase : MonoBehaviour
 
 	protected virtual void OnDestroy()
 	{
-		if (ZalrevexGameController.Instance == null)
+		if (GameManager.Instance == null)
 		{
 			return;
 		}
-		if (ZalrevexGameController.Instance.Level == null)
+		if (CommonLevelsManager.Instance.CurrentLevel == null)
 		{
 			return;
 		}
 		// Unsubscribe so a destroyed trigger is not called back when a checkpoint loads.
-		ZalrevexGameController.Instance.Level.OnCheckpointLoaded -= this.Dispose;
+		CommonLevelsManager.Instance.CurrentLevel.OnCheckpointLoaded -= this.Dispose;
+	}
+
+	/// <summary>
+	/// The engine's trigger message: the character is found on the collider's parents. A null
+	/// collider (an activation from code) finds none.
+	/// </summary>
+	protected virtual void OnTriggerEnter(Collider other)
+	{
+		CharacterBase character = other != null ? other.GetComponentInParent<CharacterBase>() : null;
+		if (character == null)
+		{
+			return;
+		}
+		this.AnyTrigger(character);
+		if (character.CharacterTeam == CharacterTeam.Player)
+		{
+			this.PlayerTeamTrigger(character);
+		}
+		if (character.IsAlive)
+		{
+			this.AliveTrigger(character);
+		}
+	}
+
+	protected virtual void OnTriggerExit(Collider other)
+	{
+		CharacterBase character = other != null ? other.GetComponentInParent<CharacterBase>() : null;
+		if (character != null)
+		{
+			this.ExitTrigger(character);
+		}
 	}
 
 	public virtual void AnyTrigger(CharacterBase character)
@@ -108,39 +139,39 @@ public class TriggerBase : MonoBehaviour
 
 	protected virtual void TryDisableTrigger()
 	{
-		if (ZalrevexGameController.Instance.Level != null && ZalrevexGameController.Instance.Level.IsLoaded)
+		if (CommonLevelsManager.Instance.CurrentLevel != null && CommonLevelsManager.Instance.CurrentLevel.IsLoaded)
 		{
 			this.DisableObject();
 			return;
 		}
 		// Dispose is subscribed here and removes itself once it has run, so each subscription
 		// disables the trigger only once.
-		ZalrevexGameController.Instance.Level.OnCheckpointLoaded += this.Dispose;
+		CommonLevelsManager.Instance.CurrentLevel.OnCheckpointLoaded += this.Dispose;
 	}
 
 	protected virtual void Dispose()
 	{
 		this.DisableObject();
-		ZalrevexGameController.Instance.Level.OnCheckpointLoaded -= this.Dispose;
+		CommonLevelsManager.Instance.CurrentLevel.OnCheckpointLoaded -= this.Dispose;
 	}
 
 	private void Collision(string[] sounds)
 	{
 		// Ignores contacts until the run time reaches the configured minimum.
-		if (this._triggerMulticallInfo.MinActivationTimePerSecond > TimeController.RunTime)
+		if (this._triggerMulticallInfo.MinActivationTimePerSecond > SessionManager.Instance.SessionTime)
 		{
 			return;
 		}
-		this._triggerMulticallInfo.OnEnableAction.Invoke();
+		this._triggerMulticallInfo.OnEnableAction?.Invoke();
 		if (this._shouldDisableAfterTrigger)
 		{
 			this.DisableObject();
 		}
-		// Shuffle is skipped for an empty sound list.
+		// No sound plays for an empty sound list; otherwise one of them, at random.
 		if (sounds.Length == 0)
 		{
 			return;
 		}
-		sounds.Shuffle<string>();
+		SoundManager.Instance.PlaySfx(sounds[Random.Range(0, sounds.Length)]);
 	}
 }
