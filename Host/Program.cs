@@ -9,7 +9,7 @@ using UnityEngine.EventSystems;
 
 public static class Program
 {
-    private const string Help = "commands: click <object name> | wait <seconds> | frames <count> | pause | resume | list | quit";
+    private const string Help = "commands: click <object name> | enter <trigger name> | exit <trigger name> | wait <seconds> | frames <count> | pause | resume | list | quit";
 
     public static int Main(string[] args)
     {
@@ -37,6 +37,15 @@ public static class Program
                 case "click":
                     GameObject target = GameObject.Find(argument);
                     if (target == null || !EventSystem.Click(target)) Console.WriteLine($"nothing to click: {argument}");
+                    break;
+                case "enter":
+                case "exit":
+                    // The player (tagged "Player") walks into or out of the named trigger zone.
+                    Collider trigger = GameObject.Find(argument)?.GetComponentInChildren<Collider>();
+                    Collider player = GameObject.FindWithTag("Player")?.GetComponentInChildren<Collider>();
+                    if (trigger == null || player == null) Console.WriteLine($"nothing to {parts[0]}: {argument}");
+                    else if (parts[0] == "enter") PhysicsEvents.Enter(trigger, player);
+                    else PhysicsEvents.Exit(trigger, player);
                     break;
                 case "wait":
                     EngineLoop.RunSeconds(float.Parse(argument, CultureInfo.InvariantCulture));
