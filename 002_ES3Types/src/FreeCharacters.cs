@@ -17,12 +17,12 @@ public class FreeCharacters : OpenDoorNoLockTrigger
         base.TryOpen(isSuccess);
         if (isSuccess)
         {
-            // Each freed character waits until its agent speed drops below _maxSpeedToTarget
+            // Each freed character waits until its agent's speed drops below _maxSpeedToTarget
             // before it is sent running to its target point.
             foreach (var character in _characters)
             {
                 character.ActivateAgent();
-                StartCoroutine(DelayManager.Instance.CustomDelayedCoroutine(new WaitUntil(() => character.NavMeshAgent.speed < _maxSpeedToTarget), 
+                StartCoroutine(DelayManager.Instance.CustomDelayedCoroutine(new WaitUntil(() => character.NavMeshAgent.velocity.magnitude < _maxSpeedToTarget), 
                     () => character.SetCustomRun(character.TargetPoint, true)));
             }
             // Props start falling or moving only on a successful open.

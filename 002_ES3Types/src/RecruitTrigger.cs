@@ -1,9 +1,11 @@
 public class RecruitTrigger : TriggerBase
 {
     /// <summary>
-    /// Deliberately ignores living characters entering.
+    /// A living character that enters joins the player's recruits.
     /// </summary>
     public override void AliveTrigger(CharacterBase character)
     {
+        base.AliveTrigger(character);
+        CharactersComponent.Recruit(character);
     }
 }

@@ -162,11 +162,16 @@ public class TriggerBase : MonoBehaviour
 		{
 			return;
 		}
-		this._triggerMulticallInfo.OnEnableAction?.Invoke();
-		if (this._shouldDisableAfterTrigger)
+		// The actions run through the multicall lock, so one touch that reaches several handlers
+		// runs them (and the self-disable) once.
+		this._triggerMulticallInfo.TryPlay(() =>
 		{
-			this.DisableObject();
-		}
+			this._triggerMulticallInfo.OnEnableAction?.Invoke();
+			if (this._shouldDisableAfterTrigger)
+			{
+				this.DisableObject();
+			}
+		});
 		// No sound plays for an empty sound list; otherwise one of them, at random.
 		if (sounds.Length == 0)
 		{

@@ -10,9 +10,9 @@ public class UnrecruitTrigger : MonoBehaviour
 	/// </summary>
 	private void OnTriggerExit(Collider other)
 	{
-		if (CharacterController.CharactersList.Any((CharacterBase x) => x.ObjectTransform == other.transform.root))
+		if (CharactersComponent.CharactersList.Any((CharacterBase x) => x.ObjectTransform == other.transform.root))
 		{
-			PlayerController.Instance.RecruitableCharacters.RemoveFrontCharacterExcept(this);
+			CharactersComponent.RemoveFrontCharacterExcept(this);
 		}
 	}
 }

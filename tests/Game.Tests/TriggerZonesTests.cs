@@ -1,0 +1,420 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Belnetor.ResourcesFramework.Demo;
+using MonetizationFramework.SoundManager;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+/// <summary>
+/// Trigger zones as a level holds them: the player walks in (the engine's trigger message) and the
+/// zone does its part.
+/// </summary>
+public class TriggerZonesTests : EngineTest
+{
+    private const BindingFlags Flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly;
+
+    private static void Set(object target, string field, object value)
+    {
+        for (Type t = target.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(field, Flags);
+            if (f != null) { f.SetValue(target, value); return; }
+        }
+        throw new MissingFieldException(field);
+    }
+
+    // As Unity's serializer leaves them: no array, list, string or serializable class is null.
+    private static T Serialized<T>(T component) where T : Component
+    {
+        for (Type t = component.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+            foreach (FieldInfo f in t.GetFields(Flags).Where(f => f.GetValue(component) == null && (f.IsPublic || f.IsDefined(typeof(SerializeField)))))
+            {
+                if (f.FieldType == typeof(string)) f.SetValue(component, "");
+                else if (f.FieldType.IsArray) f.SetValue(component, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                else if (f.FieldType.IsDefined(typeof(SerializableAttribute)) && !typeof(Object).IsAssignableFrom(f.FieldType))
+                    f.SetValue(component, Activator.CreateInstance(f.FieldType));
+            }
+        return component;
+    }
+
+    private static T Character<T>(string name, CharacterTeam team, Vector3 position = default) where T : CharacterBase
+    {
+        var go = new GameObject(name);
+        go.transform.position = position;
+        go.AddComponent<BoxCollider>();
+        var character = Serialized(go.AddComponent<T>());
+        var health = go.AddComponent<HealthComponent>();
+        health.StartHealth = 100f;
+        health.Initialize();
+        Set(character, "_healthComponent", health);
+        character.CharacterTeam = team;
+        return character;
+    }
+
+    private static T Trigger<T>(string name, Transform parent = null) where T : TriggerBase
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent);
+        go.AddComponent<BoxCollider>().isTrigger = true;
+        var trigger = Serialized(go.AddComponent<T>());
+        Set(trigger, "_triggerCollider", go.GetComponent<Collider>());
+        return trigger;
+    }
+
+    private static void Enter(Component trigger, Component character) =>
+        PhysicsEvents.Enter(trigger.GetComponent<Collider>(), character.GetComponent<Collider>());
+
+    private static int Playing(string clip) =>
+        Object.FindObjectsOfType<AudioSource>().Count(a => a.isPlaying && a.clip != null && a.clip.name == clip);
+
+    public TriggerZonesTests()
+    {
+        Set(MulticallLockerManager.Instance, "_currentRunLockers", new System.Collections.Generic.Dictionary<string, Coroutine>());
+        // Long enough to be heard playing when a test looks.
+        Resources.Load<AudioClip>("Sounds/Sfx").length = 100f;
+    }
+
+    private static CommonLevel Level()
+    {
+        var level = new GameObject("Level").AddComponent<CommonLevel>();
+        Set(CommonLevelsManager.Instance, "_currentLevel", level);
+        return level;
+    }
+
+    private static GameObjectsSwitcher Switcher(GameObject target)
+    {
+        var switcher = new GameObjectsSwitcher();
+        switcher.Add(target, true);
+        return switcher;
+    }
+
+    [Fact]
+    public void PlayerEnteringRunsTheActionsOnceAndItsSoundThenTheTriggerSwitchesOff()
+    {
+        var trigger = Trigger<TriggerBase>("Zone");
+        var info = new MulticallInfo { DisableObject = true };
+        int enabled = 0, disabled = 0;
+        info.OnEnableAction.AddListener(() => enabled++);
+        info.OnDisableAction.AddListener(() => disabled++);
+        Set(trigger, "_triggerMulticallInfo", info);
+        Set(trigger, "_shouldDisableAfterTrigger", true);
+        Set(trigger, "_playerTriggerCollisionSounds", new[] { "Sfx" });
+        var player = Character<CharacterBase>("Player", CharacterTeam.Player);
+        EngineLoop.RunFrame();
+        int playing = Playing("Sfx");
+
+        Enter(trigger, player);
+
+        Assert.Equal((1, 1), (enabled, disabled));
+        Assert.Equal(playing + 1, Playing("Sfx"));
+        Assert.False(trigger.GetComponent<Collider>().enabled);
+        Assert.False(trigger.gameObject.activeSelf);
+    }
+
+    private class Recorder : TriggerBase
+    {
+        public string Calls = "";
+        public override void AnyTrigger(CharacterBase character) => Calls += "any ";
+        public override void PlayerTeamTrigger(CharacterBase character) => Calls += "player ";
+        public override void AliveTrigger(CharacterBase character) => Calls += "alive ";
+        public override void ExitTrigger(CharacterBase character) => Calls += "exit ";
+    }
+
+    [Fact]
+    public void TouchesReachTheHandlersByTeamAndLifeAndWaitForTheMinimumTime()
+    {
+        var trigger = Trigger<Recorder>("Zone");
+        var enemy = Character<CharacterBase>("Enemy", CharacterTeam.Enemy);
+        var deadPlayer = Character<CharacterBase>("Dead", CharacterTeam.Player);
+        deadPlayer.KillCurrentCharacter();
+        var crate = new GameObject("Crate").AddComponent<BoxCollider>();
+        EngineLoop.RunFrame();
+
+        Enter(trigger, enemy);
+        Enter(trigger, deadPlayer);
+        Enter(trigger, crate);
+        PhysicsEvents.Exit(trigger.GetComponent<Collider>(), enemy.GetComponent<Collider>());
+        Assert.Equal("any alive any player exit ", trigger.Calls);
+
+        var late = Trigger<TriggerBase>("Late");
+        var info = new MulticallInfo { MinActivationTimePerSecond = 1e6f };
+        int enabled = 0;
+        info.OnEnableAction.AddListener(() => enabled++);
+        Set(late, "_triggerMulticallInfo", info);
+        Enter(late, enemy);
+        Assert.Equal(0, enabled);
+    }
+
+    [Fact]
+    public void PlayingOnFromACheckpointSwitchesSelfDisablingTriggersOffWhenTheCheckpointLoads()
+    {
+        var manager = new GameObject("GameManager").AddComponent<GameManager>();
+        manager.UpdateCheckPoint(new GameObject("Checkpoint").transform);
+        var level = Level();
+        var trigger = Trigger<TriggerBase>("Zone", level.transform);
+        Set(trigger, "_shouldDisableAfterTrigger", true);
+        EngineLoop.RunFrame();
+        Assert.True(trigger.GetComponent<Collider>().enabled);
+
+        level.CheckpointLoaded();
+
+        Assert.False(trigger.GetComponent<Collider>().enabled);
+        var later = Trigger<TriggerBase>("Later", level.transform);
+        Set(later, "_shouldDisableAfterTrigger", true);
+        EngineLoop.RunFrame();
+        Assert.False(later.GetComponent<Collider>().enabled);
+    }
+
+    [Fact]
+    public void LivingCharacterArmsTheHazardForItsTimeAndTheArmedHazardKills()
+    {
+        var hazard = Trigger<ObstacleTriggerBase>("Saw");
+        var animator = hazard.gameObject.AddComponent<Animator>();
+        Set(hazard, "_animator", animator);
+        var activator = Trigger<ObstacleTriggerActivator>("Plate");
+        var warning = new GameObject("Warning");
+        Set(activator, "_damageTrigger", hazard);
+        Set(activator, "_activeTime", 2f);
+        Set(activator, "_objectsSwitcherOnActivation", Switcher(warning));
+        var player = Character<CharacterBase>("Player", CharacterTeam.Player);
+        var enemy = Character<CharacterBase>("Enemy", CharacterTeam.Enemy);
+        EngineLoop.RunFrame();
+        Assert.False(warning.activeSelf);
+
+        Enter(hazard, enemy);
+        Assert.True(enemy.IsAlive);
+        Enter(activator, player);
+        Assert.True(warning.activeSelf);
+        Assert.True(animator.GetBool("Activate"));
+        Enter(hazard, enemy);
+        Assert.False(enemy.IsAlive);
+
+        EngineLoop.RunSeconds(2.1f);
+        Assert.False(warning.activeSelf);
+        Assert.True(animator.GetBool("Deactivate"));
+        Enter(hazard, player);
+        Assert.True(player.IsAlive);
+    }
+
+    [Fact]
+    public void AlarmRaysTurnRedOncePlayTheAlarmsAndSpawnEnemiesUntilOneCatchesThePlayer()
+    {
+        var ray = new GameObject("Ray").AddComponent<SpriteRenderer>();
+        var alarmTrigger = Trigger<AlarmTrigger>("Laser");
+        var points = new GameObject("SpawnPoints").transform;
+        new GameObject("Point1").transform.SetParent(points);
+        new GameObject("Point2").transform.SetParent(points);
+        Set(alarmTrigger, "_raySprite", ray);
+        Set(alarmTrigger, "_alarmRayColor", Color.red);
+        Set(alarmTrigger, "_spawnEnemiesRoot", points);
+        var siren = new GameObject("Siren").AddComponent<AlarmObject>();
+        var sirenAnimator = siren.gameObject.AddComponent<Animator>();
+        Set(siren, "_alarmAnimation", sirenAnimator);
+        var enemyPrefab = Character<EnemyCharacter>("Guard", CharacterTeam.Enemy);
+        Set(enemyPrefab, "_rootRigidbody", enemyPrefab.gameObject.AddComponent<Rigidbody>());
+        Set(enemyPrefab, "_characterCollision", enemyPrefab.gameObject.AddComponent<CharacterCollisionController>());
+        var alarm = new GameObject("Alarm").AddComponent<AlarmController>();
+        Set(alarm, "_enemyCharacterPrefab", enemyPrefab);
+        Set(alarm, "_spawnForce", 5f);
+        var player = Character<CharacterBase>("Player", CharacterTeam.Player);
+        EngineLoop.RunFrame();
+        sirenAnimator.speed = 0;
+
+        Enter(alarmTrigger, player);
+        Enter(alarmTrigger, player);
+
+        Assert.Equal(Color.red, ray.color);
+        Assert.Equal(1f, sirenAnimator.speed);
+        var guards = Object.FindObjectsOfType<EnemyCharacter>().Where(x => x != enemyPrefab).ToArray();
+        Assert.Equal(2, guards.Length);
+        Assert.All(guards, g => Assert.NotEqual(Vector3.zero, g.RootRigidbody.velocity));
+
+        guards[0].CharacterCollision.Raise(player);
+        EngineLoop.RunFrame();
+
+        Assert.Equal(0f, sirenAnimator.speed);
+        Assert.Equal(new[] { enemyPrefab }, Object.FindObjectsOfType<EnemyCharacter>());
+    }
+
+    private static OpenDoorNoLockTrigger Door<T>(string name, Animator animator, Collider blocker, GameObject open) where T : OpenDoorNoLockTrigger
+    {
+        var door = Trigger<T>(name);
+        Set(door, "_doorAnimations", new[] { animator });
+        Set(door, "_collidersForDisableInSuccess", new[] { blocker });
+        Set(door, "_openObjectsSwitcher", Switcher(open));
+        Set(door, "_openingDoorSound", "Sfx");
+        return door;
+    }
+
+    [Fact]
+    public void DoorOpensForThePlayerAndFreesItsCaptivesToRunToTheirTarget()
+    {
+        var animator = new GameObject("Gate").AddComponent<Animator>();
+        animator.enabled = false;
+        var blocker = new GameObject("Bars").AddComponent<BoxCollider>();
+        var light = new GameObject("GreenLight");
+        light.SetActive(false);
+        var door = Door<FreeCharacters>("Cell", animator, blocker, light);
+        var captive = Character<CustomCharacter>("Captive", CharacterTeam.None);
+        var agent = captive.gameObject.AddComponent<NavMeshAgent>();
+        agent.enabled = false;
+        var exit = new GameObject("Exit").transform;
+        exit.position = new Vector3(0, 0, 3);
+        Set(captive, "_navMeshAgent", agent);
+        Set(captive, "_targetPoint", exit);
+        Set(captive, "_animatorController", captive.gameObject.AddComponent<AnimatorControllerBase>());
+        var crate = new GameObject("Crate").AddComponent<Rigidbody>();
+        crate.isKinematic = true;
+        Set(door, "_characters", new System.Collections.Generic.List<CustomCharacter> { captive });
+        Set(door, "_rigidbodies", new System.Collections.Generic.List<Rigidbody> { crate });
+        Set(door, "_maxSpeedToTarget", 1f);
+        var player = Character<CharacterBase>("Player", CharacterTeam.Player);
+        EngineLoop.RunFrame();
+        int playing = Playing("Sfx");
+
+        Enter(door, player);
+        Assert.False(blocker.enabled);
+        Assert.False(light.activeSelf);
+
+        EngineLoop.RunSeconds(0.2f);
+        Assert.True(animator.enabled && animator.GetBool("Open"));
+        Assert.True(light.activeSelf);
+        Assert.Equal(playing + 1, Playing("Sfx"));
+        Assert.False(crate.isKinematic);
+        Assert.True(captive.AnimatorController.IsRun);
+        EngineLoop.RunSeconds(2f);
+        Assert.Equal(exit.position, captive.transform.position);
+    }
+
+    [Fact]
+    public void KeyCardsArePickedUpShownAndOpenTheDoorOnlyWhenEnoughAreHeld()
+    {
+        var level = Level();
+        for (int i = 0; i < 2; i++)
+            Set(Trigger<PickUpKeyCardTrigger>("RedCard" + i, level.transform), "_keyCardType", KeyCardType.Red);
+        var animator = new GameObject("Gate").AddComponent<Animator>();
+        var blocker = new GameObject("Bars").AddComponent<BoxCollider>();
+        var door = Trigger<KeyCardDoorTrigger>("CardDoor", level.transform);
+        Set(door, "_doorAnimations", new[] { animator });
+        Set(door, "_collidersForDisableInSuccess", new[] { blocker });
+        var conditions = door.GetType().GetField("_openConditions", BindingFlags.NonPublic | BindingFlags.Instance);
+        var condition = Activator.CreateInstance(conditions.FieldType.GetGenericArguments()[0]);
+        condition.GetType().GetField("Type").SetValue(condition, KeyCardType.Red);
+        condition.GetType().GetField("Count").SetValue(condition, 2);
+        var list = (System.Collections.IList)conditions.GetValue(door);
+        list.Add(condition);
+
+        var settings = ScriptableObject.CreateInstance<KeyCardsSettings>();
+        var redSprite = new Sprite();
+        Set(settings, "_keyCardInfos", new System.Collections.Generic.List<KeyCardInfo> { new KeyCardInfo { CardType = KeyCardType.Red, CardSprite = redSprite } });
+        var elementPrefab = new GameObject("CardElement").AddComponent<KeyCardUiElement>();
+        var cardImage = elementPrefab.gameObject.AddComponent<Image>();
+        var cardAnimator = elementPrefab.gameObject.AddComponent<Animator>();
+        var countText = new GameObject("Count").AddComponent<Text>();
+        countText.transform.SetParent(elementPrefab.transform);
+        foreach (var (field, value) in new (string, object)[] { ("_cardImage", cardImage), ("_cardCountText", countText), ("_cardTextFormat", "{0}/{1}"),
+            ("_keyCardsSettings", settings), ("_animator", cardAnimator), ("_targetBouncePoint", elementPrefab.transform), ("_bounceScaleValue", 1.2f),
+            ("_bounceDuration", 0.2f), ("_bounceCurve", new AnimationCurve()) })
+            Set(elementPrefab, field, value);
+        var ui = new GameObject("KeyCards").AddComponent<KeyCardUiController>();
+        Set(ui, "_keyCardUiElementPrefab", elementPrefab);
+        Set(ui, "_keyCardsRoot", ui.transform);
+        IScreenComponent screenPart = ui;
+        screenPart.Create();
+        screenPart.Initialize(null);
+        screenPart.Show();
+        var player = Character<CharacterBase>("Player", CharacterTeam.Player);
+        EngineLoop.RunFrame();
+
+        var element = ui.GetComponentInChildren<KeyCardUiElement>();
+        var text = element.GetComponentInChildren<Text>();
+        Assert.Same(redSprite, element.GetComponent<Image>().sprite);
+        Assert.Equal("0/2", text.text);
+
+        Enter(level.transform.Find("RedCard0"), player);
+        Enter(door, player);
+        Assert.Equal("1/2", text.text);
+        Assert.True(blocker.enabled);
+        Assert.True(element.GetComponent<Animator>().GetBool("Shake"));
+        EventsManager.Instance.Send(EventKeys.GameCardShakeEnded);
+        Assert.False(element.GetComponent<Animator>().GetBool("Shake"));
+
+        Enter(level.transform.Find("RedCard1"), player);
+        Enter(door, player);
+        EngineLoop.RunSeconds(0.2f);
+        Assert.Equal("2/2", text.text);
+        Assert.False(blocker.enabled);
+        Assert.True(animator.GetBool("Open"));
+        screenPart.Hide();
+    }
+
+    [Fact]
+    public void CoinPickupAddsItsValueToTheMainMoneyOnce()
+    {
+        var coin = Trigger<MainCurrencyTrigger>("Coin");
+        Set(coin, "_addCurrencyValue", 5);
+        Set(coin, "_shouldDisableAfterTrigger", true);
+        var player = Character<CharacterBase>("Player", CharacterTeam.Player);
+        EngineLoop.RunFrame();
+        int balance = MainMoneyHandler.Instance.Balance;
+
+        Enter(coin, player);
+        Enter(coin, player);
+
+        Assert.Equal(balance + 5, MainMoneyHandler.Instance.Balance);
+    }
+
+    [Fact]
+    public void LivingCharactersJoinTheRecruitsAndTheFrontOneLeavesWhenThePlayerLeavesTheZone()
+    {
+        CharactersComponent.RecruitableCharacters.Clear();
+        var recruitZone = Trigger<RecruitTrigger>("Recruit");
+        var player = Character<CharacterBase>("Player", CharacterTeam.Player);
+        CharactersComponent.AddCharacter(player);
+        var first = Character<CharacterBase>("First", CharacterTeam.None);
+        var second = Character<CharacterBase>("Second", CharacterTeam.None);
+        EngineLoop.RunFrame();
+
+        Enter(recruitZone, player);
+        Enter(recruitZone, first);
+        Enter(recruitZone, second);
+        Assert.Equal(new[] { first, second }, CharactersComponent.RecruitableCharacters);
+        Assert.Equal(CharacterTeam.Player, first.CharacterTeam);
+
+        var unrecruitZone = new GameObject("Unrecruit").AddComponent<BoxCollider>();
+        unrecruitZone.isTrigger = true;
+        unrecruitZone.gameObject.AddComponent<UnrecruitTrigger>();
+        PhysicsEvents.Exit(unrecruitZone, first.GetComponent<Collider>());
+        PhysicsEvents.Exit(unrecruitZone, player.GetComponent<Collider>());
+
+        Assert.Equal(new[] { second }, CharactersComponent.RecruitableCharacters);
+        Assert.Equal(CharacterTeam.None, first.CharacterTeam);
+        CharactersComponent.RemoveCharacter(player);
+    }
+
+    [Fact]
+    public void KeysRowShowsTheFirstCountKeysOn()
+    {
+        var row = new GameObject("Keys").AddComponent<KeysRow>();
+        var keys = Enumerable.Range(0, 3).Select(i =>
+        {
+            var key = new GameObject("Key" + i).AddComponent<SwitchableUiImageElement>();
+            Set(key, "_image", key.gameObject.AddComponent<Image>());
+            Set(key, "_type", SwitchableUiImageElement.SwitchType.Color);
+            Set(key, "_enableColor", Color.white);
+            Set(key, "_disableColor", Color.black);
+            return key;
+        }).ToArray();
+        Set(row, "_switchableKeysElements", keys);
+
+        row.SetKeysCount(2, true);
+        EngineLoop.RunSeconds(0.5f);
+
+        Assert.Equal(new[] { Color.white, Color.white, Color.black }, keys.Select(k => k.Image.color));
+        Assert.Equal(Vector3.one, keys[1].transform.localScale);
+    }
+}
