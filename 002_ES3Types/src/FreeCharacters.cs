@@ -22,8 +22,8 @@ public class FreeCharacters : OpenDoorNoLockTrigger
             foreach (var character in _characters)
             {
                 character.ActivateAgent();
-                StartCoroutine(DelayManager.Instance.CustomDelayedCoroutine(new WaitUntil(() => character.NavMeshAgent.velocity.magnitude < _maxSpeedToTarget), 
-                    () => character.SetCustomRun(character.TargetPoint, true)));
+                DelayManager.Instance.ExecuteCustomRoutine(new WaitUntil(() => character.NavMeshAgent.velocity.magnitude < _maxSpeedToTarget), 
+                    () => character.SetCustomRun(character.TargetPoint, true));
             }
             // Props start falling or moving only on a successful open.
             foreach (var rigidBody in _rigidbodies)

@@ -50,7 +50,7 @@ public abstract class OpenDoorTrigger : TriggerBase
         _isOpening = true;
         base.PlayerTeamTrigger(character);
 
-        StartCoroutine(DelayManager.Instance.DelayedCoroutine(new WaitForSeconds(0.1f), () => TryOpen(true)));
+        DelayManager.Instance.ExecuteInTime(0.1f, () => TryOpen(true));
     }
 
     /// <summary>
