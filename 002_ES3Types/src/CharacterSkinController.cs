@@ -30,6 +30,8 @@ public class CharacterSkinController : MonoBehaviour, IFullInititable, IInitable
 
 	protected SkinInfo _currentSkinInfo;
 
+	public SkinInfo CurrentSkinInfo => _currentSkinInfo;
+
 	private Dictionary<string, Transform> _allBones;
 
 	protected Dictionary<string, Transform> AllBones => _allBones;

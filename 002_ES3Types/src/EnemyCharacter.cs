@@ -1,3 +1,4 @@
+using MonetizationFramework.SoundManager;
 using UnityEngine;
 
 /// <summary>
@@ -13,7 +14,7 @@ public class EnemyCharacter : CustomCharacter
     /// </summary>
     [SerializeField] private TimeChangeInfo _killTimeScaleInfo = null;
     [SerializeField] private float _killTimeScaleDuration;
-    [SerializeField, Enum(typeof(SoundType))] private string[] _killSound;
+    [SerializeField, Enum("Sound")] private string[] _killSound;
 
     public CustomEnemyVisionController CustomEnemyVisionController => _customEnemyVisionController;
 
@@ -34,8 +35,15 @@ public class EnemyCharacter : CustomCharacter
         _landingEffect.SpawnEffectWithoutDurationCheck(transform.position);
     }
 
-    protected override void KillCurrentCharacter()
+    public override void KillCurrentCharacter()
     {
         base.KillCurrentCharacter();
+
+        // Kill feedback: time slows for _killTimeScaleDuration real seconds, then returns.
+        TimeManager.Instance.SetTimeScale(_killTimeScaleInfo);
+        DelayManager.Instance.ExecuteInTimeUnscaled(_killTimeScaleDuration,
+            () => TimeManager.Instance.SetDefault(_killTimeScaleInfo.Duration));
+        if (_killSound != null && _killSound.Length > 0)
+            SoundManager.Instance.PlaySfx(_killSound[Random.Range(0, _killSound.Length)]);
     }
 }
