@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
 
 /// <summary>
 /// The one registry of living characters: characters add themselves on Initialize, leave on Dispose,
@@ -10,6 +12,32 @@ public static class CharactersComponent
     public static event Action<CharacterBase> OnCharacterKilled;
 
     public static List<CharacterBase> CharactersList { get; } = new List<CharacterBase>();
+
+    /// <summary>
+    /// Characters recruited into the player's team, the front (first recruited) first.
+    /// </summary>
+    public static List<CharacterBase> RecruitableCharacters { get; } = new List<CharacterBase>();
+
+    public static void Recruit(CharacterBase character)
+    {
+        if (character.IsPlayer || RecruitableCharacters.Contains(character))
+            return;
+        RecruitableCharacters.Add(character);
+        character.CharacterTeam = CharacterTeam.Player;
+    }
+
+    /// <summary>
+    /// The front recruit goes back to its start team, unless it is the character that except belongs to.
+    /// </summary>
+    public static void RemoveFrontCharacterExcept(Component except)
+    {
+        CharacterBase kept = except.GetComponentInParent<CharacterBase>();
+        CharacterBase front = RecruitableCharacters.FirstOrDefault(x => x != kept);
+        if (front == null)
+            return;
+        RecruitableCharacters.Remove(front);
+        front.CharacterTeam = front.StartCharacterTeam;
+    }
 
     public static void AddCharacter(CharacterBase character)
     {

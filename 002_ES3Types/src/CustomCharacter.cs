@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.AI;
 
 /// <summary>
 /// Character that initialises and disposes every IFullInititable in its children, including
@@ -10,10 +11,13 @@ public class CustomCharacter : CharacterBase
 {
     [SerializeField] private MoveController _moveController = null;
     [SerializeField] private TextAboveObject _textAboveObject = null;
+    [SerializeField] private NavMeshAgent _navMeshAgent = null;
 
     public MoveController MoveController => _moveController;
     
     public TextAboveObject TextAboveObject => _textAboveObject;
+
+    public NavMeshAgent NavMeshAgent => _navMeshAgent;
 
     private IFullInititable[] _initableObjects;
 
@@ -45,6 +49,23 @@ public class CustomCharacter : CharacterBase
         }
     }
     
+    /// <summary>
+    /// A held character's agent stays off until it is freed.
+    /// </summary>
+    public void ActivateAgent()
+    {
+        _navMeshAgent.enabled = true;
+    }
+
+    /// <summary>
+    /// Sends the agent to the target, running or walking.
+    /// </summary>
+    public void SetCustomRun(Transform target, bool isRun)
+    {
+        _navMeshAgent.SetDestination(target.position);
+        AnimatorController.IsRun = isRun;
+    }
+
     /// <summary>
     /// Switches the character's own patrol; off while it walks to a target of its own.
     /// </summary>

@@ -68,14 +68,15 @@ public class TriggerZonesTests : EngineTest
     private static void Enter(Component trigger, Component character) =>
         PhysicsEvents.Enter(trigger.GetComponent<Collider>(), character.GetComponent<Collider>());
 
-    private static int Playing(string clip) =>
-        Object.FindObjectsOfType<AudioSource>().Count(a => a.isPlaying && a.clip != null && a.clip.name == clip);
+    // The sound manager's repeat guard notes each effect it lets play.
+    private static readonly System.Collections.IDictionary PlayTimes = (System.Collections.IDictionary)typeof(SoundRepeater)
+        .GetField("_lastPlayTimes", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
     public TriggerZonesTests()
     {
         Set(MulticallLockerManager.Instance, "_currentRunLockers", new System.Collections.Generic.Dictionary<string, Coroutine>());
         // Long enough to be heard playing when a test looks.
-        Resources.Load<AudioClip>("Sounds/Sfx").length = 100f;
+        PlayTimes.Clear();
     }
 
     private static CommonLevel Level()
@@ -105,12 +106,11 @@ public class TriggerZonesTests : EngineTest
         Set(trigger, "_playerTriggerCollisionSounds", new[] { "Sfx" });
         var player = Character<CharacterBase>("Player", CharacterTeam.Player);
         EngineLoop.RunFrame();
-        int playing = Playing("Sfx");
 
         Enter(trigger, player);
 
         Assert.Equal((1, 1), (enabled, disabled));
-        Assert.Equal(playing + 1, Playing("Sfx"));
+        Assert.True(PlayTimes.Contains("Sfx"));
         Assert.False(trigger.GetComponent<Collider>().enabled);
         Assert.False(trigger.gameObject.activeSelf);
     }
@@ -215,8 +215,14 @@ public class TriggerZonesTests : EngineTest
         var sirenAnimator = siren.gameObject.AddComponent<Animator>();
         Set(siren, "_alarmAnimation", sirenAnimator);
         var enemyPrefab = Character<EnemyCharacter>("Guard", CharacterTeam.Enemy);
-        Set(enemyPrefab, "_rootRigidbody", enemyPrefab.gameObject.AddComponent<Rigidbody>());
-        Set(enemyPrefab, "_characterCollision", enemyPrefab.gameObject.AddComponent<CharacterCollisionController>());
+        enemyPrefab.StartCharacterTeam = CharacterTeam.Enemy;
+        var damage = enemyPrefab.gameObject.AddComponent<AutoDamageController>();
+        Set(damage, "_currentCharacter", enemyPrefab);
+        Set(damage, "_damageCollider", enemyPrefab.GetComponent<Collider>());
+        foreach (var (field, value) in new (string, object)[] { ("_rootRigidbody", enemyPrefab.gameObject.AddComponent<Rigidbody>()),
+            ("_characterCollision", enemyPrefab.gameObject.AddComponent<CharacterCollisionController>()), ("_autoDamageController", damage),
+            ("_mainTransform", enemyPrefab.transform), ("_mainCollider", enemyPrefab.GetComponent<Collider>()) })
+            Set(enemyPrefab, field, value);
         var alarm = new GameObject("Alarm").AddComponent<AlarmController>();
         Set(alarm, "_enemyCharacterPrefab", enemyPrefab);
         Set(alarm, "_spawnForce", 5f);
@@ -233,7 +239,9 @@ public class TriggerZonesTests : EngineTest
         Assert.Equal(2, guards.Length);
         Assert.All(guards, g => Assert.NotEqual(Vector3.zero, g.RootRigidbody.velocity));
 
-        guards[0].CharacterCollision.Raise(player);
+        // The guard runs into the player: its collision part raises OnCollide.
+        var onCollide = (Action<CharacterBase>)typeof(CharacterCollisionController).GetField("OnCollide", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(guards[0].CharacterCollision);
+        onCollide(player);
         EngineLoop.RunFrame();
 
         Assert.Equal(0f, sirenAnimator.speed);
@@ -266,7 +274,9 @@ public class TriggerZonesTests : EngineTest
         exit.position = new Vector3(0, 0, 3);
         Set(captive, "_navMeshAgent", agent);
         Set(captive, "_targetPoint", exit);
-        Set(captive, "_animatorController", captive.gameObject.AddComponent<AnimatorControllerBase>());
+        var captiveAnimator = captive.gameObject.AddComponent<AnimatorControllerBase>();
+        Set(captiveAnimator, "_animator", captive.gameObject.AddComponent<Animator>());
+        Set(captive, "_animatorController", captiveAnimator);
         var crate = new GameObject("Crate").AddComponent<Rigidbody>();
         crate.isKinematic = true;
         Set(door, "_characters", new System.Collections.Generic.List<CustomCharacter> { captive });
@@ -274,7 +284,6 @@ public class TriggerZonesTests : EngineTest
         Set(door, "_maxSpeedToTarget", 1f);
         var player = Character<CharacterBase>("Player", CharacterTeam.Player);
         EngineLoop.RunFrame();
-        int playing = Playing("Sfx");
 
         Enter(door, player);
         Assert.False(blocker.enabled);
@@ -283,7 +292,7 @@ public class TriggerZonesTests : EngineTest
         EngineLoop.RunSeconds(0.2f);
         Assert.True(animator.enabled && animator.GetBool("Open"));
         Assert.True(light.activeSelf);
-        Assert.Equal(playing + 1, Playing("Sfx"));
+        Assert.True(PlayTimes.Contains("Sfx"));
         Assert.False(crate.isKinematic);
         Assert.True(captive.AnimatorController.IsRun);
         EngineLoop.RunSeconds(2f);
