@@ -61,12 +61,12 @@ public class TriggerBase : MonoBehaviour
 		{
 			return;
 		}
-		if (CommonLevelsManager.Instance.CurrentLevel == null)
+		if (GameManager.Instance.CurrentLevel == null)
 		{
 			return;
 		}
 		// Unsubscribe so a destroyed trigger is not called back when a checkpoint loads.
-		CommonLevelsManager.Instance.CurrentLevel.OnCheckpointLoaded -= this.Dispose;
+		GameManager.Instance.CurrentLevel.OnCheckpointLoaded -= this.Dispose;
 	}
 
 	/// <summary>
@@ -81,7 +81,7 @@ public class TriggerBase : MonoBehaviour
 			return;
 		}
 		this.AnyTrigger(character);
-		if (character.CharacterTeam == CharacterTeam.Player)
+		if (character.IsPlayer)
 		{
 			this.PlayerTeamTrigger(character);
 		}
@@ -139,20 +139,20 @@ public class TriggerBase : MonoBehaviour
 
 	protected virtual void TryDisableTrigger()
 	{
-		if (CommonLevelsManager.Instance.CurrentLevel != null && CommonLevelsManager.Instance.CurrentLevel.IsLoaded)
+		if (GameManager.Instance.CurrentLevel != null && GameManager.Instance.CurrentLevel.IsLoaded)
 		{
 			this.DisableObject();
 			return;
 		}
 		// Dispose is subscribed here and removes itself once it has run, so each subscription
 		// disables the trigger only once.
-		CommonLevelsManager.Instance.CurrentLevel.OnCheckpointLoaded += this.Dispose;
+		GameManager.Instance.CurrentLevel.OnCheckpointLoaded += this.Dispose;
 	}
 
 	protected virtual void Dispose()
 	{
 		this.DisableObject();
-		CommonLevelsManager.Instance.CurrentLevel.OnCheckpointLoaded -= this.Dispose;
+		GameManager.Instance.CurrentLevel.OnCheckpointLoaded -= this.Dispose;
 	}
 
 	private void Collision(string[] sounds)

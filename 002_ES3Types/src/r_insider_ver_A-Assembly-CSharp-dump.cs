@@ -431,6 +431,10 @@ public struct CurrentLevelAnalyticsInfo
 	[Token(Token = "0x4000206")]
 	[FieldOffset(Offset = "0x30")]
 	public string LevelGameMode;
+
+	public int AttemptsCount;
+
+	public bool IsWon;
 }
 
 [Token(Token = "0x200009E")]
@@ -480,7 +484,8 @@ public enum CustomEnemyPatrolType
 	[Token(Token = "0x40007AF")]
 	FacingOnly = 2,
 	[Token(Token = "0x40007B0")]
-	None = 3
+	None = 3,
+	Point = 4
 }
 
 /// <summary>
@@ -592,9 +597,9 @@ public struct DamageInfo
 	/// The character that dealt the damage, if any.
 	/// </summary>
 	[HideInInspector]
-	public Component Source;
+	public CharacterBase Source;
 
-	public DamageInfo(float damage, Component source)
+	public DamageInfo(float damage, CharacterBase source)
 	{
 		this = default;
 		Damage = damage;

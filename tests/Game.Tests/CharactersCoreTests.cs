@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using MonetizationFramework.SoundManager;
 using UnityEngine;
 using Xunit;
@@ -46,9 +47,16 @@ public class CharactersTests : EngineTest
         return character;
     }
 
+    // The effects the real sound manager's units play right now (a blank clip stops after a frame).
+    private static string[] Played() => Object.FindObjectsOfType<AudioSourceUnit>()
+        .Where(u => u.IsPlaying && u.AudioSource.clip != null).Select(u => u.Name).OrderBy(x => x).ToArray();
+
     public CharactersTests()
     {
-        SoundManager.Instance.Played.Clear();
+        SoundManager.Instance.StopEveryControllableSfx();
+        EngineLoop.RunSeconds(0.3f);
+        // The repeater's times outlive the scene while the test scene's clock starts again at zero.
+        ((Dictionary<string, float>)typeof(SoundRepeater).GetField("_lastPlayTimes", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
         foreach (CharacterBase c in CharactersComponent.CharactersList.ToArray()) CharactersComponent.RemoveCharacter(c);
     }
 
@@ -73,6 +81,7 @@ public class CharactersTests : EngineTest
 
         enemy.Dispose();
         Assert.Empty(CharactersComponent.CharactersList);
+        Assert.Same(controller.runtimeAnimatorController, enemy.CharacterAnimator.runtimeAnimatorController);
     }
 
     [Fact]
@@ -95,7 +104,7 @@ public class CharactersTests : EngineTest
         Assert.Equal(0f, player.HealthComponent.CurrentHealth);
         Assert.Equal(CharacterState.Killed, player.CurrentCharacterState);
         Assert.False(player.MainCollider.enabled);
-        Assert.Equal(new[] { "DefaultDeath" }, SoundManager.Instance.Played);
+        Assert.Equal(new[] { "DefaultDeath" }, Played());
         Assert.Equal(new CharacterBase[] { player, player }, killed);
         Assert.Contains(Object.FindObjectsOfType<ParticleSystem>(), x => x.isPlaying);
         Assert.False(player.GetComponentInChildren<Rigidbody>().isKinematic);
@@ -109,14 +118,14 @@ public class CharactersTests : EngineTest
         var enemy = Place<EnemyCharacter>("Guard", CharacterTeam.Enemy, Vector3.zero, 50f);
         Set(enemy, "_killTimeScaleInfo", new TimeChangeInfo { TargetValue = 0.2f, Duration = 0.1f });
         Set(enemy, "_killTimeScaleDuration", 0.5f);
-        Set(enemy, "_killSound", new[] { "Crunch" });
+        Set(enemy, "_killSound", new[] { "Click" });
         enemy.Initialize();
 
         enemy.KillCurrentCharacter();
         Assert.False(enemy.IsAlive);
+        Assert.Equal(new[] { "Click", "DefaultDeath" }, Played());
         EngineLoop.RunSeconds(0.2f);
         Assert.Equal(0.2f, Time.timeScale, 3);
-        Assert.Equal(new[] { "DefaultDeath", "Crunch" }, SoundManager.Instance.Played);
         EngineLoop.RunSeconds(0.6f);
         Assert.Equal(1f, Time.timeScale, 3);
     }
@@ -137,7 +146,7 @@ public class CharactersTests : EngineTest
 
         player.Attack();
         Assert.True(player.CharacterAnimator.GetBool("Attack"));
-        Assert.Equal(new[] { "DefaultAttack" }, SoundManager.Instance.Played);
+        Assert.Equal(new[] { "DefaultAttack" }, Played());
         UnityEngine.PhysicsEvents.Enter(fist, enemy.MainCollider);
         Assert.Equal(100f, enemy.HealthComponent.CurrentHealth);
 
@@ -156,7 +165,26 @@ public class CharactersTests : EngineTest
     }
 
     [Fact]
-    public void EnemyAttacksAFoeInItsConeUntilItDies()
+    public void StartWeaponComesFromTheSettingsBeforeTheDefaultsWithTheStartDamage()
+    {
+        var player = Place<CustomCharacter>("Hero", CharacterTeam.Player, Vector3.zero, 100f);
+        player.WeaponController.StartWeapon = WeaponsType.Punch;
+        player.WeaponController.StartDamageInfo = new DamageInfo(25f, null);
+        Set(player.WeaponController, "_applyStartDamageInfo", true);
+        player.Initialize();
+
+        Assert.Equal(new[] { "Punch" }, WeaponSettings.AvailableWeaponsNames());
+        Assert.Null(WeaponSettings.Instance.GetWeaponInfo("Axe"));
+        WeaponBase held = player.MainTransform.GetComponentsInChildren<Punch>().Single(x => x != player.WeaponController.DefaultWeapons[0]);
+        Assert.Equal(25f, held.DamageInfo.Damage);
+        Assert.Equal(25f, player.WeaponController.DefaultWeapons[0].DamageInfo.Damage);
+        player.WeaponController.AttackStartSlot(1, true);
+        Assert.True(held.IsAttacking);
+        Assert.False(player.WeaponController.DefaultWeapons[0].IsAttacking);
+    }
+
+    [Fact]
+    public void EnemyOfALevelAttacksAFoeInItsConeUntilItDies()
     {
         var player = Place<CustomCharacter>("Hero", CharacterTeam.Player, new Vector3(0f, 0f, 1.5f), 100f);
         var behind = Place<CustomCharacter>("Behind", CharacterTeam.Player, new Vector3(0f, 0f, -1f), 100f);
@@ -166,6 +194,8 @@ public class CharactersTests : EngineTest
         eyes.transform.SetParent(enemy.transform);
         var vision = eyes.AddComponent<CustomEnemyVision>();
         Set(vision, "_damageController", enemy.AutoDamageController);
+        Set(vision, "_meshFilter", eyes.AddComponent<MeshFilter>());
+        Set(vision, "_meshRenderer", eyes.AddComponent<MeshRenderer>());
         var alert = new GameObject("Alert");
         alert.transform.SetParent(eyes.transform);
         var visionController = eyes.AddComponent<CustomEnemyVisionController>();
@@ -175,7 +205,11 @@ public class CharactersTests : EngineTest
         eyes.SetActive(true);
         var targeting = new List<bool>();
         enemy.AutoDamageController.OnSwitchTargeting += targeting.Add;
-        player.Initialize(); behind.Initialize(); enemy.Initialize();
+        var level = new GameObject("Level").AddComponent<CommonLevel>();
+        Set(level, "_levelImplementation", level.gameObject.AddComponent<CommonLevelImplementation>());
+        foreach (CharacterBase c in new CharacterBase[] { player, behind, enemy }) c.transform.SetParent(level.transform);
+        level.Initialize();
+        Assert.Equal(3, CharactersComponent.CharactersList.Count);
         Assert.False(alert.activeSelf);
 
         EngineLoop.RunSeconds(0.3f);
@@ -192,6 +226,9 @@ public class CharactersTests : EngineTest
         Assert.Equal(new[] { true, false }, targeting);
         Assert.False(alert.activeSelf);
         Assert.True(behind.IsAlive);
+
+        level.Dispose();
+        Assert.Empty(CharactersComponent.CharactersList);
     }
 
     [Fact]
@@ -206,10 +243,10 @@ public class CharactersTests : EngineTest
         Assert.True(player.CharacterAnimator.GetBool("IsRun"));
 
         var sounds = player.gameObject.AddComponent<AnimationSoundsEventHandler>();
-        Set(sounds, "_eventInfos", Infos<AnimationSoundsEventHandler>(new[] { "Key", "Sound" }, new object[] { "land", "Thud" }));
+        Set(sounds, "_eventInfos", Infos<AnimationSoundsEventHandler>(new[] { "Key", "Sound" }, new object[] { "land", "Sfx" }));
         sounds.OnEvent("land");
-        sounds.OnEvent("Step");
-        Assert.Equal(new[] { "Thud", "Step" }, SoundManager.Instance.Played);
+        sounds.OnEvent("Click");
+        Assert.Equal(new[] { "Click", "Sfx" }, Played());
     }
 
     [Fact]

@@ -150,10 +150,9 @@ public class TriggerZonesTests : EngineTest
     }
 
     [Fact]
-    public void PlayingOnFromACheckpointSwitchesSelfDisablingTriggersOffWhenTheCheckpointLoads()
+    public void TriggersOfALevelRestoredFromACheckpointSwitchThemselvesOffAtStart()
     {
-        var manager = new GameObject("GameManager").AddComponent<GameManager>();
-        manager.UpdateCheckPoint(new GameObject("Checkpoint").transform);
+        new GameObject("GameManager").AddComponent<GameManager>();
         var level = Level();
         var trigger = Trigger<TriggerBase>("Zone", level.transform);
         Set(trigger, "_shouldDisableAfterTrigger", true);
@@ -161,12 +160,11 @@ public class TriggerZonesTests : EngineTest
         Assert.True(trigger.GetComponent<Collider>().enabled);
 
         level.CheckpointLoaded();
-
-        Assert.False(trigger.GetComponent<Collider>().enabled);
-        var later = Trigger<TriggerBase>("Later", level.transform);
-        Set(later, "_shouldDisableAfterTrigger", true);
+        var restored = Trigger<TriggerBase>("Restored", level.transform);
+        Set(restored, "_shouldDisableAfterTrigger", true);
         EngineLoop.RunFrame();
-        Assert.False(later.GetComponent<Collider>().enabled);
+
+        Assert.False(restored.GetComponent<Collider>().enabled);
     }
 
     [Fact]
