@@ -42,6 +42,8 @@ public class AlarmController : MonoBehaviour
         foreach (var alarmObject in _alarms)
             alarmObject.PlayAlarm();
 
+        if (additionalEnemiesPoint == null)
+            return;
         foreach (Transform point in additionalEnemiesPoint)
         {
             var character = Instantiate(_enemyCharacterPrefab, point.position, point.rotation);

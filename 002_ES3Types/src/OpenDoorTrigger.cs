@@ -66,6 +66,11 @@ public abstract class OpenDoorTrigger : TriggerBase
         }
 
         _isOpened = true;
+        // A lock door clears its blocking colliders only once its lock is opened.
+        foreach (Collider collider in _collidersForDisableInSuccess)
+        {
+            collider.enabled = false;
+        }
         if (_openObjectsSwitcher != null)
         {
             _openObjectsSwitcher.Switch(true);

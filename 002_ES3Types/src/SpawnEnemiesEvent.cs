@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Raised when an alarm goes off: special enemies are to come out of the points under Root,
-/// after the character that raised it.
+/// Sounds the alarm and asks for enemies out of the points under Root (an alarm ray's or a lock
+/// door's), sent after Target; with no Root only the alarms sound.
 /// </summary>
 public class SpawnEnemiesEvent
 {
@@ -11,12 +11,12 @@ public class SpawnEnemiesEvent
 
     public Transform Root { get; }
 
-    public CharacterBase Character { get; }
+    public CharacterBase Target { get; }
 
-    public SpawnEnemiesEvent(Transform root, CharacterBase character)
+    public SpawnEnemiesEvent(Transform root, CharacterBase target)
     {
         Root = root;
-        Character = character;
+        Target = target;
     }
 
     public void FireEvent()
