@@ -17,13 +17,13 @@ public class FreeCharacters : OpenDoorNoLockTrigger
         base.TryOpen(isSuccess);
         if (isSuccess)
         {
-            // Each freed character waits until its agent speed drops below _maxSpeedToTarget
+            // Each freed character waits until its agent's speed drops below _maxSpeedToTarget
             // before it is sent running to its target point.
             foreach (var character in _characters)
             {
                 character.ActivateAgent();
-                StartCoroutine(Functions.WaitCoroutine(() => character.NavMeshAgent.speed < _maxSpeedToTarget, 
-                    () => character.SetCustomRun(character.TargetPoint, true)));
+                DelayManager.Instance.ExecuteCustomRoutine(new WaitUntil(() => character.NavMeshAgent.velocity.magnitude < _maxSpeedToTarget), 
+                    () => character.SetCustomRun(character.TargetPoint, true));
             }
             // Props start falling or moving only on a successful open.
             foreach (var rigidBody in _rigidbodies)

@@ -1,3 +1,4 @@
+using MonetizationFramework.SoundManager;
 using UnityEngine;
 
 public abstract class OpenDoorTrigger : TriggerBase
@@ -47,28 +48,32 @@ public abstract class OpenDoorTrigger : TriggerBase
         }
 
         _isOpening = true;
+        base.PlayerTeamTrigger(character);
 
         DelayManager.Instance.ExecuteInTime(0.1f, () => TryOpen(true));
     }
 
     /// <summary>
-    /// The door animators play whether the result is success or failure; only success marks the
-    /// door opened and flips the switcher.
+    /// Only success marks the door opened, flips the switcher and plays the door animators; each
+    /// result plays its sound.
     /// </summary>
     protected virtual void TryOpen(bool isSuccess)
     {
-        if (isSuccess)
+        SoundManager.Instance.PlaySfx(isSuccess ? _openingDoorSound : _notOpeningDoorSound);
+        if (!isSuccess)
         {
-            _isOpened = true;
-            // A lock door clears its blocking colliders only once its lock is opened.
-            foreach (Collider collider in _collidersForDisableInSuccess)
-            {
-                collider.enabled = false;
-            }
-            if (_openObjectsSwitcher != null)
-            {
-                _openObjectsSwitcher.Switch(true);
-            }
+            return;
+        }
+
+        _isOpened = true;
+        // A lock door clears its blocking colliders only once its lock is opened.
+        foreach (Collider collider in _collidersForDisableInSuccess)
+        {
+            collider.enabled = false;
+        }
+        if (_openObjectsSwitcher != null)
+        {
+            _openObjectsSwitcher.Switch(true);
         }
 
         foreach (Animator animator in _doorAnimations)

@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Asks for enemies: those under Root (a lock door's), or the alarm's own when Root is null, sent
-/// after Target.
+/// Sounds the alarm and asks for enemies out of the points under Root (an alarm ray's or a lock
+/// door's), sent after Target; with no Root only the alarms sound.
 /// </summary>
 public class SpawnEnemiesEvent
 {
@@ -12,10 +12,6 @@ public class SpawnEnemiesEvent
     public Transform Root { get; }
 
     public CharacterBase Target { get; }
-
-    public SpawnEnemiesEvent()
-    {
-    }
 
     public SpawnEnemiesEvent(Transform root, CharacterBase target)
     {

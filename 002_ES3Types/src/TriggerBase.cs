@@ -1,3 +1,4 @@
+using MonetizationFramework.SoundManager;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -69,12 +70,12 @@ public class TriggerBase : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A character entering the zone counts for any character, then for the player's team and for
-	/// the living.
+	/// The engine's trigger message: the character is found on the collider's parents. A null
+	/// collider (an activation from code) finds none.
 	/// </summary>
-	private void OnTriggerEnter(Collider other)
+	protected virtual void OnTriggerEnter(Collider other)
 	{
-		CharacterBase character = other.GetComponentInParent<CharacterBase>();
+		CharacterBase character = other != null ? other.GetComponentInParent<CharacterBase>() : null;
 		if (character == null)
 		{
 			return;
@@ -90,9 +91,9 @@ public class TriggerBase : MonoBehaviour
 		}
 	}
 
-	private void OnTriggerExit(Collider other)
+	protected virtual void OnTriggerExit(Collider other)
 	{
-		CharacterBase character = other.GetComponentInParent<CharacterBase>();
+		CharacterBase character = other != null ? other.GetComponentInParent<CharacterBase>() : null;
 		if (character != null)
 		{
 			this.ExitTrigger(character);
@@ -161,16 +162,21 @@ public class TriggerBase : MonoBehaviour
 		{
 			return;
 		}
-		this._triggerMulticallInfo.OnEnableAction.Invoke();
-		if (this._shouldDisableAfterTrigger)
+		// The actions run through the multicall lock, so one touch that reaches several handlers
+		// runs them (and the self-disable) once.
+		this._triggerMulticallInfo.TryPlay(() =>
 		{
-			this.DisableObject();
-		}
-		// Shuffle is skipped for an empty sound list.
+			this._triggerMulticallInfo.OnEnableAction?.Invoke();
+			if (this._shouldDisableAfterTrigger)
+			{
+				this.DisableObject();
+			}
+		});
+		// No sound plays for an empty sound list; otherwise one of them, at random.
 		if (sounds.Length == 0)
 		{
 			return;
 		}
-		sounds.Shuffle<string>();
+		SoundManager.Instance.PlaySfx(sounds[Random.Range(0, sounds.Length)]);
 	}
 }

@@ -12,7 +12,7 @@ public class UnrecruitTrigger : MonoBehaviour
 	{
 		if (CharactersComponent.CharactersList.Any((CharacterBase x) => x.ObjectTransform == other.transform.root))
 		{
-			PlayerController.Instance.RecruitableCharacters.RemoveFrontCharacterExcept(this);
+			CharactersComponent.RemoveFrontCharacterExcept(this);
 		}
 	}
 }
