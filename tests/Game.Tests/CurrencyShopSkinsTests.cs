@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -140,6 +141,8 @@ public class SkinTests : EngineTest
     internal static DefaultSkinResourceHandler Store(params DefaultSkinReward[] skins)
     {
         DefaultSkinResourceHandler handler = DefaultSkinResourceHandler.Instance;
+        var saved = new[] { "_defaultSkins", "_availableSkins", "_availableProgressSkins" }.Select(f => (f, Field(handler.GetType(), f).GetValue(handler))).ToList();
+        EngineTest.TestEnded += () => saved.ForEach(s => Set(handler, s.f, s.Item2));
         Set(handler, "_defaultSkins", new List<RewardSO> { skins[0] });
         Set(handler, "_availableSkins", new List<RewardSO>(skins));
         Set(handler, "_availableProgressSkins", new List<RewardSO>(skins[1..]));
