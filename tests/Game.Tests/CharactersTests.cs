@@ -6,16 +6,6 @@ using Xunit;
 
 public class CharacterBehavioursTests : EngineTest
 {
-    internal static void Set(object target, string field, object value)
-    {
-        for (System.Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null) { f.SetValue(target, value); return; }
-        }
-        throw new System.ArgumentException(field);
-    }
-
     private class Recorder : AnimationEventHandler
     {
         public readonly List<string> Keys = new List<string>();

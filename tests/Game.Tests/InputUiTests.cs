@@ -5,15 +5,6 @@ using Xunit;
 
 public class InputUiTests : EngineTest
 {
-    private static void Set(object target, string name, object value)
-    {
-        for (var type = target.GetType(); type != null; type = type.BaseType)
-        {
-            FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
-            if (field != null) { field.SetValue(target, value); return; }
-        }
-    }
-
     private static (T, CommonInputReader, CommonInputUiElement, Transform) Joystick<T>() where T : CommonInputUiControllerBase
     {
         var root = new GameObject("Joystick");
@@ -83,9 +74,6 @@ public class InputUiTests : EngineTest
 
 public class GameStateUiTests : EngineTest
 {
-    private static void Set(object target, string name, object value) =>
-        target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
-
     [Fact]
     public void StateButtonSwitchesTheStateAndElementsShowOnlyInTheirStates()
     {
@@ -117,15 +105,6 @@ public class GameStateUiTests : EngineTest
 
 public class TimingBarTests : EngineTest
 {
-    private static void Set(object target, string name, object value)
-    {
-        for (var type = target.GetType(); type != null; type = type.BaseType)
-        {
-            var field = type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            if (field != null) { field.SetValue(target, value); return; }
-        }
-    }
-
     [Fact]
     public void IndicatorRunsAndStopGradesWhereItStands()
     {
@@ -214,9 +193,6 @@ public class LayoutTests : EngineTest
 
 public class SwitchablesTests : EngineTest
 {
-    private static void Set(object target, string name, object value) =>
-        target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
-
     [Fact]
     public void ClickRereadsTheStateRefreshesTheLookAndCallsBackOnce()
     {

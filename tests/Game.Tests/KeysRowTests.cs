@@ -6,9 +6,6 @@ using Xunit;
 
 public class KeysRowTests : EngineTest
 {
-    private static void Set(object target, string field, object value) =>
-        target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
-
     [Fact]
     public void KeysRowShowsTheFirstCountKeysOn()
     {

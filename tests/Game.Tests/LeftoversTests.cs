@@ -64,9 +64,6 @@ public class RateTests : EngineTest
 
 public class AdMoneyButtonTests : EngineTest
 {
-    private static void Set(object target, string name, object value) =>
-        target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.FlattenHierarchy).SetValue(target, value);
-
     [Fact]
     public void ButtonShowsTheRewardAndAWatchedVideoGrantsItARefusedOneDoesNot()
     {

@@ -9,18 +9,6 @@ using Xunit;
 
 public abstract class LockTest : EngineTest
 {
-    protected static void Set(object target, string field, object value)
-    {
-        for (Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-            if (f == null) continue;
-            f.SetValue(target, value);
-            return;
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
-    }
-
     protected static T Get<T>(object target, string field)
     {
         for (Type t = target.GetType(); t != null; t = t.BaseType)

@@ -7,15 +7,6 @@ using Xunit;
 
 public class ScreensUiTest : EngineTest
 {
-    protected static void Set(object target, string name, object value)
-    {
-        for (var type = target.GetType(); type != null; type = type.BaseType)
-        {
-            var field = type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            if (field != null) { field.SetValue(target, value); return; }
-        }
-    }
-
     protected static ScreensManager StartGame()
     {
         new GameObject("GameManager").AddComponent<GameManager>();

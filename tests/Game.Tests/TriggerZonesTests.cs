@@ -17,16 +17,6 @@ public class TriggerZonesTests : EngineTest
 {
     private const BindingFlags Flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly;
 
-    private static void Set(object target, string field, object value)
-    {
-        for (Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(field, Flags);
-            if (f != null) { f.SetValue(target, value); return; }
-        }
-        throw new MissingFieldException(field);
-    }
-
     // As Unity's serializer leaves them: no array, list, string or serializable class is null.
     private static T Serialized<T>(T component) where T : Component
     {
