@@ -17,4 +17,12 @@ public static class CollectionExtensions
             (list[i], list[j]) = (list[j], list[i]);
         }
     }
+
+    /// <summary>
+    /// One item picked at random; an empty list throws.
+    /// </summary>
+    public static T GetRandomItem<T>(this IList<T> list)
+    {
+        return list[Random.Range(0, list.Count)];
+    }
 }

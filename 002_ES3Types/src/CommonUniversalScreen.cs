@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Belnetor;
 using Belnetor.ResourcesFramework;
+using Belnetor.ResourcesFramework.Demo;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,11 +22,11 @@ public class CommonUniversalScreen : ScreenBase {
     public override void Show() {
         RefreshMainCurrencyCount(false);
         RefreshKeysCurrencyCount(false);
-        Currency.OnUpdateBalance += MainOnUpdateBalance;
-        // Both handlers listen to the same event and each filters by currency name, so each
-        // balance update refreshes at most one counter.
-        Currency.OnUpdateBalance += KeysOnUpdateBalance;
-        GameStateMachine.OnGameStateChangedGlobal += InstanceOnGameStateChanged;
+        MainMoneyHandler.Instance.UpdateBalance += MainOnUpdateBalance;
+        // Each handler listens to its own currency's event, so each balance update refreshes one
+        // counter.
+        KeysCurrencyHandler.Instance.UpdateBalance += KeysOnUpdateBalance;
+        GameManager.Instance?.OnGameStateChanged += InstanceOnGameStateChanged;
         
         base.Show();
     }
@@ -35,20 +36,20 @@ public class CommonUniversalScreen : ScreenBase {
     /// hiding.
     /// </summary>
     public override void Hide(ScreenBaseHideInfo data = null) {
-        Currency.OnUpdateBalance -= MainOnUpdateBalance;
-        Currency.OnUpdateBalance -= KeysOnUpdateBalance;
-        GameStateMachine.OnGameStateChangedGlobal -= InstanceOnGameStateChanged;
+        MainMoneyHandler.Instance.UpdateBalance -= MainOnUpdateBalance;
+        KeysCurrencyHandler.Instance.UpdateBalance -= KeysOnUpdateBalance;
+        GameManager.Instance?.OnGameStateChanged -= InstanceOnGameStateChanged;
 
         base.Hide(data);
     }
 
     /// <summary>
-    /// Finds the entry by currency name and uses a random controller from it; an unknown name makes
-    /// Find return null and the member access throws.
+    /// Finds the entry by currency name and uses a random controller from it; an unknown name gives
+    /// a default entry with no controllers and the call throws.
     /// </summary>
     public void PlayCurrencyAnimation(string type, CurrencyAnimationSpawnInfo currencyAnimationSpawnInfo, Action animationCallback = null, Action firstCollideCallback = null) {
         var currencyAnimationController =
-            currencyAnimateInfos.Find(x => x.CurrencyName == type).CurrencyAnimationInfos.GetRandomItem();
+            currencyAnimateInfos.Find(x => x.Type == type).CurrencyAnimationInfos.GetRandomItem();
         
         // The controller's object is queued for destruction along with the spawn info, so each
         // controller instance serves one animation.
@@ -59,7 +60,7 @@ public class CommonUniversalScreen : ScreenBase {
     
     public void PlayCurrencyAnimation(string type, CurrencyAnimationSpawnInfo currencyAnimationSpawnInfo, CurrencyAnimationSettings currencyAnimationInfo, Action animationCallback = null, Action firstCollideCallback = null) {
         var currencyAnimationController =
-            currencyAnimateInfos.Find(x => x.CurrencyName == type).CurrencyAnimationInfos.GetRandomItem();
+            currencyAnimateInfos.Find(x => x.Type == type).CurrencyAnimationInfos.GetRandomItem();
         
         currencyAnimationSpawnInfo.ObjectsOnDestroy.Add(currencyAnimationController.gameObject);
 
@@ -68,16 +69,16 @@ public class CommonUniversalScreen : ScreenBase {
 
     public void BounceCurrency(string type, Transform point = null) {
         var currencyAnimationController =
-            currencyAnimateInfos.Find(x => x.CurrencyName == type).CurrencyAnimationInfos.GetRandomItem();
+            currencyAnimateInfos.Find(x => x.Type == type).CurrencyAnimationInfos.GetRandomItem();
         
         if(point != null) currencyAnimationController.transform.position = point.position;
 
-        currencyAnimationController.DoBounce();
+        currencyAnimationController.BounceTargetPoint(currencyAnimationController.Settings, currencyAnimationController.transform);
     }
     
     public void SwitchPanelActivity(string type, bool isActive) {
         var currencyAnimationController =
-            currencyAnimateInfos.Find(x => x.CurrencyName == type).CurrencyAnimationInfos.GetRandomItem();
+            currencyAnimateInfos.Find(x => x.Type == type).CurrencyAnimationInfos.GetRandomItem();
 
         currencyAnimationController.gameObject.SetActive(isActive);
     }
@@ -85,7 +86,7 @@ public class CommonUniversalScreen : ScreenBase {
     protected virtual void GameStateChanged(GameState newState) { }
 
     private void PlayCurrencyAnimation(CurrencyAnimationSpawnInfo currencyAnimationSpawnInfo, CurrencyAnimationSettings currencyAnimationInfo, CurrencyAnimationController currencyAnimationController, Action animationCallback = null, Action firstCollideCallback = null) {
-        currencyAnimationController.Initialize(currencyAnimationInfo, currencyAnimationSpawnInfo.SpawnPoints.GetRandomItem().position);
+        currencyAnimationController.SpawnCurrencyRoot.position = currencyAnimationSpawnInfo.SpawnPoints.GetRandomItem().position;
             
         var endPoint = currencyAnimationSpawnInfo.EndPoint;
         var maxRandomEndPoint = currencyAnimationSpawnInfo.EndPointRadius;
@@ -101,27 +102,23 @@ public class CommonUniversalScreen : ScreenBase {
         // The temporary end-point object is destroyed with the spawn info's other objects.
         currencyAnimationSpawnInfo.ObjectsOnDestroy.Add(endPointTransform.gameObject);
 
-        currencyAnimationController.DestinationPoints.Enqueue(endPointTransform);
-        currencyAnimationController.AnimationCallback = animationCallback;
-        currencyAnimationController.FirstCollideWithDestinitionPoint = firstCollideCallback;
+        currencyAnimationController.TargetCurrencyPoint = endPointTransform;
+        currencyAnimationController.Play(currencyAnimationSpawnInfo, currencyAnimationInfo, animationCallback, firstCollideCallback);
     }
 
     private void RefreshMainCurrencyCount(bool isAnimate = true) {
-        var count = Currency.GetCurrencyValue(Currency.Main.Name);
-        RefreshCurrencyCount(Currency.Main.Name, count, isAnimate);
+        var count = MainMoneyHandler.Instance.Balance;
+        RefreshCurrencyCount(nameof(MainMoneyHandler), count, isAnimate);
     }
     
     private void RefreshKeysCurrencyCount(bool isAnimate = true) {
-        var count = Currency.GetCurrencyValue(Currency.Keys.Name);
-        RefreshCurrencyCount(Currency.Keys.Name, count, isAnimate);
+        var count = KeysCurrencyHandler.Instance.Balance;
+        RefreshCurrencyCount(nameof(KeysCurrencyHandler), count, isAnimate);
+        RefreshKeysCount(count, isAnimate);
     }
     
     private void RefreshCurrencyCount(string type, int newCount, bool isAnimate = true) {
-        var panel = currencyAnimateInfos.Find(x => x.CurrencyName == type).panel;
-
-        if(panel == null) return;
-        
-        var currencyText = panel.CurrencyText;
+        var currencyText = currencyAnimateInfos.Find(x => x.Type == type).CurrencyText;
 
         if(currencyText == null) return;
             
@@ -155,15 +152,13 @@ public class CommonUniversalScreen : ScreenBase {
     }
 
     private void MainOnUpdateBalance(CurrencyUpdateData data) {
-        if(data.TargetCurrencyName != Currency.Main.Name) return;
-
-        RefreshMainCurrencyCount();
+        // Listeners run before the balance is written, so the new count comes from the data.
+        RefreshCurrencyCount(nameof(MainMoneyHandler), data.newBalance);
     }
     
     private void KeysOnUpdateBalance(CurrencyUpdateData data) {
-        if(data.TargetCurrencyName != Currency.Keys.Name) return;
-
-        RefreshKeysCurrencyCount();
+        RefreshCurrencyCount(nameof(KeysCurrencyHandler), data.newBalance);
+        RefreshKeysCount(data.newBalance, true);
     }
     
     private void InstanceOnGameStateChanged(GameState newState) {

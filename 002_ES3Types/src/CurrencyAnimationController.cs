@@ -14,6 +14,8 @@ public class CurrencyAnimationController : MonoBehaviour
     [SerializeField]
     private Transform targetCurrencyPoint;
     [SerializeField]
+    private CurrencyAnimationSettings settings;
+    [SerializeField]
     private MulticallInfo collideIteractionMulticallInfo;
     [SerializeField, Enum(typeof(SoundData.Music))]
     private string _collideSound;
@@ -39,6 +41,13 @@ public class CurrencyAnimationController : MonoBehaviour
             targetCurrencyPoint = value;
         }
     }
+
+    public CurrencyAnimationSettings Settings => settings;
+
+    /// <summary>
+    /// The coins spawn around this point; a caller moves it to where they should come from.
+    /// </summary>
+    public Transform SpawnCurrencyRoot => spawnCurrencyRoot;
 
     public void Play(CurrencyAnimationSpawnInfo currencyAnimationSpawnInfo, CurrencyAnimationSettings info, [Optional]Action animationCallback, [Optional]Action firstCollideCallback)
     {

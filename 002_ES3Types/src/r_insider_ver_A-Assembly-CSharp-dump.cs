@@ -414,6 +414,14 @@ public struct CurrencyAnimationSpawnInfo
 	// What CurrencyAnimationController reads: how many coins and the pause before each.
 	public MinMaxFloat CurrencyCount;
 	public MinMaxFloat SpawnDelay;
+
+	// What CommonUniversalScreen reads: the coins come from one of the spawn points and fly to a
+	// point within EndPointRadius of EndPoint; the objects made for the flight are listed for the
+	// caller to destroy.
+	public System.Collections.Generic.List<Transform> SpawnPoints;
+	public Transform EndPoint;
+	public Vector3 EndPointRadius;
+	public System.Collections.Generic.List<GameObject> ObjectsOnDestroy;
 }
 
 /// <summary>
@@ -491,6 +499,9 @@ public struct CustomCurrencyAnimateInfo
 	[Token(Token = "0x4000296")]
 	[FieldOffset(Offset = "0x18")]
 	public Text CurrencyText;
+
+	// The panels of this currency that CommonUniversalScreen picks from at random.
+	public System.Collections.Generic.List<CurrencyAnimationController> CurrencyAnimationInfos;
 }
 
 [Token(Token = "0x200020A")]
