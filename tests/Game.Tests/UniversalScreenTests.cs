@@ -38,7 +38,9 @@ public class UniversalScreenTests : EngineTest
     {
         var hud = ShowHud(7, 0);
         var key = new GameObject("Key").AddComponent<Key>();
-        Set(hud.GetComponentInChildren<KeysRow>(true), "_switchableKeysElements", new SwitchableUiElementBase[] { key });
+        KeysRow row = hud.GetComponentInChildren<KeysRow>(true);
+        TestEnded += () => Set(row, "_switchableKeysElements", new SwitchableUiElementBase[0]);
+        Set(row, "_switchableKeysElements", new SwitchableUiElementBase[] { key });
         Text main = Infos(hud)[0].CurrencyText, keys = Infos(hud)[1].CurrencyText;
         Assert.Equal(("7", "0"), (main.text, keys.text));
 
