@@ -43,6 +43,7 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
 
     private CharacterTeam _characterTeam;
     private CharacterState _currentCharacterState;
+    private WeaponBase _shownGun;
 
     public HealthComponent HealthComponent => _healthComponent;
     public Transform RootTransform => _rootTransform;
@@ -226,8 +227,34 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
             targetTransform.position = hit.point;
     }
 
-    private void HideCharacter() =>
+    /// <summary>
+    /// The character in the scene whose default skin has this id (the shop's character type), or null.
+    /// </summary>
+    public static CharacterBase GetCharacterOfType(string skinId) =>
+        FindObjectsOfType<CharacterBase>().FirstOrDefault(x => x._defaultSkin != null && x._defaultSkin.Id == skinId);
+
+    public void ShowCharacter() =>
+        _hideRootTarget.SetActive(true);
+
+    public void HideCharacter() =>
         _hideRootTarget.SetActive(false);
+
+    /// <summary>
+    /// Puts a copy of the weapon, named by its type, in the character's hand in place of one shown
+    /// before; HideGun takes it away.
+    /// </summary>
+    public void ShowGun(WeaponInfo info, string weaponType)
+    {
+        HideGun();
+        _shownGun = Instantiate(info.WeaponPrefab, _mainTransform);
+        _shownGun.name = weaponType;
+    }
+
+    public void HideGun()
+    {
+        if (_shownGun != null)
+            Destroy(_shownGun.gameObject);
+    }
 
     /// <summary>
     /// Reacts only when health reaches zero or below; it may fire again if health keeps changing

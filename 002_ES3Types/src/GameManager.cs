@@ -50,6 +50,8 @@ public class GameManager : MonoBehaviour
         Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.DummyCall();
         DefaultSkinResourceHandler.Instance.DummyCall();
         SkinsManager.Instance.DummyCall();
+        // The shop's characters and gun, shown in the Shop state.
+        Instantiate(Resources.Load<ShopGameStateEntity>("Prefabs/ShopGameStateEntity"), transform);
         DailyMissionManager.Instance.DummyCall();
         RateManager.Instance.DummyCall();
         CreateLevel();

@@ -1,8 +1,13 @@
+using MonetizationFramework.SoundManager;
 using StansAssets.Foundation.Extensions;
 using UnityEngine;
 
 public class ShopGameStateEntity : GameStateEntity<ShopGameStateEntity>
 {
+	private const string MenuMusic = "Music";
+
+	private static AudioSourceUnit _menuMusic;
+
 	[SerializeField]
 	private CharacterBase[] _characters;
 
@@ -11,6 +16,7 @@ public class ShopGameStateEntity : GameStateEntity<ShopGameStateEntity>
 		foreach (CharacterBase character in _characters)
 		{
 			character.ShowCharacter();
+			character.HideGun();
 		}
 		// Only the selected character gets a gun, and only if a character of that type exists.
 		CharacterBase characterBase = CharacterBase.GetCharacterOfType(value.SelectedCharacter.characterType);
@@ -32,16 +38,15 @@ public class ShopGameStateEntity : GameStateEntity<ShopGameStateEntity>
 
 	protected override void SwitchActivity(bool isActive, bool isInitialize = false)
 	{
-		MusicHelper.PlayMenuMusic();
+		// The menu music goes on unless it is already playing; playing it again would add a second track.
+		if (_menuMusic == null || !_menuMusic.IsPlaying || _menuMusic.Name != MenuMusic)
+			_menuMusic = SoundManager.Instance.PlayMainAudio(MenuMusic);
+		// Removed first, so the shop's data change refreshes the display once, and only while active.
+		ShopData.OnForceUpdateData -= Show;
 		if (isActive)
 		{
 			iTweenEvent.GetEvent(base.gameObject, GetInAnimName).Play();
-			// Subscribes on every activation and never unsubscribes, so repeated shows stack
-			// handlers.
-			ShopData.OnForceUpdateData += delegate
-			{
-				ShowCharacters();
-			};
+			ShopData.OnForceUpdateData += Show;
 		}
 	}
 }

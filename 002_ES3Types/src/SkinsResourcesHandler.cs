@@ -144,6 +144,7 @@ public abstract class SkinsResourcesHandler<U> : ResourceHandler<U, SkinValue> w
         {
             _usedSkin = skinId;
             OnChangeUsedSkin?.Invoke(rewardSO);
+            ShopData.ForceUpdateData();
 
             // Toggling the objects off and on makes their enable callbacks run again, so they pick
             // up the new skin.

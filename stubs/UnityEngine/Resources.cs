@@ -2,7 +2,8 @@
 // game (<Resources>/<path>.json, filled with JsonUtility's rules; a text asset may also be <path>.txt);
 // art that is not here comes back as a blank placeholder of the asked type. In a data file, a reference to
 // another asset is written as its Resources path; an abstract type is met by the concrete type that the
-// asset's file name names, or that its "m_Script" names. PlayerPrefs keeps its values in a file under persistentDataPath.
+// asset's file name names, or that its "m_Script" names. A prefab file's "m_Children" lists prefabs nested in it.
+// PlayerPrefs keeps its values in a file under persistentDataPath.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,6 +34,7 @@ namespace UnityEngine
         public static Object Load(string path, Type type)
         {
             if (path == null) return null;
+            if (nested != null && nested.TryGetValue(path, out GameObject child)) return type == typeof(GameObject) || type == typeof(Object) ? child : child.GetComponent(type);
             if (cache.TryGetValue((path, type), out Object cached) && cached) return cached;
             string file = Path.Combine(RootPath, path + ".json");
             if (type == typeof(TextAsset) && !File.Exists(file)) file = Path.Combine(RootPath, path + ".txt");
@@ -95,13 +97,36 @@ namespace UnityEngine
                 if (component == typeof(Component)) component = null;
                 GameObject prefab = Placeholders.Prefab(name, component);
                 Component c = component == null ? null : prefab.GetComponent(component);
-                if (json != null && c != null) JsonUtility.FromJsonOverwrite(json, c);
+                if (json != null && c != null) Overwrite(json, prefab, c);
                 return c != null && !whole ? c : prefab;
             }
             if (type.IsAbstract) return null;
             var blank = (Object)Activator.CreateInstance(type, true);
             blank.name = name;
             return blank;
+        }
+
+        // The prefabs a prefab file lists in "m_Children" are copied under it, named as their files; while
+        // its data is read, a reference to one of those paths points at the copy, as in a prefab holding them.
+        // A blank that the data replaces is dropped.
+        private static Dictionary<string, GameObject> nested;
+        private static void Overwrite(string json, GameObject prefab, Component component)
+        {
+            var blanks = Object.AllFields(component.GetType()).Where(JsonUtility.IsSerialized).Select(f => (f, f.GetValue(component))).ToList();
+            var children = new Dictionary<string, GameObject>();
+            if (JsonNode.Parse(json)?["m_Children"] is JsonArray paths)
+                foreach (string path in paths.Select(p => p.GetValue<string>()))
+                {
+                    children[path] = Object.Instantiate((GameObject)Load(path, typeof(GameObject)), prefab.transform);
+                    children[path].name = Path.GetFileName(path);
+                }
+            Dictionary<string, GameObject> outer = nested;
+            nested = children;
+            try { JsonUtility.FromJsonOverwrite(json, component); }
+            finally { nested = outer; }
+            foreach (var (field, blank) in blanks)
+                if (!ReferenceEquals(field.GetValue(component), blank) && (blank as GameObject ?? (blank as Component)?.gameObject) is GameObject go && go.transform.parent == prefab.transform)
+                    go.DestroyNow();
         }
 
         // An asset file may name its class in "m_Script", as Unity's asset files do; needed where the asked type is a base.

@@ -273,3 +273,59 @@ public class SkinTests : EngineTest
         Assert.Contains(spine, skeleton.GetBonesRecursive());
     }
 }
+
+public class ShopStateTests : EngineTest
+{
+    [Fact]
+    public void ShopStateShowsTheCharactersAndGivesTheSelectedOneTheGunLeavingItHidesThem()
+    {
+        DefaultSkinReward basic = SkinTests.Skin("basic", "Basic"), red = SkinTests.Skin("red", "Red");
+        DefaultSkinResourceHandler store = SkinTests.Store(basic, red);
+        new GameObject("GameManager").AddComponent<GameManager>();
+        EngineLoop.RunSeconds(1f);
+        var characters = new[] { basic, red }.Select(skin =>
+        {
+            CharacterBase character = new GameObject(skin.Id).AddComponent<CharacterBase>();
+            Set(character, "_hideRootTarget", new GameObject("Body"));
+            Set(character, "_mainTransform", character.transform);
+            character.DefaultSkin = skin;
+            return character;
+        }).ToArray();
+        var entity = UnityEngine.Object.FindObjectOfType<ShopGameStateEntity>();
+        Set(entity, "_characters", characters);
+        GameObject Root(CharacterBase c) => (GameObject)SkinTests.Field(typeof(CharacterBase), "_hideRootTarget").GetValue(c);
+        string Gun(CharacterBase c) => c.MainTransform.GetComponentInChildren<WeaponBase>()?.name;
+
+        GameManager.Instance.SwitchGameState(GameState.Shop);
+        EngineLoop.RunFrame();
+        Assert.All(characters, c => Assert.True(Root(c).activeSelf));
+        Assert.Equal(new[] { "Punch", null }, characters.Select(Gun));
+        Assert.Equal(1, entity.GetComponent<iTweenEvent>().PlayCount);
+        store.Use("red");
+        EngineLoop.RunFrame();
+        Assert.Equal(new[] { null, "Punch" }, characters.Select(Gun));
+
+        GameManager.Instance.SwitchGameState(GameState.Menu);
+        EngineLoop.RunFrame();
+        Assert.All(characters, c => Assert.False(Root(c).activeSelf));
+        Assert.All(characters, c => Assert.Null(Gun(c)));
+        store.Use("basic");
+        EngineLoop.RunFrame();
+        Assert.All(characters, c => Assert.Null(Gun(c)));
+    }
+
+    [Fact]
+    public void MenuShopTabOpensTheShopOnTheDefaultSkinHandlersSkins()
+    {
+        new GameObject("GameManager").AddComponent<GameManager>();
+        EngineLoop.RunSeconds(1f);
+        MenuScreen menu = ScreensManager.Instance.GetScreen<MenuScreen>();
+
+        Assert.True(UnityEngine.EventSystems.EventSystem.Click(menu.GetComponentInChildren<ChangeGameStateButton>().GetComponentInChildren<UnityEngine.UI.Button>().gameObject));
+
+        ShopScreenBase shop = ScreensManager.Instance.GetScreen<ShopScreenBase>();
+        Assert.Equal(GameState.Shop, GameManager.Instance.GameState);
+        Assert.True(shop.IsActive && !menu.IsActive);
+        Assert.Equal(DefaultSkinResourceHandler.Instance.AvailableSkins.Select(x => x.Id), shop.CurrentSection.GetComponentsInChildren<DefaultSkinShopButton>().Select(x => x.Skin.Id));
+    }
+}

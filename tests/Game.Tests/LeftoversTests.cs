@@ -229,7 +229,7 @@ public class ShopScreenTests : EngineTest
         shop.OnSectionChanged += changed.Add;
         shop.Create();
         var screens = (System.Collections.Generic.List<ScreenBase>)SkinTests.Field(typeof(ScreensManager), "existedScreens").GetValue(ScreensManager.Instance);
-        screens.Add(shop);
+        screens.Insert(0, shop);
         GameManager.Instance.SwitchGameState(GameState.Shop);
 
         Assert.True(shop.IsActive);

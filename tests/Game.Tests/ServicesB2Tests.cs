@@ -49,9 +49,12 @@ public class SoundTests : EngineTest
     public void MusicFadesInAndEffectsPlayOnTheirOwnUnitsFollowingTheSavedSettings()
     {
         SoundManager sound = SoundManager.Instance;
+        // Music an earlier test started (the shop's menu music) ends on the first frame, as a blank clip does.
+        EngineLoop.RunFrame();
 
         AudioSourceUnit music = sound.PlayMainAudio("Music");
         music.AudioSource.clip.length = 100f;
+        TestEnded += () => music.AudioSource.clip.length = 0f;
         EngineLoop.RunSeconds(0.5f);
         Assert.InRange(music.AudioSource.volume, 0.4f, 0.6f);
         EngineLoop.RunSeconds(1f);
