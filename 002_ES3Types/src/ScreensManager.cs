@@ -28,6 +28,7 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
     private List<string>           screensNamesWithUniversalScreen;
     private ScreenBase             universalScreen;
     private ScreenBase             currentScreen;
+    private ScreenBase             previousScreen;
     private PopupBase              uiBlocker;
 
     public Camera GuiCamera
@@ -67,6 +68,14 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
         screen.Show(data);
 
         return screen;
+    }
+
+    /// <summary>
+    /// Shows again the full screen that the current one replaced.
+    /// </summary>
+    public void SwitchToPreviousScreen()
+    {
+        if (previousScreen != null) ShowScreen(previousScreen);
     }
 
     public T ShowScreen<T>(ScreenBaseShowInfo data = null) where T : ScreenBase
@@ -275,7 +284,7 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
         {
             // The new screen is current before the old one hides, so a universal screen shown in
             // its place does not hide the old one again.
-            var previousScreen = currentScreen;
+            previousScreen = currentScreen;
             currentScreen = screen;
             previousScreen.Hide(new CommonUniversalScreenHideInfo
             {

@@ -89,11 +89,11 @@ public class ShopScreenBase : ScreenBase
     #region Methods
 
     /// <summary>
-    /// Closing hides the shop, which uncovers the screen it was opened from.
+    /// Closing goes back to the screen the shop was opened from.
     /// </summary>
     protected virtual void CloseShop()
     {
-        Hide();
+        ScreensManager.Instance.SwitchToPreviousScreen();
     }
 
 

@@ -315,7 +315,7 @@ public class ShopStateTests : EngineTest
     }
 
     [Fact]
-    public void MenuShopTabOpensTheShopOnTheDefaultSkinHandlersSkins()
+    public void MenuShopTabOpensTheShopOnTheDefaultSkinHandlersSkinsAndCloseGoesBackToTheMenu()
     {
         new GameObject("GameManager").AddComponent<GameManager>();
         EngineLoop.RunSeconds(1f);
@@ -327,5 +327,8 @@ public class ShopStateTests : EngineTest
         Assert.Equal(GameState.Shop, GameManager.Instance.GameState);
         Assert.True(shop.IsActive && !menu.IsActive);
         Assert.Equal(DefaultSkinResourceHandler.Instance.AvailableSkins.Select(x => x.Id), shop.CurrentSection.GetComponentsInChildren<DefaultSkinShopButton>().Select(x => x.Skin.Id));
+
+        Assert.True(UnityEngine.EventSystems.EventSystem.Click(((UnityEngine.UI.Button)SkinTests.Field(typeof(ShopScreenBase), "_closeButton").GetValue(shop)).gameObject));
+        Assert.True(menu.IsActive && !shop.IsActive);
     }
 }

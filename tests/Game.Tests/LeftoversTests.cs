@@ -218,7 +218,7 @@ public class ShopScreenTests : EngineTest
     }
 
     [Fact]
-    public void ShopOpensOnItsSectionArrowsAndTabsSwitchItAndCloseHidesTheShop()
+    public void ShopOpensOnItsSectionAndArrowsAndTabsSwitchIt()
     {
         new GameObject("GameManager").AddComponent<GameManager>();
         EngineLoop.RunSeconds(1f);
@@ -244,8 +244,6 @@ public class ShopScreenTests : EngineTest
         Assert.Equal(new ShopSectionBase[] { shirts, hats }, changed);
         Assert.False(((GameObject)SkinTests.Field(shirts.GetType(), "_rootSectionObject").GetValue(shirts)).activeSelf);
 
-        Assert.True(EventSystem.Click(((Button)SkinTests.Field(typeof(ShopScreenBase), "_closeButton").GetValue(shop)).gameObject));
-        Assert.False(shop.IsActive);
         screens.Remove(shop);
     }
 }
