@@ -27,13 +27,11 @@ public class AnimationSoundsEventHandler : AnimationEventHandler
     public override void OnEvent(string eventKey)
     {
         // Only the first entry whose Key matches is used. A null or empty list, or no match,
-        // plays the key itself as the sound name.
+        // plays nothing.
         var info = _eventInfos?.Find(x => x.Key == eventKey);
         if (info != null)
         {
-            eventKey = info.Sound;
+            SoundManager.Instance.PlaySfx(info.Sound);
         }
-
-        SoundManager.Instance.PlaySfx(eventKey);
     }
 }

@@ -20,7 +20,8 @@ public static class CharactersComponent
 
     public static void Recruit(CharacterBase character)
     {
-        if (character.IsPlayer || RecruitableCharacters.Contains(character))
+        // Only characters of no team join; the player's and the enemy's keep theirs.
+        if (character.CharacterTeam != CharacterTeam.None || RecruitableCharacters.Contains(character))
             return;
         RecruitableCharacters.Add(character);
         character.CharacterTeam = CharacterTeam.Player;

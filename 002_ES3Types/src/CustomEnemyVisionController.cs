@@ -28,7 +28,7 @@ public class CustomEnemyVisionController : MonoBehaviour, IFullInititable, IInit
 	public void Initialize()
 	{
 		// Vision has to be initialized before the damage controller that receives it.
-		this._customEnemyVision.Initialize(base.transform.root, CharacterTeam.Enemy);
+		this._customEnemyVision.Initialize(base.GetComponentInParent<CharacterBase>().ObjectTransform, CharacterTeam.Enemy);
 		this._autoDamageController.Initialize(this._customEnemyVision);
 		this._autoDamageController.OnSwitchTargeting += this.AutoDamageControllerOnOnSwitchTargeting;
 		// Starts unalerted whatever state the alert object was saved in.

@@ -22,8 +22,9 @@ public class EffectsManager : SingletonMonoBehaviour<EffectsManager>
 
         SpawnedEffect spawnedEffect = new SpawnedEffect();
         spawnedEffect.SaveEffect(effect, particleContainer, info);
-        // Return to the pool is scheduled after Lifetime seconds.
-        spawnedEffect.DestroyEffect(info.LifeTime);
+        // An auto-destroyed effect returns to the pool after LifeTime seconds (unscaled when asked).
+        if (info.ShouldAutoDestroy)
+            spawnedEffect.DestroyEffect(info.LifeTime);
 
         return spawnedEffect;
     }

@@ -90,6 +90,16 @@ public abstract class MoveControllerBase : MonoBehaviour, IFullInititable
         RigidBody.velocity = velocity;
     }
 
+    /// <summary>
+    /// The start speeds are the serialized ones from the first step on, so a mover started before
+    /// Initialize (a patrol's first frame) keeps them.
+    /// </summary>
+    protected virtual void Awake()
+    {
+        StartMovingSpeed = _movingSpeed;
+        StartRotationSpeed = _rotationSpeed;
+    }
+
     public virtual void Initialize()
     {
         StartMovingSpeed = _movingSpeed;

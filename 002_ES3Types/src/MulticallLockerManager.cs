@@ -7,11 +7,12 @@ public class MulticallLockerManager : Singleton<MulticallLockerManager>
     /// <summary>
     /// One running lock coroutine per key; a key present here means calls are currently blocked.
     /// </summary>
-    private Dictionary<string, Coroutine> _currentRunLockers = new Dictionary<string, Coroutine>();
+    private Dictionary<object, Coroutine> _currentRunLockers = new Dictionary<object, Coroutine>();
 
     public void TryPlay(MulticallInfo info, Action successCallback)
     {
-        string key = info.Key ?? string.Empty;
+        // An info without a Key locks only itself.
+        object key = (object)info.Key ?? info;
         if (_currentRunLockers.ContainsKey(key))
             return;
 

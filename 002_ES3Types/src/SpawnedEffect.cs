@@ -50,7 +50,9 @@ public class SpawnedEffect
             DelayManager.Instance.StopExecuter(_destroyCoroutine);
         }
         
-        _destroyCoroutine = DelayManager.Instance.ExecuteInTime(delay, FinishDestroy);
+        _destroyCoroutine = _spawnInfo != null && _spawnInfo.IsUnscaled
+            ? DelayManager.Instance.ExecuteInTimeUnscaled(delay, FinishDestroy)
+            : DelayManager.Instance.ExecuteInTime(delay, FinishDestroy);
     }
 
     public void CancelDestroy()
@@ -74,6 +76,8 @@ public class SpawnedEffect
 
     private void FinishDestroy()
     {
+        // The effect goes back to its pool once.
+        if (_isDestroyed) return;
         _isDestroyed = true;
         
         ParticlePool pool = ParticlePool.GetInstance(_spawnInfo.PoolInitInfo);

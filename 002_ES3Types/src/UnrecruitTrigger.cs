@@ -5,12 +5,11 @@ using UnityEngine;
 public class UnrecruitTrigger : MonoBehaviour
 {
 	/// <summary>
-	/// Removes front recruitable characters when a tracked character's root transform leaves this
-	/// zone.
+	/// Removes front recruitable characters when a tracked character leaves this zone.
 	/// </summary>
 	private void OnTriggerExit(Collider other)
 	{
-		if (CharactersComponent.CharactersList.Any((CharacterBase x) => x.ObjectTransform == other.transform.root))
+		if (CharactersComponent.CharactersList.Any((CharacterBase x) => x.ObjectTransform == other.GetComponentInParent<CharacterBase>()?.ObjectTransform))
 		{
 			CharactersComponent.RemoveFrontCharacterExcept(this);
 		}

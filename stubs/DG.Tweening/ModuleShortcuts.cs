@@ -1,5 +1,5 @@
 // Stand-in for the DOTween members that need engine module types written by other stand-ins: the
-// AnimationCurve ease. Kept as .pending until UnityEngine.AnimationCurve exists; rename to .cs then.
+// AnimationCurve ease.
 using UnityEngine;
 
 namespace DG.Tweening

@@ -1,7 +1,5 @@
 // Stand-in for the engine's Camera: plain projection maths between world, viewport and screen points
 // against the Screen's size; Camera.main is the first enabled camera tagged MainCamera. Nothing is drawn.
-// Kept as .pending until UnityEngine.Screen (the UI stand-in, stubs/UnityEngine/UIModule.cs) is merged;
-// rename to .cs then.
 using System.Linq;
 
 namespace UnityEngine

@@ -79,7 +79,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random random = new System.Random(12345);
+        // Like the engine, a new seed each launch; InitState sets one.
+        private static System.Random random = new System.Random();
         public static void InitState(int seed) { random = new System.Random(seed); }
         public static float value => (float)random.NextDouble();
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);

@@ -343,6 +343,14 @@ namespace UnityEngine
                 foreach (object item in (IList)value) list.Add(Remap(item, map, depth + 1));
                 return list;
             }
+            // Each copy gets its own dictionaries and sets (an Animator's parameters).
+            if (value is IDictionary dictionary)
+            {
+                var copy = (IDictionary)Activator.CreateInstance(t);
+                foreach (DictionaryEntry e in dictionary) copy[Remap(e.Key, map, depth + 1)] = Remap(e.Value, map, depth + 1);
+                return copy;
+            }
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(HashSet<>)) return Activator.CreateInstance(t, value);
             if (t.IsDefined(typeof(SerializableAttribute), false) && !(value is Delegate) && !typeof(IEnumerable).IsAssignableFrom(t))
             {
                 object copy = FormatterServicesShim.CreateUninitialized(t);

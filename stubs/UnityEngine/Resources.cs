@@ -2,7 +2,8 @@
 // game (<Resources>/<path>.json, filled with JsonUtility's rules; a text asset may also be <path>.txt);
 // art that is not here comes back as a blank placeholder of the asked type. In a data file, a reference to
 // another asset is written as its Resources path; an abstract type is met by the concrete type that the
-// asset's file name names, or that its "m_Script" names. A prefab file's "m_Children" lists prefabs nested in it.
+// asset's file name names, or that its "m_Script" names. A prefab file's "m_Children" lists prefabs nested in it;
+// "m_Components" adds more components to the object, "m_Tag" and "m_LocalPosition" set its tag and place.
 // PlayerPrefs keeps its values in a file under persistentDataPath.
 using System;
 using System.Collections;
@@ -97,7 +98,7 @@ namespace UnityEngine
                 if (component == typeof(Component)) component = null;
                 GameObject prefab = Placeholders.Prefab(name, component);
                 Component c = component == null ? null : prefab.GetComponent(component);
-                if (json != null && c != null) Overwrite(json, prefab, c);
+                if (json != null) Overwrite(json, prefab, c, path);
                 return c != null && !whole ? c : prefab;
             }
             if (type.IsAbstract) return null;
@@ -107,26 +108,52 @@ namespace UnityEngine
         }
 
         // The prefabs a prefab file lists in "m_Children" are copied under it, named as their files; while
-        // its data is read, a reference to one of those paths points at the copy, as in a prefab holding them.
-        // A blank that the data replaces is dropped.
+        // its data is read, a reference to one of those paths points at the copy, as in a prefab holding them,
+        // and a reference to the file's own path points at the object itself. An entry may also be an object:
+        // { "m_Prefab": path, "m_Name": name, ...fields }, a copy named so (referenced by that name) whose
+        // components and place take the fields. A blank that the data replaces is dropped.
         private static Dictionary<string, GameObject> nested;
-        private static void Overwrite(string json, GameObject prefab, Component component)
+        private static void Overwrite(string json, GameObject prefab, Component component, string path)
         {
-            var blanks = Object.AllFields(component.GetType()).Where(JsonUtility.IsSerialized).Select(f => (f, f.GetValue(component))).ToList();
-            var children = new Dictionary<string, GameObject>();
-            if (JsonNode.Parse(json)?["m_Children"] is JsonArray paths)
-                foreach (string path in paths.Select(p => p.GetValue<string>()))
-                {
-                    children[path] = Object.Instantiate((GameObject)Load(path, typeof(GameObject)), prefab.transform);
-                    children[path].name = Path.GetFileName(path);
-                }
+            JsonNode node = JsonNode.Parse(json);
+            if (node?["m_Components"] is JsonArray parts)
+                foreach (string part in parts.Select(p => p.GetValue<string>()))
+                    prefab.AddComponent(AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).First(t => t.Name == part && typeof(Component).IsAssignableFrom(t)));
+            var blanks = component == null ? new List<(FieldInfo, object)>() : Object.AllFields(component.GetType()).Where(JsonUtility.IsSerialized).Select(f => (f, f.GetValue(component))).ToList();
+            var children = new Dictionary<string, GameObject> { [path] = prefab };
             Dictionary<string, GameObject> outer = nested;
-            nested = children;
-            try { JsonUtility.FromJsonOverwrite(json, component); }
+            try
+            {
+                if (node?["m_Children"] is JsonArray entries)
+                    foreach (JsonNode entry in entries)
+                    {
+                        string childPath = entry is JsonObject e ? e["m_Prefab"].GetValue<string>() : entry.GetValue<string>();
+                        string key = entry is JsonObject n && n["m_Name"] != null ? n["m_Name"].GetValue<string>() : childPath;
+                        nested = outer;
+                        GameObject child = Object.Instantiate((GameObject)Load(childPath, typeof(GameObject)), prefab.transform);
+                        child.name = Path.GetFileName(key);
+                        children[key] = child;
+                        nested = children;
+                        if (entry is JsonObject fields)
+                        {
+                            foreach (MonoBehaviour b in child.GetComponents<MonoBehaviour>()) JsonUtility.FromJsonOverwrite(fields.ToJsonString(), b);
+                            Place(fields, child);
+                        }
+                    }
+                nested = children;
+                if (component != null) JsonUtility.FromJsonOverwrite(json, component);
+                Place(node, prefab);
+            }
             finally { nested = outer; }
             foreach (var (field, blank) in blanks)
                 if (!ReferenceEquals(field.GetValue(component), blank) && (blank as GameObject ?? (blank as Component)?.gameObject) is GameObject go && go.transform.parent == prefab.transform)
                     go.DestroyNow();
+        }
+
+        private static void Place(JsonNode node, GameObject go)
+        {
+            if (node?["m_Tag"] != null) go.tag = node["m_Tag"].GetValue<string>();
+            if (node?["m_LocalPosition"] != null) go.transform.localPosition = JsonUtility.FromJson<Vector3>(node["m_LocalPosition"].ToJsonString());
         }
 
         // An asset file may name its class in "m_Script", as Unity's asset files do; needed where the asked type is a base.

@@ -245,8 +245,8 @@ public class CharactersTests : EngineTest
         var sounds = player.gameObject.AddComponent<AnimationSoundsEventHandler>();
         Set(sounds, "_eventInfos", Infos<AnimationSoundsEventHandler>(new[] { "Key", "Sound" }, new object[] { "land", "Sfx" }));
         sounds.OnEvent("land");
-        sounds.OnEvent("Click");
-        Assert.Equal(new[] { "Click", "Sfx" }, Played());
+        sounds.OnEvent("shake");
+        Assert.Equal(new[] { "Sfx" }, Played());
     }
 
     [Fact]

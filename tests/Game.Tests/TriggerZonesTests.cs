@@ -64,7 +64,7 @@ public class TriggerZonesTests : EngineTest
 
     public TriggerZonesTests()
     {
-        Set(MulticallLockerManager.Instance, "_currentRunLockers", new System.Collections.Generic.Dictionary<string, Coroutine>());
+        Set(MulticallLockerManager.Instance, "_currentRunLockers", new System.Collections.Generic.Dictionary<object, Coroutine>());
         // Long enough to be heard playing when a test looks.
         PlayTimes.Clear();
     }
