@@ -3,7 +3,8 @@
 // art that is not here comes back as a blank placeholder of the asked type. In a data file, a reference to
 // another asset is written as its Resources path; an abstract type is met by the concrete type that the
 // asset's file name names, or that its "m_Script" names. A prefab file's "m_Children" lists prefabs nested in it;
-// "m_Components" adds more components to the object, "m_Tag" and "m_LocalPosition" set its tag and place.
+// "m_Components" adds more components to the object (its fields fill them all), "m_Tag" and "m_LocalPosition"
+// set its tag and place.
 // PlayerPrefs keeps its values in a file under persistentDataPath.
 using System;
 using System.Collections;
@@ -118,8 +119,9 @@ namespace UnityEngine
             JsonNode node = JsonNode.Parse(json);
             if (node?["m_Components"] is JsonArray parts)
                 foreach (string part in parts.Select(p => p.GetValue<string>()))
-                    prefab.AddComponent(AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).First(t => t.Name == part && typeof(Component).IsAssignableFrom(t)));
-            var blanks = component == null ? new List<(FieldInfo, object)>() : Object.AllFields(component.GetType()).Where(JsonUtility.IsSerialized).Select(f => (f, f.GetValue(component))).ToList();
+                    Placeholders.Fill(prefab.AddComponent(AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).First(t => t.Name == part && !t.IsNested && typeof(Component).IsAssignableFrom(t))), 0);
+            Component[] filled = prefab.GetComponents<Component>().Where(x => x == component || x is MonoBehaviour).ToArray();
+            var blanks = filled.SelectMany(c => Object.AllFields(c.GetType()).Where(JsonUtility.IsSerialized).Select(f => (c, f, f.GetValue(c)))).ToList();
             var children = new Dictionary<string, GameObject> { [path] = prefab };
             Dictionary<string, GameObject> outer = nested;
             try
@@ -141,12 +143,12 @@ namespace UnityEngine
                         }
                     }
                 nested = children;
-                if (component != null) JsonUtility.FromJsonOverwrite(json, component);
+                foreach (Component part in filled) JsonUtility.FromJsonOverwrite(json, part);
                 Place(node, prefab);
             }
             finally { nested = outer; }
-            foreach (var (field, blank) in blanks)
-                if (!ReferenceEquals(field.GetValue(component), blank) && (blank as GameObject ?? (blank as Component)?.gameObject) is GameObject go && go.transform.parent == prefab.transform)
+            foreach (var (owner, field, blank) in blanks)
+                if (!ReferenceEquals(field.GetValue(owner), blank) && (blank as GameObject ?? (blank as Component)?.gameObject) is GameObject go && go.transform.parent == prefab.transform)
                     go.DestroyNow();
         }
 
@@ -161,7 +163,7 @@ namespace UnityEngine
         {
             string script = json == null ? null : JsonNode.Parse(json)?["m_Script"]?.GetValue<string>();
             if (script == null) return asked;
-            return AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).FirstOrDefault(t => t.Name == script && asked.IsAssignableFrom(t)) ?? asked;
+            return AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).FirstOrDefault(t => t.Name == script && !t.IsNested && asked.IsAssignableFrom(t)) ?? asked;
         }
     }
 
@@ -352,7 +354,8 @@ namespace UnityEngine
             foreach (FieldInfo f in Fields(target.GetType()))
             {
                 if (!obj.TryGetPropertyValue(f.Name, out JsonNode v)) continue;
-                if (typeof(Object).IsAssignableFrom(f.FieldType) && v?.GetValueKind() != JsonValueKind.String) continue;
+                // A reference is a path; null is none (a prefab's empty slot).
+                if (typeof(Object).IsAssignableFrom(f.FieldType) && v != null && v.GetValueKind() != JsonValueKind.String) continue;
                 f.SetValue(target, Read(v, f.FieldType, f.GetValue(target)));
             }
             return target;
