@@ -28,12 +28,23 @@ public abstract class LockTest : EngineTest
         return ScreensManager.Instance;
     }
 
-    protected static ScreensManager EnterDoor(string door)
+    protected static ScreensManager StartLevel2()
     {
         PlayerPrefs.SetInt("CurrentLocationLevelIndex", 1);
         ScreensManager screens = StartGame();
         Tap("startButton");
-        PhysicsEvents.Enter(GameObject.Find(door).GetComponent<Collider>(), GameObject.FindWithTag("Player").GetComponent<Collider>());
+        return screens;
+    }
+
+    protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
+    /// <summary>The character (the player by default) walks into the zone.</summary>
+    protected static void Touch(string zone, string who = "Player") => PhysicsEvents.Enter(Find<Collider>(zone), Find<Collider>(who));
+
+    protected static ScreensManager EnterDoor(string door)
+    {
+        ScreensManager screens = StartLevel2();
+        Touch(door);
         return screens;
     }
 
@@ -89,7 +100,7 @@ public class FingerprintLockTests : LockTest
         Assert.NotNull(screens.GetCurrentScreen<GameScreen>());
         EngineLoop.RunSeconds(0.2f);
         Assert.True(IsOpen("FingerprintDoor"));
-        PhysicsEvents.Enter(GameObject.Find("FingerprintDoor").GetComponent<Collider>(), GameObject.FindWithTag("Player").GetComponent<Collider>());
+        Touch("FingerprintDoor");
         Assert.False(controller.IsPlaying);
     }
 

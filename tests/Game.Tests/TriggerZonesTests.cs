@@ -348,48 +348,4 @@ public class TriggerZonesTests : EngineTest
         Assert.True(animator.GetBool("Open"));
         screenPart.Hide();
     }
-
-    [Fact]
-    public void CoinPickupAddsItsValueToTheMainMoneyOnce()
-    {
-        var coin = Trigger<MainCurrencyTrigger>("Coin");
-        Set(coin, "_addCurrencyValue", 5);
-        Set(coin, "_shouldDisableAfterTrigger", true);
-        var player = Character<CharacterBase>("Player", CharacterTeam.Player);
-        EngineLoop.RunFrame();
-        int balance = MainMoneyHandler.Instance.Balance;
-
-        Enter(coin, player);
-        Enter(coin, player);
-
-        Assert.Equal(balance + 5, MainMoneyHandler.Instance.Balance);
-    }
-
-    [Fact]
-    public void LivingCharactersJoinTheRecruitsAndTheFrontOneLeavesWhenThePlayerLeavesTheZone()
-    {
-        CharactersComponent.RecruitableCharacters.Clear();
-        var recruitZone = Trigger<RecruitTrigger>("Recruit");
-        var player = Character<CharacterBase>("Player", CharacterTeam.Player);
-        CharactersComponent.AddCharacter(player);
-        var first = Character<CharacterBase>("First", CharacterTeam.None);
-        var second = Character<CharacterBase>("Second", CharacterTeam.None);
-        EngineLoop.RunFrame();
-
-        Enter(recruitZone, player);
-        Enter(recruitZone, first);
-        Enter(recruitZone, second);
-        Assert.Equal(new[] { first, second }, CharactersComponent.RecruitableCharacters);
-        Assert.Equal(CharacterTeam.Player, first.CharacterTeam);
-
-        var unrecruitZone = new GameObject("Unrecruit").AddComponent<BoxCollider>();
-        unrecruitZone.isTrigger = true;
-        unrecruitZone.gameObject.AddComponent<UnrecruitTrigger>();
-        PhysicsEvents.Exit(unrecruitZone, first.GetComponent<Collider>());
-        PhysicsEvents.Exit(unrecruitZone, player.GetComponent<Collider>());
-
-        Assert.Equal(new[] { second }, CharactersComponent.RecruitableCharacters);
-        Assert.Equal(CharacterTeam.None, first.CharacterTeam);
-        CharactersComponent.RemoveCharacter(player);
-    }
 }

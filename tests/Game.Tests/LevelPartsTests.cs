@@ -1,0 +1,41 @@
+using Belnetor.ResourcesFramework.Demo;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The parts the second level holds, as the game builds and starts it; the player walks into them.
+/// </summary>
+public class LevelPartsTests : LockTest
+{
+    [Fact]
+    public void CoinsTouchedInOneStepEachAddTheirValueOnce()
+    {
+        StartLevel2();
+        int balance = MainMoneyHandler.Instance.Balance;
+        Collider[] coins = { Find<Collider>("Coin1"), Find<Collider>("Coin2") };
+        Collider player = Find<Collider>("Player");
+        for (int walk = 0; walk < 2; walk++)
+        {
+            foreach (Collider coin in coins) PhysicsEvents.Enter(coin, player);
+            EngineLoop.RunFrame();
+        }
+        Assert.Equal(balance + 20, MainMoneyHandler.Instance.Balance);
+        Assert.False(coins[1].gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void CharactersOfNoTeamJoinTheRecruitsAndTheFrontOneLeavesWhenThePlayerLeavesTheZone()
+    {
+        StartLevel2();
+        CharactersComponent.RecruitableCharacters.Clear();
+        foreach (string who in new[] { "Player", "Hostage1", "Hostage2", "Thug" }) Touch("RecruitZone", who);
+        CharacterBase first = Find<CharacterBase>("Hostage1"), second = Find<CharacterBase>("Hostage2");
+        Assert.Equal(new[] { first, second }, CharactersComponent.RecruitableCharacters);
+        Assert.Equal(CharacterTeam.Player, first.CharacterTeam);
+        Assert.Equal(CharacterTeam.Enemy, Find<CharacterBase>("Thug").CharacterTeam);
+
+        PhysicsEvents.Exit(Find<Collider>("LeaveZone"), Find<Collider>("Player"));
+        Assert.Equal(new[] { second }, CharactersComponent.RecruitableCharacters);
+        Assert.Equal(CharacterTeam.None, first.CharacterTeam);
+    }
+}
