@@ -35,7 +35,8 @@ public static class Program
             switch (parts[0])
             {
                 case "click":
-                    GameObject target = GameObject.Find(argument);
+                    // The player taps what can be reached: a hidden screen's object of that name is passed over.
+                    GameObject target = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == argument && EventSystem.Reaches(g)) ?? GameObject.Find(argument);
                     if (target == null || !EventSystem.Click(target)) Console.WriteLine($"nothing to click: {argument}");
                     break;
                 case "enter":

@@ -74,11 +74,10 @@ public class IdleController : DataSaverBase<IdleController>
 		if (currentIncome <= 0)
 			return;
 
-		idlePopUp = ScreensManager.Instance.GetScreen<IdlePopUp>();
+		idlePopUp = ScreensManager.Instance.ShowPopup<IdlePopUp>();
 		idlePopUp.SetPopUp(currentIncome);
 		idlePopUp.CollectEvent += IdlePopUp_CollectEvent;
 		idlePopUp.CollectIncreaseEvent += IdlePopUp_CollectIncreaseEvent;
-		ScreensManager.Instance.ShowPopup(idlePopUp);
 	}
 
 	protected virtual void CardAddLevel(IdleCard card)

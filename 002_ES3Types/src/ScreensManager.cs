@@ -96,20 +96,17 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
     }
 
     /// <summary>
-    /// Searches the registered popups, open or not; when none of type T is registered, popup is
-    /// null and Show throws.
+    /// Takes the exact type before a subclass, in the order the assets are registered, and never the
+    /// blocker. A popup is destroyed when it hides, so one that is not loaded is made again from its
+    /// asset; when none of type T is registered, popup is null and Show throws.
     /// </summary>
     public T ShowPopup<T>(ScreenBaseShowInfo data = null) where T : PopupBase
     {
-        T popup = null;
-        foreach (var existedPopup in existedScreens)
-        {
-            if (existedPopup is T concreteExistedPopup)
-            {
-                popup = concreteExistedPopup;
-                break;
-            }
-        }
+        var prefabs = screensAssets.ConvertAll(link => ScreenPrefab(link.GetAsset()) as T);
+        var prefab = prefabs.Find(p => p != null && p.GetType() == typeof(T)) ?? prefabs.Find(p => p != null);
+        var type = prefab != null ? prefab.GetType() : typeof(T);
+        var popup = existedScreens.Find(s => s.GetType() == type && s.ScreenType != ScreenType.UI_BLOCKER) as T;
+        if (popup == null && prefab != null) popup = InitializeScreen(prefab) as T;
 
         ShowPopup(popup, data);
         return popup;
@@ -196,7 +193,7 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
             // is finished, or has failed, before the next load starts.
             screenLink.GetAssetAsync((loadedAsset) =>
             {
-                if (loadedAsset is ScreenBase screen) InitializeScreen(screen);
+                if (ScreenPrefab(loadedAsset) is ScreenBase screen) InitializeScreen(screen);
                 else Debug.Log("Can not load " + screenLink.Name);
                 canMoveNext = true;
             });
@@ -205,6 +202,14 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
         }
 
         callback?.Invoke();
+    }
+
+    /// <summary>
+    /// A link whose name is no type of the game (a class in a namespace) loads the prefab's object.
+    /// </summary>
+    private static ScreenBase ScreenPrefab(UnityEngine.Object asset)
+    {
+        return asset as ScreenBase ?? (asset as GameObject)?.GetComponent<ScreenBase>();
     }
 
     private ScreenBase InitializeScreen(ScreenBase screenPrefab)

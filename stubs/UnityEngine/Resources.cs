@@ -108,7 +108,7 @@ namespace UnityEngine
 
         // The prefabs a prefab file lists in "m_Children" are copied under it, named as their files; while
         // its data is read, a reference to one of those paths points at the copy, as in a prefab holding them.
-        // A blank that the data replaces is dropped.
+        // A blank (or a blank array's items) that the data replaces is dropped.
         private static Dictionary<string, GameObject> nested;
         private static void Overwrite(string json, GameObject prefab, Component component)
         {
@@ -125,8 +125,10 @@ namespace UnityEngine
             try { JsonUtility.FromJsonOverwrite(json, component); }
             finally { nested = outer; }
             foreach (var (field, blank) in blanks)
-                if (!ReferenceEquals(field.GetValue(component), blank) && (blank as GameObject ?? (blank as Component)?.gameObject) is GameObject go && go.transform.parent == prefab.transform)
-                    go.DestroyNow();
+                if (!ReferenceEquals(field.GetValue(component), blank))
+                    foreach (object item in blank as Array ?? new[] { blank })
+                        if ((item as GameObject ?? (item as Component)?.gameObject) is GameObject go && go.transform.parent == prefab.transform)
+                            go.DestroyNow();
         }
 
         // An asset file may name its class in "m_Script", as Unity's asset files do; needed where the asked type is a base.
