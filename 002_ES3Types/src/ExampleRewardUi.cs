@@ -28,6 +28,7 @@ public class ExampleRewardUi : MonetizationBaseScreen
 
     public override void Create()
     {
+        base.Create();
         firstRewardButton.onClick.AddListener(() =>
         {
             Debug.Log($"first {mainReward.Chance(2, out var chance)}");

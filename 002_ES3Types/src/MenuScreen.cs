@@ -5,6 +5,7 @@ public class MenuScreen : ScreenBase
 {
     [SerializeField] private Button _startButton;
     [SerializeField] private Button _settingsButton;
+    [SerializeField] private Button _hubButton;
 
     public override void Show()
     {
@@ -13,12 +14,14 @@ public class MenuScreen : ScreenBase
         // Listeners live only while the menu is shown; Hide removes them.
         _startButton.onClick.AddListener(OnStartButtonClicked);
         _settingsButton.onClick.AddListener(OnSettingsButtonClicked);
+        _hubButton.onClick.AddListener(OnMonetizationButtonClicked);
     }
 
     public override void Hide(ScreenBaseHideInfo data = null)
     {
         _startButton.onClick.RemoveListener(OnStartButtonClicked);
         _settingsButton.onClick.RemoveListener(OnSettingsButtonClicked);
+        _hubButton.onClick.RemoveListener(OnMonetizationButtonClicked);
         base.Hide(data);
     }
 
@@ -37,6 +40,14 @@ public class MenuScreen : ScreenBase
         {
             IsFirstShow = true
         });
+    }
+
+    /// <summary>
+    /// Opens the hub of the monetization example screens.
+    /// </summary>
+    private void OnMonetizationButtonClicked()
+    {
+        ScreensManager.Instance.ShowScreen<Monetization.Example.MonetizationUiScreen>();
     }
 
     /// <summary>

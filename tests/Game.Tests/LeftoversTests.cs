@@ -340,32 +340,3 @@ public class PrivacyTests : EngineTest
         Assert.False(PrivacyPolicyManager.Instance.IsAccepted);
     }
 }
-
-public class MonetizationHubTests : EngineTest
-{
-    private static Button Get(object target, string field) => (Button)target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
-
-    [Fact]
-    public void HubButtonOpensItsExampleScreenAndAnExampleScreenClosesWithItsButton()
-    {
-        new GameObject("GameManager").AddComponent<GameManager>();
-        EngineLoop.RunSeconds(1f);
-        var hub = Object.Instantiate(Resources.Load<Monetization.Example.MonetizationUiScreen>("Screens/MonetizationUiScreen"));
-        hub.Create();
-        hub.Show();
-        Assert.True(EventSystem.Click(Get(hub, "chestRoomButton").gameObject));
-        ExampleChestRoomScreen chestRoom = ScreensManager.Instance.GetScreen<ExampleChestRoomScreen>();
-        Assert.True(chestRoom.IsActive);
-        chestRoom.Hide();
-
-        var privacy = Object.Instantiate(Resources.Load<ExamplePrivacyPolicyUI>("Screens/ExamplePrivacyPolicyUI"));
-        privacy.Create();
-        privacy.Show();
-        Assert.True(privacy.IsActive);
-        PrivacyPolicyManager.Instance.IsAccepted = true;
-        Assert.True(EventSystem.Click(Get(privacy, "removeDataButton").gameObject));
-        Assert.False(PrivacyPolicyManager.Instance.IsAccepted);
-        Assert.True(EventSystem.Click(Get(privacy, "showPopupAndCloseButton").gameObject));
-        Assert.False(privacy.IsActive);
-    }
-}

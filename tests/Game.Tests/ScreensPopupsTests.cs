@@ -9,8 +9,15 @@ using Xunit;
 public class ScreensPopupsTests : RewardsTest
 {
     // Taps the screen's own button of that name, as the host does.
-    private static bool Tap(Component screen, string button) =>
+    internal static bool Tap(Component screen, string button) =>
         EventSystem.Click(screen.GetComponentsInChildren<Button>(true).First(b => b.name == button).gameObject);
+
+    // The menu's hub button opens the monetization hub.
+    internal static Monetization.Example.MonetizationUiScreen Hub()
+    {
+        Assert.True(Tap(ScreensManager.Instance.GetCurrentScreen<MenuScreen>(), "hubButton"));
+        return ScreensManager.Instance.GetCurrentScreen<Monetization.Example.MonetizationUiScreen>();
+    }
 
     private static void Close(PopupBase popup)
     {
@@ -37,5 +44,34 @@ public class ScreensPopupsTests : RewardsTest
             Close(Assert.IsType<PopupBase>(screens.ShowPopup<PopupBase>()));
         }
         Assert.Equal(2, rate.ShowsCount);
+    }
+
+    [Fact]
+    public void TheMenuOpensTheHubWhoseButtonsOpenTheirScreensThatCloseBackToIt()
+    {
+        StartGame(1);
+        ScreensManager screens = ScreensManager.Instance;
+        var hub = Hub();
+        foreach (var (button, type) in new[] { ("idleButton", typeof(IdleMainExampleUi)), ("dailyMissionsButton", typeof(DailyMissions.Example.DailyMissionExampleUi)),
+            ("chooseRewardButton", typeof(ExampleChooseRewardScreen)), ("progressButton", typeof(ExampleProgressScreen)), ("rewardsButton", typeof(ExampleRewardUi)), ("policyButton", typeof(ExamplePrivacyPolicyUI)) })
+        {
+            Assert.True(Tap(hub, button));
+            ScreenBase screen = screens.GetCurrentScreen<ScreenBase>();
+            Assert.IsType(type, screen);
+            Assert.True(screen.IsActive && !hub.IsActive);
+            if (screen is DailyMissions.Example.DailyMissionExampleUi)
+                Assert.Equal(DailyMissionManager.Instance.ActiveMissions.Count, screen.GetComponentsInChildren<DailyMissions.Example.DailyMissionExampleUiElement>().Length);
+            Assert.True(Tap(screen, "closeButton"));
+            Assert.Same(hub, screens.GetCurrentScreen<ScreenBase>());
+            Assert.True(hub.IsActive && !screen.IsActive);
+        }
+
+        Assert.True(Tap(hub, "policyButton"));
+        var privacy = screens.GetCurrentScreen<ExamplePrivacyPolicyUI>();
+        PrivacyPolicyManager.Instance.IsAccepted = true;
+        Assert.True(Tap(privacy, "removeDataButton"));
+        Assert.False(PrivacyPolicyManager.Instance.IsAccepted);
+        Assert.True(Tap(privacy, "showPopupAndCloseButton"));
+        Assert.True(hub.IsActive && !privacy.IsActive);
     }
 }
