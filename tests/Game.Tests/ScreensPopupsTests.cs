@@ -74,4 +74,25 @@ public class ScreensPopupsTests : RewardsTest
         Assert.True(Tap(privacy, "showPopupAndCloseButton"));
         Assert.True(hub.IsActive && !privacy.IsActive);
     }
+
+    [Fact]
+    public void TheMenuSettingsSwitchMusicSoundAndVibrationAndAStartReadsThemBack()
+    {
+        var sound = MonetizationFramework.SoundManager.SoundManager.Instance;
+        var taptic = TapticPlugin.TapticManager.Instance;
+        for (int run = 0; run < 2; run++)
+        {
+            EngineLoop.Reset();
+            StartGame(1);
+            MenuScreen menu = ScreensManager.Instance.GetCurrentScreen<MenuScreen>();
+            Assert.All(menu.GetComponentsInChildren<SwitchableUiImageElement>(true), e => Assert.Equal(run == 0 ? 1f : 0.5f, e.Image.color.r));
+            Assert.True(Tap(menu, "settingsButton"));
+            EngineLoop.RunSeconds(1);
+            foreach (string toggle in new[] { "MusicButton", "SfxButton", "VibrationButton" })
+                Assert.True(Tap(menu, toggle));
+            Assert.Equal(run == 1, sound.IsAudioEnabled);
+            Assert.Equal(run == 1, sound.IsSfxEnabled);
+            Assert.Equal(run == 1, taptic.IsTapticEnabled);
+        }
+    }
 }
