@@ -5,10 +5,21 @@ using UnityEngine.UI;
 public class DefaultSkinShopButton : HorizontalShopButton<DefaultSkinResourceHandler, RendererSkinInfo>
 {
 	/// <summary>
-	/// Unlocked default skins hide the price entirely.
+	/// A locked skin shows its price and the buy button.
+	/// </summary>
+	protected override void UpdateButtonLocked()
+	{
+		base.UpdateButtonLocked();
+		_actionButton.gameObject.SetActive(value: true);
+		_infoPanel.gameObject.SetActive(value: true);
+	}
+
+	/// <summary>
+	/// Unlocked default skins hide the price entirely and show the button that puts them on.
 	/// </summary>
 	protected override void UpdateButtonUnlocked(bool isOverride = false)
 	{
+		_actionButton.gameObject.SetActive(value: true);
 		_infoPanel.gameObject.SetActive(value: false);
 	}
 

@@ -194,7 +194,7 @@ public class IdleController : DataSaverBase<IdleController>
 	}
 
 	/// <summary>
-	/// The balance is written after its listeners run, so the cards refresh on the next frame.
+	/// The cards refresh on the next frame.
 	/// </summary>
 	private void InstanceOnUpdateBalance(CurrencyUpdateData obj)
 	{

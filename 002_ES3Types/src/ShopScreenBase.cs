@@ -89,11 +89,13 @@ public class ShopScreenBase : ScreenBase
     #region Methods
 
     /// <summary>
-    /// Closing goes back to the screen the shop was opened from.
+    /// Closing goes back to the screen the shop was opened from, and leaves the Shop state for the
+    /// menu's.
     /// </summary>
     protected virtual void CloseShop()
     {
         ScreensManager.Instance.SwitchToPreviousScreen();
+        GameManager.Instance.SwitchGameState(GameState.Menu);
     }
 
 

@@ -107,14 +107,19 @@ public abstract class ShopSection<U, T, SB, SR, SI> : ShopSectionBase, IScreenCo
         _selectSectionButton.Initialize(info);
     }
 
+    /// <summary>
+    /// While shown, every button follows the skin put on, wherever it was put on.
+    /// </summary>
     public virtual void Show()
     {
         _selectSectionButton.Show();
         _createdButtons.ForEach(x => x.Show());
+        SkinsResourcesHandler<U>.Instance.OnChangeUsedSkin += HandlerOnChangeUsedSkin;
     }
 
     public virtual void Hide()
     {
+        SkinsResourcesHandler<U>.Instance.OnChangeUsedSkin -= HandlerOnChangeUsedSkin;
         HideSelectedButtons();
         _selectSectionButton.Hide();
     }
@@ -152,6 +157,11 @@ public abstract class ShopSection<U, T, SB, SR, SI> : ShopSectionBase, IScreenCo
     private void HideSelectedButtons()
     {
         _createdButtons.ForEach(x => x.SwitchSelectionState(false));
+    }
+
+    private void HandlerOnChangeUsedSkin(ISkinReward skin)
+    {
+        _createdButtons.ForEach(x => x.RefreshButton());
     }
 
     private void CreatedButtonOnOnPlayButtonClicked()

@@ -67,7 +67,7 @@ using UnityEngine;
     /// <summary>
     /// Compares stored progress against the target configured for the requested type. When the
     /// stored type differs, Free, MainCurrency and Default never complete, because no int exceeds
-    /// int.MaxValue.
+    /// int.MaxValue. A type with no configured entry never completes.
     /// </summary>
     public bool IsProgressCompleted(SkinGetType type)
     {
@@ -80,32 +80,31 @@ using UnityEngine;
                 case SkinGetType.Free:
                 case SkinGetType.MainCurrency:
                 case SkinGetType.Default:
-                    // Throws if no entry of the requested type is configured.
-                    return int.MaxValue < _skinGetInfos.Find(x => x.SkinGetType == type).Value;
+                    return int.MaxValue < _skinGetInfos.Find(x => x.SkinGetType == type)?.Value;
                 default:
-                    if (_skinGetInfos.Find(x => x.SkinGetType == type).SkinGetType == SkinGetType.Default)
+                    if (_skinGetInfos.Find(x => x.SkinGetType == type)?.SkinGetType == SkinGetType.Default)
                     {
                         if (SkinGetType.Ads == progress.SkinGetType)
-                            return progress.Value < _skinGetInfos.Find(x => x.SkinGetType == type).Value;
+                            return progress.Value < _skinGetInfos.Find(x => x.SkinGetType == type)?.Value;
                         return true;
                     }
                     if (type == SkinGetType.Ads)
-                        return progress.Value < _skinGetInfos.Find(x => x.SkinGetType == type).Value;
+                        return progress.Value < _skinGetInfos.Find(x => x.SkinGetType == type)?.Value;
 
-                    return progress.Value < _skinGetInfos.Find(x => x.SkinGetType == type).Value;
+                    return progress.Value < _skinGetInfos.Find(x => x.SkinGetType == type)?.Value;
             }
         }
         // Same type: complete once progress reaches the target, e.g. 3 of 3 adverts.
-        return progress.Value >= _skinGetInfos.Find(x => x.SkinGetType == type).Value;
+        return progress.Value >= _skinGetInfos.Find(x => x.SkinGetType == type)?.Value;
     }
 
     /// <summary>
-    /// Adds the incoming progress to the skin's own, saves it through the handler, then checks
-    /// completion for the incoming type.
+    /// Adds the incoming progress to the saved progress of its type, saves it through the handler,
+    /// then checks completion for the incoming type.
     /// </summary>
     public void Collect(SkinValue info, bool shouldCollectAfterComplete = true)
     {
-        _skin.Progress += info.Progress;
+        _skin.Progress = Handler.GetSavedProgress(Id, info.Progress.SkinGetType) + info.Progress;
 
         Handler.SetProgress(_skin);
 

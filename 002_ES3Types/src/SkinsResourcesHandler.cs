@@ -167,13 +167,13 @@ public abstract class SkinsResourcesHandler<U> : ResourceHandler<U, SkinValue> w
     public SkinProgressInfo GetSkinProgressInfo(SkinValue skin)
     {
         // Throws when Progress is null. Default, Free and MainCurrency progress is returned as
-        // held.
+        // saved, or as held when none is saved.
         switch (skin.Progress.SkinGetType)
         {
             case SkinGetType.Default:
             case SkinGetType.Free:
             case SkinGetType.MainCurrency:
-                return skin.Progress;
+                return GetSavedProgress(skin.SkinId, skin.Progress.SkinGetType) ?? skin.Progress;
         }
 
         if (_progressSkins.ContainsKey(skin.SkinId))
@@ -198,6 +198,11 @@ public abstract class SkinsResourcesHandler<U> : ResourceHandler<U, SkinValue> w
         // Last resort when nothing is configured: a Free entry with value 1.
         return new SkinProgressInfo(1, SkinGetType.Free);
     }
+
+    /// <summary>
+    /// The saved progress of that type for the skin id, or null when none is saved.
+    /// </summary>
+    public SkinProgressInfo GetSavedProgress(string skinId, SkinGetType type) => _progressSkins.TryGetValue(skinId, out var saved) ? saved.Find(x => x.SkinGetType == type) : null;
 
     public void UnlockRandom()
     {

@@ -57,8 +57,10 @@ public class UnlockRandomElementButton : ButtonBase
     {
         _spendSettings.TrySpend(isSuccess =>
         {
-            if (isSuccess)
-                _section.UnlockRandom();
+            if (!isSuccess)
+                return;
+            _section.UnlockRandom();
+            OpenedByButtonCount++;
         });
     }
 
@@ -83,11 +85,11 @@ public class UnlockRandomElementButton : ButtonBase
     }
 
     /// <summary>
-    /// Handles the section's OnItemFinishUnlock event.
+    /// Handles the section's OnItemFinishUnlock event, raised for this button's unlocks and the
+    /// item buttons' purchases alike.
     /// </summary>
     private void SectionOnItemFinishUnlock()
     {
-        OpenedByButtonCount++;
         Refresh();
     }
 }

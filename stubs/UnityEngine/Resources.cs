@@ -108,19 +108,22 @@ namespace UnityEngine
 
         // The prefabs a prefab file lists in "m_Children" are copied under it, named as their files; while
         // its data is read, a reference to one of those paths points at the copy, as in a prefab holding them.
+        // A nested prefab's data reaches the copies listed before it too (the holder's override in the editor).
         // A blank that the data replaces is dropped.
         private static Dictionary<string, GameObject> nested;
         private static void Overwrite(string json, GameObject prefab, Component component)
         {
             var blanks = Object.AllFields(component.GetType()).Where(JsonUtility.IsSerialized).Select(f => (f, f.GetValue(component))).ToList();
-            var children = new Dictionary<string, GameObject>();
+            Dictionary<string, GameObject> outer = nested;
+            var children = new Dictionary<string, GameObject>(outer ?? new Dictionary<string, GameObject>());
             if (JsonNode.Parse(json)?["m_Children"] is JsonArray paths)
                 foreach (string path in paths.Select(p => p.GetValue<string>()))
                 {
-                    children[path] = Object.Instantiate((GameObject)Load(path, typeof(GameObject)), prefab.transform);
+                    nested = children;
+                    try { children[path] = Object.Instantiate((GameObject)Load(path, typeof(GameObject)), prefab.transform); }
+                    finally { nested = outer; }
                     children[path].name = Path.GetFileName(path);
                 }
-            Dictionary<string, GameObject> outer = nested;
             nested = children;
             try { JsonUtility.FromJsonOverwrite(json, component); }
             finally { nested = outer; }

@@ -79,12 +79,11 @@ namespace Belnetor.ResourcesFramework
 
             var handler = UpdateBalance;
 
-            // Listeners run before the balance is written, so Balance still shows the old value
-            // inside the handler.
+            // The balance is written before its listeners run, so they read the new Balance.
+            _balance = newBalance;
+
             if (handler != null)
                 handler(updateData);
-
-            _balance = newBalance;
         }
     }
 
