@@ -125,7 +125,7 @@ public class GameManager : MonoBehaviour
         if (status == FinishStatuses.Win)
             ScreensManager.Instance.ShowScreen<FinishWinScreen>(new FinishWinScreenInfo
             {
-                Reward = DefaultSkinResourceHandler.Instance.GetProgressSkin() as ISkinReward
+                Reward = (DefaultSkinResourceHandler.Instance.GetProgressSkin() ?? DefaultSkinResourceHandler.Instance.RefreshProgressSkin()) as ISkinReward
             });
         else
             ScreensManager.Instance.ShowScreen<FinishLoseScreen>();

@@ -30,7 +30,10 @@ using UnityEngine;
     /// Reports progress for the currently used skin, not for this asset's own skin.
     /// </summary>
     public SkinProgressInfo GetInfo => Handler.GetSkinProgressInfo(new SkinValue(Handler.UsedSkin));
-    public SkinProgressInfo Progress => Handler.GetSkinProgressInfo(_skin) ?? _skin.Progress;
+    /// <summary>
+    /// The saved progress of the skin's first unlock type, else that of the type last collected.
+    /// </summary>
+    public SkinProgressInfo Progress => Handler.GetSavedProgress(Id, _skinGetInfos[0].SkinGetType) ?? Handler.GetSkinProgressInfo(_skin) ?? _skin.Progress;
     /// <summary>
     /// Collectable only once the handler's progress for this skin's own value reports completion.
     /// </summary>

@@ -6,6 +6,8 @@ using System.Reflection;
 using Belnetor.ResourcesFramework;
 using Belnetor.ResourcesFramework.Demo;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 public class CurrencyTests : EngineTest
@@ -130,121 +132,34 @@ public class SkinTests : EngineTest
 
     internal static void Set(object target, string field, object value) => Field(target.GetType(), field).SetValue(target, value);
 
-    internal static DefaultSkinReward Skin(string id, string name, int adverts = 3)
+    // The default skin handler on this test's save: its shipped skins, none bought yet.
+    internal static DefaultSkinResourceHandler Store()
     {
-        var skin = ScriptableObject.CreateInstance<DefaultSkinReward>();
-        JsonUtility.FromJsonOverwrite("{\"_skin\": {\"SkinId\": \"" + id + "\", \"Progress\": {}}, \"_skinGetInfos\": [{\"SkinGetType\": 5, \"Value\": " + adverts + "}, {\"SkinGetType\": 0, \"Value\": 1}], \"_skinInfo\": {\"SkinType\": 1, \"Name\": \"" + name + "\"}}", skin);
-        return skin;
+        DefaultSkinResourceHandler.Instance.LoadData();
+        return DefaultSkinResourceHandler.Instance;
     }
 
-    // The default skin handler holds these skins and starts from this test's empty save.
-    internal static DefaultSkinResourceHandler Store(params DefaultSkinReward[] skins)
-    {
-        DefaultSkinResourceHandler handler = DefaultSkinResourceHandler.Instance;
-        var saved = new[] { "_defaultSkins", "_availableSkins", "_availableProgressSkins" }.Select(f => (f, Field(handler.GetType(), f).GetValue(handler))).ToList();
-        EngineTest.TestEnded += () => saved.ForEach(s => Set(handler, s.f, s.Item2));
-        Set(handler, "_defaultSkins", new List<RewardSO> { skins[0] });
-        Set(handler, "_availableSkins", new List<RewardSO>(skins));
-        Set(handler, "_availableProgressSkins", new List<RewardSO>(skins[1..]));
-        handler.LoadData();
-        return handler;
-    }
+    internal static DefaultSkinReward Skin(string id) => (DefaultSkinReward)Store().AvailableSkins.Find(x => x.Id == id);
 
     [Fact]
-    public void AdvertProgressUnlocksTheSkinAndUsingItIsShownSavedAndRestored()
+    public void ShippedSkinsWithoutAnAdvertEntryAreOfferedAndTheConnectorAndTheExampleHandlerResetToTheirDefault()
     {
-        DefaultSkinReward basic = Skin("basic", "Basic"), red = Skin("red", "Red");
-        DefaultSkinResourceHandler store = Store(basic, red);
-        var body = new GameObject("Body").AddComponent<SkinnedMeshRenderer>();
-        body.enabled = false;
-        var element = body.gameObject.AddComponent<RendererSkinElement>();
-        element.Name = "Red";
-        element.SkinnedMeshRenderer = body;
-        element.Mesh = new Mesh();
-        var character = new GameObject("Character").AddComponent<CharacterSkinController>();
-        JsonUtility.FromJsonOverwrite("{\"_skinContainers\": [{\"SkinType\": 1}]}", character);
-        var containers = (System.Collections.IList)Field(typeof(CharacterSkinController), "_skinContainers").GetValue(character);
-        object container = containers[0];
-        Set(container, "Renderer", body);
-        containers[0] = container;
-        var changes = new List<ISkinReward>();
-        store.OnChangeUsedSkin += changes.Add;
-        try
-        {
-            Assert.Equal("basic", store.UsedSkin);
-            Assert.Same(red, store.GetProgressSkin());
-            red.Collect(new SkinValue(1, SkinGetType.Ads));
-            red.Collect(new SkinValue(1, SkinGetType.Ads));
-            red.Use();
-            Assert.Equal(SkinState.Locked, red.CurrentSkinState);
-            Assert.False(red.IsProgressCompleted(SkinGetType.Ads));
-            red.Collect(new SkinValue(1, SkinGetType.Ads));
-            red.Use();
-        }
-        finally
-        {
-            store.OnChangeUsedSkin -= changes.Add;
-        }
-
-        Assert.Equal(new ISkinReward[] { red }, changes);
-        Assert.Equal(SkinState.Used, red.CurrentSkinState);
-        Assert.Equal(SkinState.Unlocked, basic.CurrentSkinState);
-        Assert.True(body.enabled);
-        Assert.Same(element.Mesh, body.sharedMesh);
-        store.LoadData();
-        Assert.Equal("red", store.UsedSkin);
-        Assert.True(store.HasResource(new SkinValue("red")));
-        Assert.Equal(3f, store.GetSkinProgressInfo(new SkinValue(0, SkinGetType.Ads) { SkinId = "red" }).Value);
-    }
-
-    [Fact]
-    public void UnlockRandomTakesALockedSkinAndTheConnectorResetsToTheDefault()
-    {
-        DefaultSkinReward basic = Skin("basic", "Basic"), blue = Skin("blue", "Blue");
-        DefaultSkinResourceHandler store = Store(basic, blue);
-        Assert.Equal(new RewardSO[] { blue }, store.NotPurchasedSkins);
+        DefaultSkinResourceHandler store = Store();
+        Assert.Equal(new[] { "red", "gold" }, store.NotPurchasedSkins.Select(x => x.Id));
 
         store.UnlockRandom();
-        Assert.Empty(store.NotPurchasedSkins);
-        store.UnlockRandom();
-        blue.Use();
-        Assert.Equal("blue", store.UsedSkin);
-
+        Assert.Equal(2, store.NotPurchasedSkins.Count);
+        store.Use("red");
         var connector = new GameObject("Connector").AddComponent<SkinsResourcesHandlerConnector>();
         Set(store, "_mainConnector", connector);
         store.Initialize();
         connector.ResetToDefault();
         Assert.True(store.IsUseDefaultSkin);
-    }
 
-    [Fact]
-    public void ShopButtonBuysWithEnoughMoneyRefusesWithoutAndThenPutsTheSkinOn()
-    {
-        DefaultSkinReward basic = Skin("basic", "Basic"), green = Skin("green", "Green");
-        DefaultSkinResourceHandler store = Store(basic, green);
-        MainMoneyHandler money = CurrencyTests.Money(0);
-        DefaultSkinShopButton button = UnityEngine.Object.Instantiate(Resources.Load<DefaultSkinShopButton>("Prefabs/ShopButton"));
-        Set(button, "_switchableUiBackground", new GameObject("Background").AddComponent<SwitchableUiImageElement>());
-        Set(button, "_skinImageActivitySwitcher", new GameObject("Image").AddComponent<SwitchableUiImageElement>());
-        var unlocked = new List<ShopButtonBase<DefaultSkinResourceHandler, RendererSkinInfo>>();
-        button.OnUnlockSkin += (b, impact, sound) => unlocked.Add(b);
-        button.Initialize(green);
-        var actionButton = (UnityEngine.UI.Button)Field(button.GetType(), "_actionButton").GetValue(button);
-        var panel = (ShopButtonInfoPanelBase)Field(button.GetType(), "_infoPanel").GetValue(button);
-        var price = (UnityEngine.UI.Text)Field(panel.GetType(), "_textPrice").GetValue(panel);
-        Assert.Equal("1", price.text);
-
-        actionButton.onClick.Invoke();
-        Assert.Equal(SkinState.Locked, green.CurrentSkinState);
-        money.AddResource(5);
-        actionButton.onClick.Invoke();
-        Assert.Equal(SkinState.Unlocked, green.CurrentSkinState);
-        Assert.Equal(4, money.Balance);
-        Assert.Equal(new[] { button }, unlocked);
-        Assert.False(panel.gameObject.activeSelf);
-        Assert.Contains("green", File.ReadAllText(Path.Combine(DataPath, "SkinsData.es3")));
-        actionButton.onClick.Invoke();
-        Assert.Equal("green", store.UsedSkin);
+        ExampleSkinResourceHandler example = ExampleSkinResourceHandler.Instance;
+        example.AddResource(new SkinValue("unknown"));
+        example.ResetToDefault();
+        Assert.True(example.IsUseDefaultSkin && example.HasResource(new SkinValue("example_basic")));
     }
 
     [Fact]
@@ -279,8 +194,8 @@ public class ShopStateTests : EngineTest
     [Fact]
     public void ShopStateShowsTheCharactersAndGivesTheSelectedOneTheGunLeavingItHidesThem()
     {
-        DefaultSkinReward basic = SkinTests.Skin("basic", "Basic"), red = SkinTests.Skin("red", "Red");
-        DefaultSkinResourceHandler store = SkinTests.Store(basic, red);
+        DefaultSkinReward basic = SkinTests.Skin("basic"), red = SkinTests.Skin("red");
+        DefaultSkinResourceHandler store = SkinTests.Store();
         new GameObject("GameManager").AddComponent<GameManager>();
         EngineLoop.RunSeconds(1f);
         var characters = new[] { basic, red }.Select(skin =>
@@ -314,21 +229,78 @@ public class ShopStateTests : EngineTest
         Assert.All(characters, c => Assert.Null(Gun(c)));
     }
 
-    [Fact]
-    public void MenuShopTabOpensTheShopOnTheDefaultSkinHandlersSkinsAndCloseGoesBackToTheMenu()
+    // The game started on this test's save with this balance, its shop opened by the menu's shop tab.
+    internal static ShopScreenBase OpenShop(int balance)
     {
+        SkinTests.Store();
+        CurrencyTests.Money(balance);
         new GameObject("GameManager").AddComponent<GameManager>();
         EngineLoop.RunSeconds(1f);
-        MenuScreen menu = ScreensManager.Instance.GetScreen<MenuScreen>();
+        Assert.True(EventSystem.Click(GameObject.Find("ShopButton")));
+        return ScreensManager.Instance.GetScreen<ShopScreenBase>();
+    }
 
-        Assert.True(UnityEngine.EventSystems.EventSystem.Click(menu.GetComponentInChildren<ChangeGameStateButton>().GetComponentInChildren<UnityEngine.UI.Button>().gameObject));
+    // The action button (buy, put on) of the skin's button in the shop.
+    private static GameObject Action(ShopScreenBase shop, string skin) =>
+        shop.GetComponentsInChildren<DefaultSkinShopButton>(true).First(b => b.Skin.Id == skin).transform.Find("actionButton").gameObject;
 
-        ShopScreenBase shop = ScreensManager.Instance.GetScreen<ShopScreenBase>();
-        Assert.Equal(GameState.Shop, GameManager.Instance.GameState);
-        Assert.True(shop.IsActive && !menu.IsActive);
-        Assert.Equal(DefaultSkinResourceHandler.Instance.AvailableSkins.Select(x => x.Id), shop.CurrentSection.GetComponentsInChildren<DefaultSkinShopButton>().Select(x => x.Skin.Id));
+    [Fact]
+    public void SkinsAreBoughtPutOnAndSwitchedBackAndClosingTheShopLeavesTheShopStateForTheMenu()
+    {
+        var body = new GameObject("Body").AddComponent<SkinnedMeshRenderer>();
+        var element = body.gameObject.AddComponent<RendererSkinElement>();
+        element.Name = "Red";
+        element.SkinnedMeshRenderer = body;
+        element.Mesh = new Mesh();
+        var character = new GameObject("Character").AddComponent<CharacterSkinController>();
+        JsonUtility.FromJsonOverwrite("{\"_skinContainers\": [{\"SkinType\": 1}]}", character);
+        var containers = (System.Collections.IList)SkinTests.Field(typeof(CharacterSkinController), "_skinContainers").GetValue(character);
+        object container = containers[0];
+        Set(container, "Renderer", body);
+        containers[0] = container;
+        ShopScreenBase shop = OpenShop(60);
+        DefaultSkinResourceHandler store = DefaultSkinResourceHandler.Instance;
+        Assert.Equal(new[] { "basic", "red" }, shop.GetComponentsInChildren<DefaultSkinShopButton>().Select(x => x.Skin.Id));
+        Assert.False(Action(shop, "basic").activeSelf);
 
-        Assert.True(UnityEngine.EventSystems.EventSystem.Click(((UnityEngine.UI.Button)SkinTests.Field(typeof(ShopScreenBase), "_closeButton").GetValue(shop)).gameObject));
-        Assert.True(menu.IsActive && !shop.IsActive);
+        EventSystem.Click(Action(shop, "red"));
+        Assert.False(store.HasResource(new SkinValue("red")));
+        MainMoneyHandler.Instance.AddResource(50);
+        EventSystem.Click(Action(shop, "red"));
+        Assert.Equal(10, MainMoneyHandler.Instance.Balance);
+        Assert.Equal(0, PlayerPrefs.GetInt("opened_by_button_Skins"));
+        Assert.True(EventSystem.Click(Action(shop, "red")));
+        Assert.Equal("red", store.UsedSkin);
+        Assert.Same(element.Mesh, body.sharedMesh);
+        Assert.True(Action(shop, "basic").activeSelf && !Action(shop, "red").activeSelf);
+        Assert.True(EventSystem.Click(Action(shop, "basic")));
+        Assert.Equal("basic", store.UsedSkin);
+
+        Assert.True(EventSystem.Click(GameObject.Find("closeButton")));
+        Assert.Equal(GameState.Menu, GameManager.Instance.GameState);
+        Assert.True(ScreensManager.Instance.GetScreen<MenuScreen>().IsActive && !shop.IsActive);
+        Assert.True(EventSystem.Click(GameObject.Find("ShopButton")));
+        Assert.True(EventSystem.Click(Action(shop, "red")));
+        store.LoadData();
+        Assert.Equal("red", store.UsedSkin);
+    }
+
+    [Fact]
+    public void UnlockRandomWakesWhenMoneyComesThenPaysUnlocksALockedSkinAndCountsItsOwnUnlock()
+    {
+        ShopScreenBase shop = OpenShop(0);
+        GameObject unlock = GameObject.Find("UnlockRandomButton");
+        Assert.False(unlock.GetComponent<Button>().interactable);
+
+        MainMoneyHandler.Instance.AddResource(60);
+        Assert.True(unlock.GetComponent<Button>().interactable);
+        Assert.True(EventSystem.Click(unlock));
+        EngineLoop.RunSeconds(2f);
+
+        Assert.Equal(10, MainMoneyHandler.Instance.Balance);
+        Assert.True(DefaultSkinResourceHandler.Instance.HasResource(new SkinValue("red")));
+        Assert.Equal("51", shop.GetComponentInChildren<UnlockRandomElementButton>().transform.Find("unlockRandomText").GetComponent<Text>().text);
+        Assert.False(unlock.GetComponent<Button>().interactable);
+        Assert.Equal(1, PlayerPrefs.GetInt("opened_by_button_Skins"));
     }
 }

@@ -210,10 +210,8 @@ public class ShopScreenTests : EngineTest
 {
     private static DefaultSkinShopSection Section(string key, Transform parent)
     {
-        var section = Object.Instantiate(Resources.Load<DefaultSkinShopSection>("Prefabs/ShopSection"), parent);
+        var section = Object.Instantiate(Resources.Load<DefaultSkinShopSection>("Prefabs/DefaultSkinShopSection"), parent);
         JsonUtility.FromJsonOverwrite("{\"_sectionKey\":\"" + key + "\"}", section);
-        var select = (SelectShopSectionButton)SkinTests.Field(section.GetType(), "_selectSectionButton").GetValue(section);
-        SkinTests.Set(select, "_switchable", select.gameObject.AddComponent<SwitchableUiImageElement>());
         return section;
     }
 
