@@ -112,7 +112,8 @@ namespace UnityEngine
         // its data is read, a reference to one of those paths points at the copy, as in a prefab holding them,
         // and a reference to the file's own path points at the object itself. An entry may also be an object:
         // { "m_Prefab": path, "m_Name": name, ...fields }, a copy named so (referenced by that name) whose
-        // components and place take the fields. A blank that the data replaces is dropped.
+        // components and place take the fields. A nested prefab's data reaches the copies listed before it too
+        // (the holder's override in the editor). A blank (or a blank array's items) that the data replaces is dropped.
         private static Dictionary<string, GameObject> nested;
         private static void Overwrite(string json, GameObject prefab, Component component, string path)
         {
@@ -122,8 +123,8 @@ namespace UnityEngine
                     Placeholders.Fill(prefab.AddComponent(AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).First(t => t.Name == part && !t.IsNested && typeof(Component).IsAssignableFrom(t))), 0);
             Component[] filled = prefab.GetComponents<Component>().Where(x => x == component || x is MonoBehaviour).ToArray();
             var blanks = filled.SelectMany(c => Object.AllFields(c.GetType()).Where(JsonUtility.IsSerialized).Select(f => (c, f, f.GetValue(c)))).ToList();
-            var children = new Dictionary<string, GameObject> { [path] = prefab };
             Dictionary<string, GameObject> outer = nested;
+            var children = new Dictionary<string, GameObject>(outer ?? new Dictionary<string, GameObject>()) { [path] = prefab };
             try
             {
                 if (node?["m_Children"] is JsonArray entries)
@@ -131,11 +132,10 @@ namespace UnityEngine
                     {
                         string childPath = entry is JsonObject e ? e["m_Prefab"].GetValue<string>() : entry.GetValue<string>();
                         string key = entry is JsonObject n && n["m_Name"] != null ? n["m_Name"].GetValue<string>() : childPath;
-                        nested = outer;
+                        nested = children;
                         GameObject child = Object.Instantiate((GameObject)Load(childPath, typeof(GameObject)), prefab.transform);
                         child.name = Path.GetFileName(key);
                         children[key] = child;
-                        nested = children;
                         if (entry is JsonObject fields)
                         {
                             foreach (MonoBehaviour b in child.GetComponents<MonoBehaviour>()) JsonUtility.FromJsonOverwrite(fields.ToJsonString(), b);
@@ -148,8 +148,10 @@ namespace UnityEngine
             }
             finally { nested = outer; }
             foreach (var (owner, field, blank) in blanks)
-                if (!ReferenceEquals(field.GetValue(owner), blank) && (blank as GameObject ?? (blank as Component)?.gameObject) is GameObject go && go.transform.parent == prefab.transform)
-                    go.DestroyNow();
+                if (!ReferenceEquals(field.GetValue(owner), blank))
+                    foreach (object item in blank as Array ?? new[] { blank })
+                        if ((item as GameObject ?? (item as Component)?.gameObject) is GameObject go && go.transform.parent == prefab.transform)
+                            go.DestroyNow();
         }
 
         private static void Place(JsonNode node, GameObject go)

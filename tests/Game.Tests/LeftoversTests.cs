@@ -210,10 +210,8 @@ public class ShopScreenTests : EngineTest
 {
     private static DefaultSkinShopSection Section(string key, Transform parent)
     {
-        var section = Object.Instantiate(Resources.Load<DefaultSkinShopSection>("Prefabs/ShopSection"), parent);
+        var section = Object.Instantiate(Resources.Load<DefaultSkinShopSection>("Prefabs/DefaultSkinShopSection"), parent);
         JsonUtility.FromJsonOverwrite("{\"_sectionKey\":\"" + key + "\"}", section);
-        var select = (SelectShopSectionButton)SkinTests.Field(section.GetType(), "_selectSectionButton").GetValue(section);
-        SkinTests.Set(select, "_switchable", select.gameObject.AddComponent<SwitchableUiImageElement>());
         return section;
     }
 
@@ -338,34 +336,5 @@ public class PrivacyTests : EngineTest
         PrivacyPolicyManager.Instance.IsAccepted = true;
         PrivacyPolicyManager.Instance.RemoveData();
         Assert.False(PrivacyPolicyManager.Instance.IsAccepted);
-    }
-}
-
-public class MonetizationHubTests : EngineTest
-{
-    private static Button Get(object target, string field) => (Button)target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
-
-    [Fact]
-    public void HubButtonOpensItsExampleScreenAndAnExampleScreenClosesWithItsButton()
-    {
-        new GameObject("GameManager").AddComponent<GameManager>();
-        EngineLoop.RunSeconds(1f);
-        var hub = Object.Instantiate(Resources.Load<Monetization.Example.MonetizationUiScreen>("Screens/MonetizationUiScreen"));
-        hub.Create();
-        hub.Show();
-        Assert.True(EventSystem.Click(Get(hub, "chestRoomButton").gameObject));
-        ExampleChestRoomScreen chestRoom = ScreensManager.Instance.GetScreen<ExampleChestRoomScreen>();
-        Assert.True(chestRoom.IsActive);
-        chestRoom.Hide();
-
-        var privacy = Object.Instantiate(Resources.Load<ExamplePrivacyPolicyUI>("Screens/ExamplePrivacyPolicyUI"));
-        privacy.Create();
-        privacy.Show();
-        Assert.True(privacy.IsActive);
-        PrivacyPolicyManager.Instance.IsAccepted = true;
-        Assert.True(EventSystem.Click(Get(privacy, "removeDataButton").gameObject));
-        Assert.False(PrivacyPolicyManager.Instance.IsAccepted);
-        Assert.True(EventSystem.Click(Get(privacy, "showPopupAndCloseButton").gameObject));
-        Assert.False(privacy.IsActive);
     }
 }

@@ -1,0 +1,98 @@
+using System;
+using System.Linq;
+using Belnetor.ResourcesFramework;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class ScreensPopupsTests : RewardsTest
+{
+    // Taps the screen's own button of that name, as the host does.
+    internal static bool Tap(Component screen, string button) =>
+        EventSystem.Click(screen.GetComponentsInChildren<Button>(true).First(b => b.name == button).gameObject);
+
+    // The menu's hub button opens the monetization hub.
+    internal static Monetization.Example.MonetizationUiScreen Hub()
+    {
+        Assert.True(Tap(ScreensManager.Instance.GetCurrentScreen<MenuScreen>(), "hubButton"));
+        return ScreensManager.Instance.GetCurrentScreen<Monetization.Example.MonetizationUiScreen>();
+    }
+
+    private static void Close(PopupBase popup)
+    {
+        Assert.True(popup.IsActive);
+        Assert.True(Tap(popup, "closeButtons"));
+        EngineLoop.RunFrame();
+        Assert.True(popup == null);
+    }
+
+    [Fact]
+    public void PopupsOpenAgainAfterClosingExactTypeFirstAndNeverTheBlocker()
+    {
+        StartGame(1);
+        ScreensManager screens = ScreensManager.Instance;
+        RateManager rate = RateManager.Instance;
+        for (int i = 0; i < 2; i++)
+        {
+            rate.LastShowedRateDate = DateTime.Now.AddHours(-25);
+            rate.TryShowRatePopup();
+            Close(screens.GetScreen<RatePopup>());
+
+            var info = new RewardPopupShowInfo { mainReward = Resources.Load<RewardSO>("Rewards/MainMoney100") };
+            Close(Assert.IsType<RewardPopupTwoButtons>(screens.ShowPopup<RewardPopupBase>(info)));
+            Close(Assert.IsType<PopupBase>(screens.ShowPopup<PopupBase>()));
+        }
+        Assert.Equal(2, rate.ShowsCount);
+    }
+
+    [Fact]
+    public void TheMenuOpensTheHubWhoseButtonsOpenTheirScreensThatCloseBackToIt()
+    {
+        StartGame(1);
+        ScreensManager screens = ScreensManager.Instance;
+        var hub = Hub();
+        foreach (var (button, type) in new[] { ("idleButton", typeof(IdleMainExampleUi)), ("dailyMissionsButton", typeof(DailyMissions.Example.DailyMissionExampleUi)),
+            ("chooseRewardButton", typeof(ExampleChooseRewardScreen)), ("progressButton", typeof(ExampleProgressScreen)), ("rewardsButton", typeof(ExampleRewardUi)), ("policyButton", typeof(ExamplePrivacyPolicyUI)) })
+        {
+            Assert.True(Tap(hub, button));
+            ScreenBase screen = screens.GetCurrentScreen<ScreenBase>();
+            Assert.IsType(type, screen);
+            Assert.True(screen.IsActive && !hub.IsActive);
+            if (screen is DailyMissions.Example.DailyMissionExampleUi)
+                Assert.Equal(DailyMissionManager.Instance.ActiveMissions.Count, screen.GetComponentsInChildren<DailyMissions.Example.DailyMissionExampleUiElement>().Length);
+            Assert.True(Tap(screen, "closeButton"));
+            Assert.Same(hub, screens.GetCurrentScreen<ScreenBase>());
+            Assert.True(hub.IsActive && !screen.IsActive);
+        }
+
+        Assert.True(Tap(hub, "policyButton"));
+        var privacy = screens.GetCurrentScreen<ExamplePrivacyPolicyUI>();
+        PrivacyPolicyManager.Instance.IsAccepted = true;
+        Assert.True(Tap(privacy, "removeDataButton"));
+        Assert.False(PrivacyPolicyManager.Instance.IsAccepted);
+        Assert.True(Tap(privacy, "showPopupAndCloseButton"));
+        Assert.True(hub.IsActive && !privacy.IsActive);
+    }
+
+    [Fact]
+    public void TheMenuSettingsSwitchMusicSoundAndVibrationAndAStartReadsThemBack()
+    {
+        var sound = MonetizationFramework.SoundManager.SoundManager.Instance;
+        var taptic = TapticPlugin.TapticManager.Instance;
+        for (int run = 0; run < 2; run++)
+        {
+            EngineLoop.Reset();
+            StartGame(1);
+            MenuScreen menu = ScreensManager.Instance.GetCurrentScreen<MenuScreen>();
+            Assert.All(menu.GetComponentsInChildren<SwitchableUiImageElement>(true), e => Assert.Equal(run == 0 ? 1f : 0.5f, e.Image.color.r));
+            Assert.True(Tap(menu, "settingsButton"));
+            EngineLoop.RunSeconds(1);
+            foreach (string toggle in new[] { "MusicButton", "SfxButton", "VibrationButton" })
+                Assert.True(Tap(menu, toggle));
+            Assert.Equal(run == 1, sound.IsAudioEnabled);
+            Assert.Equal(run == 1, sound.IsSfxEnabled);
+            Assert.Equal(run == 1, taptic.IsTapticEnabled);
+        }
+    }
+}
