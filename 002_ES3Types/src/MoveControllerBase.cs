@@ -102,6 +102,9 @@ public abstract class MoveControllerBase : MonoBehaviour, IFullInititable
 
     public virtual void Initialize()
     {
+        // Once moving, _movingSpeed is the current speed (a reached target zeroes it), not the start one.
+        if (_isActive)
+            return;
         StartMovingSpeed = _movingSpeed;
         StartRotationSpeed = _rotationSpeed;
     }

@@ -3,8 +3,8 @@
 // art that is not here comes back as a blank placeholder of the asked type. In a data file, a reference to
 // another asset is written as its Resources path; an abstract type is met by the concrete type that the
 // asset's file name names, or that its "m_Script" names. A prefab file's "m_Children" lists prefabs nested in it;
-// "m_Components" adds more components to the object (its fields fill them all), "m_Tag" and "m_LocalPosition"
-// set its tag and place.
+// "m_Components" adds more components to the object (its fields fill them all; an entry { "m_Type": name, ... }
+// sets an engine component's properties), "m_Tag" and "m_LocalPosition" set its tag and place.
 // PlayerPrefs keeps its values in a file under persistentDataPath.
 using System;
 using System.Collections;
@@ -119,10 +119,20 @@ namespace UnityEngine
         {
             JsonNode node = JsonNode.Parse(json);
             if (node?["m_Components"] is JsonArray parts)
-                foreach (string part in parts.Select(p => p.GetValue<string>()))
-                    Placeholders.Fill(prefab.AddComponent(AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).First(t => t.Name == part && !t.IsNested && typeof(Component).IsAssignableFrom(t))), 0);
+                foreach (JsonNode part in parts)
+                {
+                    string type = part is JsonObject o ? o["m_Type"].GetValue<string>() : part.GetValue<string>();
+                    Component added = prefab.AddComponent(AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).First(t => t.Name == type && !t.IsNested && typeof(Component).IsAssignableFrom(t)));
+                    Placeholders.Fill(added, 0);
+                    // An engine part's own values (a collider's size, a body's constraints) are its properties.
+                    if (part is JsonObject values)
+                        foreach (var value in values.Where(v => v.Key != "m_Type"))
+                        {
+                            PropertyInfo property = added.GetType().GetProperty(value.Key);
+                            property.SetValue(added, value.Value.Deserialize(property.PropertyType, new JsonSerializerOptions { IncludeFields = true }));
+                        }
+                }
             Component[] filled = prefab.GetComponents<Component>().Where(x => x == component || x is MonoBehaviour).ToArray();
-            var blanks = filled.SelectMany(c => Object.AllFields(c.GetType()).Where(JsonUtility.IsSerialized).Select(f => (c, f, f.GetValue(c)))).ToList();
             Dictionary<string, GameObject> outer = nested;
             var children = new Dictionary<string, GameObject>(outer ?? new Dictionary<string, GameObject>()) { [path] = prefab };
             try
@@ -137,21 +147,24 @@ namespace UnityEngine
                         child.name = Path.GetFileName(key);
                         children[key] = child;
                         if (entry is JsonObject fields)
-                        {
-                            foreach (MonoBehaviour b in child.GetComponents<MonoBehaviour>()) JsonUtility.FromJsonOverwrite(fields.ToJsonString(), b);
-                            Place(fields, child);
-                        }
+                            Fill(fields, child, child.GetComponents<MonoBehaviour>());
                     }
                 nested = children;
-                foreach (Component part in filled) JsonUtility.FromJsonOverwrite(json, part);
-                Place(node, prefab);
+                Fill(node, prefab, filled);
             }
             finally { nested = outer; }
+        }
+
+        private static void Fill(JsonNode node, GameObject go, Component[] parts)
+        {
+            var blanks = parts.SelectMany(c => Object.AllFields(c.GetType()).Where(JsonUtility.IsSerialized).Select(f => (c, f, f.GetValue(c)))).ToList();
+            foreach (Component part in parts) JsonUtility.FromJsonOverwrite(node.ToJsonString(), part);
+            Place(node, go);
             foreach (var (owner, field, blank) in blanks)
                 if (!ReferenceEquals(field.GetValue(owner), blank))
                     foreach (object item in blank as Array ?? new[] { blank })
-                        if ((item as GameObject ?? (item as Component)?.gameObject) is GameObject go && go.transform.parent == prefab.transform)
-                            go.DestroyNow();
+                        if ((item as GameObject ?? (item as Component)?.gameObject) is GameObject child && child.transform.parent == go.transform)
+                            child.DestroyNow();
         }
 
         private static void Place(JsonNode node, GameObject go)

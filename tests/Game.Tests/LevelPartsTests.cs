@@ -38,4 +38,23 @@ public class LevelPartsTests : LockTest
         Assert.Equal(new[] { second }, CharactersComponent.RecruitableCharacters);
         Assert.Equal(CharacterTeam.None, first.CharacterTeam);
     }
+
+    [Fact]
+    public void ThePlankAndTheGuardPatrolTheirPathsAndTheGuardsVisionConeFollowsHim()
+    {
+        StartLevel2();
+        Transform plank = Find<Transform>("Plank"), guard = Find<Transform>("Guard"), cone = Find<Transform>("GuardVision");
+        var farthest = new float[2];
+        float gap = 0f;
+        for (int i = 0; i < 150; i++)
+        {
+            EngineLoop.RunSeconds(0.02f);
+            farthest[0] = Mathf.Max(farthest[0], plank.localPosition.x);
+            farthest[1] = Mathf.Max(farthest[1], guard.localPosition.x);
+            if (i == 75) gap = Mathf.Abs(cone.position.x - guard.position.x);
+        }
+        Assert.InRange(farthest[0], 7.8f, 8.3f);
+        Assert.InRange(farthest[1], 7.8f, 8.3f);
+        Assert.InRange(gap, 0f, 0.6f);
+    }
 }
