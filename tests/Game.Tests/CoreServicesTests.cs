@@ -165,7 +165,7 @@ public class PoolAndEffectTests : EngineTest
     [Fact]
     public void SpawnedEffectPlaysAtTheTransformAndGoesBackToThePoolAfterItsLifetime()
     {
-        var info = new EffectSpawnInfo { LifeTime = 0.5f, PoolInitInfo = new PoolInitializeInfo { PoolObject = EffectPrefab("Hit") } };
+        var info = new EffectSpawnInfo { ShouldAutoDestroy = true, IsUnscaled = true, LifeTime = 0.5f, PoolInitInfo = new PoolInitializeInfo { PoolObject = EffectPrefab("Hit") } };
         var target = new GameObject("Target");
         target.transform.position = new Vector3(5, 0, 0);
 
@@ -174,13 +174,21 @@ public class PoolAndEffectTests : EngineTest
         Assert.True(container.activeSelf);
         Assert.True(effect.Effect.isPlaying);
         Assert.Equal(new Vector3(5, 0, 0), container.transform.position);
+        Time.timeScale = 0f;
         EngineLoop.RunSeconds(0.7f);
+        Time.timeScale = 1f;
         Assert.False(container.activeSelf);
+        // Stopped again (an alarm that ends): it is not listed twice in the pool.
+        effect.DestroyEffect(true);
 
         SpawnedEffect again = info.Spawn(target.transform);
         Assert.Same(container, again.ParticleContainer.gameObject);
+        Assert.NotSame(container, info.Spawn(target.transform).ParticleContainer.gameObject);
         again.CancelDestroy();
+        info.ShouldAutoDestroy = false;
+        GameObject kept = info.Spawn(target.transform).ParticleContainer.gameObject;
         EngineLoop.RunSeconds(0.7f);
+        Assert.True(kept.activeSelf);
         Assert.True(container.activeSelf);
         EffectsManager.DestroyPermanently(again);
         Assert.False(container.activeSelf);
