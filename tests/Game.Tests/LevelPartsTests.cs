@@ -57,4 +57,27 @@ public class LevelPartsTests : LockTest
         Assert.InRange(farthest[1], 7.8f, 8.3f);
         Assert.InRange(gap, 0f, 0.6f);
     }
+
+    [Fact]
+    public void AlarmRayPlaysTheSirenAndSpawnsGuardsOnceUntilOneRunsIntoThePlayer()
+    {
+        StartLevel2();
+        Animator siren = Find<Animator>("Siren");
+        Touch("Laser");
+        Touch("Laser");
+        Assert.Equal(Color.red, Find<SpriteRenderer>("raySprite").color);
+        Assert.Equal(1f, siren.speed);
+        ParticleContainer light = Object.FindObjectOfType<ParticleContainer>();
+        Assert.True(light.gameObject.activeSelf);
+        EnemyCharacter[] guards = System.Array.FindAll(Object.FindObjectsOfType<EnemyCharacter>(), x => x.name != "Guard");
+        Assert.Equal(2, guards.Length);
+        EngineLoop.RunSeconds(0.1f);
+        Assert.All(guards, g => Assert.True(g.transform.position.z > 5.1f));
+
+        PhysicsEvents.Enter(guards[0].MainCollider, Find<Collider>("Player"));
+        EngineLoop.RunSeconds(2.5f);
+        Assert.Equal(0f, siren.speed);
+        Assert.False(light.gameObject.activeSelf);
+        Assert.Single(Object.FindObjectsOfType<EnemyCharacter>());
+    }
 }

@@ -188,54 +188,6 @@ public class TriggerZonesTests : EngineTest
         Assert.True(player.IsAlive);
     }
 
-    [Fact]
-    public void AlarmRaysTurnRedOncePlayTheAlarmsAndSpawnEnemiesUntilOneCatchesThePlayer()
-    {
-        var ray = new GameObject("Ray").AddComponent<SpriteRenderer>();
-        var alarmTrigger = Trigger<AlarmTrigger>("Laser");
-        var points = new GameObject("SpawnPoints").transform;
-        new GameObject("Point1").transform.SetParent(points);
-        new GameObject("Point2").transform.SetParent(points);
-        Set(alarmTrigger, "_raySprite", ray);
-        Set(alarmTrigger, "_alarmRayColor", Color.red);
-        Set(alarmTrigger, "_spawnEnemiesRoot", points);
-        var siren = new GameObject("Siren").AddComponent<AlarmObject>();
-        var sirenAnimator = siren.gameObject.AddComponent<Animator>();
-        Set(siren, "_alarmAnimation", sirenAnimator);
-        var enemyPrefab = Character<EnemyCharacter>("Guard", CharacterTeam.Enemy);
-        enemyPrefab.StartCharacterTeam = CharacterTeam.Enemy;
-        var damage = enemyPrefab.gameObject.AddComponent<AutoDamageController>();
-        Set(damage, "_currentCharacter", enemyPrefab);
-        Set(damage, "_damageCollider", enemyPrefab.GetComponent<Collider>());
-        foreach (var (field, value) in new (string, object)[] { ("_rootRigidbody", enemyPrefab.gameObject.AddComponent<Rigidbody>()),
-            ("_characterCollision", enemyPrefab.gameObject.AddComponent<CharacterCollisionController>()), ("_autoDamageController", damage),
-            ("_mainTransform", enemyPrefab.transform), ("_mainCollider", enemyPrefab.GetComponent<Collider>()) })
-            Set(enemyPrefab, field, value);
-        var alarm = new GameObject("Alarm").AddComponent<AlarmController>();
-        Set(alarm, "_enemyCharacterPrefab", enemyPrefab);
-        Set(alarm, "_spawnForce", 5f);
-        var player = Character<CharacterBase>("Player", CharacterTeam.Player);
-        EngineLoop.RunFrame();
-        sirenAnimator.speed = 0;
-
-        Enter(alarmTrigger, player);
-        Enter(alarmTrigger, player);
-
-        Assert.Equal(Color.red, ray.color);
-        Assert.Equal(1f, sirenAnimator.speed);
-        var guards = Object.FindObjectsOfType<EnemyCharacter>().Where(x => x != enemyPrefab).ToArray();
-        Assert.Equal(2, guards.Length);
-        Assert.All(guards, g => Assert.NotEqual(Vector3.zero, g.RootRigidbody.velocity));
-
-        // The guard runs into the player: its collision part raises OnCollide.
-        var onCollide = (Action<CharacterBase>)typeof(CharacterCollisionController).GetField("OnCollide", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(guards[0].CharacterCollision);
-        onCollide(player);
-        EngineLoop.RunFrame();
-
-        Assert.Equal(0f, sirenAnimator.speed);
-        Assert.Equal(new[] { enemyPrefab }, Object.FindObjectsOfType<EnemyCharacter>());
-    }
-
     private static OpenDoorNoLockTrigger Door<T>(string name, Animator animator, Collider blocker, GameObject open) where T : OpenDoorNoLockTrigger
     {
         var door = Trigger<T>(name);
