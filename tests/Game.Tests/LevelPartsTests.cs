@@ -80,4 +80,18 @@ public class LevelPartsTests : LockTest
         Assert.False(light.gameObject.activeSelf);
         Assert.Single(Object.FindObjectsOfType<EnemyCharacter>());
     }
+
+    [Fact]
+    public void ThePlayersStartWeaponFromTheSettingsHitsWhileTheSwingHoldsItOpen()
+    {
+        StartLevel2();
+        CharacterBase thug = Find<CharacterBase>("Thug");
+        var swing = Find<AnimationWeaponEventHandler>("Player");
+        Collider punch = Find<Transform>("Player").GetComponentInChildren<Punch>().GetComponent<Collider>();
+        swing.OnEvent("startattack");
+        PhysicsEvents.Enter(punch, thug.MainCollider);
+        swing.OnEvent("finishattack");
+        PhysicsEvents.Enter(punch, thug.MainCollider);
+        Assert.Equal(75f, thug.HealthComponent.CurrentHealth);
+    }
 }
