@@ -35,7 +35,8 @@ public static class Program
             switch (parts[0])
             {
                 case "click":
-                    GameObject target = GameObject.Find(argument);
+                    // Only an object the player can see and reach, as `list` shows them.
+                    GameObject target = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == argument && EventSystem.Reaches(g));
                     if (target == null || !EventSystem.Click(target)) Console.WriteLine($"nothing to click: {argument}");
                     break;
                 case "enter":

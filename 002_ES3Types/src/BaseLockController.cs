@@ -83,13 +83,6 @@ public abstract class BaseLockController : MonoBehaviour
 
 		_isPlaying = false;
 		GameManager.Instance.OnGameOver -= OnGameOver;
-		if (!isOpenLock)
-		{
-			AnalyticsManager.Instance.SendEvent(AnalyticsKeys.Levels.LevelFinish, new Dictionary<string, object>
-			{
-				{ AnalyticsKeys.Levels.Parameters.FinishType, LoseType }
-			});
-		}
 
 		// Handlers are dropped once the result is raised, so a later lock's result reaches only the
 		// door that started it.

@@ -75,12 +75,15 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
         .Where(x => x as UnityEngine.Object != null).ToArray();
 
     /// <summary>
-    /// Captures local, not world, pose so restoring stays relative to the parent.
+    /// Captures local, not world, pose so restoring stays relative to the parent, with the team and
+    /// whether the character lives.
     /// </summary>
-    public CheckpointData CheckpointData => new()
+    public CheckpointData CheckpointData => new CharacterCheckpointData
     {
         Position = _mainTransform.localPosition,
-        Rotation = _mainTransform.localRotation
+        Rotation = _mainTransform.localRotation,
+        Team = _characterTeam,
+        IsAlive = IsAlive
     };
 
     public CharacterTeam CharacterTeam
@@ -171,12 +174,24 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
     }
 
     /// <summary>
-    /// Writes back the local pose from CheckpointData.
+    /// Writes back the local pose and the team from CheckpointData; a character alive then comes
+    /// back to life.
     /// </summary>
     public void ApplyCheckpointData(CheckpointData data)
     {
         _mainTransform.localPosition = data.Position;
         _mainTransform.localRotation = data.Rotation;
+        if (data is not CharacterCheckpointData characterData)
+            return;
+        CharacterTeam = characterData.Team;
+        if (!characterData.IsAlive || IsAlive)
+            return;
+        _healthComponent.Initialize();
+        _mainCollider.enabled = true;
+        _autoDamageController.DamageCollider.enabled = true;
+        if (_ragdollController != null)
+            _ragdollController.Initialize();
+        CurrentCharacterState = CharacterState.Idle;
     }
 
     /// <summary>

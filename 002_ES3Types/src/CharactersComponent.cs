@@ -5,11 +5,12 @@ using UnityEngine;
 
 /// <summary>
 /// The one registry of living characters: characters add themselves on Initialize, leave on Dispose,
-/// and their deaths are raised here for whoever watches all characters.
+/// and their deaths and finishes are raised here for whoever watches all characters.
 /// </summary>
 public static class CharactersComponent
 {
     public static event Action<CharacterBase> OnCharacterKilled;
+    public static event Action<CharacterBase> OnCharacterFinished;
 
     public static List<CharacterBase> CharactersList { get; } = new List<CharacterBase>();
 
@@ -52,6 +53,7 @@ public static class CharactersComponent
         {
             CharactersList.Add(character);
             character.OnCharacterKilled += CharacterOnCharacterKilled;
+            character.OnCharacterFinished += CharacterOnCharacterFinished;
         }
     }
 
@@ -59,6 +61,7 @@ public static class CharactersComponent
     {
         CharactersList.Remove(character);
         character.OnCharacterKilled -= CharacterOnCharacterKilled;
+        character.OnCharacterFinished -= CharacterOnCharacterFinished;
     }
 
     /// <summary>
@@ -85,4 +88,7 @@ public static class CharactersComponent
 
     private static void CharacterOnCharacterKilled(CharacterBase character) =>
         OnCharacterKilled?.Invoke(character);
+
+    private static void CharacterOnCharacterFinished(CharacterBase character) =>
+        OnCharacterFinished?.Invoke(character);
 }

@@ -62,9 +62,6 @@ public class CommonLevelsManager : SingletonMonoBehaviour<CommonLevelsManager>
 		CommonLevel commonLevel = (CommonLevel)MonoBehaviour.Instantiate(this.CurrentLevelInfo.LevelPrefab.gameObject).GetComponent(typeof(CommonLevel));
 		this._currentLevel = commonLevel;
 		commonLevel.CameraController.CurrentCamera.backgroundColor = this.CurrentLocationInfo.EnvironmentColor;
-		// The previous skybox material is destroyed before the new one is assigned, so the
-		// outgoing material must not be shared by another location.
-		UnityEngine.Object.DestroyImmediate(RenderSettings.skybox);
 		RenderSettings.skybox = this.CurrentLocationInfo.SkyboxMaterial;
 		// Light probe tetrahedralization is rebuilt after the new level is instantiated, because
 		// its probes change the probe set.

@@ -34,8 +34,11 @@ public class FinishTrigger : TriggerBase
 
     public override void PlayerTeamTrigger(CharacterBase character)
     {
-        // Each entry by a team member schedules another run after _runDelay seconds.
-        Invoke(nameof(RunContainer), _runDelay);
+        // Each team member that reaches the finish is finished; the first one schedules the run
+        // after _runDelay seconds, so the level is won once.
+        character.FinishCharacter();
+        if (!IsInvoking(nameof(RunContainer)) && !GameManager.Instance.CurrentLevel.IsLevelFinished)
+            Invoke(nameof(RunContainer), _runDelay);
     }
 
     private void RunContainer()

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -26,6 +28,10 @@ public class GameManager : MonoBehaviour
     public bool ShowHome { get; private set; } = true;
 
     public CommonLevel CurrentLevel => CommonLevelsManager.Instance.CurrentLevel;
+
+    // The characters that reached the finish in this level, and the level's state at its checkpoint.
+    private int _finishedCharactersCount;
+    private Dictionary<ICheckpointable, CheckpointData> _checkpointData = new Dictionary<ICheckpointable, CheckpointData>();
 
     /// <summary>
     /// True once the current level has been restored from a checkpoint.
@@ -55,6 +61,8 @@ public class GameManager : MonoBehaviour
         DailyMissionManager.Instance.DummyCall();
         RateManager.Instance.DummyCall();
         CreateLevel();
+        CharactersComponent.OnCharacterKilled += OnCharacterKilled;
+        CharactersComponent.OnCharacterFinished += OnCharacterFinished;
         ScreensManager.Instance.LoadAllScreensAsync(() =>
         {
             ScreensManager.Instance.ShowScreen<MenuScreen>();
@@ -77,6 +85,8 @@ public class GameManager : MonoBehaviour
 
     private void OnDestroy()
     {
+        CharactersComponent.OnCharacterKilled -= OnCharacterKilled;
+        CharactersComponent.OnCharacterFinished -= OnCharacterFinished;
         if (Instance == this)
             Instance = null;
     }
@@ -84,6 +94,7 @@ public class GameManager : MonoBehaviour
     public void UpdateCheckPoint(Transform checkPoint)
     {
         CheckPoint = checkPoint;
+        _checkpointData = CurrentLevel.GetComponentsInChildren<ICheckpointable>(true).ToDictionary(x => x, x => x.CheckpointData);
     }
 
     /// <summary>
@@ -108,8 +119,10 @@ public class GameManager : MonoBehaviour
         info.TutorialType = CurrentLevel.TutorialType;
         ScreensManager.Instance.ShowScreen<GameScreen>(info);
         SwitchGameState(GameState.Game);
-        if (CurrentLevel.CurrentState == CommonLevelState.Initialized)
-            CommonLevelsManager.Instance.StartLevel();
+        if (CurrentLevel.CurrentState != CommonLevelState.Initialized)
+            return;
+        CommonLevelsManager.Instance.StartLevel();
+        UpdateCheckPoint(null);
     }
 
     /// <summary>
@@ -125,7 +138,8 @@ public class GameManager : MonoBehaviour
         if (status == FinishStatuses.Win)
             ScreensManager.Instance.ShowScreen<FinishWinScreen>(new FinishWinScreenInfo
             {
-                Reward = DefaultSkinResourceHandler.Instance.GetProgressSkin() as ISkinReward
+                Reward = DefaultSkinResourceHandler.Instance.GetProgressSkin() as ISkinReward,
+                FinishedCharactersCount = _finishedCharactersCount
             });
         else
             ScreensManager.Instance.ShowScreen<FinishLoseScreen>();
@@ -151,6 +165,41 @@ public class GameManager : MonoBehaviour
     {
         CommonLevelsManager.Instance.CreateLevel(null, null);
         CurrentLevel.OnLevelFinished += OnLevelFinished;
+        _finishedCharactersCount = 0;
+    }
+
+    private void OnCharacterFinished(CharacterBase character)
+    {
+        _finishedCharactersCount++;
+    }
+
+    /// <summary>
+    /// When the player's team has no living character left, nor one still to spawn, the revive
+    /// screen offers to go on from the checkpoint.
+    /// </summary>
+    private void OnCharacterKilled(CharacterBase character)
+    {
+        if (CurrentLevel.CurrentState != CommonLevelState.Started || CharactersComponent.EnumerateCharacters(true, false).Any()
+            || CharactersComponent.PlayerPrefab != null || CharactersComponent.HostagePrefab != null)
+            return;
+        ScreensManager.Instance.ShowScreen<ReviveScreen>(new ReviveScreenShowInfo { Callback = OnReviveChosen });
+    }
+
+    /// <summary>
+    /// A revive brings the level back to its checkpoint and the game goes on; a skip loses it.
+    /// </summary>
+    private void OnReviveChosen(bool isRevived)
+    {
+        if (!isRevived)
+        {
+            ShowFinishScreen(FinishStatuses.Lose);
+            return;
+        }
+        foreach (KeyValuePair<ICheckpointable, CheckpointData> pair in _checkpointData)
+            if (pair.Key as UnityEngine.Object != null)
+                pair.Key.ApplyCheckpointData(pair.Value);
+        CurrentLevel.CheckpointLoaded();
+        ShowGameScreen(new GameScreeenShowInfo());
     }
 
     private void OnLevelFinished(CommonLevelFinishInfo info)
@@ -167,10 +216,14 @@ public class GameManager : MonoBehaviour
         OnGameStateChanged?.Invoke(state);
     }
 
+    /// <summary>
+    /// A lock game's end: its result is written on the lock's finish screen, then the level's finish
+    /// screen, with its way on, shows.
+    /// </summary>
     public void GameOver(bool isWin)
     {
         OnGameOver?.Invoke(isWin);
+        ScreensManager.Instance.GetScreen<FinishLockScreen>().GameOver(isWin);
         ShowFinishScreen(isWin ? FinishStatuses.Win : FinishStatuses.Lose);
-        ScreensManager.Instance.ShowScreen<FinishLockScreen>().GameOver(isWin);
     }
 }

@@ -40,8 +40,14 @@ namespace UnityEngine
             if (!IsAlive(obj)) return;
             EngineLoop.ScheduleDestroy(obj, t);
         }
-        public static void DestroyImmediate(Object obj) { if (IsAlive(obj)) obj.DestroyNow(); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => DestroyImmediate(obj);
+        public static void DestroyImmediate(Object obj) => DestroyImmediate(obj, false);
+        // As the engine, an asset (a prefab, or what Resources loaded) is destroyed only when allowed.
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+        {
+            if (!allowDestroyingAssets && IsAlive(obj) && ((obj as GameObject ?? (obj as Component)?.gameObject)?.isTemplate == true || Resources.IsAsset(obj)))
+                Debug.LogError("Destroying assets is not permitted to avoid data loss.\nIf you really want to remove an asset use DestroyImmediate (theObject, true);");
+            else if (IsAlive(obj)) obj.DestroyNow();
+        }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;

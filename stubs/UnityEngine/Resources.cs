@@ -2,7 +2,10 @@
 // game (<Resources>/<path>.json, filled with JsonUtility's rules; a text asset may also be <path>.txt);
 // art that is not here comes back as a blank placeholder of the asked type. In a data file, a reference to
 // another asset is written as its Resources path; an abstract type is met by the concrete type that the
-// asset's file name names, or that its "m_Script" names. A prefab file's "m_Children" lists prefabs nested in it.
+// asset's file name names, or that its "m_Script" names. A prefab file's "m_Children" lists prefabs nested in it
+// (an entry {"m_Prefab": path, field: value...} also overrides fields of the nested copy, as a prefab instance's
+// modifications do), "m_Components" the classes of the other components on its root (filled from the same data; a
+// reference of such a type points at the root's own), and "m_TagString" the root's tag.
 // PlayerPrefs keeps its values in a file under persistentDataPath.
 using System;
 using System.Collections;
@@ -60,6 +63,8 @@ namespace UnityEngine
                 .Select(f => Load<T>(Path.Combine(path, Path.GetFileNameWithoutExtension(f)).Replace('\\', '/'))).Where(a => a != null).ToArray();
         }
 
+        internal static bool IsAsset(Object asset) => cache.Values.Any(a => ReferenceEquals(a, asset));
+
         public static void UnloadAsset(Object asset)
         {
             foreach (var key in cache.Where(p => ReferenceEquals(p.Value, asset)).Select(p => p.Key).ToList()) cache.Remove(key);
@@ -95,9 +100,11 @@ namespace UnityEngine
                 bool whole = type == typeof(GameObject) || type == typeof(Object);
                 Type component = ScriptType(json, whole ? typeof(Component) : type);
                 if (component == typeof(Component)) component = null;
-                GameObject prefab = Placeholders.Prefab(name, component);
+                JsonNode root = json == null ? null : JsonNode.Parse(json);
+                GameObject prefab = Placeholders.Prefab(name, component, (root?["m_Components"] as JsonArray)?.Select(n => Named(n.GetValue<string>(), typeof(Component)) ?? throw new TypeLoadException(n.GetValue<string>())).ToArray());
+                if (root?["m_TagString"] is JsonNode tag) prefab.tag = tag.GetValue<string>();
                 Component c = component == null ? null : prefab.GetComponent(component);
-                if (json != null && c != null) Overwrite(json, prefab, c);
+                if (json != null && c != null) Overwrite(path, json, prefab, c);
                 return c != null && !whole ? c : prefab;
             }
             if (type.IsAbstract) return null;
@@ -107,25 +114,28 @@ namespace UnityEngine
         }
 
         // The prefabs a prefab file lists in "m_Children" are copied under it, named as their files; while
-        // its data is read, a reference to one of those paths points at the copy, as in a prefab holding them.
-        // A blank that the data replaces is dropped.
+        // its data is read, a reference to one of those paths points at the copy, as in a prefab holding them,
+        // and a reference to the file's own path at its root. A blank that the data replaces is dropped.
         private static Dictionary<string, GameObject> nested;
-        private static void Overwrite(string json, GameObject prefab, Component component)
+        private static void Overwrite(string path, string json, GameObject prefab, Component component)
         {
-            var blanks = Object.AllFields(component.GetType()).Where(JsonUtility.IsSerialized).Select(f => (f, f.GetValue(component))).ToList();
-            var children = new Dictionary<string, GameObject>();
+            var children = new Dictionary<string, GameObject> { [path] = prefab };
+            var data = prefab.GetComponents<MonoBehaviour>().Where(b => b != component).Cast<Component>().Append(component).Select(b => (b, prefab, json)).ToList();
             if (JsonNode.Parse(json)?["m_Children"] is JsonArray paths)
-                foreach (string path in paths.Select(p => p.GetValue<string>()))
+                foreach (JsonNode entry in paths)
                 {
-                    children[path] = Object.Instantiate((GameObject)Load(path, typeof(GameObject)), prefab.transform);
-                    children[path].name = Path.GetFileName(path);
+                    string child = entry is JsonObject o ? o["m_Prefab"].GetValue<string>() : entry.GetValue<string>();
+                    children[child] = Object.Instantiate((GameObject)Load(child, typeof(GameObject)), prefab.transform);
+                    children[child].name = Path.GetFileName(child);
+                    if (entry is JsonObject) data.AddRange(children[child].GetComponents<MonoBehaviour>().Select(b => ((Component)b, children[child], entry.ToJsonString())));
                 }
+            var blanks = data.SelectMany(d => Object.AllFields(d.b.GetType()).Where(JsonUtility.IsSerialized).Select(f => (d.b, d.prefab, f, f.GetValue(d.b)))).ToList();
             Dictionary<string, GameObject> outer = nested;
             nested = children;
-            try { JsonUtility.FromJsonOverwrite(json, component); }
+            try { foreach (var d in data) JsonUtility.FromJsonOverwrite(d.json, d.b); }
             finally { nested = outer; }
-            foreach (var (field, blank) in blanks)
-                if (!ReferenceEquals(field.GetValue(component), blank) && (blank as GameObject ?? (blank as Component)?.gameObject) is GameObject go && go.transform.parent == prefab.transform)
+            foreach (var (owner, root, field, blank) in blanks)
+                if (!ReferenceEquals(field.GetValue(owner), blank) && (blank as GameObject ?? (blank as Component)?.gameObject) is GameObject go && go.transform.parent == root.transform)
                     go.DestroyNow();
         }
 
@@ -134,8 +144,10 @@ namespace UnityEngine
         {
             string script = json == null ? null : JsonNode.Parse(json)?["m_Script"]?.GetValue<string>();
             if (script == null) return asked;
-            return AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).FirstOrDefault(t => t.Name == script && asked.IsAssignableFrom(t)) ?? asked;
+            return Named(script, asked) ?? asked;
         }
+        private static Type Named(string script, Type asked) =>
+            AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).FirstOrDefault(t => t.Name == script && asked.IsAssignableFrom(t));
     }
 
     /// <summary>Blank stand-ins for prefabs and art that are not here.</summary>
@@ -143,11 +155,17 @@ namespace UnityEngine
     {
         /// <summary>A prefab template (outside the scene) holding a component of the type, whose serialized
         /// references to engine objects point at blank objects of their declared types.</summary>
-        public static GameObject Prefab(string name, Type componentType)
+        private static Type[] rootTypes = Type.EmptyTypes;
+        public static GameObject Prefab(string name, Type componentType, Type[] others = null)
         {
             var go = new GameObject(name, true);
             if (componentType != null && IsUi(componentType)) go.AddComponent(typeof(RectTransform));
+            others = others ?? Type.EmptyTypes;
+            foreach (Type other in others) go.AddComponent(other);
+            if (others.Length > 0) rootTypes = others.Append(componentType).ToArray();
             if (componentType != null) Fill(go.AddComponent(componentType), 0);
+            foreach (Type other in others) Fill(go.GetComponent(other), 0);
+            rootTypes = Type.EmptyTypes;
             // The prefab as the editor saved it: each behaviour's OnValidate has run once.
             foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(true))
                 for (Type t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -210,6 +228,8 @@ namespace UnityEngine
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 if (owner == null || type == typeof(Transform) && depth > 0) return null;
+                // A component of the prefab's root that it names in "m_Components" is met there.
+                if (depth == 0 && type != typeof(Component) && rootTypes.Any(t => t != null && type.IsAssignableFrom(t)) && owner.GetComponent(type) is Component own && own != owner) return own;
                 // A UI object's canvas, group and raycaster sit on the object itself.
                 if (owner.transform is RectTransform && (type == typeof(Canvas) || type == typeof(CanvasGroup) || type.Name == "GraphicRaycaster"))
                     return owner.GetComponent(type) ?? owner.gameObject.AddComponent(type);
@@ -325,7 +345,8 @@ namespace UnityEngine
             foreach (FieldInfo f in Fields(target.GetType()))
             {
                 if (!obj.TryGetPropertyValue(f.Name, out JsonNode v)) continue;
-                if (typeof(Object).IsAssignableFrom(f.FieldType) && v?.GetValueKind() != JsonValueKind.String) continue;
+                // A reference is a path, or null for none.
+                if (typeof(Object).IsAssignableFrom(f.FieldType) && v != null && v.GetValueKind() != JsonValueKind.String) continue;
                 f.SetValue(target, Read(v, f.FieldType, f.GetValue(target)));
             }
             return target;

@@ -1,89 +1,85 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
+/// <summary>
+/// The shipped levels played from the menu's start button: the player (tagged "Player") walks into
+/// the level's trigger zones.
+/// </summary>
 public class GameFlowTests : EngineTest
 {
-    private static CommonLevel StartLevel()
+    private static CharacterBase StartLevel()
     {
         new GameObject("GameManager").AddComponent<GameManager>();
         EngineLoop.RunFrames(3);
         Assert.True(EventSystem.Click(GameObject.Find("startButton")));
-        return GameManager.Instance.CurrentLevel;
-    }
-
-    // What a level layout would hold: a checkpoint or the finish line (its row comes with the blank prefab).
-    private static T Place<T>(CommonLevel level, string prefab, Vector3 position) where T : TriggerBase
-    {
-        T trigger = Object.Instantiate(Resources.Load<T>(prefab), level.transform);
-        trigger.transform.position = position;
-        trigger.gameObject.AddComponent<BoxCollider>().isTrigger = true;
         EngineLoop.RunFrame();
-        return trigger;
+        return GameObject.FindWithTag("Player").GetComponent<CharacterBase>();
     }
 
-    private static void Enter(CharacterBase character, Component trigger)
-    {
-        character.transform.position = trigger.transform.position;
-        PhysicsEvents.Enter(trigger.GetComponent<Collider>(), character.GetComponent<Collider>());
-    }
+    private static void Enter(string trigger, CharacterBase character) =>
+        PhysicsEvents.Enter(GameObject.Find(trigger).GetComponent<Collider>(), character.MainCollider);
+
+    private static void Click<T>(string button) where T : ScreenBase =>
+        Assert.True(EventSystem.Click(ScreensManager.Instance.GetCurrentScreen<T>().transform.Find(button).gameObject));
 
     [Fact]
-    public void MenuStartPlaysTheLevelCheckpointAndFinishLineWinItAndNextBuildsTheFollowingLevel()
+    public void TheCameraFollowsThePlayerAndTheTeamReachingTheFinishWinsOncePaidPerCharacterThenNextBuildsTheFollowingLevel()
     {
-        new GameObject("GameManager").AddComponent<GameManager>();
-        EngineLoop.RunFrames(3);
-        CommonLevel first = GameManager.Instance.CurrentLevel;
-        Assert.Equal("Level1(Clone)", first.name);
-        Assert.Equal(CommonLevelState.Initialized, first.CurrentState);
+        CharacterBase player = StartLevel();
+        CommonLevel level = GameManager.Instance.CurrentLevel;
+        Assert.Same(level.CameraController.CurrentCamera, Camera.main);
+        player.transform.position = new Vector3(0f, 0f, 10f);
+        EngineLoop.RunSeconds(3f);
+        Assert.True(Vector3.Distance(new Vector3(0f, 8f, 2f), Camera.main.transform.position) < 0.01f);
 
-        Assert.True(EventSystem.Click(GameObject.Find("startButton")));
-        Assert.Equal(CommonLevelState.Started, first.CurrentState);
-        Assert.Equal(GameState.Game, GameManager.Instance.GameState);
-
-        CheckpointTrigger checkpoint = Place<CheckpointTrigger>(first, "Level/Checkpoint", new Vector3(0, 0, 10));
-        FinishTrigger finish = Place<FinishTrigger>(first, "Level/Finish", new Vector3(0, 0, 20));
-        CharacterBase hero = CharacterMovementTests.Person("Hero", CharacterTeam.Player, Vector3.zero);
-
-        Enter(hero, checkpoint);
-        Assert.Same(checkpoint.transform, GameManager.Instance.CheckPoint);
-        Enter(hero, finish);
+        // Two more of the team, as the level would hold them.
+        var team = new[] { player, Object.Instantiate(Resources.Load<CharacterBase>("Level/Player"), level.transform), Object.Instantiate(Resources.Load<CharacterBase>("Level/Player"), level.transform) };
+        team[1].Initialize();
+        team[2].Initialize();
+        int balance = Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.Balance;
+        foreach (CharacterBase character in team)
+            Enter("Finish", character);
         EngineLoop.RunFrames(2);
 
-        Assert.True(first.FinishInfo.IsWin);
-        Assert.Same(finish.transform, GameManager.Instance.CheckPoint);
+        Assert.Single(Logs, l => l.Contains("level_finish (level_name: Level1(Clone);") && l.Contains("result: win;"));
+        Assert.Equal(1, StatisticsManager.Instance.CurrentLocationLevelIndex);
         Assert.Equal(GameState.Finish, GameManager.Instance.GameState);
-        Assert.Contains(Logs, l => l.StartsWith("Log: Analytics event: level_finish (level_name: Level1(Clone);") && l.Contains("result: win;"));
-
-        GameManager.Instance.ShowNextLevel();
-        EngineLoop.RunFrame();
-        Assert.True(first == null);
+        Assert.Equal("x3", GameObject.Find("finishedCharactersCountText").GetComponent<UnityEngine.UI.Text>().text);
+        Click<FinishWinScreen>("nextButton");
+        EngineLoop.RunSeconds(0.6f);
+        Assert.Equal(balance + 30, Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.Balance);
+        Assert.True(level == null);
         Assert.Equal("Level2(Clone)", GameManager.Instance.CurrentLevel.name);
-        Assert.Equal(GameState.Menu, GameManager.Instance.GameState);
-        Assert.True(ScreensManager.Instance.GetCurrentScreen<MenuScreen>() != null);
+        Assert.NotNull(ScreensManager.Instance.GetCurrentScreen<MenuScreen>());
+        Assert.Equal("TownSky", RenderSettings.skybox.name);
+        Assert.DoesNotContain(Logs, l => l.StartsWith("Error"));
     }
 
     [Fact]
-    public void FinishLineWithoutARowOrAnEnemyEntryDoesNotFinishAndALossKeepsTheCheckpoint()
+    public void DyingOffersARevivalThatBringsTheLevelBackToItsCheckpointAndSkippingItLoses()
     {
-        CommonLevel level = StartLevel();
-        FinishTrigger finish = Place<FinishTrigger>(level, "Level/Finish", new Vector3(0, 0, 20));
-        finish.GetComponentInChildren<FinishContainer>().CurrentRow = null;
-        CharacterBase guard = CharacterMovementTests.Person("Guard", CharacterTeam.Enemy, Vector3.zero);
-        CharacterBase hero = CharacterMovementTests.Person("Hero", CharacterTeam.Player, Vector3.zero);
-        GameManager.Instance.UpdateCheckPoint(null);
+        StatisticsManager.Instance.CurrentLocationLevelIndex = 1;
+        CharacterBase player = StartLevel();
+        bool loaded = false;
+        GameManager.Instance.CurrentLevel.OnCheckpointLoaded += () => loaded = true;
+        player.transform.position = new Vector3(0f, 0f, 5f);
+        Enter("Checkpoint", player);
+        player.transform.position = new Vector3(0f, 0f, 8f);
+        Enter("Trap", player);
+        Enter("Spikes", player);
 
-        Enter(guard, finish);
-        EngineLoop.RunFrames(2);
-        Assert.DoesNotContain(Logs, l => l.Contains("LEVEL ERROR"));
-        Enter(hero, finish);
-        EngineLoop.RunFrames(2);
-        Assert.Contains(Logs, l => l.StartsWith("Error: LEVEL ERROR!!!"));
-        Assert.Equal(CommonLevelState.Started, level.CurrentState);
+        Assert.False(player.IsAlive);
+        Click<ReviveScreen>("reviveButton");
+        Assert.True(player.IsAlive && loaded);
+        Assert.Equal(new Vector3(0f, 0f, 5f), player.transform.position);
+        Assert.NotNull(ScreensManager.Instance.GetCurrentScreen<GameScreen>());
 
-        GameManager.Instance.ShowFinishScreen(FinishStatuses.Lose);
-        Assert.Null(level.FinishInfo);
-        Assert.Null(GameManager.Instance.CheckPoint);
-        Assert.Equal(GameState.Finish, GameManager.Instance.GameState);
+        Enter("Spikes", player);
+        Click<ReviveScreen>("skipButton");
+        Assert.Single(Logs, l => l.Contains("level_finish") && l.Contains("result: lose;"));
+        Click<FinishLoseScreen>("nextButton");
+        Assert.Equal("Level2(Clone)", GameManager.Instance.CurrentLevel.name);
     }
 }

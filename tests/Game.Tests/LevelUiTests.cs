@@ -50,7 +50,7 @@ public class LevelUiTests : EngineTest
     {
         StatisticsManager.Instance.CurrentLocationIndex = 0;
         StatisticsManager.Instance.CurrentLocationLevelIndex = 1;
-        CommonLevelsManager.Instance.CreateLevel(null, null);
+        new GameObject("GameManager").AddComponent<GameManager>();
         var strip = Make<CommonLocationProgressUiController>("{\"_maxNormalELementsCount\": 7, \"_downScalePerElement\": 0.1}");
         JsonUtility.FromJsonOverwrite(ProgressLooks, Field<CommonLocationProgressUiElement>(strip, "_progressUiElementPrefab"));
         strip.Create();

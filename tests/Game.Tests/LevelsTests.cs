@@ -12,7 +12,7 @@ public class LevelsTests : EngineTest
     public void CreateLevelBuildsTheSavedLevelOfItsLocationAndStartReportsItALittleLater()
     {
         StatisticsManager.Instance.CurrentLocationIndex = 1;
-        Levels.CreateLevel(null, null);
+        new GameObject("GameManager").AddComponent<GameManager>();
         CommonLevel level = Levels.CurrentLevel;
         var states = new System.Collections.Generic.List<CommonLevelState>();
         level.OnLevelStateChanged += states.Add;
@@ -34,7 +34,7 @@ public class LevelsTests : EngineTest
     [Fact]
     public void AWinIsReportedCountedAndMovesTheSavedLevelOnALossOnlyReports()
     {
-        Levels.CreateLevel(null, null);
+        new GameObject("GameManager").AddComponent<GameManager>();
         int attempts = Levels.CurrentLevelAnalytics.AttemptsCount;
         Assert.Equal("TownSky", RenderSettings.skybox.name);
         Levels.StartLevel();

@@ -59,7 +59,7 @@ public class LockDoorsTests : LockTest
 
         first.PlayerTeamTrigger(player);
         Assert.True(EventSystem.Click(Get<Button>(screens.GetScreen<FingerprintLockScreen>(), "_skipButton").gameObject));
-        Assert.Equal("You lose", Get<Text>(screens.GetCurrentScreen<FinishLockScreen>(), "_finalText").text);
+        Assert.Equal("You lose", Get<Text>(screens.GetScreen<FinishLockScreen>(), "_finalText").text);
 
         second.PlayerTeamTrigger(player);
         TypeDigits(keys, controller.CurrentCode);

@@ -63,6 +63,7 @@ public abstract class LockTest : EngineTest
         Set(finder, "_scanTime", 1f);
         Set(finder, "_delayBetweenFinds", 0.2f);
 
+        Camera.main.tag = "Untagged";
         var camera = new GameObject("camera").AddComponent<Camera>();
         camera.tag = "MainCamera";
         camera.orthographic = true;
@@ -153,7 +154,7 @@ public class FingerprintLockTests : LockTest
         EngineLoop.RunSeconds(2f);
         Assert.False(result);
         Assert.False(controller.IsPlaying);
-        FinishLockScreen finish = screens.GetCurrentScreen<FinishLockScreen>();
+        FinishLockScreen finish = screens.GetScreen<FinishLockScreen>();
         Assert.Equal("You lose", Get<Text>(finish, "_finalText").text);
     }
 
@@ -194,8 +195,10 @@ public class FingerprintLockTests : LockTest
 
         Assert.Equal(new[] { "first False" }, results);
         Assert.False(controller.IsPlaying);
-        FinishLockScreen finish = screens.GetCurrentScreen<FinishLockScreen>();
+        FinishLockScreen finish = screens.GetScreen<FinishLockScreen>();
         Assert.Equal("You lose", Get<Text>(finish, "_finalText").text);
+        Assert.NotNull(screens.GetCurrentScreen<FinishLoseScreen>().transform.Find("nextButton"));
+        Assert.Single(Logs, l => l.Contains("level_finish"));
         Assert.True(GameManager.Instance.CurrentLevel.IsLevelFinished);
         Assert.Equal(GameState.Finish, GameManager.Instance.GameState);
 

@@ -85,27 +85,26 @@ public class FinishScreensTests : ScreensUiTest
     {
         ScreensManager screens = StartGame();
         ReviveScreen revive = screens.GetScreen<ReviveScreen>();
-        Set(revive, "_timeToAutoHidePopup", 3f);
         var answers = new List<bool>();
         var info = new ReviveScreenShowInfo { Callback = answers.Add };
         Text timer = revive.GetComponentInChildren<Text>(true);
 
         screens.ShowScreen<ReviveScreen>(info);
-        Assert.Equal("3", timer.text);
+        Assert.Equal("5", timer.text);
         EngineLoop.RunSeconds(1.2f);
-        Assert.Equal("2", timer.text);
+        Assert.Equal("4", timer.text);
         EventSystem.Click(revive.transform.Find("reviveButton").gameObject);
-        EngineLoop.RunSeconds(2f);
+        EngineLoop.RunSeconds(4f);
         Assert.Same(revive, screens.GetCurrentScreen<ReviveScreen>());
         screens.ShowScreen<GameScreen>();
         screens.ShowScreen<ReviveScreen>(info);
         EventSystem.Click(revive.transform.Find("skipButton").gameObject);
-        EngineLoop.RunSeconds(4f);
+        EngineLoop.RunSeconds(5.1f);
         Assert.Equal(new[] { true, false }, answers);
 
         screens.ShowScreen<GameScreen>();
         screens.ShowScreen<ReviveScreen>(info);
-        EngineLoop.RunSeconds(3.1f);
+        EngineLoop.RunSeconds(5.1f);
         Assert.NotNull(screens.GetCurrentScreen<FinishLoseScreen>());
         Assert.False(revive.IsActive);
         Assert.Equal(2, answers.Count);
@@ -370,8 +369,7 @@ public class WorldMarkersTests : ScreensUiTest
     public void LevelTargetsGetMarkersOverThemAndRemovedTargetsLoseTheirs()
     {
         StartGame();
-        var camera = new GameObject("Camera").AddComponent<Camera>();
-        camera.tag = "MainCamera";
+        Camera camera = Camera.main;
         CommonLevel level = CommonLevelsManager.Instance.CurrentLevel;
         WorldObjectConnectorTransformTarget Target(float x)
         {

@@ -16,7 +16,8 @@ public class StartTests : EngineTest
         Console.SetOut(output);
         try
         {
-            Program.Run(new StringReader("wait 1\nclick Nowhere\n"), DataPath);
+            // A level played to its end: the win screen's next (not the hidden lose screen's) pays for the player.
+            Program.Run(new StringReader("wait 1\nclick startButton\nenter Finish\nwait 1\nclick nextButton\nwait 1\nclick Nowhere\n"), DataPath);
         }
         finally
         {
@@ -25,6 +26,7 @@ public class StartTests : EngineTest
 
         Assert.True(waited);
         Assert.Contains("nothing to click: Nowhere", output.ToString());
+        Assert.Equal(10, Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.Balance);
         Assert.True(GameManager.Instance == null);
     }
 }
