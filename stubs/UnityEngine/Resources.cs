@@ -2,10 +2,9 @@
 // game (<Resources>/<path>.json, filled with JsonUtility's rules; a text asset may also be <path>.txt);
 // art that is not here comes back as a blank placeholder of the asked type. In a data file, a reference to
 // another asset is written as its Resources path; an abstract type is met by the concrete type that the
-// asset's file name names, or that its "m_Script" names. A prefab file's "m_Children" lists prefabs nested in it
-// (an entry {"m_Prefab": path, field: value...} also overrides fields of the nested copy, as a prefab instance's
-// modifications do), "m_Components" the classes of the other components on its root (filled from the same data; a
-// reference of such a type points at the root's own), and "m_TagString" the root's tag.
+// asset's file name names, or that its "m_Script" names. A prefab file's "m_Children" lists prefabs nested in it;
+// "m_Components" adds more components to the object (its fields fill them all), "m_Tag" and "m_LocalPosition"
+// set its tag and place.
 // PlayerPrefs keeps its values in a file under persistentDataPath.
 using System;
 using System.Collections;
@@ -100,11 +99,9 @@ namespace UnityEngine
                 bool whole = type == typeof(GameObject) || type == typeof(Object);
                 Type component = ScriptType(json, whole ? typeof(Component) : type);
                 if (component == typeof(Component)) component = null;
-                JsonNode root = json == null ? null : JsonNode.Parse(json);
-                GameObject prefab = Placeholders.Prefab(name, component, (root?["m_Components"] as JsonArray)?.Select(n => Named(n.GetValue<string>(), typeof(Component)) ?? throw new TypeLoadException(n.GetValue<string>())).ToArray());
-                if (root?["m_TagString"] is JsonNode tag) prefab.tag = tag.GetValue<string>();
+                GameObject prefab = Placeholders.Prefab(name, component);
                 Component c = component == null ? null : prefab.GetComponent(component);
-                if (json != null && c != null) Overwrite(path, json, prefab, c);
+                if (json != null) Overwrite(json, prefab, c, path);
                 return c != null && !whole ? c : prefab;
             }
             if (type.IsAbstract) return null;
@@ -115,28 +112,54 @@ namespace UnityEngine
 
         // The prefabs a prefab file lists in "m_Children" are copied under it, named as their files; while
         // its data is read, a reference to one of those paths points at the copy, as in a prefab holding them,
-        // and a reference to the file's own path at its root. A blank that the data replaces is dropped.
+        // and a reference to the file's own path points at the object itself. An entry may also be an object:
+        // { "m_Prefab": path, "m_Name": name, ...fields }, a copy named so (referenced by that name) whose
+        // components and place take the fields. A nested prefab's data reaches the copies listed before it too
+        // (the holder's override in the editor). A blank (or a blank array's items) that the data replaces is dropped.
         private static Dictionary<string, GameObject> nested;
-        private static void Overwrite(string path, string json, GameObject prefab, Component component)
+        private static void Overwrite(string json, GameObject prefab, Component component, string path)
         {
-            var children = new Dictionary<string, GameObject> { [path] = prefab };
-            var data = prefab.GetComponents<MonoBehaviour>().Where(b => b != component).Cast<Component>().Append(component).Select(b => (b, prefab, json)).ToList();
-            if (JsonNode.Parse(json)?["m_Children"] is JsonArray paths)
-                foreach (JsonNode entry in paths)
-                {
-                    string child = entry is JsonObject o ? o["m_Prefab"].GetValue<string>() : entry.GetValue<string>();
-                    children[child] = Object.Instantiate((GameObject)Load(child, typeof(GameObject)), prefab.transform);
-                    children[child].name = Path.GetFileName(child);
-                    if (entry is JsonObject) data.AddRange(children[child].GetComponents<MonoBehaviour>().Select(b => ((Component)b, children[child], entry.ToJsonString())));
-                }
-            var blanks = data.SelectMany(d => Object.AllFields(d.b.GetType()).Where(JsonUtility.IsSerialized).Select(f => (d.b, d.prefab, f, f.GetValue(d.b)))).ToList();
+            JsonNode node = JsonNode.Parse(json);
+            if (node?["m_Components"] is JsonArray parts)
+                foreach (string part in parts.Select(p => p.GetValue<string>()))
+                    Placeholders.Fill(prefab.AddComponent(AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).First(t => t.Name == part && !t.IsNested && typeof(Component).IsAssignableFrom(t))), 0);
+            Component[] filled = prefab.GetComponents<Component>().Where(x => x == component || x is MonoBehaviour).ToArray();
+            var blanks = filled.SelectMany(c => Object.AllFields(c.GetType()).Where(JsonUtility.IsSerialized).Select(f => (c, f, f.GetValue(c)))).ToList();
             Dictionary<string, GameObject> outer = nested;
-            nested = children;
-            try { foreach (var d in data) JsonUtility.FromJsonOverwrite(d.json, d.b); }
+            var children = new Dictionary<string, GameObject>(outer ?? new Dictionary<string, GameObject>()) { [path] = prefab };
+            try
+            {
+                if (node?["m_Children"] is JsonArray entries)
+                    foreach (JsonNode entry in entries)
+                    {
+                        string childPath = entry is JsonObject e ? e["m_Prefab"].GetValue<string>() : entry.GetValue<string>();
+                        string key = entry is JsonObject n && n["m_Name"] != null ? n["m_Name"].GetValue<string>() : childPath;
+                        nested = children;
+                        GameObject child = Object.Instantiate((GameObject)Load(childPath, typeof(GameObject)), prefab.transform);
+                        child.name = Path.GetFileName(key);
+                        children[key] = child;
+                        if (entry is JsonObject fields)
+                        {
+                            foreach (MonoBehaviour b in child.GetComponents<MonoBehaviour>()) JsonUtility.FromJsonOverwrite(fields.ToJsonString(), b);
+                            Place(fields, child);
+                        }
+                    }
+                nested = children;
+                foreach (Component part in filled) JsonUtility.FromJsonOverwrite(json, part);
+                Place(node, prefab);
+            }
             finally { nested = outer; }
-            foreach (var (owner, root, field, blank) in blanks)
-                if (!ReferenceEquals(field.GetValue(owner), blank) && (blank as GameObject ?? (blank as Component)?.gameObject) is GameObject go && go.transform.parent == root.transform)
-                    go.DestroyNow();
+            foreach (var (owner, field, blank) in blanks)
+                if (!ReferenceEquals(field.GetValue(owner), blank))
+                    foreach (object item in blank as Array ?? new[] { blank })
+                        if ((item as GameObject ?? (item as Component)?.gameObject) is GameObject go && go.transform.parent == prefab.transform)
+                            go.DestroyNow();
+        }
+
+        private static void Place(JsonNode node, GameObject go)
+        {
+            if (node?["m_Tag"] != null) go.tag = node["m_Tag"].GetValue<string>();
+            if (node?["m_LocalPosition"] != null) go.transform.localPosition = JsonUtility.FromJson<Vector3>(node["m_LocalPosition"].ToJsonString());
         }
 
         // An asset file may name its class in "m_Script", as Unity's asset files do; needed where the asked type is a base.
@@ -144,10 +167,8 @@ namespace UnityEngine
         {
             string script = json == null ? null : JsonNode.Parse(json)?["m_Script"]?.GetValue<string>();
             if (script == null) return asked;
-            return Named(script, asked) ?? asked;
+            return AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).FirstOrDefault(t => t.Name == script && !t.IsNested && asked.IsAssignableFrom(t)) ?? asked;
         }
-        private static Type Named(string script, Type asked) =>
-            AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types).FirstOrDefault(t => t.Name == script && asked.IsAssignableFrom(t));
     }
 
     /// <summary>Blank stand-ins for prefabs and art that are not here.</summary>
@@ -155,17 +176,11 @@ namespace UnityEngine
     {
         /// <summary>A prefab template (outside the scene) holding a component of the type, whose serialized
         /// references to engine objects point at blank objects of their declared types.</summary>
-        private static Type[] rootTypes = Type.EmptyTypes;
-        public static GameObject Prefab(string name, Type componentType, Type[] others = null)
+        public static GameObject Prefab(string name, Type componentType)
         {
             var go = new GameObject(name, true);
             if (componentType != null && IsUi(componentType)) go.AddComponent(typeof(RectTransform));
-            others = others ?? Type.EmptyTypes;
-            foreach (Type other in others) go.AddComponent(other);
-            if (others.Length > 0) rootTypes = others.Append(componentType).ToArray();
             if (componentType != null) Fill(go.AddComponent(componentType), 0);
-            foreach (Type other in others) Fill(go.GetComponent(other), 0);
-            rootTypes = Type.EmptyTypes;
             // The prefab as the editor saved it: each behaviour's OnValidate has run once.
             foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(true))
                 for (Type t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -228,8 +243,6 @@ namespace UnityEngine
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 if (owner == null || type == typeof(Transform) && depth > 0) return null;
-                // A component of the prefab's root that it names in "m_Components" is met there.
-                if (depth == 0 && type != typeof(Component) && rootTypes.Any(t => t != null && type.IsAssignableFrom(t)) && owner.GetComponent(type) is Component own && own != owner) return own;
                 // A UI object's canvas, group and raycaster sit on the object itself.
                 if (owner.transform is RectTransform && (type == typeof(Canvas) || type == typeof(CanvasGroup) || type.Name == "GraphicRaycaster"))
                     return owner.GetComponent(type) ?? owner.gameObject.AddComponent(type);
@@ -345,7 +358,7 @@ namespace UnityEngine
             foreach (FieldInfo f in Fields(target.GetType()))
             {
                 if (!obj.TryGetPropertyValue(f.Name, out JsonNode v)) continue;
-                // A reference is a path, or null for none.
+                // A reference is a path; null is none (a prefab's empty slot).
                 if (typeof(Object).IsAssignableFrom(f.FieldType) && v != null && v.GetValueKind() != JsonValueKind.String) continue;
                 f.SetValue(target, Read(v, f.FieldType, f.GetValue(target)));
             }

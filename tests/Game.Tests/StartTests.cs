@@ -11,6 +11,7 @@ public class StartTests : EngineTest
     {
         bool waited = false;
         new UnscaledTimer(0.5f, () => waited = true).Start();
+        int balance = Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.Balance;
         var output = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(output);
@@ -26,7 +27,7 @@ public class StartTests : EngineTest
 
         Assert.True(waited);
         Assert.Contains("nothing to click: Nowhere", output.ToString());
-        Assert.Equal(10, Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.Balance);
+        Assert.Equal(balance + 10, Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.Balance);
         Assert.True(GameManager.Instance == null);
     }
 }
