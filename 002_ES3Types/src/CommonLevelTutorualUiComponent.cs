@@ -19,8 +19,8 @@ public class CommonLevelTutorualUiComponent : MonoBehaviour, IScreenComponent
 
     public void Show()
     {
-        // The cast throws if the current screen's show info is of another type.
-        var tutorialType = ((CommonLevelTutorialShowInfo) _showInfo).TutorialType;
+        // A show without the level's info (back from a lock screen) shows no hint.
+        var tutorialType = (_showInfo as CommonLevelTutorialShowInfo)?.TutorialType;
         for (var i = 0; i < _levelTutorialInfos.Count; i++)
         {
             var levelTutorialInfo = _levelTutorialInfos[i];

@@ -73,12 +73,9 @@ public class CommonLocationProgressUiController : MonoBehaviour, IScreenComponen
 	public void Hide()
 	{
 		// Kills any running scale tween before shrinking, so the show tween cannot fight the hide
-		// tween; the object is destroyed when the shrink completes.
+		// tween; the strip stays with its screen (which hides it at load), to pop in at the next show.
 		base.gameObject.transform.DOKill(false);
-		base.gameObject.transform.DOScale(new Vector3(0f, 0f, 0f), 0.3f).SetEase(Ease.InBack).OnComplete(delegate
-		{
-			UnityEngine.Object.Destroy(base.gameObject);
-		});
+		base.gameObject.transform.DOScale(new Vector3(0f, 0f, 0f), 0.3f).SetEase(Ease.InBack);
 	}
 
 	[SerializeField]

@@ -95,4 +95,25 @@ public class ScreensPopupsTests : RewardsTest
             Assert.Equal(run == 1, taptic.IsTapticEnabled);
         }
     }
+
+    [Fact]
+    public void TheGameScreenShowsTheLevelNumberTheLocationStripTheTutorialHintAndTheKeyCards()
+    {
+        StartGame(1);
+        ScreensManager screens = ScreensManager.Instance;
+        Assert.True(Tap(screens.GetCurrentScreen<MenuScreen>(), "startButton"));
+        GameScreen game = screens.GetCurrentScreen<GameScreen>();
+        CommonLevel level = CommonLevelsManager.Instance.CurrentLevel;
+        Assert.Equal("Level 1", game.GetComponentsInChildren<Text>(true).First(t => t.name == "levelText").text);
+        var strip = game.GetComponentInChildren<CommonLocationProgressUiController>();
+        Assert.Equal(CommonLevelsManager.Instance.CurrentLocationInfo.LevelInfos.Count, strip.GetComponentsInChildren<CommonLocationProgressUiElement>().Length);
+        foreach (string type in new[] { "Pressing", "OpenSimpleLock", "OpenElectroLock", "OpenFingerprintLock" })
+            Assert.Equal(type == level.TutorialType, game.transform.GetComponentsInChildren<Transform>(true).First(t => t.name == type + "Tutorial").gameObject.activeSelf);
+        Assert.Equal(level.KeyCardTypes.Count(), game.GetComponentsInChildren<KeyCardUiElement>().Length);
+        // The strip pops in and hides itself after six seconds.
+        EngineLoop.RunSeconds(1);
+        Assert.Equal(Vector3.one, strip.transform.localScale);
+        EngineLoop.RunSeconds(6);
+        Assert.Equal(Vector3.zero, strip.transform.localScale);
+    }
 }
