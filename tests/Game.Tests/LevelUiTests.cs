@@ -46,7 +46,7 @@ public class LevelUiTests : EngineTest
         { ""ProgressType"": 2, ""ImageColor"": { ""r"": 0, ""g"": 0, ""b"": 0, ""a"": 1 }, ""EnabledObjects"": [] } ] }";
 
     [Fact]
-    public void ProgressStripMarksLevelsOfTheLocationPopsInAndGoesAwayAfterSixSeconds()
+    public void ProgressStripMarksLevelsOfTheLocationPopsInAndShrinksAwayAfterSixSeconds()
     {
         StatisticsManager.Instance.CurrentLocationIndex = 0;
         StatisticsManager.Instance.CurrentLocationLevelIndex = 1;
@@ -61,6 +61,6 @@ public class LevelUiTests : EngineTest
         Assert.Equal(new[] { Color.green, new Color(1, 1, 0, 1) }, colors);
         Assert.Equal(Vector3.one, strip.transform.localScale);
         EngineLoop.RunSeconds(6f);
-        Assert.True(strip == null);
+        Assert.Equal(Vector3.zero, strip.transform.localScale);
     }
 }

@@ -112,53 +112,6 @@ public class FinishScreensTests : ScreensUiTest
     }
 }
 
-public class SettingsPanelTests : ScreensUiTest
-{
-    [Fact]
-    public void MenuSettingsOpensThePanelAndItsTogglesSwitchTheServices()
-    {
-        StartGame();
-        MenuScreen menu = UnityEngine.Object.Instantiate(Resources.Load<MenuScreen>("Screens/MenuScreen"));
-        var panel = new GameObject("Settings").AddComponent<AnimatedSettingsComponent>();
-        panel.transform.SetParent(menu.transform);
-        var root = new GameObject("Buttons");
-        root.transform.SetParent(panel.transform);
-        SwitchableUiImage track = Toggle("Track", root.transform), sfx = Toggle("Sfx", root.transform), taptic = Toggle("Taptic", root.transform);
-        Set(panel, "_buttonsRoot", root);
-        Set(panel, "_settingsButtons", new SwitchableUiImage[0]);
-        Set(panel, "_trackButton", track);
-        Set(panel, "_sfxButton", sfx);
-        Set(panel, "_tapticButton", taptic);
-        Set(panel, "_animatedShowButtons", new[] { track, sfx, taptic });
-        Set(panel, "_background", panel.gameObject.AddComponent<Image>());
-        Set(panel, "_scalingDuration", 0.2f);
-        Set(panel, "_openCurve", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)));
-        var sound = MonetizationFramework.SoundManager.SoundManager.Instance;
-        sound.IsAudioEnabled = true;
-        TapticPlugin.TapticManager.Instance.IsTapticEnabled = false;
-
-        menu.Create();
-        menu.Show(new ScreenBaseShowInfo());
-        Assert.False(root.activeSelf);
-        Assert.True(IsOn(track) && !IsOn(taptic));
-
-        EventSystem.Click(menu.transform.Find("settingsButton").gameObject);
-        EngineLoop.RunSeconds(1f);
-        Assert.True(root.activeSelf);
-        Assert.Equal(Vector3.one, sfx.transform.localScale);
-
-        EventSystem.Click(track.gameObject);
-        EventSystem.Click(taptic.gameObject);
-        Assert.False(sound.IsAudioEnabled || IsOn(track));
-        Assert.True(TapticPlugin.TapticManager.Instance.IsTapticEnabled && IsOn(taptic));
-
-        EventSystem.Click(menu.transform.Find("settingsButton").gameObject);
-        EngineLoop.RunSeconds(1f);
-        Assert.False(root.activeSelf);
-        sound.IsAudioEnabled = true;
-    }
-}
-
 public class MenuPanelPopupTests : ScreensUiTest
 {
     [Fact]

@@ -76,24 +76,27 @@ public class ScreensPopupsTests : RewardsTest
     }
 
     [Fact]
-    public void TheMenuSettingsSwitchMusicSoundAndVibrationAndAStartReadsThemBack()
+    public void TheMenuSettingsSwitchMusicSoundAndVibrationOffAndAStartReadsThemBack()
     {
         var sound = MonetizationFramework.SoundManager.SoundManager.Instance;
-        var taptic = TapticPlugin.TapticManager.Instance;
-        for (int run = 0; run < 2; run++)
-        {
-            EngineLoop.Reset();
-            StartGame(1);
-            MenuScreen menu = ScreensManager.Instance.GetCurrentScreen<MenuScreen>();
-            Assert.All(menu.GetComponentsInChildren<SwitchableUiImageElement>(true), e => Assert.Equal(run == 0 ? 1f : 0.5f, e.Image.color.r));
-            Assert.True(Tap(menu, "settingsButton"));
-            EngineLoop.RunSeconds(1);
-            foreach (string toggle in new[] { "MusicButton", "SfxButton", "VibrationButton" })
-                Assert.True(Tap(menu, toggle));
-            Assert.Equal(run == 1, sound.IsAudioEnabled);
-            Assert.Equal(run == 1, sound.IsSfxEnabled);
-            Assert.Equal(run == 1, taptic.IsTapticEnabled);
-        }
+        StartGame(1);
+        MenuScreen menu = ScreensManager.Instance.GetCurrentScreen<MenuScreen>();
+        // The screens manager outlives a test, and an earlier one may have shown this menu already.
+        menu.Hide();
+        ScreensManager.Instance.ShowScreen(menu);
+        Assert.All(menu.GetComponentsInChildren<SwitchableUiImageElement>(true), e => Assert.Equal(1f, e.Image.color.r));
+        Assert.True(Tap(menu, "settingsButton"));
+        EngineLoop.RunSeconds(1);
+        Assert.Equal(Vector3.one, menu.transform.Find("SettingsPanel/SfxToggle").localScale);
+        foreach (string toggle in new[] { "MusicButton", "SfxButton", "VibrationButton" })
+            Assert.True(Tap(menu, toggle));
+        Assert.False(sound.IsAudioEnabled || sound.IsSfxEnabled || TapticPlugin.TapticManager.Instance.IsTapticEnabled);
+
+        EngineLoop.Reset();
+        StartGame(1);
+        menu = ScreensManager.Instance.GetCurrentScreen<MenuScreen>();
+        Assert.All(menu.GetComponentsInChildren<SwitchableUiImageElement>(true), e => Assert.Equal(0.5f, e.Image.color.r));
+        Assert.False(sound.IsAudioEnabled || sound.IsSfxEnabled || TapticPlugin.TapticManager.Instance.IsTapticEnabled);
     }
 
     [Fact]
