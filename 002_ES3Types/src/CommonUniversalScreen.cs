@@ -152,7 +152,6 @@ public class CommonUniversalScreen : ScreenBase {
     }
 
     private void MainOnUpdateBalance(CurrencyUpdateData data) {
-        // Listeners run before the balance is written, so the new count comes from the data.
         RefreshCurrencyCount(nameof(MainMoneyHandler), data.newBalance);
     }
     

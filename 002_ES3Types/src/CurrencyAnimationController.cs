@@ -71,6 +71,7 @@ public class CurrencyAnimationController : MonoBehaviour
         List<CurrencyUiObject> currencyObjects = new List<CurrencyUiObject>();
 
         int currencyCount = currencyAnimationSpawnInfo.CurrencyCount.IntRandomValue;
+        int landedCount = 0;
         for (int i = 0; i < currencyCount; i++)
         {
             yield return currencyAnimationSpawnInfo.SpawnDelay.WaitForSecondsByRandomValue();
@@ -82,31 +83,34 @@ public class CurrencyAnimationController : MonoBehaviour
 
             currencyObjects.Add(currencyObject);
 
-            // The coin removes itself on destruction; animationCallback fires when the tracked
-            // list becomes empty.
+            // The coin removes itself when it lands (on destruction); the first to land plays the
+            // first-collide effect, and animationCallback fires once the last one has landed.
             currencyObject.OnCurrencyObjectDestroyed += () =>
             {
                 currencyObjects.Remove(currencyObject);
 
-                if (!currencyObjects.Any())
+                if (++landedCount == 1)
+                {
+                    // Only the first call carries firstCollideCallback; the rest play the same
+                    // effect without it.
+                    for (int j = 0; j < info.FirstCollideCorutineActionNum; j++)
+                    {
+                        if(j == 0)
+                        {
+                            Multicall.ActionWithCallback(info.FirstCollideMulticallInfo, currencyObject.transform, firstCollideCallback);
+                        }
+                        else
+                        {
+                            Multicall.Action(info.FirstCollideMulticallInfo, currencyObject.transform);
+                        }
+                    }
+                }
+
+                if (landedCount == currencyCount)
                 {
                     animationCallback?.Invoke();
                 }
             };
-
-            // Only the first call carries firstCollideCallback; the rest play the same effect
-            // without it.
-            for (int j = 0; j < info.FirstCollideCorutineActionNum; j++)
-            {
-                if(j == 0)
-                {
-                    Multicall.ActionWithCallback(info.FirstCollideMulticallInfo, currencyObject.transform, firstCollideCallback);
-                }
-                else
-                {
-                    Multicall.Action(info.FirstCollideMulticallInfo, currencyObject.transform);
-                }
-            }
         }
     }
 

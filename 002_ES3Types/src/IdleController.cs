@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Belnetor;
 using Belnetor.ResourcesFramework;
@@ -147,9 +148,15 @@ public class IdleController : DataSaverBase<IdleController>
 		CollectMoneys(1);
 	}
 
+	/// <summary>
+	/// The coins fly from the popup's spawn point to the balance panel.
+	/// </summary>
 	private void CollectMoneys(int multiplier)
 	{
 		CollectIdleMoney(currentIncome * multiplier);
+		var universalScreen = ScreensManager.Instance.GetUniversalScreen<CommonUniversalScreen>();
+		universalScreen.PlayCurrencyAnimation(nameof(MainMoneyHandler), new CurrencyAnimationSpawnInfo { CurrencyCount = new MinMaxFloat { Min = 5, Max = 5 },
+			SpawnPoints = new List<Transform> { idlePopUp.CurrencySpawnPoint }, EndPoint = universalScreen.transform, ObjectsOnDestroy = new List<GameObject>() });
 		HideIdlePopup();
 	}
 

@@ -167,12 +167,13 @@ public class CoinFlyTests : EngineTest
         settings.TargetPointBounceDuration = 0.2f;
         int done = 0, first = 0;
 
-        controller.Play(new CurrencyAnimationSpawnInfo { CurrencyCount = new MinMaxFloat { Min = 3, Max = 3 }, SpawnDelay = new MinMaxFloat { Min = 0.1f, Max = 0.1f } },
+        controller.Play(new CurrencyAnimationSpawnInfo { CurrencyCount = new MinMaxFloat { Min = 3, Max = 3 }, SpawnDelay = new MinMaxFloat { Min = 1.5f, Max = 1.5f } },
             settings, () => done++, () => first++);
-        EngineLoop.RunSeconds(0.25f);
-        Assert.Equal(2, root.childCount);
-        Assert.Equal(1, first);
-        EngineLoop.RunSeconds(2f);
+        EngineLoop.RunSeconds(1.6f);
+        Assert.Equal((1, 0), (root.childCount, first));
+        EngineLoop.RunSeconds(1.3f);
+        Assert.Equal((0, 1, 0), (root.childCount, first, done));
+        EngineLoop.RunSeconds(3f);
 
         Assert.Equal(0, root.childCount);
         Assert.Equal(1, done);

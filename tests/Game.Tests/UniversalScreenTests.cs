@@ -59,13 +59,7 @@ public class UniversalScreenTests : EngineTest
     public void CoinsFlyFromASpawnPointToNearTheEndPointThenThePanelBouncesAndSwitchesOff()
     {
         var hud = ShowHud(0, 0);
-        var coins = Object.Instantiate(Placeholders.Prefab("Coins", typeof(CurrencyAnimationController))).GetComponent<CurrencyAnimationController>();
-        JsonUtility.FromJsonOverwrite("{\"CurrencyBasePrefab\":\"Prefabs/Coin\",\"FirstCollideCorutineActionNum\":1,\"FirstCollideMulticallInfo\":{\"Key\":\"hudCoin\"},\"RandomDistanceMax\":1," +
-            "\"SpawnScaleObjectColor\":{\"Min\":1,\"Max\":1},\"DistanceToCollideTarget\":5,\"MoveCurveDuration\":1,\"TargetPointBounceAmount\":1.5,\"TargetPointBounceDuration\":0.2}", coins.Settings);
-        coins.Settings.SpawnScaleCurve = coins.Settings.MoveCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
-        var entry = Infos(hud)[0];
-        entry.CurrencyAnimationInfos = new List<CurrencyAnimationController> { coins };
-        Infos(hud)[0] = entry;
+        var coins = hud.GetComponentInChildren<CurrencyAnimationController>();
         var spawn = new GameObject("spawn").transform;
         spawn.position = new Vector3(-50, 0, 0);
         var end = new GameObject("end").transform;
@@ -84,7 +78,7 @@ public class UniversalScreenTests : EngineTest
         Assert.Equal((1, 0), (done, coins.SpawnCurrencyRoot.childCount));
 
         hud.BounceCurrency("MainMoneyHandler", spawn);
-        Assert.Equal((spawn.position, 1.5f), (coins.transform.position, coins.transform.localScale.x));
+        Assert.Equal((spawn.position, 1.2f), (coins.transform.position, coins.transform.localScale.x));
         EngineLoop.RunSeconds(0.3f);
         hud.SwitchPanelActivity("MainMoneyHandler", false);
         Assert.Equal((Vector3.one, false), (coins.transform.localScale, coins.gameObject.activeSelf));
