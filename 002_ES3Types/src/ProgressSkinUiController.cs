@@ -62,11 +62,13 @@ public class ProgressSkinUiController : MonoBehaviour, IScreenComponent
 	}
 
 	/// <summary>
-	/// Reads the skin on offer from the screen's info; with none, the empty look is shown.
+	/// Reads the skin on offer from the screen's info; with none, the empty look is shown. The bar
+	/// is not completed until it is refreshed for this skin.
 	/// </summary>
 	public void Initialize(ScreenBaseShowInfo info)
 	{
 		_reward = (info as IUiProgressSkinInfo)?.Reward;
+		_isCompleted = false;
 		_emptyRewardSwitcher.Switch(_reward == null);
 		if (_reward != null)
 			_rewardImage.sprite = _reward.Sprite;
