@@ -62,6 +62,8 @@ namespace UnityEngine
                 .Select(f => Load<T>(Path.Combine(path, Path.GetFileNameWithoutExtension(f)).Replace('\\', '/'))).Where(a => a != null).ToArray();
         }
 
+        internal static bool IsAsset(Object asset) => cache.Values.Any(a => ReferenceEquals(a, asset));
+
         public static void UnloadAsset(Object asset)
         {
             foreach (var key in cache.Where(p => ReferenceEquals(p.Value, asset)).Select(p => p.Key).ToList()) cache.Remove(key);

@@ -110,9 +110,7 @@ public class FingerprintLockTests : LockTest
         ScreensManager screens = EnterDoor("FingerprintDoor");
         FingerPrintLockController controller = screens.GetCurrentScreen<FingerprintLockScreen>().LockController;
         // The level's main camera looks along the keypad's rays.
-        var camera = new GameObject("camera").AddComponent<Camera>();
-        camera.tag = "MainCamera";
-        camera.orthographic = true;
+        Camera camera = Camera.main;
         int found = 0;
         controller.OnPrintsFound += () => found++;
         foreach (char digit in controller.CurrentCode)
@@ -137,8 +135,11 @@ public class LockLossTests : LockTest
     {
         ScreensManager screens = EnterDoor(door);
         Tap(skip);
-        Assert.Equal("You lose", Get<Text>(screens.GetCurrentScreen<FinishLockScreen>(), "_finalText").text);
+        Assert.Equal("You lose", Get<Text>(screens.GetScreen<FinishLockScreen>(), "_finalText").text);
         Assert.Equal(GameState.Finish, GameManager.Instance.GameState);
+        // As after any loss, the lose screen's next goes on; the loss is sent once.
+        Assert.NotNull(screens.GetCurrentScreen<FinishLoseScreen>().transform.Find("nextButton"));
+        Assert.Single(Logs, l => l.Contains("level_finish"));
         EngineLoop.RunSeconds(0.2f);
         Assert.False(IsOpen(door));
     }
@@ -177,7 +178,7 @@ public class SimpleLockTests : LockTest
         Assert.Equal(Color.red, text.color);
         Assert.True(Get<Animator>(timer, "_animatorText").GetBool("isActive"));
         EngineLoop.RunSeconds(4f);
-        Assert.NotNull(screens.GetCurrentScreen<FinishLockScreen>());
+        Assert.NotNull(screens.GetCurrentScreen<FinishLoseScreen>());
     }
 }
 

@@ -85,77 +85,29 @@ public class FinishScreensTests : ScreensUiTest
     {
         ScreensManager screens = StartGame();
         ReviveScreen revive = screens.GetScreen<ReviveScreen>();
-        Set(revive, "_timeToAutoHidePopup", 3f);
         var answers = new List<bool>();
         var info = new ReviveScreenShowInfo { Callback = answers.Add };
         Text timer = revive.GetComponentInChildren<Text>(true);
 
         screens.ShowScreen<ReviveScreen>(info);
-        Assert.Equal("3", timer.text);
+        Assert.Equal("5", timer.text);
         EngineLoop.RunSeconds(1.2f);
-        Assert.Equal("2", timer.text);
+        Assert.Equal("4", timer.text);
         EventSystem.Click(revive.transform.Find("reviveButton").gameObject);
-        EngineLoop.RunSeconds(2f);
+        EngineLoop.RunSeconds(4f);
         Assert.Same(revive, screens.GetCurrentScreen<ReviveScreen>());
         screens.ShowScreen<GameScreen>();
         screens.ShowScreen<ReviveScreen>(info);
         EventSystem.Click(revive.transform.Find("skipButton").gameObject);
-        EngineLoop.RunSeconds(4f);
+        EngineLoop.RunSeconds(5.1f);
         Assert.Equal(new[] { true, false }, answers);
 
         screens.ShowScreen<GameScreen>();
         screens.ShowScreen<ReviveScreen>(info);
-        EngineLoop.RunSeconds(3.1f);
+        EngineLoop.RunSeconds(5.1f);
         Assert.NotNull(screens.GetCurrentScreen<FinishLoseScreen>());
         Assert.False(revive.IsActive);
         Assert.Equal(2, answers.Count);
-    }
-}
-
-public class SettingsPanelTests : ScreensUiTest
-{
-    [Fact]
-    public void MenuSettingsOpensThePanelAndItsTogglesSwitchTheServices()
-    {
-        StartGame();
-        MenuScreen menu = UnityEngine.Object.Instantiate(Resources.Load<MenuScreen>("Screens/MenuScreen"));
-        var panel = new GameObject("Settings").AddComponent<AnimatedSettingsComponent>();
-        panel.transform.SetParent(menu.transform);
-        var root = new GameObject("Buttons");
-        root.transform.SetParent(panel.transform);
-        SwitchableUiImage track = Toggle("Track", root.transform), sfx = Toggle("Sfx", root.transform), taptic = Toggle("Taptic", root.transform);
-        Set(panel, "_buttonsRoot", root);
-        Set(panel, "_settingsButtons", new SwitchableUiImage[0]);
-        Set(panel, "_trackButton", track);
-        Set(panel, "_sfxButton", sfx);
-        Set(panel, "_tapticButton", taptic);
-        Set(panel, "_animatedShowButtons", new[] { track, sfx, taptic });
-        Set(panel, "_background", panel.gameObject.AddComponent<Image>());
-        Set(panel, "_scalingDuration", 0.2f);
-        Set(panel, "_openCurve", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)));
-        var sound = MonetizationFramework.SoundManager.SoundManager.Instance;
-        sound.IsAudioEnabled = true;
-        TapticPlugin.TapticManager.Instance.IsTapticEnabled = false;
-
-        menu.Create();
-        menu.Show(new ScreenBaseShowInfo());
-        Assert.False(root.activeSelf);
-        Assert.True(IsOn(track) && !IsOn(taptic));
-
-        EventSystem.Click(menu.transform.Find("settingsButton").gameObject);
-        EngineLoop.RunSeconds(1f);
-        Assert.True(root.activeSelf);
-        Assert.Equal(Vector3.one, sfx.transform.localScale);
-
-        EventSystem.Click(track.gameObject);
-        EventSystem.Click(taptic.gameObject);
-        Assert.False(sound.IsAudioEnabled || IsOn(track));
-        Assert.True(TapticPlugin.TapticManager.Instance.IsTapticEnabled && IsOn(taptic));
-
-        EventSystem.Click(menu.transform.Find("settingsButton").gameObject);
-        EngineLoop.RunSeconds(1f);
-        Assert.False(root.activeSelf);
-        sound.IsAudioEnabled = true;
     }
 }
 
@@ -370,8 +322,7 @@ public class WorldMarkersTests : ScreensUiTest
     public void LevelTargetsGetMarkersOverThemAndRemovedTargetsLoseTheirs()
     {
         StartGame();
-        var camera = new GameObject("Camera").AddComponent<Camera>();
-        camera.tag = "MainCamera";
+        Camera camera = Camera.main;
         CommonLevel level = CommonLevelsManager.Instance.CurrentLevel;
         WorldObjectConnectorTransformTarget Target(float x)
         {

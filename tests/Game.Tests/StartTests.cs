@@ -11,12 +11,14 @@ public class StartTests : EngineTest
     {
         bool waited = false;
         new UnscaledTimer(0.5f, () => waited = true).Start();
+        int balance = Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.Balance;
         var output = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(output);
         try
         {
-            Program.Run(new StringReader("wait 1\nclick Nowhere\n"), DataPath);
+            // A level played to its end: the win screen's next (not the hidden lose screen's) pays for the player.
+            Program.Run(new StringReader("wait 1\nclick startButton\nenter Finish\nwait 1\nclick nextButton\nwait 1\nclick Nowhere\n"), DataPath);
         }
         finally
         {
@@ -25,6 +27,7 @@ public class StartTests : EngineTest
 
         Assert.True(waited);
         Assert.Contains("nothing to click: Nowhere", output.ToString());
+        Assert.Equal(balance + 10, Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.Balance);
         Assert.True(GameManager.Instance == null);
     }
 }
