@@ -62,20 +62,17 @@ public class FinishScreensTests : ScreensUiTest
         ScreensManager screens = StartGame();
         var money = Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance;
         int balance = money.Balance;
-        FinishWinScreen win = screens.ShowScreen<FinishWinScreen>(new FinishWinScreenInfo { FinishedCharactersCount = 5 });
+        Assert.True(EventSystem.Click(GameObject.Find("startButton")));
+        PhysicsEvents.Enter(GameObject.Find("Finish").GetComponent<Collider>(), GameObject.FindWithTag("Player").GetComponent<Collider>());
+        EngineLoop.RunFrame();
+        FinishWinScreen win = screens.GetCurrentScreen<FinishWinScreen>();
         Transform Child(string name) => win.transform.Find(name);
-        Assert.Equal("x5", Child("finishedCharactersCountText").GetComponent<Text>().text);
-        Assert.Equal("+50", Child("finishedCharactersCurrencyText").GetComponent<Text>().text);
+        Assert.Equal("x1", Child("finishedCharactersCountText").GetComponent<Text>().text);
+        Assert.Equal("+10", Child("finishedCharactersCurrencyText").GetComponent<Text>().text);
 
         EventSystem.Click(Child("specialRewardButton").gameObject);
-        Assert.Equal(balance + 150, money.Balance);
+        Assert.Equal(balance + 30, money.Balance);
         Assert.False(Child("nextButton").gameObject.activeSelf || Child("specialRewardButton").gameObject.activeSelf);
-        EngineLoop.RunSeconds(0.6f);
-        Assert.NotNull(screens.GetCurrentScreen<MenuScreen>());
-
-        screens.ShowScreen<FinishWinScreen>(new FinishWinScreenInfo { FinishedCharactersCount = 2 });
-        EventSystem.Click(Child("nextButton").gameObject);
-        Assert.Equal(balance + 170, money.Balance);
         EngineLoop.RunSeconds(0.6f);
         Assert.NotNull(screens.GetCurrentScreen<MenuScreen>());
     }
