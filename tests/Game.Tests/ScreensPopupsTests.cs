@@ -76,23 +76,47 @@ public class ScreensPopupsTests : RewardsTest
     }
 
     [Fact]
-    public void TheMenuSettingsSwitchMusicSoundAndVibrationAndAStartReadsThemBack()
+    public void TheMenuSettingsSwitchMusicSoundAndVibrationOffAndAStartReadsThemBack()
     {
         var sound = MonetizationFramework.SoundManager.SoundManager.Instance;
-        var taptic = TapticPlugin.TapticManager.Instance;
-        for (int run = 0; run < 2; run++)
-        {
-            EngineLoop.Reset();
-            StartGame(1);
-            MenuScreen menu = ScreensManager.Instance.GetCurrentScreen<MenuScreen>();
-            Assert.All(menu.GetComponentsInChildren<SwitchableUiImageElement>(true), e => Assert.Equal(run == 0 ? 1f : 0.5f, e.Image.color.r));
-            Assert.True(Tap(menu, "settingsButton"));
-            EngineLoop.RunSeconds(1);
-            foreach (string toggle in new[] { "MusicButton", "SfxButton", "VibrationButton" })
-                Assert.True(Tap(menu, toggle));
-            Assert.Equal(run == 1, sound.IsAudioEnabled);
-            Assert.Equal(run == 1, sound.IsSfxEnabled);
-            Assert.Equal(run == 1, taptic.IsTapticEnabled);
-        }
+        StartGame(1);
+        MenuScreen menu = ScreensManager.Instance.GetCurrentScreen<MenuScreen>();
+        // The screens manager outlives a test, and an earlier one may have shown this menu already.
+        menu.Hide();
+        ScreensManager.Instance.ShowScreen(menu);
+        Assert.All(menu.GetComponentsInChildren<SwitchableUiImageElement>(true), e => Assert.Equal(1f, e.Image.color.r));
+        Assert.True(Tap(menu, "settingsButton"));
+        EngineLoop.RunSeconds(1);
+        Assert.Equal(Vector3.one, menu.transform.Find("SettingsPanel/SfxToggle").localScale);
+        foreach (string toggle in new[] { "MusicButton", "SfxButton", "VibrationButton" })
+            Assert.True(Tap(menu, toggle));
+        Assert.False(sound.IsAudioEnabled || sound.IsSfxEnabled || TapticPlugin.TapticManager.Instance.IsTapticEnabled);
+
+        EngineLoop.Reset();
+        StartGame(1);
+        menu = ScreensManager.Instance.GetCurrentScreen<MenuScreen>();
+        Assert.All(menu.GetComponentsInChildren<SwitchableUiImageElement>(true), e => Assert.Equal(0.5f, e.Image.color.r));
+        Assert.False(sound.IsAudioEnabled || sound.IsSfxEnabled || TapticPlugin.TapticManager.Instance.IsTapticEnabled);
+    }
+
+    [Fact]
+    public void TheGameScreenShowsTheLevelNumberTheLocationStripTheTutorialHintAndTheKeyCards()
+    {
+        StartGame(1);
+        ScreensManager screens = ScreensManager.Instance;
+        Assert.True(Tap(screens.GetCurrentScreen<MenuScreen>(), "startButton"));
+        GameScreen game = screens.GetCurrentScreen<GameScreen>();
+        CommonLevel level = CommonLevelsManager.Instance.CurrentLevel;
+        Assert.Equal("Level 1", game.GetComponentsInChildren<Text>(true).First(t => t.name == "levelText").text);
+        var strip = game.GetComponentInChildren<CommonLocationProgressUiController>();
+        Assert.Equal(CommonLevelsManager.Instance.CurrentLocationInfo.LevelInfos.Count, strip.GetComponentsInChildren<CommonLocationProgressUiElement>().Length);
+        foreach (string type in new[] { "Pressing", "OpenSimpleLock", "OpenElectroLock", "OpenFingerprintLock" })
+            Assert.Equal(type == level.TutorialType, game.transform.GetComponentsInChildren<Transform>(true).First(t => t.name == type + "Tutorial").gameObject.activeSelf);
+        Assert.Equal(level.KeyCardTypes.Count(), game.GetComponentsInChildren<KeyCardUiElement>().Length);
+        // The strip pops in and hides itself after six seconds.
+        EngineLoop.RunSeconds(1);
+        Assert.Equal(Vector3.one, strip.transform.localScale);
+        EngineLoop.RunSeconds(6);
+        Assert.Equal(Vector3.zero, strip.transform.localScale);
     }
 }
