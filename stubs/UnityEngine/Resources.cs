@@ -42,7 +42,7 @@ namespace UnityEngine
             if (type == typeof(TextAsset) && !File.Exists(file)) file = Path.Combine(RootPath, path + ".txt");
             string json = File.Exists(file) ? File.ReadAllText(file) : null;
             Object asset = Create(path, type, json);
-            if (asset != null) cache[(path, type)] = asset;
+            if (asset != null) { cache[(path, type)] = asset; assets.AddOrUpdate(asset, null); }
             return asset;
         }
 
@@ -62,7 +62,9 @@ namespace UnityEngine
                 .Select(f => Load<T>(Path.Combine(path, Path.GetFileNameWithoutExtension(f)).Replace('\\', '/'))).Where(a => a != null).ToArray();
         }
 
-        internal static bool IsAsset(Object asset) => cache.Values.Any(a => ReferenceEquals(a, asset));
+        // Every asset loaded, as long as something holds it (the cache is emptied on each Reset).
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Object, object> assets = new System.Runtime.CompilerServices.ConditionalWeakTable<Object, object>();
+        internal static bool IsAsset(Object asset) => asset != null && assets.TryGetValue(asset, out _);
 
         public static void UnloadAsset(Object asset)
         {

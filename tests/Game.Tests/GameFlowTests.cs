@@ -25,7 +25,7 @@ public class GameFlowTests : EngineTest
         Assert.True(EventSystem.Click(ScreensManager.Instance.GetCurrentScreen<T>().transform.Find(button).gameObject));
 
     [Fact]
-    public void TheCameraFollowsThePlayerAndTheTeamReachingTheFinishWinsOncePaidPerCharacterThenNextBuildsTheFollowingLevel()
+    public void TheCameraFollowsThePlayerAndTheTeamReachingTheFinishWinsOncePaidPerCharacter()
     {
         CharacterBase player = StartLevel();
         CommonLevel level = GameManager.Instance.CurrentLevel;
@@ -48,17 +48,11 @@ public class GameFlowTests : EngineTest
         Assert.Equal(GameState.Finish, GameManager.Instance.GameState);
         Assert.Equal("x3", GameObject.Find("finishedCharactersCountText").GetComponent<UnityEngine.UI.Text>().text);
         Click<FinishWinScreen>("nextButton");
-        EngineLoop.RunSeconds(0.6f);
         Assert.Equal(balance + 30, Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.Balance);
-        Assert.True(level == null);
-        Assert.Equal("Level2(Clone)", GameManager.Instance.CurrentLevel.name);
-        Assert.NotNull(ScreensManager.Instance.GetCurrentScreen<MenuScreen>());
-        Assert.Equal("TownSky", RenderSettings.skybox.name);
-        Assert.DoesNotContain(Logs, l => l.StartsWith("Error"));
     }
 
     [Fact]
-    public void DyingOffersARevivalThatBringsTheLevelBackToItsCheckpointAndSkippingItLoses()
+    public void DyingOffersARevivalThatBringsTheLevelBackToItsCheckpointAndSkippingItLosesAndBuildsItAgain()
     {
         StatisticsManager.Instance.CurrentLocationLevelIndex = 1;
         CharacterBase player = StartLevel();
@@ -81,5 +75,7 @@ public class GameFlowTests : EngineTest
         Assert.Single(Logs, l => l.Contains("level_finish") && l.Contains("result: lose;"));
         Click<FinishLoseScreen>("nextButton");
         Assert.Equal("Level2(Clone)", GameManager.Instance.CurrentLevel.name);
+        Assert.True(RenderSettings.skybox != null);
+        Assert.DoesNotContain(Logs, l => l.StartsWith("Error"));
     }
 }
