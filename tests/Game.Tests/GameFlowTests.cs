@@ -48,6 +48,7 @@ public class GameFlowTests : EngineTest
         Assert.Equal(GameState.Finish, GameManager.Instance.GameState);
         Assert.Equal("x3", GameObject.Find("finishedCharactersCountText").GetComponent<UnityEngine.UI.Text>().text);
         Click<FinishWinScreen>("nextButton");
+        EngineLoop.RunSeconds(0.6f);
         Assert.Equal(balance + 30, Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.Balance);
     }
 
