@@ -132,11 +132,13 @@ public class SkinTests : EngineTest
 
     internal static void Set(object target, string field, object value) => Field(target.GetType(), field).SetValue(target, value);
 
-    // The default skin handler on this test's save: its shipped skins, none bought yet.
+    // The default skin handler as a run starts on this test's save: its shipped skins, none bought yet.
     internal static DefaultSkinResourceHandler Store()
     {
-        DefaultSkinResourceHandler.Instance.LoadData();
-        return DefaultSkinResourceHandler.Instance;
+        DefaultSkinResourceHandler store = DefaultSkinResourceHandler.Instance;
+        store.AvailableSkins.ForEach(x => Set(x, "_skin", new SkinValue(x.Id)));
+        store.LoadData();
+        return store;
     }
 
     internal static DefaultSkinReward Skin(string id) => (DefaultSkinReward)Store().AvailableSkins.Find(x => x.Id == id);
