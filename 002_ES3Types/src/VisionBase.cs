@@ -55,7 +55,8 @@ public class VisionBase : MonoBehaviour
 
     protected virtual void OnDestroy()
     {
-        _vertices.Dispose();
+        // A cone destroyed before its first frame (a level replaced as it is built) has no list yet.
+        _vertices?.Dispose();
     }
 
     protected virtual void Update()
