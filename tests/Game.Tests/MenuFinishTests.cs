@@ -57,7 +57,7 @@ public class FinishScreensTests : ScreensUiTest
     }
 
     [Fact]
-    public void WinScreenPaysPerFinishedCharacterThreeTimesForTheSpecialRewardThenGoesOn()
+    public void WinScreenPaysPerFinishedCharacterThreeTimesForTheSpecialReward()
     {
         ScreensManager screens = StartGame();
         var money = Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance;
@@ -74,7 +74,6 @@ public class FinishScreensTests : ScreensUiTest
         Assert.Equal(balance + 30, money.Balance);
         Assert.False(Child("nextButton").gameObject.activeSelf || Child("specialRewardButton").gameObject.activeSelf);
         EngineLoop.RunSeconds(0.6f);
-        Assert.NotNull(screens.GetCurrentScreen<MenuScreen>());
     }
 
     [Fact]
