@@ -278,7 +278,7 @@ public class ShopStateTests : EngineTest
         Assert.True(EventSystem.Click(Action(shop, "basic")));
         Assert.Equal("basic", store.UsedSkin);
 
-        Assert.True(EventSystem.Click(GameObject.Find("closeButton")));
+        Assert.True(EventSystem.Click(shop.GetComponentsInChildren<Button>().First(b => b.name == "closeButton").gameObject));
         Assert.Equal(GameState.Menu, GameManager.Instance.GameState);
         Assert.True(ScreensManager.Instance.GetScreen<MenuScreen>().IsActive && !shop.IsActive);
         Assert.True(EventSystem.Click(GameObject.Find("ShopButton")));
