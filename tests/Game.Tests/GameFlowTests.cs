@@ -11,8 +11,7 @@ public class GameFlowTests : EngineTest
 {
     private static CharacterBase StartLevel()
     {
-        new GameObject("GameManager").AddComponent<GameManager>();
-        EngineLoop.RunFrames(3);
+        StartGame();
         Assert.True(EventSystem.Click(GameObject.Find("startButton")));
         EngineLoop.RunFrame();
         return GameObject.FindWithTag("Player").GetComponent<CharacterBase>();

@@ -77,8 +77,7 @@ public class GameStateUiTests : EngineTest
     [Fact]
     public void StateButtonSwitchesTheStateAndElementsShowOnlyInTheirStates()
     {
-        new GameObject("GameManager").AddComponent<GameManager>();
-        EngineLoop.RunFrames(3);
+        StartGame();
         var panel = new GameObject("Panel").AddComponent<GameStateSwitchableController>();
         var shopOnly = new GameObject("ShopOnly").AddComponent<GameStateSwitchableUiElement>();
         shopOnly.transform.SetParent(panel.transform);

@@ -21,13 +21,6 @@ public abstract class LockTest : EngineTest
         throw new MissingFieldException(target.GetType().Name, field);
     }
 
-    protected static ScreensManager StartGame()
-    {
-        new GameObject("GameManager").AddComponent<GameManager>();
-        EngineLoop.RunFrames(3);
-        return ScreensManager.Instance;
-    }
-
     protected static ScreensManager StartLevel2()
     {
         PlayerPrefs.SetInt("CurrentLocationLevelIndex", 1);

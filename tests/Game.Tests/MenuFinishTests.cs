@@ -7,13 +7,6 @@ using Xunit;
 
 public class ScreensUiTest : EngineTest
 {
-    protected static ScreensManager StartGame()
-    {
-        new GameObject("GameManager").AddComponent<GameManager>();
-        EngineLoop.RunFrames(3);
-        return ScreensManager.Instance;
-    }
-
     protected class Look : SwitchableUiElementBase
     {
         public bool IsOn;

@@ -6,13 +6,6 @@ using Xunit;
 
 public class ScreensTests : EngineTest
 {
-    private static ScreensManager StartGame()
-    {
-        new GameObject("GameManager").AddComponent<GameManager>();
-        EngineLoop.RunFrames(3);
-        return ScreensManager.Instance;
-    }
-
     private static bool Visible(ScreenBase screen) => screen.GetComponentInChildren<Canvas>(true).enabled;
 
     [Fact]
@@ -39,8 +32,7 @@ public class PopupsTests : EngineTest
     [Fact]
     public void PopupShowsAboveTheBlockerAndItsCloseButtonDestroysIt()
     {
-        new GameObject("GameManager").AddComponent<GameManager>();
-        EngineLoop.RunFrames(3);
+        StartGame();
         ScreensManager screens = ScreensManager.Instance;
 
         PopupBase popup = screens.ShowPopup<PopupBase>();
@@ -112,8 +104,7 @@ public class ScreenLifecycleTests : EngineTest
     [Fact]
     public void HidingAScreenWithoutANewOneBringsTheUniversalScreen()
     {
-        new GameObject("GameManager").AddComponent<GameManager>();
-        EngineLoop.RunFrames(3);
+        StartGame();
         ScreensManager screens = ScreensManager.Instance;
         GameScreen game = screens.ShowScreen<GameScreen>();
         Assert.Same(game, screens.GetCurrentScreen<GameScreen>());

@@ -24,8 +24,7 @@ public class UniversalScreenTests : EngineTest
         KeysCurrencyHandler keysHandler = KeysCurrencyHandler.Instance;
         int mainBefore = main.Balance, keysBefore = keysHandler.Balance;
         TestEnded += () => { Set(main, "_balance", mainBefore); Set(keysHandler, "_balance", keysBefore); };
-        new GameObject("GameManager").AddComponent<GameManager>();
-        EngineLoop.RunFrames(3);
+        StartGame();
         Set(main, "_balance", money);
         Set(keysHandler, "_balance", keys);
         ScreensManager.Instance.ShowScreen<GameScreen>();
