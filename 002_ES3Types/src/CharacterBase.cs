@@ -184,6 +184,8 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
         if (data is not CharacterCheckpointData characterData)
             return;
         CharacterTeam = characterData.Team;
+        if (CharacterTeam == CharacterTeam.None)
+            CharactersComponent.RecruitableCharacters.Remove(this);
         if (!characterData.IsAlive || IsAlive)
             return;
         _healthComponent.Initialize();

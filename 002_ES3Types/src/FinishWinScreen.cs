@@ -75,6 +75,8 @@ public class FinishWinScreen : ScreenBase
     private void OnNextButtonClicked()
     {
         CollectRewards();
+        _specialRewardButton.gameObject.SetActive(false);
+        _nextButton.gameObject.SetActive(false);
     }
 
     private void OnSpecialRewardButtonClicked()

@@ -179,7 +179,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private void OnCharacterKilled(CharacterBase character)
     {
-        if (CurrentLevel.CurrentState != CommonLevelState.Started || CharactersComponent.EnumerateCharacters(true, false).Any()
+        if (!character.IsPlayer || CurrentLevel.CurrentState != CommonLevelState.Started || CharactersComponent.EnumerateCharacters(true, false).Any()
             || CharactersComponent.PlayerPrefab != null || CharactersComponent.HostagePrefab != null)
             return;
         ScreensManager.Instance.ShowScreen<ReviveScreen>(new ReviveScreenShowInfo { Callback = OnReviveChosen });

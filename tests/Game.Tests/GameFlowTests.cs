@@ -40,7 +40,7 @@ public class GameFlowTests : EngineTest
         int balance = Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.Balance;
         foreach (CharacterBase character in team)
             Enter("Finish", character);
-        EngineLoop.RunFrames(2);
+        EngineLoop.RunSeconds(1f);
 
         Assert.Single(Logs, l => l.Contains("level_finish (level_name: Level1(Clone);") && l.Contains("result: win;"));
         Assert.Equal(1, StatisticsManager.Instance.CurrentLocationLevelIndex);

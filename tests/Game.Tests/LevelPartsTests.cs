@@ -79,10 +79,14 @@ public class LevelPartsTests : LockTest
     }
 
     [Fact]
-    public void ThePlayersStartWeaponFromTheSettingsHitsWhileTheSwingHoldsItOpen()
+    public void ThePlayerSwingsAtAnEnemyInReachAndItsStartWeaponHitsWhileTheSwingHoldsItOpen()
     {
         StartLevel2();
         CharacterBase thug = Find<CharacterBase>("Thug");
+        Find<Transform>("Player").position = thug.transform.position - Vector3.forward;
+        EngineLoop.RunSeconds(1f);
+        Assert.True(Find<Animator>("Player").GetBool("Attack"));
+        // The attack clip (art not here) would send its keys to the handler; they are sent as the engine would.
         var swing = Find<AnimationWeaponEventHandler>("Player");
         Collider punch = Find<Transform>("Player").GetComponentInChildren<Punch>().GetComponent<Collider>();
         swing.OnEvent("startattack");

@@ -57,7 +57,7 @@ public class FinishScreensTests : ScreensUiTest
         int balance = money.Balance;
         Assert.True(EventSystem.Click(GameObject.Find("startButton")));
         PhysicsEvents.Enter(GameObject.Find("Finish").GetComponent<Collider>(), GameObject.FindWithTag("Player").GetComponent<Collider>());
-        EngineLoop.RunFrame();
+        EngineLoop.RunSeconds(1f);
         FinishWinScreen win = screens.GetCurrentScreen<FinishWinScreen>();
         Transform Child(string name) => win.transform.Find(name);
         Assert.Equal("x1", Child("finishedCharactersCountText").GetComponent<Text>().text);

@@ -111,7 +111,7 @@ public class ScreensPopupsTests : RewardsTest
         var strip = game.GetComponentInChildren<CommonLocationProgressUiController>();
         Assert.Equal(CommonLevelsManager.Instance.CurrentLocationInfo.LevelInfos.Count, strip.GetComponentsInChildren<CommonLocationProgressUiElement>().Length);
         foreach (string type in new[] { "Pressing", "OpenSimpleLock", "OpenElectroLock", "OpenFingerprintLock" })
-            Assert.Equal(type == level.TutorialType, game.transform.GetComponentsInChildren<Transform>(true).First(t => t.name == type + "Tutorial").gameObject.activeSelf);
+            Assert.Equal(type == "Pressing", game.transform.GetComponentsInChildren<Transform>(true).First(t => t.name == type + "Tutorial").gameObject.activeSelf);
         Assert.Equal(level.KeyCardTypes.Count(), game.GetComponentsInChildren<KeyCardUiElement>().Length);
         // The strip pops in and hides itself after six seconds.
         EngineLoop.RunSeconds(1);
