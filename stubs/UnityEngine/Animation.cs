@@ -1,8 +1,9 @@
 // Stand-in for the engine's animation module: Animator (parameters kept, states played by name with
 // their time advancing in the frame loop, StateMachineBehaviour callbacks on state changes), animator
 // controllers and clips as blank assets, AnimationCurve with real Hermite interpolation, Gradient.
-// There is no state graph here: triggers and bools are stored and read back, they do not move the
-// animator to another state; Play/CrossFade do.
+// There is no state graph here: triggers and bools are stored and read back; a trigger plays only the
+// controller's clip of its name, Play/CrossFade play any state. A played clip's events reach the object's
+// components as SendMessage, at their time.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -86,7 +87,11 @@ namespace UnityEngine
         public bool GetBool(string name) => GetBool(StringToHash(name));
         public bool GetBool(int id) => parameters.TryGetValue(id, out object v) && v is bool b && b;
         public void SetTrigger(string name) => SetTrigger(StringToHash(name));
-        public void SetTrigger(int id) => parameters[id] = true;
+        public void SetTrigger(int id)
+        {
+            parameters[id] = true;
+            if (runtimeAnimatorController?.FindClip(NameOf(id)) != null) Request(NameOf(id), id, 0, 0f);
+        }
         public void ResetTrigger(string name) => ResetTrigger(StringToHash(name));
         public void ResetTrigger(int id) => parameters[id] = false;
         public void SetInteger(string name, int value) => parameters[StringToHash(name)] = value;
@@ -173,6 +178,8 @@ namespace UnityEngine
                     continue;
                 }
                 if (!s.Entered) continue;
+                foreach (AnimationEvent e in runtimeAnimatorController?.FindClip(s.Name)?.events ?? new AnimationEvent[0])
+                    if (e.time >= s.Time && e.time < s.Time + dt) SendMessage(e.functionName, e.stringParameter, SendMessageOptions.DontRequireReceiver);
                 s.Time += dt;
                 foreach (var b in Behaviours()) b.OnStateUpdate(this, GetCurrentAnimatorStateInfo(pair.Key), pair.Key);
             }
@@ -209,7 +216,7 @@ namespace UnityEngine
     public class RuntimeAnimatorController : Object
     {
         /// <summary>The controller's clips (blank here; hosts and tests may fill them).</summary>
-        public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
+        public AnimationClip[] animationClips = new AnimationClip[0];
         /// <summary>Stand-in only: behaviours attached to the controller's states; every animator using
         /// the controller gets its own copies and they hear every state change.</summary>
         public List<StateMachineBehaviour> Behaviours { get; } = new List<StateMachineBehaviour>();
@@ -244,6 +251,15 @@ namespace UnityEngine
         /// <summary>Seconds; a blank clip (art not here) has none unless a host sets it.</summary>
         public float length { get; set; }
         public bool isLooping { get; set; }
+        public AnimationEvent[] events = new AnimationEvent[0];
+    }
+
+    [Serializable]
+    public class AnimationEvent
+    {
+        public float time;
+        public string functionName;
+        public string stringParameter;
     }
 
     // Field names follow the engine's JSON form of a key (time, value, inSlope, outSlope).

@@ -109,6 +109,7 @@ namespace UnityEngine
             if (type.IsAbstract) return null;
             var blank = (Object)Activator.CreateInstance(type, true);
             blank.name = name;
+            if (json != null) JsonUtility.FromJsonOverwrite(json, blank);
             return blank;
         }
 
@@ -133,7 +134,8 @@ namespace UnityEngine
                         foreach (var value in values.Where(v => v.Key != "m_Type"))
                         {
                             PropertyInfo property = added.GetType().GetProperty(value.Key);
-                            property.SetValue(added, value.Value.Deserialize(property.PropertyType, new JsonSerializerOptions { IncludeFields = true }));
+                            property.SetValue(added, typeof(Object).IsAssignableFrom(property.PropertyType) ? Load(value.Value.GetValue<string>(), property.PropertyType)
+                                : value.Value.Deserialize(property.PropertyType, new JsonSerializerOptions { IncludeFields = true }));
                         }
                 }
             Component[] filled = prefab.GetComponents<Component>().Where(x => x == component || x is MonoBehaviour).ToArray();

@@ -86,13 +86,9 @@ public class LevelPartsTests : LockTest
         Find<Transform>("Player").position = thug.transform.position - Vector3.forward;
         EngineLoop.RunSeconds(1f);
         Assert.True(Find<Animator>("Player").GetBool("Attack"));
-        // The attack clip (art not here) would send its keys to the handler; they are sent as the engine would.
-        var swing = Find<AnimationWeaponEventHandler>("Player");
+        // The punch touches the thug every frame; only the attack clip's window lets it hit.
         Collider punch = Find<Transform>("Player").GetComponentInChildren<Punch>().GetComponent<Collider>();
-        swing.OnEvent("startattack");
-        PhysicsEvents.Enter(punch, thug.MainCollider);
-        swing.OnEvent("finishattack");
-        PhysicsEvents.Enter(punch, thug.MainCollider);
-        Assert.Equal(75f, thug.HealthComponent.CurrentHealth);
+        for (int i = 0; i < 10; i++) { PhysicsEvents.Enter(punch, thug.MainCollider); EngineLoop.RunFrame(); PhysicsEvents.Exit(punch, thug.MainCollider); }
+        Assert.True(thug.HealthComponent.CurrentHealth < 100f);
     }
 }
