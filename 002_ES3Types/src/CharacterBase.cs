@@ -243,10 +243,10 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
     }
 
     /// <summary>
-    /// The character in the scene whose default skin has this id (the shop's character type), or null.
+    /// The character among these whose default skin has this id (the shop's character type), or null.
     /// </summary>
-    public static CharacterBase GetCharacterOfType(string skinId) =>
-        FindObjectsOfType<CharacterBase>().FirstOrDefault(x => x._defaultSkin != null && x._defaultSkin.Id == skinId);
+    public static CharacterBase GetCharacterOfType(string skinId, CharacterBase[] characters) =>
+        characters.FirstOrDefault(x => x._defaultSkin != null && x._defaultSkin.Id == skinId);
 
     public void ShowCharacter() =>
         _hideRootTarget.SetActive(true);
@@ -300,7 +300,8 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
     }
 
     /// <summary>
-    /// Only replaces a skin that is missing unless forced, so an equipped skin is kept.
+    /// Puts on the skin in use of the default skin's kind (the default skin itself when none is); only
+    /// replaces a skin that is missing unless forced, so an equipped skin is kept.
     /// </summary>
     private void SetupDefaultSkin(bool force = false)
     {
@@ -311,7 +312,7 @@ public class CharacterBase : MonoBehaviour, ICheckpointable
         {
             foreach (ObjectSkinInfo info in _defaultSkinInfos)
                 _characterObjectsSkinController.SetSkin(info);
-            _characterSkinController.SetSkin(_defaultSkin.SkinInfo);
+            _characterSkinController.SetSkin((_defaultSkin.Handler.UsedSkinReward ?? _defaultSkin).SkinInfo);
         }
     }
 

@@ -41,6 +41,7 @@ public class FinishWinScreen : ScreenBase
         _nextButton.gameObject.SetActive(true);
         _specialRewardButton.onClick.AddListener(OnSpecialRewardButtonClicked);
         _nextButton.onClick.AddListener(OnNextButtonClicked);
+        _skinUiController.ProgressScreenCallback = OnProgressScreenClosed;
     }
 
     public override void Hide(ScreenBaseHideInfo data = null)
@@ -70,6 +71,16 @@ public class FinishWinScreen : ScreenBase
             _skinUiController.ShowProgressScreen(GameManager.Instance.ShowNextLevel);
         else
             GameManager.Instance.ShowNextLevel();
+    }
+
+    /// <summary>
+    /// The skin screen opened from the bar in place of Next goes on as Next does: the reward is paid
+    /// and the next level follows.
+    /// </summary>
+    private void OnProgressScreenClosed()
+    {
+        MainMoneyHandler.Instance.AddResource(_finishedCharactersReward);
+        GameManager.Instance.ShowNextLevel();
     }
 
     private void OnNextButtonClicked()

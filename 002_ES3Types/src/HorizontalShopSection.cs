@@ -8,6 +8,7 @@ using MonetizationFramework.SoundManager;
 using TapticPlugin;
 
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Shop section that can unlock a random locked skin; the generic constraints tie the handler,
@@ -43,9 +44,12 @@ public class HorizontalShopSection<U, T, SB, SR, SI> : ShopSection<U, T, SB, SR,
 	/// <summary>
 	/// Runs as a coroutine over the given buttons, so it must be started with StartCoroutine.
 	/// The selection hops between them, slower each time, and the last one found is unlocked.
+	/// The screen takes no tap until then, so the search is paid for and started once.
 	/// </summary>
 	private IEnumerator PlaySearchAnimation(List<ShopButtonBase<U, SI>> buttons)
 	{
+		GraphicRaycaster raycaster = GetComponentInParent<GraphicRaycaster>();
+		raycaster.enabled = false;
 		ShopButtonBase<U, SI> found = buttons[Random.Range(0, buttons.Count)];
 		float timeBetweenSwitch = _searchRandomButtonInfo.TimeBetweenSwitch;
 		for (int i = 0; i < _searchRandomButtonInfo.SearchesCount; i++)
@@ -60,6 +64,7 @@ public class HorizontalShopSection<U, T, SB, SR, SI> : ShopSection<U, T, SB, SR,
 			timeBetweenSwitch += _searchRandomButtonInfo.IncreaseTimeDelta;
 		}
 		found.Skin.Collect();
+		raycaster.enabled = true;
 		FinishUnlock(found);
 	}
 }

@@ -55,6 +55,11 @@ public class ProgressSkinUiController : MonoBehaviour, IScreenComponent
     /// </summary>
     public bool IsCompleted => _isCompleted;
 
+    /// <summary>
+    /// What follows the skin screen that the bar opens itself; the screen holding the bar sets it.
+    /// </summary>
+    public Action ProgressScreenCallback { get; set; }
+
     public void Create()
 	{
 		_addProgressButton.onClick.AddListener(AddProgressButtonClicked);
@@ -103,7 +108,7 @@ public class ProgressSkinUiController : MonoBehaviour, IScreenComponent
 			{
 				Refresh();
 				if (_isAutomaticControl && _isCompleted)
-					ShowProgressScreen(null);
+					ShowProgressScreen(ProgressScreenCallback);
 			});
 	}
 
@@ -145,6 +150,6 @@ public class ProgressSkinUiController : MonoBehaviour, IScreenComponent
 
 	private void AddSkinButtonClicked()
 	{
-		ShowProgressScreen(null);
+		ShowProgressScreen(ProgressScreenCallback);
 	}
 }

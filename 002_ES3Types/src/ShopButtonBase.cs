@@ -135,14 +135,15 @@ public class ShopButtonBase<U, SI> : MonoBehaviour where U : SkinsResourcesHandl
 	}
 
 	/// <summary>
-	/// A locked skin is bought for its price, an unlocked one is put on, a used one starts play.
+	/// A locked skin is bought for its price (one with no price is not sold), an unlocked one is put
+	/// on, a used one starts play.
 	/// </summary>
 	protected virtual void MakeActionWithButton()
 	{
 		switch (this._skin.CurrentSkinState)
 		{
 			case SkinState.Locked:
-				if (!Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.TrySpend(this.Price))
+				if (this._skin.GetSkinInfo(SkinGetType.MainCurrency) == null || !Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.TrySpend(this.Price))
 					return;
 				this._skin.Collect();
 				this.OnUnlockSkin?.Invoke(this, this._openImpact, this._openSound);

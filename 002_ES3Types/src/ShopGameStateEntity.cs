@@ -19,7 +19,7 @@ public class ShopGameStateEntity : GameStateEntity<ShopGameStateEntity>
 			character.HideGun();
 		}
 		// Only the selected character gets a gun, and only if a character of that type exists.
-		CharacterBase characterBase = CharacterBase.GetCharacterOfType(value.SelectedCharacter.characterType);
+		CharacterBase characterBase = CharacterBase.GetCharacterOfType(value.SelectedCharacter.characterType, _characters);
 		if (characterBase != null)
 		{
 			characterBase.ShowGun(value.SelectedAnyWeaponSkin.BasicInfo, value.SelectedAnyWeaponSkin.weaponTypeInfo);

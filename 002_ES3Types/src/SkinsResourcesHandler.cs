@@ -225,11 +225,11 @@ public abstract class SkinsResourcesHandler<U> : ResourceHandler<U, SkinValue> w
 
     public RewardSO GetProgressSkin()
     {
-        // The first progress skin whose Advert target is not yet met; the cast fails with an
-        // exception for entries of another type.
+        // The first progress skin not yet collected; the cast fails with an exception for entries
+        // of another type.
         var progressSkin = _availableProgressSkins.Find(x =>
         {
-            return !(x as SkinRewardSO<U>).IsProgressCompleted(SkinGetType.Ads);
+            return !(x as SkinRewardSO<U>).IsCollected;
         });
             
         // Returns null when the same skin would be offered twice in a row.
@@ -243,8 +243,10 @@ public abstract class SkinsResourcesHandler<U> : ResourceHandler<U, SkinValue> w
     
     public RewardSO RefreshProgressSkin()
     {
-        // Before any offer, falls back to the first progress skin, or null if the list is empty.
-        return LastProgressRewardId != null ? _availableProgressSkins.Find(x => x.Id == LastProgressRewardId) : _availableProgressSkins.FirstOrDefault();
+        // Before any offer, falls back to the first progress skin, or null if the list is empty. A
+        // skin already collected is not offered again.
+        var progressSkin = LastProgressRewardId != null ? _availableProgressSkins.Find(x => x.Id == LastProgressRewardId) : _availableProgressSkins.FirstOrDefault();
+        return progressSkin is SkinRewardSO<U> skin && skin.IsCollected ? null : progressSkin;
     }
 
     private void AddSkin(SkinValue skin)

@@ -133,7 +133,8 @@ namespace UnityEngine
                         foreach (var value in values.Where(v => v.Key != "m_Type"))
                         {
                             PropertyInfo property = added.GetType().GetProperty(value.Key);
-                            property.SetValue(added, value.Value.Deserialize(property.PropertyType, new JsonSerializerOptions { IncludeFields = true }));
+                            if (property == null) JsonUtility.FromJsonOverwrite(new JsonObject { [value.Key] = value.Value.DeepClone() }.ToJsonString(), added);
+                            else property.SetValue(added, value.Value.Deserialize(property.PropertyType, new JsonSerializerOptions { IncludeFields = true }));
                         }
                 }
             Component[] filled = prefab.GetComponents<Component>().Where(x => x == component || x is MonoBehaviour).ToArray();

@@ -193,42 +193,42 @@ public class SkinTests : EngineTest
 
 public class ShopStateTests : EngineTest
 {
-    [Fact]
-    public void ShopStateShowsTheCharactersAndGivesTheSelectedOneTheGunLeavingItHidesThem()
+    // The skin the level's player wears: the name set and the mesh its body shows.
+    internal static (string, bool) Worn()
     {
-        DefaultSkinReward basic = SkinTests.Skin("basic"), red = SkinTests.Skin("red");
-        DefaultSkinResourceHandler store = SkinTests.Store();
-        new GameObject("GameManager").AddComponent<GameManager>();
-        EngineLoop.RunSeconds(1f);
-        var characters = new[] { basic, red }.Select(skin =>
-        {
-            CharacterBase character = new GameObject(skin.Id).AddComponent<CharacterBase>();
-            Set(character, "_hideRootTarget", new GameObject("Body"));
-            Set(character, "_mainTransform", character.transform);
-            character.DefaultSkin = skin;
-            return character;
-        }).ToArray();
-        var entity = UnityEngine.Object.FindObjectOfType<ShopGameStateEntity>();
-        Set(entity, "_characters", characters);
+        CharacterSkinController body = GameObject.FindWithTag("Player").GetComponent<CharacterBase>().CharacterSkinController;
+        var renderer = body.GetComponent<SkinnedMeshRenderer>();
+        return (body.CurrentSkinInfo?.Name, renderer.GetComponents<RendererSkinElement>().Any(e => e.Name == body.CurrentSkinInfo?.Name && e.Mesh == renderer.sharedMesh));
+    }
+
+    [Fact]
+    public void TheShopShowsItsCharactersTheChosenOneHoldsTheGunAndThePlayerWearsTheChosenSkinInLaterLevelsAndRuns()
+    {
+        ShopScreenBase shop = OpenShop(100);
+        CharacterBase[] characters = UnityEngine.Object.FindObjectOfType<ShopGameStateEntity>().GetComponentsInChildren<CharacterBase>();
         GameObject Root(CharacterBase c) => (GameObject)SkinTests.Field(typeof(CharacterBase), "_hideRootTarget").GetValue(c);
         string Gun(CharacterBase c) => c.MainTransform.GetComponentInChildren<WeaponBase>()?.name;
-
-        GameManager.Instance.SwitchGameState(GameState.Shop);
-        EngineLoop.RunFrame();
+        Assert.Equal(new[] { "basic", "red", "gold" }, characters.Select(c => c.DefaultSkin.Id));
         Assert.All(characters, c => Assert.True(Root(c).activeSelf));
-        Assert.Equal(new[] { "Punch", null }, characters.Select(Gun));
-        Assert.Equal(1, entity.GetComponent<iTweenEvent>().PlayCount);
-        store.Use("red");
-        EngineLoop.RunFrame();
-        Assert.Equal(new[] { null, "Punch" }, characters.Select(Gun));
+        Assert.Equal(new[] { "Punch", null, null }, characters.Select(Gun));
+        Assert.Equal(("Basic", true), Worn());
 
-        GameManager.Instance.SwitchGameState(GameState.Menu);
+        Assert.True(EventSystem.Click(Action(shop, "red")) && EventSystem.Click(Action(shop, "red")));
         EngineLoop.RunFrame();
-        Assert.All(characters, c => Assert.False(Root(c).activeSelf));
-        Assert.All(characters, c => Assert.Null(Gun(c)));
-        store.Use("basic");
+        Assert.Equal(new[] { null, "Punch", null }, characters.Select(Gun));
+        Assert.Equal(("Red", true), Worn());
+        Assert.True(EventSystem.Click(shop.GetComponentsInChildren<Button>().First(b => b.name == "closeButton").gameObject));
         EngineLoop.RunFrame();
-        Assert.All(characters, c => Assert.Null(Gun(c)));
+        Assert.All(characters, c => Assert.False(Root(c).activeSelf || Gun(c) != null));
+
+        // The next level, then the next run: a new player wears the skin chosen before it was made.
+        ProgressSkinTests.Win();
+        ProgressSkinTests.Next();
+        Assert.Equal("Level2(Clone)", GameManager.Instance.CurrentLevel.name);
+        Assert.Equal(("Red", true), Worn());
+        EngineLoop.Reset();
+        StartGame();
+        Assert.Equal(("Red", true), Worn());
     }
 
     // The game started on this test's save with this balance, its shop opened by the menu's shop tab.
@@ -249,20 +249,11 @@ public class ShopStateTests : EngineTest
     [Fact]
     public void SkinsAreBoughtPutOnAndSwitchedBackAndClosingTheShopLeavesTheShopStateForTheMenu()
     {
-        var body = new GameObject("Body").AddComponent<SkinnedMeshRenderer>();
-        var element = body.gameObject.AddComponent<RendererSkinElement>();
-        element.Name = "Red";
-        element.SkinnedMeshRenderer = body;
-        element.Mesh = new Mesh();
-        var character = new GameObject("Character").AddComponent<CharacterSkinController>();
-        JsonUtility.FromJsonOverwrite("{\"_skinContainers\": [{\"SkinType\": 1}]}", character);
-        var containers = (System.Collections.IList)SkinTests.Field(typeof(CharacterSkinController), "_skinContainers").GetValue(character);
-        object container = containers[0];
-        Set(container, "Renderer", body);
-        containers[0] = container;
         ShopScreenBase shop = OpenShop(60);
         DefaultSkinResourceHandler store = DefaultSkinResourceHandler.Instance;
-        Assert.Equal(new[] { "basic", "red" }, shop.GetComponentsInChildren<DefaultSkinShopButton>().Select(x => x.Skin.Id));
+        Assert.Equal(new[] { "basic", "red", "gold" }, shop.GetComponentsInChildren<DefaultSkinShopButton>().Select(x => x.Skin.Id));
+        // Gold has no price: it is won, not sold (for 0).
+        Assert.False(EventSystem.Click(Action(shop, "gold")));
         Assert.False(Action(shop, "basic").activeSelf);
 
         EventSystem.Click(Action(shop, "red"));
@@ -273,7 +264,7 @@ public class ShopStateTests : EngineTest
         Assert.Equal(0, PlayerPrefs.GetInt("opened_by_button_Skins"));
         Assert.True(EventSystem.Click(Action(shop, "red")));
         Assert.Equal("red", store.UsedSkin);
-        Assert.Same(element.Mesh, body.sharedMesh);
+        Assert.Equal(("Red", true), Worn());
         Assert.True(Action(shop, "basic").activeSelf && !Action(shop, "red").activeSelf);
         Assert.True(EventSystem.Click(Action(shop, "basic")));
         Assert.Equal("basic", store.UsedSkin);
@@ -288,21 +279,26 @@ public class ShopStateTests : EngineTest
     }
 
     [Fact]
-    public void UnlockRandomWakesWhenMoneyComesThenPaysUnlocksALockedSkinAndCountsItsOwnUnlock()
+    public void UnlockRandomWakesWhenMoneyComesThenPaysOnceUnlocksOneLockedSkinAndCountsItsOwnUnlock()
     {
         ShopScreenBase shop = OpenShop(0);
         GameObject unlock = GameObject.Find("UnlockRandomButton");
         Assert.False(unlock.GetComponent<Button>().interactable);
 
-        MainMoneyHandler.Instance.AddResource(60);
+        MainMoneyHandler.Instance.AddResource(160);
         Assert.True(unlock.GetComponent<Button>().interactable);
         Assert.True(EventSystem.Click(unlock));
+        // During the search the shop takes no tap: neither a second search nor Red's own purchase.
+        Assert.False(EventSystem.Click(unlock));
+        Assert.False(EventSystem.Click(Action(shop, "red")));
         EngineLoop.RunSeconds(2f);
 
-        Assert.Equal(10, MainMoneyHandler.Instance.Balance);
-        Assert.True(DefaultSkinResourceHandler.Instance.HasResource(new SkinValue("red")));
+        Assert.Equal(110, MainMoneyHandler.Instance.Balance);
+        Assert.Single(new[] { "red", "gold" }, id => DefaultSkinResourceHandler.Instance.HasResource(new SkinValue(id)));
         Assert.Equal("51", shop.GetComponentInChildren<UnlockRandomElementButton>().transform.Find("unlockRandomText").GetComponent<Text>().text);
+        Assert.True(EventSystem.Click(unlock));
+        EngineLoop.RunSeconds(2f);
         Assert.False(unlock.GetComponent<Button>().interactable);
-        Assert.Equal(1, PlayerPrefs.GetInt("opened_by_button_Skins"));
+        Assert.Equal(2, PlayerPrefs.GetInt("opened_by_button_Skins"));
     }
 }
