@@ -5,13 +5,13 @@ using UnityEngine.UI;
 public class DefaultSkinShopButton : HorizontalShopButton<DefaultSkinResourceHandler, RendererSkinInfo>
 {
 	/// <summary>
-	/// A locked skin shows its price and the buy button; one with no price (won otherwise) shows neither.
+	/// A locked skin shows its price and the buy button; one with no price (won otherwise) has neither.
 	/// </summary>
 	protected override void UpdateButtonLocked()
 	{
 		base.UpdateButtonLocked();
 		_actionButton.gameObject.SetActive(value: _skin.GetSkinInfo(SkinGetType.MainCurrency) != null);
-		_infoPanel.gameObject.SetActive(value: _skin.GetSkinInfo(SkinGetType.MainCurrency) != null);
+		_infoPanel.gameObject.SetActive(value: true);
 	}
 
 	/// <summary>

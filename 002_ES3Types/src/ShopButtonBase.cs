@@ -175,7 +175,7 @@ public class ShopButtonBase<U, SI> : MonoBehaviour where U : SkinsResourcesHandl
 
 	protected void UpdatePrice()
 	{
-		this._infoPanel.SetTextPanel(TextPanelTypes.PriceMainCurrency, this.Price.ToString());
+		this._infoPanel.SetTextPanel(TextPanelTypes.PriceMainCurrency, this._skin.GetSkinInfo(SkinGetType.MainCurrency) == null ? null : this.Price.ToString());
 	}
 
 	private void OnSelectButtonClicked()
