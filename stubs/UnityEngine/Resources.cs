@@ -134,7 +134,8 @@ namespace UnityEngine
                         foreach (var value in values.Where(v => v.Key != "m_Type"))
                         {
                             PropertyInfo property = added.GetType().GetProperty(value.Key);
-                            property.SetValue(added, typeof(Object).IsAssignableFrom(property.PropertyType) ? Load(value.Value.GetValue<string>(), property.PropertyType)
+                            if (property == null) JsonUtility.FromJsonOverwrite(new JsonObject { [value.Key] = value.Value.DeepClone() }.ToJsonString(), added);
+                            else property.SetValue(added, typeof(Object).IsAssignableFrom(property.PropertyType) ? Load(value.Value.GetValue<string>(), property.PropertyType)
                                 : value.Value.Deserialize(property.PropertyType, new JsonSerializerOptions { IncludeFields = true }));
                         }
                 }
