@@ -6,23 +6,37 @@ using System.Linq;
 using System.Globalization;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 
 public static class Program
 {
-    private const string Help = "commands: click <object name> | enter <trigger name> | exit <trigger name> | wait <seconds> | frames <count> | pause | resume | list | quit";
+    private const string Help = "commands: click <object name> | enter <trigger name> | exit <trigger name> | wait <seconds> | frames <count> | link <url> | pause | resume | list | quit; start options: --data <dir> | --link <url> | --marketing <level>";
 
     public static int Main(string[] args)
     {
-        string dataPath = args.Length > 1 && args[0] == "--data" ? args[1] : Path.Combine(Environment.CurrentDirectory, "save");
-        Run(Console.In, dataPath);
+        string Option(string name) => Array.IndexOf(args, name) is int i && i >= 0 && i + 1 < args.Length ? args[i + 1] : null;
+        Run(Console.In, Option("--data") ?? Path.Combine(Environment.CurrentDirectory, "save"), Option("--link"), Option("--marketing"));
         return 0;
     }
 
-    public static void Run(TextReader input, string dataPath)
+    public static void Run(TextReader input, string dataPath, string link = null, string marketingLevel = null)
     {
         Application.persistentDataPath = dataPath;
         Directory.CreateDirectory(dataPath);
+        // A link that starts the game: the engine holds it in absoluteURL before the scene is built.
+        if (link != null) Application.OpenDeepLink(link);
+        // A scene load builds the game's scene again: in this port, the GameManager's object.
+        Action<Scene, LoadSceneMode> build = (scene, mode) => new GameObject("GameManager").AddComponent<GameManager>();
+        SceneManager.sceneLoaded += build;
         new GameObject("GameManager").AddComponent<GameManager>();
+        if (marketingLevel != null)
+        {
+            // The marketing scene: its builder beside GameManager enters the level, then loads the game's scene.
+            var builder = new GameObject("LocalMarketingBuilder");
+            builder.SetActive(false);
+            JsonUtility.FromJsonOverwrite($"{{\"SceneName\": \"Main\", \"LEVEL\": \"{marketingLevel}\"}}", builder.AddComponent<LocalMarketingBuilder>());
+            builder.SetActive(true);
+        }
         EngineLoop.RunFrames(2);
         Console.WriteLine(Help);
 
@@ -54,6 +68,10 @@ public static class Program
                 case "frames":
                     EngineLoop.RunFrames(int.Parse(argument));
                     break;
+                case "link":
+                    // The OS hands a link to the running game.
+                    Application.OpenDeepLink(argument);
+                    break;
                 case "pause":
                     EngineLoop.SendApplicationPause(true);
                     break;
@@ -73,6 +91,7 @@ public static class Program
             }
             EngineLoop.RunFrame();
         }
+        SceneManager.sceneLoaded -= build;
         EngineLoop.Quit();
     }
 }

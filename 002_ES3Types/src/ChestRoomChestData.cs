@@ -37,7 +37,8 @@ public struct ChestRoomChestData
     }
 
     /// <summary>
-    /// Takes the next reward of the current attempt's list; null when no slot can be opened.
+    /// Takes the next reward, from the earliest attempt's list with one left (slots added before
+    /// the last ones opened follow them); null when no slot can be opened.
     /// </summary>
 	public RewardSO GetReward()
     {
@@ -45,7 +46,7 @@ public struct ChestRoomChestData
             return null;
 
         CanOpenSlotsCount--;
-        var rewards = _chestRewards[_startAttempsCount - AttemptsLeft];
+        var rewards = _chestRewards.Find(list => list.Count > 0);
         var reward = rewards[0];
         rewards.RemoveAt(0);
         return reward;

@@ -56,6 +56,12 @@ public class CommonLocationProgressUiController : MonoBehaviour, IScreenComponen
 
 	public void Show()
 	{
+		// The screen stays loaded from level to level: the strip is built again for the current location and level.
+		foreach (Transform built in this._progressElementsRoot)
+		{
+			UnityEngine.Object.DestroyImmediate(built.gameObject);
+		}
+		this.Create();
 		// Pops in from zero scale, then hides itself after 6 unscaled seconds, so it also runs
 		// while the game is paused.
 		base.gameObject.transform.localScale = new Vector3(0f, 0f, 1f);

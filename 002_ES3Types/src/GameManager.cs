@@ -25,7 +25,10 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// False when a level is entered straight from the start, without the home screen.
     /// </summary>
-    public bool ShowHome { get; private set; } = true;
+    public static bool ShowHome { get; private set; } = true;
+
+    // The level EnterLevel names, built by the game's scene that its scene load builds again.
+    private static string _enteredLevel;
 
     public CommonLevel CurrentLevel => CommonLevelsManager.Instance.CurrentLevel;
 
@@ -60,11 +63,17 @@ public class GameManager : MonoBehaviour
         Instantiate(Resources.Load<ShopGameStateEntity>("Prefabs/ShopGameStateEntity"), transform);
         DailyMissionManager.Instance.DummyCall();
         RateManager.Instance.DummyCall();
+        string enteredLevel = _enteredLevel;
         CreateLevel();
         CharactersComponent.OnCharacterKilled += OnCharacterKilled;
         CharactersComponent.OnCharacterFinished += OnCharacterFinished;
-        ScreensManager.Instance.LoadAllScreensAsync(() =>
+        Action screensLoaded = () =>
         {
+            if (enteredLevel != null && !ShowHome)
+            {
+                ShowGameScreen(new GameScreeenShowInfo());
+                return;
+            }
             ScreensManager.Instance.ShowScreen<MenuScreen>();
             SwitchGameState(GameState.Menu);
             // Once a day the daily reward pops up; income earned while away is offered too.
@@ -72,7 +81,15 @@ public class GameManager : MonoBehaviour
             IdleController.Instance.CheckIdlePopup();
             // Players in the listed countries are asked to accept the privacy policy until they do.
             PrivacyPolicyManager.Instance.CheckPrivacyPolicy<PrivacyPolicyPopup>();
-        });
+            // A link that started the game (the engine holds it in absoluteURL) is handled once the screens are loaded.
+            if (!string.IsNullOrEmpty(Application.absoluteURL))
+                OnDeepLink(Application.absoluteURL);
+        };
+        // The screens manager outlasts a scene load: the scene built again finds its screens loaded.
+        if (ScreensManager.Instance.GetScreen<MenuScreen>() != null)
+            screensLoaded();
+        else
+            ScreensManager.Instance.LoadAllScreensAsync(screensLoaded);
         // Deep links carry their keys in the query: "app://open?key=..&key2=..".
         Application.deepLinkActivated -= OnDeepLink;
         Application.deepLinkActivated += OnDeepLink;
@@ -88,7 +105,10 @@ public class GameManager : MonoBehaviour
         CharactersComponent.OnCharacterKilled -= OnCharacterKilled;
         CharactersComponent.OnCharacterFinished -= OnCharacterFinished;
         if (Instance == this)
+        {
             Instance = null;
+            Application.deepLinkActivated -= OnDeepLink;
+        }
     }
 
     public void UpdateCheckPoint(Transform checkPoint)
@@ -99,7 +119,7 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// Enters the named level after the delay: levelEntered gets the level's name, then loadScene
-    /// loads its scene.
+    /// loads its scene, where the game's scene, built again, builds that level.
     /// </summary>
     public void EnterLevel(float delay, Action<string> levelEntered, Action loadScene, string level, bool showHome)
     {
@@ -107,6 +127,7 @@ public class GameManager : MonoBehaviour
         DelayManager.Instance.ExecuteInTime(delay, () =>
         {
             levelEntered(level);
+            _enteredLevel = level;
             loadScene();
         });
     }
@@ -163,7 +184,10 @@ public class GameManager : MonoBehaviour
 
     private void CreateLevel()
     {
-        CommonLevelsManager.Instance.CreateLevel(null, null);
+        CommonLocationInfo location = null;
+        CommonLevelInfo level = _enteredLevel == null ? null : CommonLevelsManager.Instance.CurrentLocationsSettings.LevelInfoByName(_enteredLevel, out location);
+        _enteredLevel = null;
+        CommonLevelsManager.Instance.CreateLevel(level, location);
         CurrentLevel.OnLevelFinished += OnLevelFinished;
         _finishedCharactersCount = 0;
     }

@@ -11,8 +11,8 @@ public class MulticallLockerManager : Singleton<MulticallLockerManager>
 
     public void TryPlay(MulticallInfo info, Action successCallback)
     {
-        // An info without a Key locks only itself.
-        object key = (object)info.Key ?? info;
+        // An info without a Key (an unset inspector string is empty) locks only itself.
+        object key = string.IsNullOrEmpty(info.Key) ? info : (object)info.Key;
         if (_currentRunLockers.ContainsKey(key))
             return;
 

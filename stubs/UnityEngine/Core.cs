@@ -55,9 +55,10 @@ namespace UnityEngine
         public static string persistentDataPath { get; set; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-data");
         public static string dataPath => AppContext.BaseDirectory;
         public static string streamingAssetsPath => System.IO.Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        /// <summary>The link the app was opened with; OpenDeepLink plays the system opening one.</summary>
+        /// <summary>The link the app was opened with (none after a Reset, a new launch); OpenDeepLink plays the system opening one.</summary>
         public static string absoluteURL { get; private set; } = "";
         public static event Action<string> deepLinkActivated;
+        static Application() { EngineLoop.ResetHook += () => absoluteURL = ""; }
         public static void OpenDeepLink(string url) { absoluteURL = url; deepLinkActivated?.Invoke(url); }
         public static bool isPlaying => true;
         public static bool isEditor => false;

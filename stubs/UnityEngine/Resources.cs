@@ -114,7 +114,7 @@ namespace UnityEngine
 
         // The prefabs a prefab file lists in "m_Children" are copied under it, named as their files; while
         // its data is read, a reference to one of those paths points at the copy, as in a prefab holding them,
-        // and a reference to the file's own path points at the object itself. An entry may also be an object:
+        // and a reference to the file's own path points at the object itself; "<path or name>/<child>" names a copy's child. An entry may also be an object:
         // { "m_Prefab": path, "m_Name": name, ...fields }, a copy named so (referenced by that name) whose
         // components and place take the fields. A nested prefab's data reaches the copies listed before it too
         // (the holder's override in the editor). A blank (or a blank array's items) that the data replaces is dropped.
@@ -150,6 +150,7 @@ namespace UnityEngine
                         GameObject child = Object.Instantiate((GameObject)Load(childPath, typeof(GameObject)), prefab.transform);
                         child.name = Path.GetFileName(key);
                         children[key] = child;
+                        foreach (Transform inner in child.transform) children[key + "/" + inner.name] = inner.gameObject;
                         if (entry is JsonObject fields)
                             Fill(fields, child, child.GetComponents<MonoBehaviour>());
                     }
@@ -261,7 +262,7 @@ namespace UnityEngine
                 // A UI object's canvas, group and raycaster sit on the object itself.
                 if (owner.transform is RectTransform && (type == typeof(Canvas) || type == typeof(CanvasGroup) || type.Name == "GraphicRaycaster"))
                     return owner.GetComponent(type) ?? owner.gameObject.AddComponent(type);
-                var child = new GameObject(name.TrimStart('_', 'm'), owner.gameObject.isTemplate);
+                var child = new GameObject(name.StartsWith("m_") ? name.Substring(2) : name.TrimStart('_'), owner.gameObject.isTemplate);
                 if (owner.transform is RectTransform && type != typeof(Transform) && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && (type.Namespace == "UnityEngine.UI" || IsUi(type)))) child.AddComponent(typeof(RectTransform));
                 child.transform.SetParentRaw(owner.transform);
                 if (type == typeof(GameObject)) return child;

@@ -251,7 +251,10 @@ public class EventAndLockTests : EngineTest
         Multicall.ActionWithCallback(info, null, () => runs++);
         Assert.Equal(13, runs);
         new MulticallInfo().TryPlay(() => runs++);
-        Assert.Equal(14, runs);
+        // An empty key, an unset inspector string, locks only its own info.
+        new MulticallInfo { Key = "", LockTime = 1 }.TryPlay(() => runs++);
+        new MulticallInfo { Key = "" }.TryPlay(() => runs++);
+        Assert.Equal(16, runs);
     }
 }
 

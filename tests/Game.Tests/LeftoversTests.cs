@@ -6,15 +6,6 @@ using Xunit;
 
 public class RateTests : EngineTest
 {
-    private static Button RateButton()
-    {
-        var example = new GameObject("RateExample").AddComponent<Rate.Example.RateExampleControllerUi>();
-        var button = new GameObject("rateButton").AddComponent<Button>();
-        typeof(Rate.Example.RateExampleControllerUi).GetField("rateButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(example, button);
-        EngineLoop.RunFrame();
-        return button;
-    }
-
     private static T Field<T>(object target, string name) => (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
 
     [Fact]
@@ -22,7 +13,7 @@ public class RateTests : EngineTest
     {
         new GameObject("GameManager").AddComponent<GameManager>();
         EngineLoop.RunSeconds(1f);
-        Assert.True(EventSystem.Click(RateButton().gameObject));
+        Assert.True(ScreensPopupsTests.Tap(ScreensPopupsTests.Hub(), "rateButton"));
         RatePopup popup = ScreensManager.Instance.GetScreen<RatePopup>();
         Assert.True(popup.IsActive);
         Assert.False(Field<Button>(popup, "_rateButton").interactable);
@@ -250,38 +241,22 @@ public class ShopScreenTests : EngineTest
 public class ResourceDeepLinkTests : EngineTest
 {
     [Fact]
-    public void CoinsLinkShowsTheRewardPopupOnceAndItsClaimGrantsTheCoins()
+    public void ALinkThatStartsTheGameShowsTheRewardOnceTheScreensLoadAndTheRunningGameTakesLinks()
     {
-        new GameObject("GameManager").AddComponent<GameManager>();
-        EngineLoop.RunSeconds(1f);
         var money = Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance;
+        Application.OpenDeepLink("game://open?coins=1");
+        new GameObject("GameManager").AddComponent<GameManager>();
+        EngineLoop.RunSeconds(2f);
         int before = money.Balance;
-        var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-        typeof(DeepLinkHandler).GetField("_implementations", flags).SetValue(DeepLinkHandler.Instance,
-            new System.Collections.Generic.List<DeepLinkImplementation> { Resources.Load<DeepLinkImplementation>("DeepLinks/ResourceDeepLinkImplementation") });
-        // The link asks for any reward popup; earlier tests may leave other kinds registered first.
-        var screens = (System.Collections.Generic.List<ScreenBase>)typeof(ScreensManager).GetField("existedScreens", flags).GetValue(ScreensManager.Instance);
-        var popup = Object.Instantiate(Resources.Load<RewardPopupTwoButtons>("Screens/RewardPopupTwoButtons"));
-        popup.Create();
-        screens.Insert(0, popup);
-        try
-        {
-            Application.OpenDeepLink("game://open?coins=1");
-            Assert.True(popup.IsActive);
-            Assert.Contains("Log: Player received 100 of Belnetor.ResourcesFramework.Demo.MainCurrencyRewardSO", Logs);
-            EngineLoop.RunSeconds(1f);
-            Assert.True(EventSystem.Click(((Button)typeof(RewardPopupBase).GetField("mainClaimButton", flags).GetValue(popup)).gameObject));
-            Assert.Equal(before + 100, money.Balance);
-            Assert.Equal(1, PlayerPrefs.GetInt("MainMoney100_deeplink_collected"));
-            Assert.False(popup.IsActive);
+        var popup = ScreensManager.Instance.GetScreen<RewardPopupTwoButtons>();
+        Assert.True(popup.IsActive);
+        Assert.True(ScreensPopupsTests.Tap(popup, "mainClaimButton"));
+        Assert.Equal(before + 100, money.Balance);
+        Assert.Equal(1, PlayerPrefs.GetInt("MainMoney100_deeplink_collected"));
 
-            Application.OpenDeepLink("game://open?coins=1");
-            Assert.False(popup.IsActive);
-        }
-        finally
-        {
-            screens.Remove(popup);
-        }
+        Application.OpenDeepLink("game://open?coins=1&gift=2");
+        Assert.Single(Logs, l => l.StartsWith("Log: Player received"));
+        Assert.Contains("Log: Implementation was not found for key is gift", Logs);
     }
 }
 
@@ -326,8 +301,7 @@ public class PrivacyTests : EngineTest
         Assert.True(PrivacyPolicyManager.Instance.IsAccepted);
         Assert.False(popup.IsActive);
 
-        PrivacyPolicyPopup again = StartIn("Germany");
-        Assert.False(again.IsActive);
+        Assert.False(StartIn("Germany")?.IsActive == true);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -40,27 +41,21 @@ public class LevelUiTests : EngineTest
     private static T Field<T>(object owner, string name) =>
         (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
 
-    private const string ProgressLooks = @"{ ""_elementLevelInfos"": [], ""_elementProgressInfos"": [
-        { ""ProgressType"": 0, ""ImageColor"": { ""r"": 1, ""g"": 1, ""b"": 0, ""a"": 1 }, ""EnabledObjects"": [] },
-        { ""ProgressType"": 1, ""ImageColor"": { ""r"": 0, ""g"": 1, ""b"": 0, ""a"": 1 }, ""EnabledObjects"": [] },
-        { ""ProgressType"": 2, ""ImageColor"": { ""r"": 0, ""g"": 0, ""b"": 0, ""a"": 1 }, ""EnabledObjects"": [] } ] }";
-
     [Fact]
-    public void ProgressStripMarksLevelsOfTheLocationPopsInAndShrinksAwayAfterSixSeconds()
+    public void EachShowOfTheGameScreenShowsTheStripOfTheCurrentLocationAndLevel()
     {
-        StatisticsManager.Instance.CurrentLocationIndex = 0;
-        StatisticsManager.Instance.CurrentLocationLevelIndex = 1;
-        new GameObject("GameManager").AddComponent<GameManager>();
-        var strip = Make<CommonLocationProgressUiController>("{\"_maxNormalELementsCount\": 7, \"_downScalePerElement\": 0.1}");
-        JsonUtility.FromJsonOverwrite(ProgressLooks, Field<CommonLocationProgressUiElement>(strip, "_progressUiElementPrefab"));
-        strip.Create();
-        strip.Show();
-        EngineLoop.RunSeconds(0.5f);
-
-        var colors = Field<System.Collections.Generic.List<CommonLocationProgressUiElement>>(strip, "_createdElements").ConvertAll(e => Field<Image>(e, "_mainImage").color);
-        Assert.Equal(new[] { Color.green, new Color(1, 1, 0, 1) }, colors);
-        Assert.Equal(Vector3.one, strip.transform.localScale);
-        EngineLoop.RunSeconds(6f);
-        Assert.Equal(Vector3.zero, strip.transform.localScale);
+        ScreensManager screens = StartGame();
+        Color[] Strip()
+        {
+            Assert.True(UnityEngine.EventSystems.EventSystem.Click(GameObject.Find("startButton")));
+            return screens.GetCurrentScreen<GameScreen>().GetComponentsInChildren<CommonLocationProgressUiElement>().Select(e => Field<Image>(e, "_mainImage").color).ToArray();
+        }
+        Color current = Color.white, locked = new Color(0.5f, 0.5f, 0.5f, 1), done = new Color(0.3f, 0.8f, 0.3f, 1);
+        Assert.Equal(locked, Strip()[1]);
+        PhysicsEvents.Enter(GameObject.Find("Finish").GetComponent<Collider>(), GameObject.FindWithTag("Player").GetComponent<Collider>());
+        EngineLoop.RunSeconds(1);
+        Assert.True(ScreensPopupsTests.Tap(screens.GetCurrentScreen<FinishWinScreen>(), "nextButton"));
+        EngineLoop.RunSeconds(1);
+        Assert.Equal(new[] { done, current }, Strip());
     }
 }

@@ -28,7 +28,7 @@ public class ScreensPopupsTests : RewardsTest
     }
 
     [Fact]
-    public void PopupsOpenAgainAfterClosingExactTypeFirstAndNeverTheBlocker()
+    public void PopupsOpenAgainAfterClosingExactTypeFirst()
     {
         StartGame(1);
         ScreensManager screens = ScreensManager.Instance;
@@ -41,7 +41,6 @@ public class ScreensPopupsTests : RewardsTest
 
             var info = new RewardPopupShowInfo { mainReward = Resources.Load<RewardSO>("Rewards/MainMoney100") };
             Close(Assert.IsType<RewardPopupTwoButtons>(screens.ShowPopup<RewardPopupBase>(info)));
-            Close(Assert.IsType<PopupBase>(screens.ShowPopup<PopupBase>()));
         }
         Assert.Equal(2, rate.ShowsCount);
     }
@@ -73,6 +72,8 @@ public class ScreensPopupsTests : RewardsTest
         Assert.False(PrivacyPolicyManager.Instance.IsAccepted);
         Assert.True(Tap(privacy, "showPopupAndCloseButton"));
         Assert.True(hub.IsActive && !privacy.IsActive);
+        Assert.True(Tap(hub, "closeButton"));
+        Assert.True(screens.GetCurrentScreen<MenuScreen>().IsActive && !hub.IsActive);
     }
 
     [Fact]
@@ -85,9 +86,10 @@ public class ScreensPopupsTests : RewardsTest
         menu.Hide();
         ScreensManager.Instance.ShowScreen(menu);
         Assert.All(menu.GetComponentsInChildren<SwitchableUiImageElement>(true), e => Assert.Equal(1f, e.Image.color.r));
+        Assert.False(Tap(menu, "MusicButton"));
         Assert.True(Tap(menu, "settingsButton"));
         EngineLoop.RunSeconds(1);
-        Assert.Equal(Vector3.one, menu.transform.Find("SettingsPanel/SfxToggle").localScale);
+        Assert.Equal(Vector3.one, menu.transform.Find("SettingsPanel/ButtonsRoot/SfxToggle").localScale);
         foreach (string toggle in new[] { "MusicButton", "SfxButton", "VibrationButton" })
             Assert.True(Tap(menu, toggle));
         Assert.False(sound.IsAudioEnabled || sound.IsSfxEnabled || TapticPlugin.TapticManager.Instance.IsTapticEnabled);

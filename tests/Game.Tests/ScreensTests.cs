@@ -35,7 +35,7 @@ public class PopupsTests : EngineTest
         StartGame();
         ScreensManager screens = ScreensManager.Instance;
 
-        PopupBase popup = screens.ShowPopup<PopupBase>();
+        PopupBase popup = screens.ShowPopup<RatePopup>();
         Assert.True(popup.IsActive);
         Transform root = popup.transform.parent;
         Assert.Equal(root.childCount - 1, popup.transform.GetSiblingIndex());
@@ -45,10 +45,10 @@ public class PopupsTests : EngineTest
         screens.UnBlockUi();
         Assert.Equal(0, BlockerIndex(screens));
 
-        Assert.True(EventSystem.Click(popup.GetComponentInChildren<Button>().gameObject));
+        Assert.True(ScreensPopupsTests.Tap(popup, "closeButtons"));
         EngineLoop.RunFrame();
         Assert.True(popup == null);
-        Assert.NotSame(popup, screens.GetScreen<PopupBase>());
+        Assert.NotSame(popup, screens.GetScreen<RatePopup>());
     }
 
     private static int BlockerIndex(ScreensManager screens)

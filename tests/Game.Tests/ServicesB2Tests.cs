@@ -243,21 +243,19 @@ public class MarketingTests : EngineTest
 public class MarketingBuilderTests : EngineTest
 {
     [Fact]
-    public void BuilderEntersItsLevelWithoutTheHomeScreenAndLoadsItsScene()
+    public void TheHostsMarketingSceneEntersItsLevelWithItsGameScreenInTheGameSceneBuiltAgain()
     {
-        var game = new GameObject("Game").AddComponent<GameManager>();
-        AudioSourceUnit music = SoundManager.Instance.PlayMainAudio("Music");
-        string root = Resources.RootPath;
-        Resources.RootPath = Path.Combine(DataPath, "Resources");
-        Directory.CreateDirectory(Resources.RootPath);
-        File.WriteAllText(Path.Combine(Resources.RootPath, "Builder.json"), "{\"SceneName\": \"Marketing\", \"LEVEL\": \"Level 3\"}");
-        Object.Instantiate(Resources.Load<LocalMarketingBuilder>("Builder"));
-        Resources.RootPath = root;
-        Assert.False(game.ShowHome);
+        var output = new StringWriter();
+        TextWriter console = System.Console.Out;
+        System.Console.SetOut(output);
+        try { Program.Run(new StringReader("wait 0.5\nlist\nwait 1\nlist\n"), DataPath, null, "Level3"); }
+        finally { System.Console.SetOut(console); }
 
-        EngineLoop.RunSeconds(1.1f);
-        Assert.Equal("Marketing", SceneManager.GetActiveScene().name);
-        EngineLoop.RunSeconds(0.5f);
-        Assert.False(music.IsPlaying);
+        // The menu shows until the builder loads the scene; then the level's game screen, without it.
+        string[] lists = output.ToString().Split("button: hubButton");
+        Assert.Equal(2, lists.Length);
+        Assert.DoesNotContain("button: startButton", lists[1]);
+        Assert.Contains(Logs, l => l.StartsWith("Log: Analytics event: level_start (level_name: Level3"));
+        Assert.False(GameManager.ShowHome);
     }
 }

@@ -19,6 +19,8 @@ namespace Monetization.Example
         private Button rewardsButton;
         [SerializeField]
         private Button policyButton;
+        [SerializeField]
+        private Button closeButton;
 
         /// <summary>
         /// Listeners are added here and never removed, so calling Create twice makes each click
@@ -36,6 +38,8 @@ namespace Monetization.Example
             progressButton.onClick.AddListener(() => MonetizationController.Instance.ShowProgressSkin());
             rewardsButton.onClick.AddListener(() => MonetizationController.Instance.ShowRewards());
             policyButton.onClick.AddListener(() => MonetizationController.Instance.ShowPrivacy());
+            // The hub goes back to the menu, as its example screens go back to it.
+            closeButton.onClick.AddListener(() => ScreensManager.Instance.ShowScreen<MenuScreen>());
         }
 
         public override void Show()
