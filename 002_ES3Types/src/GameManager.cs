@@ -69,6 +69,7 @@ public class GameManager : MonoBehaviour
         CharactersComponent.OnCharacterFinished += OnCharacterFinished;
         Action screensLoaded = () =>
         {
+            // A level entered straight from the start (the marketing entry) shows its game screen without the menu.
             if (enteredLevel != null && !ShowHome)
             {
                 ShowGameScreen(new GameScreeenShowInfo());

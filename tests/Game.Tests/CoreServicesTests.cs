@@ -262,7 +262,6 @@ public class RemoteAndLinkTests : EngineTest
 {
     public class Limits { public int MaxLives; }
     private class LimitsSettings : RemoteSettingsBase<Limits> { }
-    private class CountingLink : DeepLinkImplementation { public int Applied; public override void Apply() => Applied++; }
     private class WeightedReward : RewardSO
     {
         public float Weight;
@@ -309,19 +308,6 @@ public class RemoteAndLinkTests : EngineTest
         RemoteUtils.GetRemoteInfo(fallback, x => got.Add(x.MaxLives));
         RunUntil(() => got.Count == 4);
         Assert.Equal(3, got[3]);
-    }
-
-    [Fact]
-    public void DeepLinkRunsEachMatchingImplementation()
-    {
-        var link = Make<CountingLink>("_key", "gift");
-        typeof(DeepLinkHandler).GetField("_implementations", BindingFlags.NonPublic | BindingFlags.Instance)
-            .SetValue(DeepLinkHandler.Instance, new List<DeepLinkImplementation> { link });
-        new GameObject("Game").AddComponent<GameManager>();
-
-        Application.OpenDeepLink("game://open?gift=1&&unknown=2");
-        Assert.Equal(1, link.Applied);
-        Assert.Contains("Log: Implementation was not found for key is unknown", Logs);
     }
 
     [Fact]

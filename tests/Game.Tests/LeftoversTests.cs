@@ -254,7 +254,7 @@ public class ResourceDeepLinkTests : EngineTest
         Assert.Equal(before + 100, money.Balance);
         Assert.Equal(1, PlayerPrefs.GetInt("MainMoney100_deeplink_collected"));
 
-        Application.OpenDeepLink("game://open?coins=1&gift=2");
+        Application.OpenDeepLink("game://open?coins=1&&gift=2");
         Assert.Single(Logs, l => l.StartsWith("Log: Player received"));
         Assert.Contains("Log: Implementation was not found for key is gift", Logs);
     }

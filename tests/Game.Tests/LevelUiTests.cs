@@ -45,6 +45,7 @@ public class LevelUiTests : EngineTest
     public void EachShowOfTheGameScreenShowsTheStripOfTheCurrentLocationAndLevel()
     {
         ScreensManager screens = StartGame();
+        SkinTests.Store();
         Color[] Strip()
         {
             Assert.True(UnityEngine.EventSystems.EventSystem.Click(GameObject.Find("startButton")));
