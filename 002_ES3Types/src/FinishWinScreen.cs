@@ -59,6 +59,8 @@ public class FinishWinScreen : ScreenBase
     private void CollectRewards(int multiplier = 1)
     {
         MainMoneyHandler.Instance.AddResource(_finishedCharactersReward * multiplier);
+        // The bar's add-skin button would pay the reward again; the skin screen follows in ContinueLevel.
+        _skinUiController.gameObject.SetActive(false);
         DelayManager.Instance.ExecuteInTime(_delayToHide, ContinueLevel);
     }
 
