@@ -115,7 +115,8 @@ namespace UnityEngine
 
         // The prefabs a prefab file lists in "m_Children" are copied under it, named as their files; while
         // its data is read, a reference to one of those paths points at the copy, as in a prefab holding them,
-        // and a reference to the file's own path points at the object itself; "<path or name>/<child>" names a copy's child. An entry may also be an object:
+        // and a reference to the file's own path points at the object itself; "<path or name>/<child>" names a
+        // copy's child. An entry may also be an object:
         // { "m_Prefab": path, "m_Name": name, ...fields }, a copy named so (referenced by that name) whose
         // components and place take the fields. A nested prefab's data reaches the copies listed before it too
         // (the holder's override in the editor). A blank (or a blank array's items) that the data replaces is dropped.
