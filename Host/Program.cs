@@ -1,6 +1,7 @@
 // The start: plays the engine's part and no more. Sets persistentDataPath, creates the scene's
 // GameManager object, runs frames, and turns each line of standard input into one player action.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Globalization;
@@ -10,7 +11,7 @@ using UnityEngine.SceneManagement;
 
 public static class Program
 {
-    private const string Help = "commands: click <object name> | enter <trigger name> | exit <trigger name> | wait <seconds> | frames <count> | link <url> | pause | resume | list | quit; start options: --data <dir> | --link <url> | --marketing <level>";
+    private const string Help = "commands: click <object name> [n] | enter <trigger name> | exit <trigger name> | wait <seconds> | frames <count> | link <url> | pause | resume | list | quit; start options: --data <dir> | --link <url> | --marketing <level>";
 
     public static int Main(string[] args)
     {
@@ -50,7 +51,11 @@ public static class Program
             {
                 case "click":
                     // The player taps what can be reached: a hidden screen's object of that name is passed over.
-                    GameObject target = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == argument && EventSystem.Reaches(g)) ?? GameObject.Find(argument);
+                    // "<name> <n>" is the n-th button of that name, as `list` numbers buttons that share a name.
+                    string[] named = argument.Split(' ');
+                    GameObject target = named.Length > 1 && int.TryParse(named[^1], out int n)
+                        ? Buttons().Where(b => b.name == string.Join(' ', named[..^1])).Skip(n - 1).FirstOrDefault()?.gameObject
+                        : UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == argument && EventSystem.Reaches(g)) ?? GameObject.Find(argument);
                     if (target == null || !EventSystem.Click(target)) Console.WriteLine($"nothing to click: {argument}");
                     break;
                 case "enter":
@@ -79,8 +84,13 @@ public static class Program
                     EngineLoop.SendApplicationPause(false);
                     break;
                 case "list":
-                    foreach (var button in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().Where(b => b.Usable && EventSystem.Reaches(b.gameObject)))
-                        Console.WriteLine($"button: {button.name}");
+                    var listed = new List<string>();
+                    foreach (var button in Buttons())
+                    {
+                        listed.Add(button.name);
+                        int count = listed.Count(x => x == button.name);
+                        Console.WriteLine(count == 1 ? $"button: {button.name}" : $"button: {button.name} {count}");
+                    }
                     break;
                 case "quit":
                     Application.Quit();
@@ -94,4 +104,7 @@ public static class Program
         SceneManager.sceneLoaded -= build;
         EngineLoop.Quit();
     }
+
+    private static IEnumerable<UnityEngine.UI.Button> Buttons() =>
+        UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().Where(b => b.Usable && EventSystem.Reaches(b.gameObject));
 }
