@@ -18,7 +18,7 @@ public class StartTests : EngineTest
         try
         {
             // A level played to its end: the win screen's next (not the hidden lose screen's) pays for the player.
-            Program.Run(new StringReader("wait 1\nclick startButton\nenter Finish\nwait 1\nclick nextButton\nwait 1\nclick Nowhere\n"), DataPath);
+            Program.Run(new StringReader("wait 1\nclick startButton\nenter Finish\nwait 1\nclick nextButton\nwait 1\nclick Nowhere\nclick ShopButton\nlist\nclick selectButton 2\n"), DataPath);
         }
         finally
         {
@@ -27,6 +27,9 @@ public class StartTests : EngineTest
 
         Assert.True(waited);
         Assert.Contains("nothing to click: Nowhere", output.ToString());
+        // Buttons sharing a name (each skin's in the shop) are numbered, and the number picks one.
+        Assert.Contains("button: selectButton 2", output.ToString());
+        Assert.DoesNotContain("nothing to click: selectButton", output.ToString());
         Assert.Equal(balance + 10, Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.Balance);
         Assert.True(GameManager.Instance == null);
     }
