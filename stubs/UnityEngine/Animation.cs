@@ -1,8 +1,8 @@
 // Stand-in for the engine's animation module: Animator (parameters kept, states played by name with
 // their time advancing in the frame loop, StateMachineBehaviour callbacks on state changes), animator
 // controllers and clips as blank assets, AnimationCurve with real Hermite interpolation, Gradient.
-// There is no state graph here: triggers and bools are stored and read back; a trigger plays only the
-// controller's clip of its name, Play/CrossFade play any state. A played clip's events reach the object's
+// There is no state graph here: triggers and bools are stored and read back; a trigger (or a bool set
+// true) plays only the controller's clip of its name, Play/CrossFade play any state. A played clip's events reach the object's
 // components as SendMessage, at their time.
 using System;
 using System.Collections.Generic;
@@ -82,14 +82,24 @@ namespace UnityEngine
         }
         private static string NameOf(int hash) { lock (names) return names.TryGetValue(hash, out string n) ? n : null; }
 
-        public void SetBool(string name, bool value) => parameters[StringToHash(name)] = value;
-        public void SetBool(int id, bool value) => parameters[id] = value;
+        public void SetBool(string name, bool value) => SetBool(StringToHash(name), value);
+        public void SetBool(int id, bool value)
+        {
+            parameters[id] = value;
+            if (value) Enter(id);
+        }
         public bool GetBool(string name) => GetBool(StringToHash(name));
         public bool GetBool(int id) => parameters.TryGetValue(id, out object v) && v is bool b && b;
         public void SetTrigger(string name) => SetTrigger(StringToHash(name));
         public void SetTrigger(int id)
         {
             parameters[id] = true;
+            Enter(id);
+        }
+
+        // A trigger, or a bool set true, plays the controller's clip of its name where it has one.
+        private void Enter(int id)
+        {
             if (runtimeAnimatorController?.FindClip(NameOf(id)) != null) Request(NameOf(id), id, 0, 0f);
         }
         public void ResetTrigger(string name) => ResetTrigger(StringToHash(name));

@@ -85,7 +85,7 @@ public class LevelPlayTests : LockTest
         EngineLoop.RunSeconds(0.2f);
         Assert.True(leaf.enabled);
         Assert.True(card.GetComponentInChildren<Animator>().GetBool("Shake"));
-        EventsManager.Instance.Send(EventKeys.GameCardShakeEnded);
+        EngineLoop.RunSeconds(0.5f);
         Assert.False(card.GetComponentInChildren<Animator>().GetBool("Shake"));
 
         Touch("KeyCard");
