@@ -10,7 +10,7 @@ public class DefaultSkinShopButton : HorizontalShopButton<DefaultSkinResourceHan
 	protected override void UpdateButtonLocked()
 	{
 		base.UpdateButtonLocked();
-		_actionButton.gameObject.SetActive(value: _skin.GetSkinInfo(SkinGetType.MainCurrency) != null);
+		_actionButton.gameObject.SetActive(value: IsSold);
 		_infoPanel.gameObject.SetActive(value: true);
 	}
 

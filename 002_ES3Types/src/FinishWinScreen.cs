@@ -59,7 +59,10 @@ public class FinishWinScreen : ScreenBase
     private void CollectRewards(int multiplier = 1)
     {
         MainMoneyHandler.Instance.AddResource(_finishedCharactersReward * multiplier);
-        // The bar's add-skin button would pay the reward again; the skin screen follows in ContinueLevel.
+        // Both buttons are hidden so the reward cannot be collected again, and the bar's add-skin
+        // button with them; the skin screen follows in ContinueLevel.
+        _specialRewardButton.gameObject.SetActive(false);
+        _nextButton.gameObject.SetActive(false);
         _skinUiController.gameObject.SetActive(false);
         DelayManager.Instance.ExecuteInTime(_delayToHide, ContinueLevel);
     }
@@ -88,16 +91,11 @@ public class FinishWinScreen : ScreenBase
     private void OnNextButtonClicked()
     {
         CollectRewards();
-        _specialRewardButton.gameObject.SetActive(false);
-        _nextButton.gameObject.SetActive(false);
     }
 
     private void OnSpecialRewardButtonClicked()
     {
         // The special reward pays three times the plain amount, e.g. 50 becomes 150.
         CollectRewards(3);
-        // Both buttons are hidden so the reward cannot be collected again.
-        _specialRewardButton.gameObject.SetActive(false);
-        _nextButton.gameObject.SetActive(false);
     }
 }

@@ -69,6 +69,9 @@ public class ShopButtonBase<U, SI> : MonoBehaviour where U : SkinsResourcesHandl
 	/// </summary>
 	protected int Price => (int)(this._skin.GetSkinInfo(SkinGetType.MainCurrency)?.Value ?? 0f);
 
+	// A skin with no main-currency price is won otherwise and is not sold.
+	protected bool IsSold => this._skin.GetSkinInfo(SkinGetType.MainCurrency) != null;
+
 	/// <summary>
 	/// Subclasses may override; an inactive button always counts as selectable here.
 	/// </summary>
@@ -143,7 +146,7 @@ public class ShopButtonBase<U, SI> : MonoBehaviour where U : SkinsResourcesHandl
 		switch (this._skin.CurrentSkinState)
 		{
 			case SkinState.Locked:
-				if (this._skin.GetSkinInfo(SkinGetType.MainCurrency) == null || !Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.TrySpend(this.Price))
+				if (!this.IsSold || !Belnetor.ResourcesFramework.Demo.MainMoneyHandler.Instance.TrySpend(this.Price))
 					return;
 				this._skin.Collect();
 				this.OnUnlockSkin?.Invoke(this, this._openImpact, this._openSound);
@@ -175,7 +178,7 @@ public class ShopButtonBase<U, SI> : MonoBehaviour where U : SkinsResourcesHandl
 
 	protected void UpdatePrice()
 	{
-		this._infoPanel.SetTextPanel(TextPanelTypes.PriceMainCurrency, this._skin.GetSkinInfo(SkinGetType.MainCurrency) == null ? null : this.Price.ToString());
+		this._infoPanel.SetTextPanel(TextPanelTypes.PriceMainCurrency, this.IsSold ? this.Price.ToString() : null);
 	}
 
 	private void OnSelectButtonClicked()

@@ -56,6 +56,7 @@ namespace UnityEngine
             public float Length = 1f;
             public bool Loop;
             public bool Entered;
+            public AnimationClip Clip;
             public string PendingName;
             public int? PendingHash;
             public float PendingTime;
@@ -176,7 +177,7 @@ namespace UnityEngine
                 if (s.PendingHash.HasValue)
                 {
                     if (s.Entered) foreach (var b in Behaviours()) b.OnStateExit(this, GetCurrentAnimatorStateInfo(pair.Key), pair.Key);
-                    AnimationClip clip = runtimeAnimatorController?.FindClip(s.PendingName);
+                    AnimationClip clip = s.Clip = runtimeAnimatorController?.FindClip(s.PendingName);
                     s.Name = s.PendingName;
                     s.Hash = s.PendingHash.Value;
                     s.Length = clip != null && clip.length > 0f ? clip.length : 1f;
@@ -188,7 +189,7 @@ namespace UnityEngine
                     continue;
                 }
                 if (!s.Entered) continue;
-                foreach (AnimationEvent e in runtimeAnimatorController?.FindClip(s.Name)?.events ?? new AnimationEvent[0])
+                foreach (AnimationEvent e in s.Clip?.events ?? Array.Empty<AnimationEvent>())
                     if (e.time >= s.Time && e.time < s.Time + dt) SendMessage(e.functionName, e.stringParameter, SendMessageOptions.DontRequireReceiver);
                 s.Time += dt;
                 foreach (var b in Behaviours()) b.OnStateUpdate(this, GetCurrentAnimatorStateInfo(pair.Key), pair.Key);
