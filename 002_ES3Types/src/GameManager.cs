@@ -29,11 +29,12 @@ public class GameManager : MonoBehaviour
 
     // The level EnterLevel names, built by the game's scene that its scene load builds again.
     private static string _enteredLevel;
+    private Action _screensLoaded;
 
     public CommonLevel CurrentLevel => CommonLevelsManager.Instance.CurrentLevel;
 
-    // The characters that reached the finish in this level, and the level's state at its checkpoint.
-    private int _finishedCharactersCount;
+    // The characters that reached the finish in this level, each once, and the level's state at its checkpoint.
+    private readonly HashSet<CharacterBase> _finishedCharacters = new HashSet<CharacterBase>();
     private Dictionary<ICheckpointable, CheckpointData> _checkpointData = new Dictionary<ICheckpointable, CheckpointData>();
 
     /// <summary>
@@ -67,12 +68,13 @@ public class GameManager : MonoBehaviour
         CreateLevel();
         CharactersComponent.OnCharacterKilled += OnCharacterKilled;
         CharactersComponent.OnCharacterFinished += OnCharacterFinished;
-        Action screensLoaded = () =>
+        _screensLoaded = () =>
         {
-            // A level entered straight from the start (the marketing entry) shows its game screen without the menu.
-            if (enteredLevel != null && !ShowHome)
+            // A level entered straight from the start (the marketing entry) shows its game screen, without the menu and its popups.
+            if (!ShowHome)
             {
-                ShowGameScreen(new GameScreeenShowInfo());
+                if (enteredLevel != null)
+                    ShowGameScreen(new GameScreeenShowInfo());
                 return;
             }
             ScreensManager.Instance.ShowScreen<MenuScreen>();
@@ -86,14 +88,19 @@ public class GameManager : MonoBehaviour
             if (!string.IsNullOrEmpty(Application.absoluteURL))
                 OnDeepLink(Application.absoluteURL);
         };
-        // The screens manager outlasts a scene load: the scene built again finds its screens loaded.
-        if (ScreensManager.Instance.GetScreen<MenuScreen>() != null)
-            screensLoaded();
-        else
-            ScreensManager.Instance.LoadAllScreensAsync(screensLoaded);
         // Deep links carry their keys in the query: "app://open?key=..&key2=..".
         Application.deepLinkActivated -= OnDeepLink;
         Application.deepLinkActivated += OnDeepLink;
+    }
+
+    // The screens show once every object of the scene has woken: a marketing builder's Awake enters its level.
+    private void Start()
+    {
+        // The screens manager outlasts a scene load: the scene built again finds its screens loaded.
+        if (ScreensManager.Instance.GetScreen<MenuScreen>() != null)
+            _screensLoaded();
+        else
+            ScreensManager.Instance.LoadAllScreensAsync(_screensLoaded);
     }
 
     private static void OnDeepLink(string url)
@@ -161,7 +168,7 @@ public class GameManager : MonoBehaviour
             ScreensManager.Instance.ShowScreen<FinishWinScreen>(new FinishWinScreenInfo
             {
                 Reward = (DefaultSkinResourceHandler.Instance.GetProgressSkin() ?? DefaultSkinResourceHandler.Instance.RefreshProgressSkin()) as ISkinReward,
-                FinishedCharactersCount = _finishedCharactersCount
+                FinishedCharactersCount = _finishedCharacters.Count
             });
         else
             ScreensManager.Instance.ShowScreen<FinishLoseScreen>();
@@ -190,12 +197,12 @@ public class GameManager : MonoBehaviour
         _enteredLevel = null;
         CommonLevelsManager.Instance.CreateLevel(level, location);
         CurrentLevel.OnLevelFinished += OnLevelFinished;
-        _finishedCharactersCount = 0;
+        _finishedCharacters.Clear();
     }
 
     private void OnCharacterFinished(CharacterBase character)
     {
-        _finishedCharactersCount++;
+        _finishedCharacters.Add(character);
     }
 
     /// <summary>

@@ -59,7 +59,8 @@ public class LevelPlayTests : LockTest
         string[] team = { "Player", "Hostage1", "Hostage2" };
         foreach (string who in team) Touch("RecruitZone", who);
         int balance = MainMoneyHandler.Instance.Balance;
-        foreach (string who in team)
+        // The player reaching the finish twice is counted once.
+        foreach (string who in new[] { "Player", "Player", "Hostage1", "Hostage2" })
         {
             Touch("Finish", who);
             EngineLoop.RunFrame();

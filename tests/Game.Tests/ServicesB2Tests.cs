@@ -251,10 +251,10 @@ public class MarketingBuilderTests : EngineTest
         try { Program.Run(new StringReader("wait 0.5\nlist\nwait 1\nlist\n"), DataPath, null, "Level3"); }
         finally { System.Console.SetOut(console); }
 
-        // The menu shows until the builder loads the scene; then the level's game screen, without it.
-        string[] lists = output.ToString().Split("button: hubButton");
-        Assert.Equal(2, lists.Length);
-        Assert.DoesNotContain("button: startButton", lists[1]);
+        // Neither the menu nor its daily reward popup shows, before the builder loads the scene or over the level's game screen.
+        Assert.DoesNotContain("button: startButton", output.ToString());
+        Assert.DoesNotContain("button: claimButton", output.ToString());
+        Assert.True(ScreensManager.Instance.GetScreen<GameScreen>().IsActive);
         Assert.Contains(Logs, l => l.StartsWith("Log: Analytics event: level_start (level_name: Level3"));
         Assert.False(GameManager.ShowHome);
     }
