@@ -29,7 +29,8 @@ public class GameManager : MonoBehaviour
 
     // The level EnterLevel names, built by the game's scene that its scene load builds again.
     private static string _enteredLevel;
-    private Action _screensLoaded;
+    // True when this scene builds the level that EnterLevel named.
+    private bool _levelEntered;
 
     public CommonLevel CurrentLevel => CommonLevelsManager.Instance.CurrentLevel;
 
@@ -64,30 +65,10 @@ public class GameManager : MonoBehaviour
         Instantiate(Resources.Load<ShopGameStateEntity>("Prefabs/ShopGameStateEntity"), transform);
         DailyMissionManager.Instance.DummyCall();
         RateManager.Instance.DummyCall();
-        string enteredLevel = _enteredLevel;
+        _levelEntered = _enteredLevel != null;
         CreateLevel();
         CharactersComponent.OnCharacterKilled += OnCharacterKilled;
         CharactersComponent.OnCharacterFinished += OnCharacterFinished;
-        _screensLoaded = () =>
-        {
-            // A level entered straight from the start (the marketing entry) shows its game screen, without the menu and its popups.
-            if (!ShowHome)
-            {
-                if (enteredLevel != null)
-                    ShowGameScreen(new GameScreeenShowInfo());
-                return;
-            }
-            ScreensManager.Instance.ShowScreen<MenuScreen>();
-            SwitchGameState(GameState.Menu);
-            // Once a day the daily reward pops up; income earned while away is offered too.
-            DailyRewardManager.Instance.DummyCall();
-            IdleController.Instance.CheckIdlePopup();
-            // Players in the listed countries are asked to accept the privacy policy until they do.
-            PrivacyPolicyManager.Instance.CheckPrivacyPolicy<PrivacyPolicyPopup>();
-            // A link that started the game (the engine holds it in absoluteURL) is handled once the screens are loaded.
-            if (!string.IsNullOrEmpty(Application.absoluteURL))
-                OnDeepLink(Application.absoluteURL);
-        };
         // Deep links carry their keys in the query: "app://open?key=..&key2=..".
         Application.deepLinkActivated -= OnDeepLink;
         Application.deepLinkActivated += OnDeepLink;
@@ -98,9 +79,30 @@ public class GameManager : MonoBehaviour
     {
         // The screens manager outlasts a scene load: the scene built again finds its screens loaded.
         if (ScreensManager.Instance.GetScreen<MenuScreen>() != null)
-            _screensLoaded();
+            OnScreensLoaded();
         else
-            ScreensManager.Instance.LoadAllScreensAsync(_screensLoaded);
+            ScreensManager.Instance.LoadAllScreensAsync(OnScreensLoaded);
+    }
+
+    private void OnScreensLoaded()
+    {
+        // A level entered straight from the start (the marketing entry) shows its game screen, without the menu and its popups.
+        if (!ShowHome)
+        {
+            if (_levelEntered)
+                ShowGameScreen(new GameScreeenShowInfo());
+            return;
+        }
+        ScreensManager.Instance.ShowScreen<MenuScreen>();
+        SwitchGameState(GameState.Menu);
+        // Once a day the daily reward pops up; income earned while away is offered too.
+        DailyRewardManager.Instance.DummyCall();
+        IdleController.Instance.CheckIdlePopup();
+        // Players in the listed countries are asked to accept the privacy policy until they do.
+        PrivacyPolicyManager.Instance.CheckPrivacyPolicy<PrivacyPolicyPopup>();
+        // A link that started the game (the engine holds it in absoluteURL) is handled once the screens are loaded.
+        if (!string.IsNullOrEmpty(Application.absoluteURL))
+            OnDeepLink(Application.absoluteURL);
     }
 
     private static void OnDeepLink(string url)
