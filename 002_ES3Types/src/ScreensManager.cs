@@ -92,7 +92,7 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
     public void HideScreen<T>(ScreenBaseHideInfo data = null) where T : ScreenBase
     {
         var screen = existedScreens.Find(s => s is T);
-        screen.Hide(data);
+        screen?.Hide(data);
     }
 
     /// <summary>

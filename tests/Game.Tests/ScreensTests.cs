@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -49,6 +50,27 @@ public class PopupsTests : EngineTest
         EngineLoop.RunFrame();
         Assert.True(popup == null);
         Assert.NotSame(popup, screens.GetScreen<RatePopup>());
+    }
+
+    [Fact]
+    public void HidingTheCurrentScreenClosesEveryPopupWithItsHideDataAndAGoneScreenHidesQuietly()
+    {
+        ScreensManager screens = StartGame();
+        var info = new RewardPopupShowInfo { mainReward = Resources.Load<Belnetor.ResourcesFramework.RewardSO>("Rewards/MainMoney500") };
+        screens.ShowPopup<RatePopup>();
+        screens.ShowPopup<RewardPopupTwoButtons>(info);
+        // With any popup that the start opened, such as the daily reward's.
+        PopupBase[] popups = UnityEngine.Object.FindObjectsOfType<PopupBase>().Where(p => p.IsActive).ToArray();
+        Assert.True(popups.Length >= 2);
+        int completed = 0;
+
+        screens.HideCurrentScreen(null, new ScreenBaseHideInfo { OnCompleteCallback = () => completed++ });
+        Assert.All(popups, p => Assert.False(p.IsActive));
+        Assert.Equal(popups.Length + 1, completed);
+
+        EngineLoop.RunFrame();
+        screens.HideScreen<RatePopup>();
+        Assert.Null(screens.GetScreen<RatePopup>());
     }
 
     private static int BlockerIndex(ScreensManager screens)
