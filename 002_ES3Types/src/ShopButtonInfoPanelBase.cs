@@ -15,6 +15,8 @@ public class ShopButtonInfoPanelBase : MonoBehaviour
 
     [SerializeField] private RectTransform _rectTransform;
 
+    private Sprite _priceSprite;
+
     public RectTransform RectTransform => _rectTransform;
 
     public void ChangeShowState(bool isShown)
@@ -23,8 +25,8 @@ public class ShopButtonInfoPanelBase : MonoBehaviour
     }
 
     /// <summary>
-    /// A null text hides the info text or the price image. PriceMainCurrency and PricePremiumCurrency keep
-    /// the price image's current sprite, and only PriceAds puts in _adsSprite. Any other type changes nothing.
+    /// A null text hides the info text or the price image. PriceMainCurrency and PricePremiumCurrency put
+    /// back the price image's own sprite, and only PriceAds puts in _adsSprite. Any other type changes nothing.
     /// </summary>
     public void SetTextPanel(TextPanelTypes type, string text)
     {
@@ -68,9 +70,10 @@ public class ShopButtonInfoPanelBase : MonoBehaviour
         
         _imagePrice.gameObject.SetActive(true);
         
-        // A null sprite keeps whatever sprite was set last, so the ads sprite stays shown until
-        // another sprite replaces it.
-        if (sprite != null) _imagePrice.sprite = sprite;
+        // A null sprite puts back the sprite the image had before the ads sprite, so that one does
+        // not stay on a coin or in-app price.
+        if (_imagePrice.sprite != _adsSprite) _priceSprite = _imagePrice.sprite;
+        _imagePrice.sprite = sprite != null ? sprite : _priceSprite;
         _textPrice.text = text;
     }
 }
