@@ -84,7 +84,7 @@ public class IdlePopUp : PopupBase
         {
             collectIncreaseButton.gameObject.SetActive(true);
 
-            DelayManager.Instance.ExecuteInTime(showTime, () =>
+            StartCoroutine(DelayManager.Instance.DelayedCoroutine(new WaitForSeconds(showTime), () =>
             {
                 // Activating alone is not enough: raycasts, interactivity and alpha must be
                 // restored too, or the button stays invisible or unclickable.
@@ -92,7 +92,7 @@ public class IdlePopUp : PopupBase
                 noThanksButtonCanvasGroup.blocksRaycasts = true;
                 noThanksButtonCanvasGroup.interactable = true;
                 noThanksButtonCanvasGroup.alpha = 1;
-            });
+            }));
         });
         yield break;
     }
