@@ -52,8 +52,8 @@ public class WorldObjectConnectorUiElementBase<T> : MonoBehaviour, IDisposable w
     private void Update()
     {
         // Hidden when the target is behind the camera (negative dot with forward), but only for
-        // markers allowed off-screen, or when within _distanceToHideTarget of the camera.
-        if ((_canBeOffscreen && Vector3.Dot(_currentCamera.transform.forward, Target.WorldObjectPosition - _currentCamera.transform.position) < 0f) || Vector3.Distance(_currentCamera.transform.position, Target.WorldObjectPosition) <= _distanceToHideTarget)
+        // markers not allowed off-screen, or when within _distanceToHideTarget of the camera.
+        if ((!_canBeOffscreen && Vector3.Dot(_currentCamera.transform.forward, Target.WorldObjectPosition - _currentCamera.transform.position) < 0f) || Vector3.Distance(_currentCamera.transform.position, Target.WorldObjectPosition) <= _distanceToHideTarget)
         {
             _activitySwitcher.Switch(false);
             return;
@@ -71,10 +71,10 @@ public class WorldObjectConnectorUiElementBase<T> : MonoBehaviour, IDisposable w
             IsOffscreen = (!Screen.safeArea.Contains(position));
             if (IsOffscreen)
             {
-                // Clamped to the safe-area size starting at zero; with _borderSize 20 and a width
-                // of 1080, x stays within 20 to 1060.
-                position.x = Mathf.Clamp(position.x, _borderSize, Screen.safeArea.width - _borderSize);
-                position.y = Mathf.Clamp(position.y, _borderSize, Screen.safeArea.height - _borderSize);
+                // Clamped inside the safe area; with _borderSize 20 and a safe area from x 0 to 1080,
+                // x stays within 20 to 1060.
+                position.x = Mathf.Clamp(position.x, Screen.safeArea.xMin + _borderSize, Screen.safeArea.xMax - _borderSize);
+                position.y = Mathf.Clamp(position.y, Screen.safeArea.yMin + _borderSize, Screen.safeArea.yMax - _borderSize);
                 base.transform.position = _uiCamera.ScreenToWorldPoint(position);
                 // The arrow aims from the clamped point toward the unclamped projection of the
                 // target.

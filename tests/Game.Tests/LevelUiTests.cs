@@ -59,4 +59,31 @@ public class LevelUiTests : EngineTest
         EngineLoop.RunSeconds(1);
         Assert.Equal(new[] { done, current }, Strip());
     }
+
+    private class Marker : WorldObjectConnectorUiElementBase<WorldObjectConnectorTransformTarget> { }
+
+    [Fact]
+    public void ATargetBehindTheCameraGetsAnEdgeMarkerWhereAllowedAndNoneElsewhere()
+    {
+        StartGame();
+        Transform camera = Camera.main.transform;
+        var target = new GameObject("Target").AddComponent<WorldObjectConnectorTransformTarget>();
+        target.transform.position = camera.position - camera.forward * 10f;
+        GameObjectsSwitcher[] Make(bool canBeOffscreen)
+        {
+            var marker = new GameObject("Marker").AddComponent<Marker>();
+            var switchers = new[] { new GameObjectsSwitcher(), new GameObjectsSwitcher() };
+            Set(marker, "_canBeOffscreen", canBeOffscreen);
+            Set(marker, "_arrowPoint", new GameObject("Arrow").transform);
+            Set(marker, "_activitySwitcher", switchers[0]);
+            Set(marker, "_offscreenSwicher", switchers[1]);
+            marker.Initialize(target);
+            return switchers;
+        }
+        GameObjectsSwitcher[] edge = Make(true), plain = Make(false);
+        EngineLoop.RunFrame();
+
+        // The edge marker shows with its off-screen look; the other hides.
+        Assert.Equal((true, true, false), (edge[0].IsActive, edge[1].IsActive, plain[0].IsActive));
+    }
 }
