@@ -93,6 +93,19 @@ public class AdsTests : EngineTest
     }
 
     [Fact]
+    public void InterstitialThatFailsToDisplayIsReportedAsFailed()
+    {
+        AdvertisementManager ads = StartAds();
+        Application.internetReachability = NetworkReachability.NotReachable;
+        EngineLoop.RunSeconds(11);
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        ads.ShowInterstitial("menu");
+        EngineLoop.RunFrames(3);
+
+        Assert.Contains(Logs, l => l.StartsWith("Log: Analytics event: AdShow (AdType: interstitial; Result: fail; AdPlace: menu;"));
+    }
+
+    [Fact]
     public void BannerFollowsShowHideAndTheSavedAdsOffFlag()
     {
         AdvertisementManager ads = StartAds();
