@@ -58,6 +58,8 @@ public class CurrencyAnimationController : MonoBehaviour
     {
         if (point == null) point = targetCurrencyPoint;
 
+        // A bounce still running on this point is stopped, so only the new one scales it.
+        point.DOKill();
         // From() jumps to the bounce scale and eases back. The second half then eases to 1. For
         // example, a duration of 0.4 gives two 0.2 s halves.
         scaleTargetTween = point.DOScale(info.TargetPointBounceAmount, info.TargetPointBounceDuration / 2).From().SetEase(Ease.OutSine).OnComplete(() =>

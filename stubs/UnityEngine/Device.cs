@@ -82,6 +82,7 @@ namespace UnityEngine
         }
         public static void CallVoidMethod(IntPtr obj, IntPtr methodID, jvalue[] args) =>
             Record($"CallVoidMethod({string.Join(", ", (args ?? new jvalue[0]).Select(a => a.i))})");
+        public static void DeleteLocalRef(IntPtr obj) => Record($"DeleteLocalRef({obj})");
     }
 
     public static class AndroidJNIHelper

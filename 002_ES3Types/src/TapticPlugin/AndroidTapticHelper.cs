@@ -18,8 +18,9 @@ namespace TapticPlugin
             {
                 var context = TapticManager.Instance.GetAndroidContext();
                 // The system haptic intensity setting is read once and scales every derived
-                // duration and amplitude below.
-                int intensity = VibratorSettingsClass.CallStatic<int>("getInt", context.Call<AndroidJavaObject>("getContentResolver"), "haptic_feedback_intensity");
+                // duration and amplitude below; a device without the setting gets 1, the tables as
+                // they are.
+                int intensity = VibratorSettingsClass.CallStatic<int>("getInt", context.Call<AndroidJavaObject>("getContentResolver"), "haptic_feedback_intensity", 1);
                 // Index 0 of each pattern is the leading delay, so the first on-time and its
                 // amplitude are read from index 1.
                 LightDuration = LightImpactPattern[1] * intensity;

@@ -136,6 +136,7 @@ namespace TapticPlugin
             AndroidTapticHelper.AndroidVibrateMethodRawClassParameters[1].i = repeat;
 
             AndroidJNI.CallVoidMethod(AndroidTapticHelper.AndroidVibrator.GetRawObject(), AndroidTapticHelper.AndroidVibrateMethodRawClass, AndroidTapticHelper.AndroidVibrateMethodRawClassParameters);
+            AndroidJNI.DeleteLocalRef(AndroidTapticHelper.AndroidVibrateMethodRawClassParameters[0].l);
         }
 
         private void Vibrate(long[] pattern, int[] amplitudes, int repeat)

@@ -71,9 +71,9 @@ namespace MonetizationFramework.Localization {
         }
         
         private void OnValidate() {
-            // In edit mode LocalizationManager.I is usually unset, so this call can throw a
-            // NullReferenceException.
-            if(Application.isPlaying == false && localizationKey != null) {
+            // In edit mode LocalizationManager.I is usually unset, and then the text is left as it
+            // is.
+            if(Application.isPlaying == false && localizationKey != null && LocalizationManager.I != null) {
                 UpdateLocalization();
             }
         }
