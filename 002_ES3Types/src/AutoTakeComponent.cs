@@ -47,7 +47,8 @@ public class AutoTakeComponent : MonoBehaviour {
         }
 
         // The take point is reset because the take tween lerps its scale and position toward these
-        // same values.
+        // same values; a take tween still running is killed so it moves neither again.
+        _takableObstacle.transform.DOKill();
         _takePoint.localScale = Vector3.one;
         _takePoint.localPosition = Vector3.zero;
         _takableObstacle.transform.SetParent(_defaultObstacleParent);

@@ -210,6 +210,25 @@ public class CharacterMovementTests : EngineTest
         Assert.Empty(taken);
     }
 
+    [Fact]
+    public void ThrowDuringTheTakeJumpLeavesTheObstacleWhereItIsThrown()
+    {
+        CharacterBase hero = Person("Hero", CharacterTeam.Player, Vector3.zero);
+        var hand = new GameObject("Hand").AddComponent<AutoTakeComponent>();
+        hand.transform.SetParent(hero.transform);
+        var grip = new GameObject("Grip").transform;
+        grip.SetParent(hand.transform, false);
+        TakableObstacle rock = Barrel("Rock", new Vector3(3f, 0f, 0f));
+        Set(hand, "_takePoint", grip);
+        Set(hand, "_defaultTakableObstacle", rock);
+        var collision = hero.gameObject.AddComponent<CharacterCollisionController>();
+        Set(collision, "_takeComponents", new[] { hand });
+
+        collision.ThrowObstacle();
+        EngineLoop.RunSeconds(0.5f);
+        Assert.Equal(new Vector3(3f, 0f, 0f), rock.transform.position);
+    }
+
     private static float Horizontal(Rigidbody body) => new Vector3(body.velocity.x, 0f, body.velocity.z).magnitude;
 
     [Fact]
