@@ -80,6 +80,10 @@ public abstract class MoveControllerBase : MonoBehaviour, IFullInititable
             direction = -1f;
         }
         
+        // With no body (see the subclass) the step drives no physics.
+        if (RigidBody == null)
+            return;
+
         RigidBody.MoveRotation(Quaternion.Euler(0, 90f * direction, 0f));
         
         // Moves along the heading at the current speed.
@@ -159,21 +163,23 @@ public abstract class MoveControllerBase : MonoBehaviour, IFullInititable
     protected virtual void MovingTowardsTarget()
     {
         float heading = _forwardAxis == VectorAxis.NegativeForward || _forwardAxis == VectorAxis.NegativeRight ? -1f : 1f;
+        // Without a body the root's own position is the mover's.
+        Vector3 position = RigidBody != null ? RigidBody.position : RootTransform.position;
         
-        if (RigidBody.position.x * heading < Target.Point.x * heading)
+        if (position.x * heading < Target.Point.x * heading)
         {
             _movingSpeed = StartMovingSpeed;
         }
-        else if (RigidBody.position.x * heading > Target.Point.x * heading)
+        else if (position.x * heading > Target.Point.x * heading)
         {
             ReachTarget();
         }
-        else if (RigidBody.position.z - Target.Point.z > MinDistanceToTarget)
+        else if (position.z - Target.Point.z > MinDistanceToTarget)
         {
             _movingSpeed = StartMovingSpeed;
         }
-        else if ((Target.Stopped && RigidBody.position.z - Target.Point.z < -MinDistanceToTarget) ||
-                 (!Target.Stopped && RigidBody.position.z - Target.Point.z < MinDistanceToTarget))
+        else if ((Target.Stopped && position.z - Target.Point.z < -MinDistanceToTarget) ||
+                 (!Target.Stopped && position.z - Target.Point.z < MinDistanceToTarget))
         {
             ReachTarget();
         }
@@ -205,7 +211,7 @@ public abstract class MoveControllerBase : MonoBehaviour, IFullInititable
     {
         _movingSpeed = 0;
         
-        if (RigidBody.velocity != Vector3.zero)
+        if (RigidBody != null && RigidBody.velocity != Vector3.zero)
         {
             RigidBody.velocity = Vector3.zero;
         }

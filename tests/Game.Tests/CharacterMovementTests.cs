@@ -229,6 +229,29 @@ public class CharacterMovementTests : EngineTest
         Assert.Equal(new Vector3(3f, 0f, 0f), rock.transform.position);
     }
 
+    [Fact]
+    public void MoverOfAFreeCrowdOrIgnoringItsBodyDrivesNoBody()
+    {
+        var crowd = new GameObject("Crowd").AddComponent<CrowdController>();
+        crowd.IsFree = true;
+        var member = new GameObject("Member");
+        member.transform.SetParent(crowd.transform);
+        var body = member.AddComponent<Rigidbody>();
+        body.isKinematic = true;
+        var mover = member.AddComponent<MoveController>();
+        mover.Initialize();
+        var point = new GameObject("Exit").transform;
+        point.position = new Vector3(3f, 0f, 0f);
+        mover.ToMovePoint(new MoveTargetInfo(point, Vector3.zero));
+        EngineLoop.RunSeconds(0.5f);
+
+        crowd.IsFree = false;
+        mover.IgnoreRigidBody = true;
+        EngineLoop.RunSeconds(0.5f);
+        Assert.Equal(Vector3.zero, body.velocity);
+        Assert.Equal(0f, member.transform.position.x);
+    }
+
     private static float Horizontal(Rigidbody body) => new Vector3(body.velocity.x, 0f, body.velocity.z).magnitude;
 
     [Fact]
