@@ -31,6 +31,7 @@ public class VisionBase : MonoBehaviour
     private int _size;
     private float _step;
     private int _vertexCount;
+    private Mesh _mesh;
 
     protected CharacterTeam Team { get; private set; } = CharacterTeam.Enemy;
 
@@ -57,6 +58,7 @@ public class VisionBase : MonoBehaviour
     {
         // A cone destroyed before its first frame (a level replaced as it is built) has no list yet.
         _vertices?.Dispose();
+        Destroy(_mesh);
     }
 
     protected virtual void Update()
@@ -75,7 +77,8 @@ public class VisionBase : MonoBehaviour
         transform.position = GetGroundPoint() + _positionOffset;
         _timer             = default;
 
-        var mesh     = new Mesh();
+        // One mesh per cone, filled again on each refresh.
+        var mesh     = _mesh != null ? _mesh : _mesh = new Mesh();
         var vertices = new Vector3[_vertexCount];
         var triangle = new int[_size];
 
@@ -105,7 +108,7 @@ public class VisionBase : MonoBehaviour
             var hit   = Physics.RaycastAll(ray, _rayDistance, _obstacle_mask);
 
             point = hit.Length == 0
-                    ? transform.TransformPoint((Vector3.forward * _rayDistance) + (Vector3.left * Mathf.Tan(Mathf.Deg2Rad * angle) * _rayDistance))
+                    ? (Vector3.forward * _rayDistance) + (Vector3.left * Mathf.Tan(Mathf.Deg2Rad * angle) * _rayDistance)
                     : transform.InverseTransformPoint(hit[0].point + Vector3.up);
 
             _vertices.Add(point);

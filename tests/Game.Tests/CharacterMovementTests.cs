@@ -64,6 +64,8 @@ public class CharacterMovementTests : EngineTest
 
         Mesh mesh = cone.GetComponent<MeshFilter>().mesh;
         Assert.Equal(6, mesh.vertices.Length);
+        // A ray that hits nothing ends at the attack distance in the cone's own space.
+        Assert.Equal(new Vector3(0f, 0f, 6f), mesh.vertices[3]);
         Assert.Equal(new[] { 1, 2, 0, 2, 3, 0, 3, 4, 0, 4, 5, 0 }, mesh.triangles);
         Assert.Equal(new Vector3(-1f, 0f, 0f), cone.transform.position);
         Assert.Equal(new[] { (runner, true) }, targeting);
@@ -73,6 +75,7 @@ public class CharacterMovementTests : EngineTest
 
         EngineLoop.RunSeconds(0.5f);
         Assert.False(plank.isKinematic);
+        Assert.Same(mesh, cone.GetComponent<MeshFilter>().sharedMesh);
 
         UnityEngine.Object.Destroy(runner.gameObject);
         EngineLoop.RunFrame();
