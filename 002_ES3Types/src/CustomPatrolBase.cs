@@ -119,11 +119,14 @@ public class CustomPatrolBase : MonoBehaviour, IFullInititable, IInitable, IDisp
 	{
 		if (isActive)
 		{
-			// Resumes only when the patrol is at the first waypoint; at any other index the
-			// movement stays stopped.
+			// Resumes toward the waypoint it was heading for; while it waits at one, the wait moves
+			// it on.
 			if (this._currentPathIndex == 0)
 			{
 				this._targets.First<MoveTargetInfo>().IsMirror = true;
+			}
+			if (!this._isWaiting)
+			{
 				this._moveController.ToMovePoint(this._targets[this._currentPathIndex]);
 			}
 			return;
