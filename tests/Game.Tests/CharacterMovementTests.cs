@@ -64,6 +64,8 @@ public class CharacterMovementTests : EngineTest
 
         Mesh mesh = cone.GetComponent<MeshFilter>().mesh;
         Assert.Equal(6, mesh.vertices.Length);
+        // A ray that hits nothing ends at the attack distance in the cone's own space.
+        Assert.Equal(new Vector3(0f, 0f, 6f), mesh.vertices[3]);
         Assert.Equal(new[] { 1, 2, 0, 2, 3, 0, 3, 4, 0, 4, 5, 0 }, mesh.triangles);
         Assert.Equal(new Vector3(-1f, 0f, 0f), cone.transform.position);
         Assert.Equal(new[] { (runner, true) }, targeting);
@@ -73,6 +75,7 @@ public class CharacterMovementTests : EngineTest
 
         EngineLoop.RunSeconds(0.5f);
         Assert.False(plank.isKinematic);
+        Assert.Same(mesh, cone.GetComponent<MeshFilter>().sharedMesh);
 
         UnityEngine.Object.Destroy(runner.gameObject);
         EngineLoop.RunFrame();
@@ -208,6 +211,48 @@ public class CharacterMovementTests : EngineTest
         TakableObstacle box = Barrel("Box", new Vector3(5f, 0f, 0f));
         PhysicsEvents.Enter(bare.GetComponent<Collider>(), box.GetComponent<Collider>());
         Assert.Empty(taken);
+    }
+
+    [Fact]
+    public void ThrowDuringTheTakeJumpLeavesTheObstacleWhereItIsThrown()
+    {
+        CharacterBase hero = Person("Hero", CharacterTeam.Player, Vector3.zero);
+        var hand = new GameObject("Hand").AddComponent<AutoTakeComponent>();
+        hand.transform.SetParent(hero.transform);
+        var grip = new GameObject("Grip").transform;
+        grip.SetParent(hand.transform, false);
+        TakableObstacle rock = Barrel("Rock", new Vector3(3f, 0f, 0f));
+        Set(hand, "_takePoint", grip);
+        Set(hand, "_defaultTakableObstacle", rock);
+        var collision = hero.gameObject.AddComponent<CharacterCollisionController>();
+        Set(collision, "_takeComponents", new[] { hand });
+
+        collision.ThrowObstacle();
+        EngineLoop.RunSeconds(0.5f);
+        Assert.Equal(new Vector3(3f, 0f, 0f), rock.transform.position);
+    }
+
+    [Fact]
+    public void MoverOfAFreeCrowdOrIgnoringItsBodyDrivesNoBody()
+    {
+        var crowd = new GameObject("Crowd").AddComponent<CrowdController>();
+        crowd.IsFree = true;
+        var member = new GameObject("Member");
+        member.transform.SetParent(crowd.transform);
+        var body = member.AddComponent<Rigidbody>();
+        body.isKinematic = true;
+        var mover = member.AddComponent<MoveController>();
+        mover.Initialize();
+        var point = new GameObject("Exit").transform;
+        point.position = new Vector3(3f, 0f, 0f);
+        mover.ToMovePoint(new MoveTargetInfo(point, Vector3.zero));
+        EngineLoop.RunSeconds(0.5f);
+
+        crowd.IsFree = false;
+        mover.IgnoreRigidBody = true;
+        EngineLoop.RunSeconds(0.5f);
+        Assert.Equal(Vector3.zero, body.velocity);
+        Assert.Equal(0f, member.transform.position.x);
     }
 
     private static float Horizontal(Rigidbody body) => new Vector3(body.velocity.x, 0f, body.velocity.z).magnitude;
