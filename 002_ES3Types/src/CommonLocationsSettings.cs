@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 [CreateAssetMenu]
@@ -64,7 +65,7 @@ public class CommonLocationsSettings : ScriptableObject, IRefreshable
         result = this.LevelIndexInLocation(this._locationInfos, location, level, out isFounded);
         // Regular levels come after all tutorial levels. An unknown level yields the total level
         // count added to itself.
-        return result + (isFounded ? this._tutorialLocationInfos.Count + 1 : this.LevelsCount);
+        return result + (isFounded ? this._tutorialLocationInfos.Sum(info => info.LevelInfos.Count) + 1 : this.LevelsCount);
     }
 
     public CommonLevelInfo LevelInfoByName(string levelName, out CommonLocationInfo location)

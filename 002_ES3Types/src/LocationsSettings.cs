@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 [CreateAssetMenu(fileName = "New locations settings", menuName = "ScriptableObjects/Create locations settings asset", order = 0)]
@@ -42,7 +43,8 @@ public class LocationsSettings : ScriptableObject
 	}
 
 	/// <summary>
-	/// Scans tutorial locations, then regular ones, with separate running counts per list.
+	/// Scans tutorial locations, then regular ones, with one running count over both lists, and
+	/// returns the location after the current one.
 	/// </summary>
 	public LocationInfo NextLocation
 	{
@@ -51,12 +53,12 @@ public class LocationsSettings : ScriptableObject
 			List<LocationInfo> list = _tutorialLocationInfos;
 			int currentLevelIndex = StatisticsManager.Instance.CompletedLevelsCount;
 			int num;
+			int num2 = 0;
+			// The first hit, the current location, is skipped; the next hit, in either list, is
+			// returned.
+			int num3 = 0;
 			for (num = 0; num < 2; num++)
 			{
-				int num2 = 0;
-				// In the first pass the first hit is skipped; in the second the first hit is
-				// returned.
-				int num3 = ((num == 0) ? 1 : 0);
 				foreach (LocationInfo item in list)
 				{
 					num2 += item.Levels.Count;
@@ -64,10 +66,9 @@ public class LocationsSettings : ScriptableObject
 					{
 						if (num3 > 0)
 						{
-							// num4 is always positive here, so the offset is 0 and the current
-							// location is returned.
-							int num4 = num2 - currentLevelIndex;
-							return LocationByIndex(currentLevelIndex + ((0 > num4) ? num4 : 0));
+							// num4 is how far this location's first level lies past the current one.
+							int num4 = num2 - item.Levels.Count - currentLevelIndex;
+							return LocationByIndex(currentLevelIndex + ((0 < num4) ? num4 : 0));
 						}
 						num3++;
 					}
@@ -154,8 +155,8 @@ public class LocationsSettings : ScriptableObject
 		num = LevelIndexInLocation(_locationInfos, location, level, out isFounded);
 		if (isFounded)
 		{
-			// Only the first tutorial location's size is added, not all tutorial locations.
-			return num + _tutorialLocationInfos[0].Levels.Count + 1;
+			// Regular levels come after all tutorial levels.
+			return num + _tutorialLocationInfos.Sum((LocationInfo x) => x.Levels.Count) + 1;
 		}
 		return -1;
 	}

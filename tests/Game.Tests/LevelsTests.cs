@@ -98,6 +98,33 @@ public class LevelsTests : EngineTest
         Assert.Equal("Level3", current.CurrentLevelPrefab.name);
     }
 
+    // Tutorial locations of 1 and 2 levels, then regular ones of 2 and 1; levels names a location's level list.
+    private static T Catalogue<T>(string levels) where T : ScriptableObject
+    {
+        string Locations(string name, params int[] sizes) => string.Join(",", sizes.Select((n, i) =>
+            $"{{\"LocationName\": \"{name}{i}\", \"{levels}\": [{string.Join(",", Enumerable.Repeat("{}", n))}]}}"));
+        var settings = ScriptableObject.CreateInstance<T>();
+        JsonUtility.FromJsonOverwrite($"{{\"_tutorialLocationInfos\": [{Locations("Intro", 1, 2)}], \"_locationInfos\": [{Locations("Town", 2, 1)}]}}", settings);
+        return settings;
+    }
+
+    [Fact]
+    public void RegularLevelsAreNumberedAfterAllTutorialLevelsAndTheNextLocationFollowsTheCurrent()
+    {
+        var common = Catalogue<CommonLocationsSettings>("LevelInfos");
+        Assert.Equal(6, common.LevelNumber(common._locationInfos[1], common._locationInfos[1].LevelInfos[0]));
+
+        var older = Catalogue<LocationsSettings>("LocationLevels");
+        Assert.Equal(6, older.LevelNumber(older._locationInfos[1], older._locationInfos[1].Levels[0]));
+        foreach ((int index, string next) in new[] { (0, "Intro1"), (1, "Town0"), (3, "Town1") })
+        {
+            StatisticsManager.Instance.CompletedLevelsCount = index;
+            Assert.Equal(next, older.NextLocation.LocationName);
+        }
+        StatisticsManager.Instance.CompletedLevelsCount = 5;
+        Assert.Throws<System.Exception>(() => older.NextLocation);
+    }
+
     [Fact]
     public void OlderCatalogueAnswersByTheGlobalSavedLevel()
     {
