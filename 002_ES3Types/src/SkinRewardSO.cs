@@ -44,7 +44,7 @@ using UnityEngine;
     public Sprite InactiveSprite => _inactiveSprite;
     public override string Text => string.Empty;
     public List<SkinProgressInfo> SkinGetInfos => _skinGetInfos;
-    public override U Handler { get; }
+    public override U Handler => SkinsResourcesHandler<U>.Instance;
     public virtual SkinInfo SkinInfo { get; }
     public override string Id => _skin.SkinId;
     protected override SkinValue DataForAdd => _skin;

@@ -165,6 +165,19 @@ public class SkinTests : EngineTest
     }
 
     [Fact]
+    public void ASkinRewardOfTheBaseTypeIsCollectedThroughItsTypesHandler()
+    {
+        DefaultSkinResourceHandler store = Store();
+        var red = ScriptableObject.CreateInstance<SkinRewardSO<DefaultSkinResourceHandler>>();
+        Set(red, "_skin", new SkinValue("red"));
+        Assert.Equal(SkinState.Locked, red.CurrentSkinState);
+
+        red.Collect();
+        Assert.Equal(SkinState.Unlocked, red.CurrentSkinState);
+        Assert.DoesNotContain(store.NotPurchasedSkins, x => x.Id == "red");
+    }
+
+    [Fact]
     public void SelectedObjectSkinIsPutOnEachAttachPointAndBonesAreRemappedByName()
     {
         var controller = new GameObject("Character").AddComponent<CharacterObjectsSkinController>();
