@@ -90,12 +90,12 @@ public class CustomPatrolBase : MonoBehaviour, IFullInititable, IInitable, IDisp
 		{
 			// Children are sorted by sibling index, so the hierarchy order sets the route order,
 			// after the serialized targets.
-			Transform[] array = (from x in this._patrolTargetsRoot.Children()
+			Transform[] waypoints = (from x in this._patrolTargetsRoot.Children()
 				orderby x.GetSiblingIndex()
 				select x).ToArray<Transform>();
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < waypoints.Length; i++)
 			{
-				this._targets.Add(new MoveTargetInfo(array[i], Vector3.zero));
+				this._targets.Add(new MoveTargetInfo(waypoints[i], Vector3.zero));
 			}
 		}
 		// Throws if there are no serialized targets and no children under the root.
