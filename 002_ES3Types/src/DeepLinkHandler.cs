@@ -11,8 +11,8 @@ public class DeepLinkHandler : SingletonMonoBehaviour<DeepLinkHandler>
     /// </summary>
     public void HandleDeepLink(string value)
     {
-        var array = value.Split(new[] { '&' });
-        foreach (var keyValueString in array)
+        var keyValueStrings = value.Split(new[] { '&' });
+        foreach (var keyValueString in keyValueStrings)
         {
             var keyValueArray = keyValueString.Split(new[] { '=' });
             var key = keyValueArray[0];
