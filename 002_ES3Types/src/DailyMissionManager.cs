@@ -196,7 +196,7 @@ public class DailyMissionManager : SingletonMonoBehaviour<DailyMissionManager>
             
             activeMission.Value.OnCompleted += ActiveMissionOnCompleted;
             activeMission.Value.OnRewardClaimed += ActiveMissionOnRewardClaimed;
-            activeMission.Value.OnMissionProgressChanged += ValueOnOnMissionProgressChanged;
+            activeMission.Value.OnMissionProgressChanged += ActiveMissionOnProgressChanged;
 
             MissionEvents.InvokeOnMissionActivation(activeMission.Key,activeMission.Value);
         }
@@ -221,7 +221,7 @@ public class DailyMissionManager : SingletonMonoBehaviour<DailyMissionManager>
 
             activeMission.Value.OnCompleted -= ActiveMissionOnCompleted;
             activeMission.Value.OnRewardClaimed -= ActiveMissionOnRewardClaimed;
-            activeMission.Value.OnMissionProgressChanged -= ValueOnOnMissionProgressChanged;
+            activeMission.Value.OnMissionProgressChanged -= ActiveMissionOnProgressChanged;
         }
     }
     #endregion
@@ -260,7 +260,7 @@ public class DailyMissionManager : SingletonMonoBehaviour<DailyMissionManager>
             OnAnyMissionCompleted?.Invoke();
     }
 
-    private void ValueOnOnMissionProgressChanged()
+    private void ActiveMissionOnProgressChanged()
     {
         // Every progress change is saved straight away.
         this.SaveMissions();
