@@ -224,7 +224,7 @@ public class FingerPrintLockController : BaseLockController
 		SwitchPaperActivity(false);
 		_clickableButtonsController.Initialize();
 		_finderPrintFinder.Initialize();
-		_finderPrintFinder.OnCollideButton += FinderPrintFinderOnOnCollideButton;
+		_finderPrintFinder.OnCollideButton += FingerPrintFinderOnCollideButton;
 		foreach (FingerPrintButton button in _fingerPrintButtons)
 		{
 			button.OnDownEvent += NumberOnOnDownEvent;
@@ -295,7 +295,7 @@ public class FingerPrintLockController : BaseLockController
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x8240D4", Offset = "0x8240D4", VA = "0x8240D4")]
 	private void TryStopFinder()
 	{
-		_finderPrintFinder.OnCollideButton -= FinderPrintFinderOnOnCollideButton;
+		_finderPrintFinder.OnCollideButton -= FingerPrintFinderOnCollideButton;
 		_finderPrintFinder.Dispose();
 	}
 
@@ -374,7 +374,7 @@ public class FingerPrintLockController : BaseLockController
 	/// </summary>
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000C8D")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x8244F4", Offset = "0x8244F4", VA = "0x8244F4")]
-	private void FinderPrintFinderOnOnCollideButton(FingerPrintButton collisionButton)
+	private void FingerPrintFinderOnCollideButton(FingerPrintButton collisionButton)
 	{
 		int index = CurrentCode.IndexOf(collisionButton.Number.ToString());
 		TapticPlugin.TapticManager.Instance.Impact(TapticSettings.Instance.FingerprintLockScan);
