@@ -46,9 +46,9 @@ namespace DailyMissions.Example
                     element.gameObject.SetActive(false);
             });
 
-            var mission = createdMissions.GetFreeElementOrCreate(missionPrefab, missionsRoot);
-            mission.Create(missionBase);
-            mission.OnMissionClaimed += MissionUiElementOnOnMissionClaimed;
+            var missionElement = createdMissions.GetFreeElementOrCreate(missionPrefab, missionsRoot);
+            missionElement.Create(missionBase);
+            missionElement.OnMissionClaimed += MissionUiElementOnOnMissionClaimed;
         }
 
         private void DailyMissionManagerOnNewMissionAdded(DailyMissionBase newMission)
