@@ -10,7 +10,7 @@ public partial class DelayManager : SingletonMonoBehaviour<DelayManager>
 {
     public Coroutine ExecuteInOneFrame(Action callback) => StartCoroutine(FramesCoroutine(1, callback));
 
-    public Coroutine ExecuteInEndOnFrame(Action callback) => StartCoroutine(DelayedCoroutine(new WaitForEndOfFrame(), callback));
+    public Coroutine ExecuteInEndOfFrame(Action callback) => StartCoroutine(DelayedCoroutine(new WaitForEndOfFrame(), callback));
 
     public Coroutine ExecuteInTime(float timeDelay, Action callback) => StartCoroutine(DelayedCoroutine(new WaitForSeconds(timeDelay), callback));
 

@@ -10,7 +10,7 @@ public class DemoTapticCallButton : TapticButton
     public override void Create()
     {
         // Shows the feedback type's name before base.Create runs.
-        _tapticNameText.text = FeedbackUtils.GetFeebackName(impactFeedbackType);
+        _tapticNameText.text = FeedbackUtils.GetFeedbackName(impactFeedbackType);
 
         base.Create();
     }

@@ -5,7 +5,7 @@ using TapticPlugin;
 /// </summary>
 public static class FeedbackUtils
 {
-    public static string GetFeebackName(ImpactFeedback feedback)
+    public static string GetFeedbackName(ImpactFeedback feedback)
     {
         return feedback.ToString();
     }

@@ -216,7 +216,7 @@ public class DelayManagerTests : EngineTest
     public void EndOfFrameAndRoutinesRunThroughTheHost()
     {
         var order = new List<string>();
-        DelayManager.Instance.ExecuteInEndOnFrame(() => order.Add("end"));
+        DelayManager.Instance.ExecuteInEndOfFrame(() => order.Add("end"));
         DelayManager.Instance.ExecuteRoutine(new WaitForSeconds(0.1f), () => order.Add("routine"));
         DelayManager.Instance.ExecuteCustomRoutine(new WaitUntil(() => order.Contains("routine")), () => order.Add("custom"));
         EngineLoop.RunSeconds(0.5f);
