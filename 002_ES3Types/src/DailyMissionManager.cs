@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class DailyMissionManager : SingletonMonoBehaviour<DailyMissionManager>
 {
-    public event Action OnAnyMissionCompleted;
+    public event Action OnAllMissionsCompleted;
      
     public event Action<DailyMissionBase> OnNewMissionAdded;
 
@@ -257,7 +257,7 @@ public class DailyMissionManager : SingletonMonoBehaviour<DailyMissionManager>
         }
 
         if (allMissionCompleted)
-            OnAnyMissionCompleted?.Invoke();
+            OnAllMissionsCompleted?.Invoke();
     }
 
     private void ActiveMissionOnProgressChanged()
