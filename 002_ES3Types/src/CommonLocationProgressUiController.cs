@@ -14,43 +14,43 @@ public class CommonLocationProgressUiController : MonoBehaviour, IScreenComponen
 		this._currentLocationImage.Initialize(currentLocationInfo);
 		this._nextLocationImage = UnityEngine.Object.Instantiate<CommonLocationUiSideElement>(this._nextLocationImagePrefab, this._progressElementsRoot);
 		this._nextLocationImage.Initialize(CommonLevelsManager.Instance.CurrentLocationsSettings.NextLocation);
-		RectTransform rect = this._currentLocationImage.Rect;
-		RectTransform rect2 = this._nextLocationImage.Rect;
+		RectTransform currentImageRect = this._currentLocationImage.Rect;
+		RectTransform nextImageRect = this._nextLocationImage.Rect;
 		// Number of leading elements that are not scaled down; with 10 levels and a max of 7 it is
 		// 3.
-		int num = Mathf.Max(levelInfos.Count - this._maxNormalELementsCount, 0);
-		float num2 = 0f;
-		int num3 = 0;
+		int scaleOffset = Mathf.Max(levelInfos.Count - this._maxNormalELementsCount, 0);
+		float backgroundHeight = 0f;
+		int index = 0;
 		int count = levelInfos.Count;
-		while (num3 < count)
+		while (index < count)
 		{
 			// Scale factor per element; index 5 with offset 3 and a step of 0.1 gives 1 - 0.2 =
 			// 0.8. Elements below the offset get factors above 1.
-			float num4 = 1f - ((float)num3 - (float)num) * this._downScalePerElement;
-			float num5 = rect.sizeDelta.x * num4;
-			float num6 = rect2.sizeDelta.x * num4;
-			float num7 = rect2.sizeDelta.y * num4;
+			float scale = 1f - ((float)index - (float)scaleOffset) * this._downScalePerElement;
+			float elementWidth = currentImageRect.sizeDelta.x * scale;
+			float scaledWidth = nextImageRect.sizeDelta.x * scale;
+			float scaledHeight = nextImageRect.sizeDelta.y * scale;
 			// Background height grows by each element's scaled height, and the last two elements
 			// also add their scaled width.
-			num2 += num7;
+			backgroundHeight += scaledHeight;
 			CommonLocationProgressUiElement progressUiElement = UnityEngine.Object.Instantiate<CommonLocationProgressUiElement>(this._progressUiElementPrefab, this._progressElementsRoot);
-			((RectTransform)progressUiElement.transform).sizeDelta = new Vector2(num5, rect2.sizeDelta.y);
+			((RectTransform)progressUiElement.transform).sizeDelta = new Vector2(elementWidth, nextImageRect.sizeDelta.y);
 			this._createdElements.Add(progressUiElement);
-			progressUiElement.Initialize(levelInfos[num3], num3);
-			if (count - num3 <= 2)
+			progressUiElement.Initialize(levelInfos[index], index);
+			if (count - index <= 2)
 			{
-				num2 += num6;
+				backgroundHeight += scaledWidth;
 			}
-			num3++;
+			index++;
 		}
 		Vector2 sizeDelta = this._background.sizeDelta;
-		sizeDelta.y = num2;
+		sizeDelta.y = backgroundHeight;
 		this._background.sizeDelta = sizeDelta;
 		// Shifts the background down by half its height so its top edge sits at the anchor.
 		this._background.anchoredPosition = new Vector2(0f, (0f - this._background.sizeDelta.y) / 2f);
 		// A copy of the current-location image's transform is added last and widened by the
 		// configured extra width.
-		RectTransform rectTransform = (RectTransform)UnityEngine.Object.Instantiate<Transform>(rect.transform, this._progressElementsRoot);
+		RectTransform rectTransform = (RectTransform)UnityEngine.Object.Instantiate<Transform>(currentImageRect.transform, this._progressElementsRoot);
 		rectTransform.sizeDelta = new Vector2(rectTransform.sizeDelta.x + this._additionalWidthBackground, rectTransform.sizeDelta.y);
 	}
 
