@@ -24,10 +24,10 @@ public class CharacterObjectsSkinController : MonoBehaviour, IFullInititable, II
 			_createdObjects.Clear();
 		}
 
-		public void AddCreated(GameObject obj)
+		public void AddCreated(GameObject createdObject)
 		{
 			Check();
-			_createdObjects.Add(obj);
+			_createdObjects.Add(createdObject);
 		}
 
 		private void Check()

@@ -64,8 +64,8 @@ public class CharacterSkinController : MonoBehaviour, IFullInititable, IInitable
 		}
 		// FindIndex returns -1 when no container matches, which the next check turns into a silent
 		// return.
-		int num = _skinContainers.FindIndex((SkinContainerInfo x) => x.SkinType == skinInfo.SkinType);
-		if (num < 0 || _skinContainers.Count <= num || _skinContainers[num].Renderer == null)
+		int containerIndex = _skinContainers.FindIndex((SkinContainerInfo x) => x.SkinType == skinInfo.SkinType);
+		if (containerIndex < 0 || _skinContainers.Count <= containerIndex || _skinContainers[containerIndex].Renderer == null)
 		{
 			return;
 		}
@@ -73,7 +73,7 @@ public class CharacterSkinController : MonoBehaviour, IFullInititable, IInitable
 		// enabled while others are left alone.
 		if (shouldDisableOther)
 		{
-			foreach (RendererSkinElement rendererSkinElement in _skinContainers[num].Renderer.GetComponents<RendererSkinElement>())
+			foreach (RendererSkinElement rendererSkinElement in _skinContainers[containerIndex].Renderer.GetComponents<RendererSkinElement>())
 			{
 				if (rendererSkinElement.Name != skinInfo.Name)
 				{
@@ -82,10 +82,10 @@ public class CharacterSkinController : MonoBehaviour, IFullInititable, IInitable
 			}
 		}
 		// Every element with the matching name is enabled, not just the first.
-		var enumerableSkin = _skinContainers[num].Renderer.GetComponents<RendererSkinElement>().Where((RendererSkinElement x) => x.Name == skinInfo.Name).ToArray();
-		foreach (var item in enumerableSkin)
+		var enumerableSkin = _skinContainers[containerIndex].Renderer.GetComponents<RendererSkinElement>().Where((RendererSkinElement x) => x.Name == skinInfo.Name).ToArray();
+		foreach (var element in enumerableSkin)
 		{
-			item.BecomeEnabled();
+			element.BecomeEnabled();
 		}
 		// Remembered only after a successful apply, so a failed lookup keeps the previous skin for
 		// RefreshSkin.
