@@ -29,7 +29,7 @@ public class CommonInputUiControllerFixed : CommonInputUiControllerBase
     {
         // Offset from the pad centre is clamped to half the pad width, then divided by it, so the
         // direction is in the unit circle; a width of 80 and a touch 60 right gives (1, 0).
-        Vector2 vector2 = Vector2.ClampMagnitude(inputPosition - _inputUiElement.RectTransform.anchoredPosition, _inputUiElement.RectTransform.rect.size.x / 2f) / (_inputUiElement.RectTransform.rect.size.x / 2f);
-        SetDirection(vector2);
+        Vector2 direction = Vector2.ClampMagnitude(inputPosition - _inputUiElement.RectTransform.anchoredPosition, _inputUiElement.RectTransform.rect.size.x / 2f) / (_inputUiElement.RectTransform.rect.size.x / 2f);
+        SetDirection(direction);
     }
 }

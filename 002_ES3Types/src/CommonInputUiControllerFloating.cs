@@ -10,10 +10,10 @@ public class CommonInputUiControllerFloating : CommonInputUiControllerBase
     protected override void InputReaderBaseOnOnDrag(NewInputInfo info)
     {
         // Clamping to half the width limits how far the stick may sit from the pad centre.
-        Vector2 vector2 = Vector2.ClampMagnitude(info.MousePosition - _inputUiElement.RectTransform.anchoredPosition, _inputUiElement.RectTransform.rect.size.x / 2f);
+        Vector2 stickOffset = Vector2.ClampMagnitude(info.MousePosition - _inputUiElement.RectTransform.anchoredPosition, _inputUiElement.RectTransform.rect.size.x / 2f);
         // The pad is dragged after the finger so the touch never leaves its radius.
-        _inputUiElement.RectTransform.anchoredPosition = info.MousePosition - vector2;
-        SetDirection(vector2 / (_inputUiElement.RectTransform.rect.size.x / 2f));
+        _inputUiElement.RectTransform.anchoredPosition = info.MousePosition - stickOffset;
+        SetDirection(stickOffset / (_inputUiElement.RectTransform.rect.size.x / 2f));
     }
 
     protected override void ReaderOnOnPointerDownEvent(Vector2 sourcePosition)
