@@ -72,29 +72,29 @@ public class CommonLocationsSettings : ScriptableObject, IRefreshable
     {
         CommonLevelInfo info;
 
-        foreach (CommonLocationInfo current in this._tutorialLocationInfos)
+        foreach (CommonLocationInfo tutorialLocation in this._tutorialLocationInfos)
         {
-            info = current.LevelInfos.Find(delegate(CommonLevelInfo level)
+            info = tutorialLocation.LevelInfos.Find(delegate(CommonLevelInfo level)
             {
                 return level.LevelPrefabAsset.Name == levelName;
             });
 
             if (info != null)
             {
-                location = current;
+                location = tutorialLocation;
                 return info;
             }
         }
-        foreach (CommonLocationInfo current2 in this._locationInfos)
+        foreach (CommonLocationInfo regularLocation in this._locationInfos)
         {
-            info = current2.LevelInfos.Find(delegate(CommonLevelInfo level)
+            info = regularLocation.LevelInfos.Find(delegate(CommonLevelInfo level)
             {
                 return level.LevelPrefabAsset.Name == levelName;
             });
 
             if (info != null)
             {
-                location = current2;
+                location = regularLocation;
                 return info;
             }
         }
@@ -110,11 +110,11 @@ public class CommonLocationsSettings : ScriptableObject, IRefreshable
     {
         int result = 0;
         isFounded = false;
-        foreach (CommonLocationInfo current in infos)
+        foreach (CommonLocationInfo locationInfo in infos)
         {
-            foreach (CommonLevelInfo current2 in current.LevelInfos)
+            foreach (CommonLevelInfo levelInfo in locationInfo.LevelInfos)
             {
-                if (current == location && current2 == level)
+                if (locationInfo == location && levelInfo == level)
                 {
                     isFounded = true;
                     return result;
