@@ -32,20 +32,20 @@ public class CollisionEntity {
         collisionNotifyComponent.CollisionEntity = this;
     }
 
-    private void OnOnCollideExitEvent(Collision obj) {
-        OnCollideExitEvent?.Invoke(this, obj);
+    private void OnOnCollideExitEvent(Collision collision) {
+        OnCollideExitEvent?.Invoke(this, collision);
     }
 
-    private void OnOnTriggerExitEvent(Collider obj) {
-        OnTriggerExitEvent?.Invoke(this, obj);
+    private void OnOnTriggerExitEvent(Collider other) {
+        OnTriggerExitEvent?.Invoke(this, other);
     }
 
-    private void OnOnTriggerCollide(Collider obj) {
-        OnTriggerCollide?.Invoke(this, obj);
+    private void OnOnTriggerCollide(Collider other) {
+        OnTriggerCollide?.Invoke(this, other);
     }
 
-    private void OnOnCollide(Collision obj) {
-        OnCollide?.Invoke(this, obj);
+    private void OnOnCollide(Collision collision) {
+        OnCollide?.Invoke(this, collision);
     }
 }
 
