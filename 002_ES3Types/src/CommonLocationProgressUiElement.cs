@@ -54,18 +54,18 @@ public class CommonLocationProgressUiElement : MonoBehaviour
 	private void SwitchProgressVisibility(CommonLocationProgressUiElement.ElementProgressInfo info, bool isEnabled)
 	{
 		this._mainImage.color = info.ImageColor;
-		foreach (GameObject gameObject in info.EnabledObjects)
+		foreach (GameObject marker in info.EnabledObjects)
 		{
 			// Every marker object starts at 1.35 scale. Non-current markers then shrink to 0.7
 			// over 0.3 seconds, while current ones are only toggled active.
-			gameObject.transform.localScale = new Vector3(1.35f, 1.35f, 1f);
+			marker.transform.localScale = new Vector3(1.35f, 1.35f, 1f);
 			if (info.ProgressType != CommonLocationProgressUiElement.ProgressType.Current)
 			{
-				gameObject.transform.DOScale(new Vector3(0.7f, 0.7f, 1f), 0.3f);
+				marker.transform.DOScale(new Vector3(0.7f, 0.7f, 1f), 0.3f);
 			}
 			else
 			{
-				gameObject.SetActive(isEnabled);
+				marker.SetActive(isEnabled);
 			}
 		}
 		if (info.ProgressType == CommonLocationProgressUiElement.ProgressType.Current)
