@@ -66,11 +66,9 @@ public class AutoTakeComponent : MonoBehaviour {
         _defaultObstacleParent = _takableObstacle.transform.parent;
         obstacle.transform.SetParent(_takePoint.transform);
 
-        var position = obstacle.transform.position;
-        var endValue = obstacle.transform.position + (Vector3.up * 5f);
-        var transform = _takePoint.transform;
-        var localScale = transform.localScale;
-        var localPosition = transform.localPosition;
+        var takePointTransform = _takePoint.transform;
+        var localScale = takePointTransform.localScale;
+        var localPosition = takePointTransform.localPosition;
 
         obstacle.transform.DOKill();
 
@@ -79,17 +77,17 @@ public class AutoTakeComponent : MonoBehaviour {
         obstacle.transform.DOJump(_takePoint.transform.position, 1, 1, 0.3f)
             .OnUpdate(() => {
                 localScale = Vector3.Lerp(localScale, Vector3.one, Time.deltaTime * 10);
-                transform.localScale = localScale;
+                takePointTransform.localScale = localScale;
 
                 localPosition = Vector3.Lerp(localPosition, Vector3.zero, Time.deltaTime * 10);
-                transform.localPosition = localPosition;
+                takePointTransform.localPosition = localPosition;
             }).OnComplete(() => {
                 // The obstacle may have been thrown before the jump finished, so the held object
                 // is re-checked before jointing it.
                 if (_takableObstacle != default && _takableObstacle.Rigidbody != default &&
                     _takableObstacle.Rigidbody.useGravity) {
                     _fixedJoint = _takableObstacle.gameObject.AddComponent<FixedJoint>();
-                    _fixedJoint.connectedBody = transform.parent.GetComponent<Rigidbody>();
+                    _fixedJoint.connectedBody = takePointTransform.parent.GetComponent<Rigidbody>();
                 }
             });
         obstacle.AutoTake(default(ObstacleBaseTouchInfo));
