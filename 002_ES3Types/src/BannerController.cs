@@ -50,9 +50,9 @@ public class BannerController : SingletonMonoBehaviour<BannerController>
     /// <summary>
     /// Turning ads off hides an enabled banner.
     /// </summary>
-    void InstanceOnOnAdsDisablingChanged(bool value)
+    void InstanceOnOnAdsDisablingChanged(bool isAdsDisabled)
     {
-        if (!bannerEnabled || !value)
+        if (!bannerEnabled || !isAdsDisabled)
             return;
 
         HideBanner();
