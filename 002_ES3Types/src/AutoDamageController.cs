@@ -85,43 +85,43 @@ public class AutoDamageController : MonoBehaviour, IFullInititable {
         if (_isFoundTarget) return;
 
         var enemyTeam = Teams.GetEnemyTeam(_currentCharacter.MainCharacterTeam);
-        CharacterBase characterBase = default;
+        CharacterBase target = default;
 
         // Characters enemies are read from the character list, any other enemy team from the team
         // list; both loops take the first match, not the nearest.
         if (enemyTeam == CharacterTeam.Player) {
-            foreach (var enumerateCharacter in CharactersComponent.EnumerateCharacters(true, false)) {
+            foreach (var enemy in CharactersComponent.EnumerateCharacters(true, false)) {
                 var distance = Vector3.Distance(_currentCharacter.MainCollider.bounds.center,
-                    enumerateCharacter.MainCollider.bounds.center);
+                    enemy.MainCollider.bounds.center);
                 if (distance > DistanceToAttack) continue;
                 var angle = Vector3.Angle(_currentCharacter.MainTransform.forward,
-                    enumerateCharacter.MainCollider.bounds.center -
+                    enemy.MainCollider.bounds.center -
                     _currentCharacter.MainCollider.bounds.center);
                 // Vector3.Angle returns 0 to 180 from forward, so the default 80 gives a cone
                 // about 160 degrees wide.
                 if (angle > FovAngle) continue;
-                characterBase = enumerateCharacter;
+                target = enemy;
 
                 break;
             }
         }
         else {
-            foreach (var characterTeam in CharactersComponent.EnumerateTeams(enemyTeam, true)) {
+            foreach (var enemy in CharactersComponent.EnumerateTeams(enemyTeam, true)) {
                 var distance = Vector3.Distance(_currentCharacter.MainCollider.bounds.center,
-                    characterTeam.MainCollider.bounds.center);
+                    enemy.MainCollider.bounds.center);
                 if (distance > DistanceToAttack) continue;
                 var angle = Vector3.Angle(_currentCharacter.MainTransform.forward,
-                    characterTeam.MainCollider.bounds.center -
+                    enemy.MainCollider.bounds.center -
                     _currentCharacter.MainCollider.bounds.center);
                 if (angle > FovAngle) continue;
 
-                characterBase = characterTeam;
+                target = enemy;
                 break;
             }
         }
 
-        if (characterBase != default) {
-            Targeting(characterBase);
+        if (target != default) {
+            Targeting(target);
         }
         else {
             // Clearing the moving target here goes through the setter, so a later real target sets
@@ -194,8 +194,8 @@ public class AutoDamageController : MonoBehaviour, IFullInititable {
         }
     }
 
-    private void Targeting(CharacterBase characterBase) {
-        _targetCharacter = characterBase;
+    private void Targeting(CharacterBase target) {
+        _targetCharacter = target;
         _isFoundTarget = true;
         // A new target while attacking only swaps _targetCharacter; the running coroutine keeps
         // going and the event is not raised again.
