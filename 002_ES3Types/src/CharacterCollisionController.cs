@@ -112,7 +112,7 @@ public class CharacterCollisionController : MonoBehaviour, IFullInititable {
     /// Returns null when TakeComponents is empty.
     /// </summary>
     private AutoTakeComponent GetNearestAutoTakeComponent(Vector3 point) {
-        AutoTakeComponent componentBase = default;
+        AutoTakeComponent nearest = default;
 
         var minDist = float.MaxValue;
         foreach (var takeComponent in TakeComponents) {
@@ -120,20 +120,20 @@ public class CharacterCollisionController : MonoBehaviour, IFullInititable {
             var dist = (takeComponent.transform.position - point).sqrMagnitude;
             if (dist < minDist) {
                 minDist = dist;
-                componentBase = takeComponent;
+                nearest = takeComponent;
             }
         }
 
-        return componentBase;
+        return nearest;
     }
 
-    private void TryCollideTrigger(GameObject collision) {
-        var characterBase = collision.GetComponentInParent<CharacterBase>();
-        if (characterBase != default) {
-            OnCollide?.Invoke(characterBase);
+    private void TryCollideTrigger(GameObject other) {
+        var character = other.GetComponentInParent<CharacterBase>();
+        if (character != default) {
+            OnCollide?.Invoke(character);
         }
 
-        var takableObstacle = collision.GetComponentInParent<TakableObstacle>();
+        var takableObstacle = other.GetComponentInParent<TakableObstacle>();
         if (takableObstacle != default && !takableObstacle.IsDead) {
             // The touch is reported with a fixed human and auto type whatever character this is.
             if (takableObstacle.CanTouch) {
@@ -143,15 +143,15 @@ public class CharacterCollisionController : MonoBehaviour, IFullInititable {
                 });
             }
 
-            var componentBase = GetNearestAutoTakeComponent(takableObstacle.transform.position);
-            if (componentBase != default && componentBase.TryTake(takableObstacle)) {
+            var takeComponent = GetNearestAutoTakeComponent(takableObstacle.transform.position);
+            if (takeComponent != default && takeComponent.TryTake(takableObstacle)) {
                 OnTakeObstacle?.Invoke(takableObstacle);
             }
         }
     }
 
-    private void TryExitTrigger(GameObject collision) {
-        var takableObstacle = collision.GetComponentInParent<TakableObstacle>();
+    private void TryExitTrigger(GameObject other) {
+        var takableObstacle = other.GetComponentInParent<TakableObstacle>();
     }
 
     private void TryCollideObstacle(GameObject collisionObject) {
