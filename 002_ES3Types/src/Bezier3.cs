@@ -13,15 +13,13 @@ public struct BezierData
     {
         get
         {
-            var dataInfo = new BezierDataInfo
+            return new BezierDataInfo
             {
                 Point1 = Point1.position,
                 Point2 = Point2.position,
                 Point3 = Point3.position,
                 Amount = Amount
             };
-
-            return dataInfo;
         }
     }
 }

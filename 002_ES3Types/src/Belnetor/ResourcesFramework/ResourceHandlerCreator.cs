@@ -32,9 +32,7 @@ namespace Belnetor.ResourcesFramework
         {
             var newObject = new GameObject(typeof(H).Name);
             newObject.transform.SetParent(HandlersRoot.transform);
-            var handler = newObject.AddComponent<H>();
-
-            return handler;
+            return newObject.AddComponent<H>();
         }
     }
 }
