@@ -30,7 +30,7 @@ public class ChestRoomSettings : ScriptableObject
         // the return data.
         for (var i = 0; i < count; i++)
         {
-            var reward = null as RewardSO;
+            RewardSO reward;
             if (i == 0 && shouldGetBest)
             {
                 reward = bestReward;
