@@ -9,8 +9,7 @@ public class SessionManager : SingletonMonoBehaviour<SessionManager>
 	{
 		get
 		{
-			float result = Time.unscaledTime;
-			return result;
+			return Time.unscaledTime;
 		}
 	}
 
@@ -18,8 +17,7 @@ public class SessionManager : SingletonMonoBehaviour<SessionManager>
 	{
 		get
 		{
-			float result = IngameTimeSecondsStorage + SessionTime - _lastWroteTime;
-			return result;
+			return IngameTimeSecondsStorage + SessionTime - _lastWroteTime;
 		}
 	}
 
@@ -27,8 +25,7 @@ public class SessionManager : SingletonMonoBehaviour<SessionManager>
 	{
 		get
 		{
-			float result = IngameTimeSeconds / 60f;
-			return result;
+			return IngameTimeSeconds / 60f;
 		}
 	}
 
@@ -39,8 +36,7 @@ public class SessionManager : SingletonMonoBehaviour<SessionManager>
 	{
 		get
 		{
-			float result = PlayerPrefs.GetFloat("IngameTimeSeconds");
-			return result;
+			return PlayerPrefs.GetFloat("IngameTimeSeconds");
 		}
 		set
 		{

@@ -12,8 +12,7 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			int result = PlayerPrefs.GetInt("CompletedLevelsCount");
-			return result;
+			return PlayerPrefs.GetInt("CompletedLevelsCount");
 		}
 		set
 		{
@@ -25,8 +24,7 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			int result = PlayerPrefs.GetInt("CompletedBonusLevelsCount");
-			return result;
+			return PlayerPrefs.GetInt("CompletedBonusLevelsCount");
 		}
 		set
 		{
@@ -41,8 +39,7 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			int result = CompletedLevelsCount + CompletedBonusLevelsCount;
-			return result;
+			return CompletedLevelsCount + CompletedBonusLevelsCount;
 		}
 	}
 
@@ -50,8 +47,7 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			int result = PlayerPrefs.GetInt("StartedLevelsCount");
-			return result;
+			return PlayerPrefs.GetInt("StartedLevelsCount");
 		}
 		set
 		{
@@ -63,8 +59,7 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			int result = PlayerPrefs.GetInt("BattlesCount");
-			return result;
+			return PlayerPrefs.GetInt("BattlesCount");
 		}
 		set
 		{
@@ -79,8 +74,7 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			int result = PlayerPrefs.GetInt("CurrentLocationIndex");
-			return result;
+			return PlayerPrefs.GetInt("CurrentLocationIndex");
 		}
 		set
 		{
@@ -92,8 +86,7 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			int result = PlayerPrefs.GetInt("CurrentLocationLevelIndex");
-			return result;
+			return PlayerPrefs.GetInt("CurrentLocationLevelIndex");
 		}
 		set
 		{
@@ -123,8 +116,7 @@ public class StatisticsManager : Singleton<StatisticsManager>
 	{
 		get
 		{
-			bool result = PlayerPrefs.GetInt("BloodEnabled") == 1;
-			return result;
+			return PlayerPrefs.GetInt("BloodEnabled") == 1;
 		}
 		set
 		{
