@@ -37,8 +37,7 @@ public class ShopSectionBase : MonoBehaviour
     {
         get
         {
-            int num = default(int);
-            return num;
+            return 0;
         }
     }
 
@@ -46,8 +45,7 @@ public class ShopSectionBase : MonoBehaviour
     {
         get
         {
-            int num = default(int);
-            return num;
+            return 0;
         }
     }
 
