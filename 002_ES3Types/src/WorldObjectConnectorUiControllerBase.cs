@@ -68,14 +68,14 @@ public class WorldObjectConnectorUiControllerBase<T, UiElement> : MonoBehaviour,
     {
         // Matches the first marker for the target; with none found nothing is disposed or
         // destroyed.
-        int num = _targetsUi.FindIndex((UiElement x) => x.Target == target);
-        if (num >= 0)
+        int index = _targetsUi.FindIndex((UiElement x) => x.Target == target);
+        if (index >= 0)
         {
             // Dispose runs before Destroy so the element can release its own state while still
             // valid.
-            _targetsUi[num].Dispose();
-            Object.Destroy(_targetsUi[num].gameObject);
-            _targetsUi.RemoveAt(num);
+            _targetsUi[index].Dispose();
+            Object.Destroy(_targetsUi[index].gameObject);
+            _targetsUi.RemoveAt(index);
         }
     }
 
