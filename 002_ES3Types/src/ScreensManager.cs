@@ -334,8 +334,7 @@ public class ScreensManager : SingletonMonoBehaviour<ScreensManager>
 
     private ScreenBaseShowInfo GetDefaultShowInfo()
     {
-        var hideInfo = new ScreenBaseShowInfo();
-        return hideInfo;
+        return new ScreenBaseShowInfo();
     }
 
     private ScreenBaseShowInfo TrySetDefaultShowInfo(ScreenBaseShowInfo showInfo)

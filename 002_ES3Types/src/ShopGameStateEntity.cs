@@ -28,8 +28,7 @@ public class ShopGameStateEntity : GameStateEntity<ShopGameStateEntity>
 
 	protected override void Hide()
 	{
-		CharacterBase[] characters = _characters;
-		foreach (CharacterBase characterBase in characters)
+		foreach (CharacterBase characterBase in _characters)
 		{
 			characterBase.HideCharacter();
 			characterBase.HideGun();

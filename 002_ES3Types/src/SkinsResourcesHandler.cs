@@ -180,9 +180,7 @@ public abstract class SkinsResourcesHandler<U> : ResourceHandler<U, SkinValue> w
         {
             var skinsWithCurrentId = _progressSkins[skin.SkinId];
             // Null when no entry of this type is stored for the id.
-            var skinInfo = skinsWithCurrentId.Find(x => x.SkinGetType == skin.Progress.SkinGetType);
-
-            return skinInfo;
+            return skinsWithCurrentId.Find(x => x.SkinGetType == skin.Progress.SkinGetType);
         }
 
         var availableSkin = _availableSkins.Find(x => x.Id == skin.SkinId);

@@ -124,11 +124,7 @@ public class TriggerBase : MonoBehaviour
 		// The collider is switched off before the callbacks run, so the trigger cannot fire again
 		// while they execute.
 		this._triggerCollider.enabled = false;
-		UnityEvent onDisableAction = this._triggerMulticallInfo.OnDisableAction;
-		if (onDisableAction != null)
-		{
-			onDisableAction.Invoke();
-		}
+		this._triggerMulticallInfo.OnDisableAction?.Invoke();
 		// The collider stays disabled even when the game object is kept active.
 		if (!this._triggerMulticallInfo.DisableObject)
 		{
