@@ -65,7 +65,7 @@ public class SpendMainCurrencySettings : SpendSettingsBase
         }
     }
 
-    private void InstanceOnUpdateBalance(CurrencyUpdateData obj)
+    private void InstanceOnUpdateBalance(CurrencyUpdateData updateData)
     {
         InvokeRefresh();
     }

@@ -72,7 +72,7 @@ public class SwitchableByInputUiElement : MonoBehaviour, IScreenComponent
     _delayTimer = null;
   }
 
-  private void InputReaderOnOnPointerDownEvent(Vector2 vector2)
+  private void InputReaderOnOnPointerDownEvent(Vector2 position)
   {
     // The running timer is released before a new one is taken, so only one delay is pending per
     // press.

@@ -14,13 +14,13 @@ namespace TapticPlugin
         /// </summary>
         static AndroidTapticHelper()
         {
-            using (var VibratorSettingsClass = new AndroidJavaClass("android.provider.Settings$System"))
+            using (var systemSettingsClass = new AndroidJavaClass("android.provider.Settings$System"))
             {
                 var context = TapticManager.Instance.GetAndroidContext();
                 // The system haptic intensity setting is read once and scales every derived
                 // duration and amplitude below; a device without the setting gets 1, the tables as
                 // they are.
-                int intensity = VibratorSettingsClass.CallStatic<int>("getInt", context.Call<AndroidJavaObject>("getContentResolver"), "haptic_feedback_intensity", 1);
+                int intensity = systemSettingsClass.CallStatic<int>("getInt", context.Call<AndroidJavaObject>("getContentResolver"), "haptic_feedback_intensity", 1);
                 // Index 0 of each pattern is the leading delay, so the first on-time and its
                 // amplitude are read from index 1.
                 LightDuration = LightImpactPattern[1] * intensity;
