@@ -91,12 +91,12 @@ public class SafeAreaManager : Singleton<SafeAreaManager>
       const float delta = 1f / 3f;
 
       // Distance from the edge (0 or 1), split into thirds of the anchor range.
-      var dirtyAnchor = Mathf.Abs(anchor - boundCoefficient);
-      if (dirtyAnchor < delta)
+      var distanceToBound = Mathf.Abs(anchor - boundCoefficient);
+      if (distanceToBound < delta)
       {
         return Mathf.Lerp(boundCoefficient, anchor, 2f);
       }
-      if (dirtyAnchor < 2 * delta)
+      if (distanceToBound < 2 * delta)
       {
         return Mathf.Lerp(boundCoefficient, anchor, 3f);
       }
