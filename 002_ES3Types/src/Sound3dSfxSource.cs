@@ -67,10 +67,10 @@ public class Sound3dSfxSource : MonoBehaviour
         if (_sounds == null || _sounds.Length == 0)
             _sounds = new string[] { SoundDataSfx.Sfx };
 
-        var name = _sounds[UnityEngine.Random.Range(0, _sounds.Length)];
+        var soundName = _sounds[UnityEngine.Random.Range(0, _sounds.Length)];
 
         // CleanUnit clears _unit when the sound ends, which then stops the per-frame updates.
-        _unit = SoundManager.Instance.PlaySfx(name, new PlaybackSettings(_loop, 0));
+        _unit = SoundManager.Instance.PlaySfx(soundName, new PlaybackSettings(_loop, 0));
         _unit?.SetOnStopped(CleanUnit);
 
         RecalculateVolume();
