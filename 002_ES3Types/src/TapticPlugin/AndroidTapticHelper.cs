@@ -71,11 +71,11 @@ namespace TapticPlugin
         /// The method id is for vibrate(long[] pattern, int repeat), matching the signature
         /// "([JI)V".
         /// </summary>
-        public static readonly System.IntPtr AndroidVibrateMethodRawClass = AndroidJNI.GetMethodID(AndroidVibrator.GetRawClass(), "vibrate", "([JI)V");
+        public static readonly System.IntPtr AndroidVibrateMethodId = AndroidJNI.GetMethodID(AndroidVibrator.GetRawClass(), "vibrate", "([JI)V");
         /// <summary>
         /// This is one shared argument buffer, overwritten on every pattern call, so calls must not
         /// overlap.
         /// </summary>
-        public static readonly jvalue[] AndroidVibrateMethodRawClassParameters = new jvalue[] { new jvalue(), new jvalue() };
+        public static readonly jvalue[] AndroidVibrateMethodArguments = new jvalue[] { new jvalue(), new jvalue() };
     }
 }

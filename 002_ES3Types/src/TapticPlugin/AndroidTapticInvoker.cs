@@ -132,11 +132,11 @@ namespace TapticPlugin
 
         private void Vibrate(long[] pattern, int repeat)
         {
-            AndroidTapticHelper.AndroidVibrateMethodRawClassParameters[0].l = AndroidJNIHelper.ConvertToJNIArray(pattern);
-            AndroidTapticHelper.AndroidVibrateMethodRawClassParameters[1].i = repeat;
+            AndroidTapticHelper.AndroidVibrateMethodArguments[0].l = AndroidJNIHelper.ConvertToJNIArray(pattern);
+            AndroidTapticHelper.AndroidVibrateMethodArguments[1].i = repeat;
 
-            AndroidJNI.CallVoidMethod(AndroidTapticHelper.AndroidVibrator.GetRawObject(), AndroidTapticHelper.AndroidVibrateMethodRawClass, AndroidTapticHelper.AndroidVibrateMethodRawClassParameters);
-            AndroidJNI.DeleteLocalRef(AndroidTapticHelper.AndroidVibrateMethodRawClassParameters[0].l);
+            AndroidJNI.CallVoidMethod(AndroidTapticHelper.AndroidVibrator.GetRawObject(), AndroidTapticHelper.AndroidVibrateMethodId, AndroidTapticHelper.AndroidVibrateMethodArguments);
+            AndroidJNI.DeleteLocalRef(AndroidTapticHelper.AndroidVibrateMethodArguments[0].l);
         }
 
         private void Vibrate(long[] pattern, int[] amplitudes, int repeat)
