@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A part of the scene that belongs to one game state: shown while the game is in that state and
-/// hidden otherwise. T is the entity's own type; value is the shop data it shows. The in-animation
+/// hidden otherwise. T is the entity's own type; shopData is the shop data it shows. The in-animation
 /// is the iTweenEvent of that name on the entity's object.
 /// </summary>
 [RequireComponent(typeof(iTweenEvent))]
@@ -11,7 +11,7 @@ public abstract class GameStateEntity<T> : MonoBehaviour where T : GameStateEnti
     [SerializeField] private GameState _gameState;
     [SerializeField] private string _inAnimName;
 
-    protected readonly ShopData value = new ShopData();
+    protected readonly ShopData shopData = new ShopData();
 
     private bool _isActive;
 

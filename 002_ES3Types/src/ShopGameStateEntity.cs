@@ -19,10 +19,10 @@ public class ShopGameStateEntity : GameStateEntity<ShopGameStateEntity>
 			character.HideGun();
 		}
 		// Only the selected character gets a gun, and only if a character of that type exists.
-		CharacterBase characterBase = CharacterBase.GetCharacterOfType(value.SelectedCharacter.characterType, _characters);
+		CharacterBase characterBase = CharacterBase.GetCharacterOfType(shopData.SelectedCharacter.characterType, _characters);
 		if (characterBase != null)
 		{
-			characterBase.ShowGun(value.SelectedAnyWeaponSkin.BasicInfo, value.SelectedAnyWeaponSkin.weaponTypeInfo);
+			characterBase.ShowGun(shopData.SelectedAnyWeaponSkin.BasicInfo, shopData.SelectedAnyWeaponSkin.weaponTypeInfo);
 		}
 	}
 
