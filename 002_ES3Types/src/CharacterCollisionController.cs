@@ -54,7 +54,7 @@ public class CharacterCollisionController : MonoBehaviour, IFullInititable {
 
     public event Action<TakableObstacle> OnTakeObstacle;
 
-    public event Action<TakableObstacle> OnTrowObstacle;
+    public event Action<TakableObstacle> OnThrowObstacle;
 
     [SerializeField]
     private AutoTakeComponent[] _takeComponents;
@@ -102,7 +102,7 @@ public class CharacterCollisionController : MonoBehaviour, IFullInititable {
         // The first take point that can throw wins, so at most one obstacle leaves per call.
         foreach (var takeComponent in TakeComponents) {
             if (takeComponent.TryThrowObstacle(out var obstacle)) {
-                OnTrowObstacle?.Invoke(obstacle);
+                OnThrowObstacle?.Invoke(obstacle);
                 break;
             }
         }

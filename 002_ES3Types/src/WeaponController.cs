@@ -61,7 +61,7 @@ public class WeaponController : MonoBehaviour, IFullInititable
         if (_character.CharacterCollision != null)
         {
             _character.CharacterCollision.OnTakeObstacle += CharacterCollisionOnOnTakeObstacle;
-            _character.CharacterCollision.OnTrowObstacle += CharacterCollisionOnOnTrowObstacle;
+            _character.CharacterCollision.OnThrowObstacle += CharacterCollisionOnThrowObstacle;
         }
     }
 
@@ -73,7 +73,7 @@ public class WeaponController : MonoBehaviour, IFullInititable
         if (_character.CharacterCollision != null)
         {
             _character.CharacterCollision.OnTakeObstacle -= CharacterCollisionOnOnTakeObstacle;
-            _character.CharacterCollision.OnTrowObstacle -= CharacterCollisionOnOnTrowObstacle;
+            _character.CharacterCollision.OnThrowObstacle -= CharacterCollisionOnThrowObstacle;
         }
     }
 
@@ -118,7 +118,7 @@ public class WeaponController : MonoBehaviour, IFullInititable
         _currentWeapons.Add(weapon);
     }
 
-    private void CharacterCollisionOnOnTrowObstacle(TakableObstacle obstacle)
+    private void CharacterCollisionOnThrowObstacle(TakableObstacle obstacle)
     {
         SwitchWeaponsAvailability(true);
     }

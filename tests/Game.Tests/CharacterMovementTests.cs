@@ -153,7 +153,7 @@ public class CharacterMovementTests : EngineTest
         var thrown = new List<TakableObstacle>();
         collision.OnCollide += touched.Add;
         collision.OnTakeObstacle += taken.Add;
-        collision.OnTrowObstacle += thrown.Add;
+        collision.OnThrowObstacle += thrown.Add;
         collision.Initialize();
         var reach = hand.GetComponent<SphereCollider>();
         Assert.True(reach.isTrigger);
@@ -190,7 +190,7 @@ public class CharacterMovementTests : EngineTest
         Set(collision, "_takeComponents", new[] { hand });
         collision.Initialize();
         var thrown = new List<TakableObstacle>();
-        collision.OnTrowObstacle += thrown.Add;
+        collision.OnThrowObstacle += thrown.Add;
         TakableObstacle crate = Barrel("Crate", new Vector3(0.5f, 0f, 0f));
         TakableObstacle wall = Barrel("Wall", new Vector3(-0.5f, 0f, 0f), ETakableObstacleType.Collision);
 
