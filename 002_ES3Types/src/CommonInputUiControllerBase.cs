@@ -35,17 +35,17 @@ public class CommonInputUiControllerBase : MonoBehaviour, IScreenComponent
         _inputReader.OnPointerDownEvent += position =>
         {
             IsInputPressed = true;
-            ReaderOnOnPointerDownEvent(position);
+            OnReaderPointerDown(position);
         };
         _inputReader.OnPointerUpEvent += () =>
         {
             IsInputPressed = false;
-            ReaderOnOnPointerUpEvent();
+            OnReaderPointerUp();
         };
         _inputReader.OnDragEvent += info =>
         {
             _controllerPosition = info.MousePosition;
-            InputReaderBaseOnOnDrag(info);
+            OnReaderDrag(info);
         };
     }
 
@@ -77,15 +77,15 @@ public class CommonInputUiControllerBase : MonoBehaviour, IScreenComponent
         _inputUiElement.SetDirection(direction, _inputUiElement.RectTransform.rect.size.x / 2f);
     }
 
-    protected virtual void InputReaderBaseOnOnDrag(NewInputInfo info)
+    protected virtual void OnReaderDrag(NewInputInfo info)
     {
     }
 
-    protected virtual void ReaderOnOnPointerUpEvent()
+    protected virtual void OnReaderPointerUp()
     {
     }
 
-    protected virtual void ReaderOnOnPointerDownEvent(Vector2 sourcePosition)
+    protected virtual void OnReaderPointerDown(Vector2 sourcePosition)
     {
     }
 }

@@ -7,17 +7,17 @@ public class CommonInputUiControllerFixed : CommonInputUiControllerBase
         SetActive(true);
     }
 
-    protected override void ReaderOnOnPointerDownEvent(Vector2 sourcePosition)
+    protected override void OnReaderPointerDown(Vector2 sourcePosition)
     {
         RefreshDirection(sourcePosition);
     }
 
-    protected override void InputReaderBaseOnOnDrag(NewInputInfo info)
+    protected override void OnReaderDrag(NewInputInfo info)
     {
         RefreshDirection(info.MousePosition);
     }
 
-    protected override void ReaderOnOnPointerUpEvent()
+    protected override void OnReaderPointerUp()
     {
         SetDirection(Vector2.zero);
     }

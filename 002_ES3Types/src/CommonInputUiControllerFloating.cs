@@ -7,7 +7,7 @@ public class CommonInputUiControllerFloating : CommonInputUiControllerBase
 
     protected override bool CanShow => !_shouldHide;
 
-    protected override void InputReaderBaseOnOnDrag(NewInputInfo info)
+    protected override void OnReaderDrag(NewInputInfo info)
     {
         // Clamping to half the width limits how far the stick may sit from the pad centre.
         Vector2 stickOffset = Vector2.ClampMagnitude(info.MousePosition - _inputUiElement.RectTransform.anchoredPosition, _inputUiElement.RectTransform.rect.size.x / 2f);
@@ -16,7 +16,7 @@ public class CommonInputUiControllerFloating : CommonInputUiControllerBase
         SetDirection(stickOffset / (_inputUiElement.RectTransform.rect.size.x / 2f));
     }
 
-    protected override void ReaderOnOnPointerDownEvent(Vector2 sourcePosition)
+    protected override void OnReaderPointerDown(Vector2 sourcePosition)
     {
         // The pad jumps to wherever the touch starts.
         _inputUiElement.RectTransform.anchoredPosition = sourcePosition;
