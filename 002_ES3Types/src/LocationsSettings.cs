@@ -27,16 +27,16 @@ public class LocationsSettings : ScriptableObject
 		{
 			if (!_levelsCount.HasValue)
 			{
-				int num = 0;
+				int levelsCount = 0;
 				foreach (LocationInfo locationInfo in _locationInfos)
 				{
-					num += locationInfo.Levels.Count;
+					levelsCount += locationInfo.Levels.Count;
 				}
 				foreach (LocationInfo tutorialLocationInfo in _tutorialLocationInfos)
 				{
-					num += tutorialLocationInfo.Levels.Count;
+					levelsCount += tutorialLocationInfo.Levels.Count;
 				}
-				_levelsCount = num;
+				_levelsCount = levelsCount;
 			}
 			return _levelsCount.Value;
 		}
@@ -50,30 +50,30 @@ public class LocationsSettings : ScriptableObject
 	{
 		get
 		{
-			List<LocationInfo> list = _tutorialLocationInfos;
+			List<LocationInfo> locationInfos = _tutorialLocationInfos;
 			int currentLevelIndex = StatisticsManager.Instance.CompletedLevelsCount;
-			int num;
-			int num2 = 0;
+			int listIndex;
+			int levelsSoFar = 0;
 			// The first hit, the current location, is skipped; the next hit, in either list, is
 			// returned.
-			int num3 = 0;
-			for (num = 0; num < 2; num++)
+			int hitCount = 0;
+			for (listIndex = 0; listIndex < 2; listIndex++)
 			{
-				foreach (LocationInfo item in list)
+				foreach (LocationInfo locationInfo in locationInfos)
 				{
-					num2 += item.Levels.Count;
-					if (currentLevelIndex < num2)
+					levelsSoFar += locationInfo.Levels.Count;
+					if (currentLevelIndex < levelsSoFar)
 					{
-						if (num3 > 0)
+						if (hitCount > 0)
 						{
-							// num4 is how far this location's first level lies past the current one.
-							int num4 = num2 - item.Levels.Count - currentLevelIndex;
-							return LocationByIndex(currentLevelIndex + ((0 < num4) ? num4 : 0));
+							// levelsAhead is how far this location's first level lies past the current one.
+							int levelsAhead = levelsSoFar - locationInfo.Levels.Count - currentLevelIndex;
+							return LocationByIndex(currentLevelIndex + ((0 < levelsAhead) ? levelsAhead : 0));
 						}
-						num3++;
+						hitCount++;
 					}
 				}
-				list = _locationInfos;
+				locationInfos = _locationInfos;
 			}
 			// Reached when the index is past every level.
 			throw new Exception("We have not enough locations");
@@ -89,19 +89,19 @@ public class LocationsSettings : ScriptableObject
 	/// </summary>
 	private LocationInfo LocationByIndex(int index)
 	{
-		int num = 0;
+		int levelsSoFar = 0;
 		foreach (LocationInfo tutorialLocationInfo in _tutorialLocationInfos)
 		{
-			num += tutorialLocationInfo.Levels.Count;
-			if (index < num)
+			levelsSoFar += tutorialLocationInfo.Levels.Count;
+			if (index < levelsSoFar)
 			{
 				return tutorialLocationInfo;
 			}
 		}
 		foreach (LocationInfo locationInfo in _locationInfos)
 		{
-			num += locationInfo.Levels.Count;
-			if (index < num)
+			levelsSoFar += locationInfo.Levels.Count;
+			if (index < levelsSoFar)
 			{
 				return locationInfo;
 			}
@@ -147,45 +147,45 @@ public class LocationsSettings : ScriptableObject
 	public int LevelNumber(LocationInfo location, LevelInfo level)
 	{
 		bool isFounded = false;
-		int num = LevelIndexInLocation(_tutorialLocationInfos, location, level, out isFounded);
+		int levelIndex = LevelIndexInLocation(_tutorialLocationInfos, location, level, out isFounded);
 		if (isFounded)
 		{
-			return num + 1;
+			return levelIndex + 1;
 		}
-		num = LevelIndexInLocation(_locationInfos, location, level, out isFounded);
+		levelIndex = LevelIndexInLocation(_locationInfos, location, level, out isFounded);
 		if (isFounded)
 		{
 			// Regular levels come after all tutorial levels.
-			return num + _tutorialLocationInfos.Sum((LocationInfo x) => x.Levels.Count) + 1;
+			return levelIndex + _tutorialLocationInfos.Sum((LocationInfo x) => x.Levels.Count) + 1;
 		}
 		return -1;
 	}
 
 	private int LevelIndexInLocation(List<LocationInfo> infos, LocationInfo location, LevelInfo level, out bool isFounded)
 	{
-		int num = 0;
+		int levelsBefore = 0;
 		foreach (LocationInfo info in infos)
 		{
 			// A null location matches the level in any location.
 			if (info == location)
 			{
-				int num2 = info.Levels.IndexOf(level);
-				if (num2 >= 0)
+				int levelIndex = info.Levels.IndexOf(level);
+				if (levelIndex >= 0)
 				{
 					isFounded = true;
-					return num + num2;
+					return levelsBefore + levelIndex;
 				}
 			}
 			else if (location == null)
 			{
-				int num3 = info.Levels.IndexOf(level);
-				if (num3 >= 0)
+				int levelIndex = info.Levels.IndexOf(level);
+				if (levelIndex >= 0)
 				{
 					isFounded = true;
-					return num + num3;
+					return levelsBefore + levelIndex;
 				}
 			}
-			num += info.Levels.Count;
+			levelsBefore += info.Levels.Count;
 		}
 		isFounded = false;
 		return -1;
@@ -200,23 +200,23 @@ public class LocationsSettings : ScriptableObject
 		{
 			return null;
 		}
-		int num = 0;
+		int levelsBefore = 0;
 		foreach (LocationInfo tutorialLocationInfo in _tutorialLocationInfos)
 		{
-			if (index < num + tutorialLocationInfo.Levels.Count)
+			if (index < levelsBefore + tutorialLocationInfo.Levels.Count)
 			{
 				// Example: sizes 3 and 4, index 5 gives the second location's level 2.
-				return tutorialLocationInfo.Levels[index - num];
+				return tutorialLocationInfo.Levels[index - levelsBefore];
 			}
-			num += tutorialLocationInfo.Levels.Count;
+			levelsBefore += tutorialLocationInfo.Levels.Count;
 		}
 		foreach (LocationInfo locationInfo in _locationInfos)
 		{
-			if (index < num + locationInfo.Levels.Count)
+			if (index < levelsBefore + locationInfo.Levels.Count)
 			{
-				return locationInfo.Levels[index - num];
+				return locationInfo.Levels[index - levelsBefore];
 			}
-			num += locationInfo.Levels.Count;
+			levelsBefore += locationInfo.Levels.Count;
 		}
 		return null;
 	}
@@ -226,11 +226,11 @@ public class LocationsSettings : ScriptableObject
 	/// </summary>
 	private bool IsTutorialIndex(int index)
 	{
-		int num = 0;
+		int levelsSoFar = 0;
 		foreach (LocationInfo tutorialLocationInfo in _tutorialLocationInfos)
 		{
-			num += tutorialLocationInfo.Levels.Count;
-			if (index < num)
+			levelsSoFar += tutorialLocationInfo.Levels.Count;
+			if (index < levelsSoFar)
 			{
 				return true;
 			}
