@@ -75,10 +75,10 @@ public class RatePopup : PopupBase
 		if (_starUiElements == null)
 		{
 			_starUiElements = new List<RateStarUiElement>();
-			for (int num = 0; num < _starsCount; num++)
+			for (int index = 0; index < _starsCount; index++)
 			{
-				RateStarUiElement item = Instantiate(_starPrefab, _starRoot);
-				_starUiElements.Add(item);
+				RateStarUiElement star = Instantiate(_starPrefab, _starRoot);
+				_starUiElements.Add(star);
 				_starUiElements[_starUiElements.Count - 1].OnStarClicked += StarUiElementOnOnStarClicked;
 			}
 		}
@@ -99,9 +99,9 @@ public class RatePopup : PopupBase
 	{
 		// Index is 1-based so star n lights when n is at most the rating; with rating 3 of 5,
 		// stars 1 to 3 are lit.
-		for (int num2 = 1; num2 <= _starUiElements.Count; num2++)
+		for (int starNumber = 1; starNumber <= _starUiElements.Count; starNumber++)
 		{
-			_starUiElements[num2 - 1].Refresh(num2 <= _currentRate);
+			_starUiElements[starNumber - 1].Refresh(starNumber <= _currentRate);
 		}
 		// Stays non-interactable until a star is picked, since the rating starts at zero.
 		_rateButton.interactable = _currentRate > 0;
@@ -126,11 +126,11 @@ public class RatePopup : PopupBase
 	{
 		// Rating is the 1-based position of the tapped star in the list; a star not in the list
 		// leaves the rating unchanged.
-		for (int num2 = 0; num2 < _starUiElements.Count; num2++)
+		for (int index = 0; index < _starUiElements.Count; index++)
 		{
-			if (_starUiElements[num2] == star)
+			if (_starUiElements[index] == star)
 			{
-				_currentRate = num2 + 1;
+				_currentRate = index + 1;
 				break;
 			}
 		}
