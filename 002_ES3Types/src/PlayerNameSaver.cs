@@ -33,10 +33,10 @@ public class PlayerNameSaver : MonoBehaviour, IScreenComponent
         gameObject.SetActive(false);
     }
 
-    private void OnPlayerChangeName(string arg0)
+    private void OnPlayerChangeName(string playerName)
     {
         // Every keystroke writes the name and saves.
-        StatisticsManager.Instance.PlayerName = arg0;
+        StatisticsManager.Instance.PlayerName = playerName;
     }
 
     /// <summary>

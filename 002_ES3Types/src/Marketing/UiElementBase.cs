@@ -64,7 +64,7 @@ namespace Marketing
 
         [Token(Token = "0x6000F5E")]
         [Address(RVA = "0x865B6C", Offset = "0x865B6C", VA = "0x865B6C")]
-        private void OnToggleValueChanged(bool arg0)
+        private void OnToggleValueChanged(bool isOn)
         {
             OnApplyButtonClicked();
         }
