@@ -81,15 +81,15 @@ public class ObstacleVision : VisionBase, IDisposable
 			}
 		}
 		Vector3 position = base.transform.position;
-		Vector3 vector = position + base.transform.right * this._distanceToAttack;
-		Debug.DrawLine(position, vector, Color.cyan);
+		Vector3 attackEnd = position + base.transform.right * this._distanceToAttack;
+		Debug.DrawLine(position, attackEnd, Color.cyan);
 		// The tangent term is multiplied by zero, so both edge lines end straight along negative x
 		// at the attack distance.
-		Vector3 position2 = position + new Vector3(-this._distanceToAttack, Mathf.Tan(3.1415927f / (180f / this._fovAngle)) * 0f, 0f);
-		Debug.DrawLine(position, position2, Color.cyan);
-		Vector3 position3 = position + new Vector3(-this._distanceToAttack, Mathf.Tan(3.1415927f / (180f / (-this._fovAngle))) * 0f, 0f);
-		Debug.DrawLine(position, position3, Color.cyan);
-		Debug.DrawLine(position2, position3, Color.cyan);
+		Vector3 edgeEnd = position + new Vector3(-this._distanceToAttack, Mathf.Tan(Mathf.PI / (180f / this._fovAngle)) * 0f, 0f);
+		Debug.DrawLine(position, edgeEnd, Color.cyan);
+		Vector3 oppositeEdgeEnd = position + new Vector3(-this._distanceToAttack, Mathf.Tan(Mathf.PI / (180f / (-this._fovAngle))) * 0f, 0f);
+		Debug.DrawLine(position, oppositeEdgeEnd, Color.cyan);
+		Debug.DrawLine(edgeEnd, oppositeEdgeEnd, Color.cyan);
 	}
 
 	public void Dispose()
