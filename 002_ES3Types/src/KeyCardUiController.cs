@@ -42,14 +42,14 @@ public class KeyCardUiController : MonoBehaviour, IScreenComponent
     public void Show()
     {
         if (_level == null) return;
-        _level.OnKeyCardsCountChanged += CurrentLevelOnKeyOnKeyCardsCountChanged;
+        _level.OnKeyCardsCountChanged += CurrentLevelOnKeyCardsCountChanged;
         _level.OnKeyCardNotFound += CurrentLevelOnOnKeyCardNotFound;
     }
 
     public void Hide()
     {
         if (_level == null) return;
-        _level.OnKeyCardsCountChanged -= CurrentLevelOnKeyOnKeyCardsCountChanged;
+        _level.OnKeyCardsCountChanged -= CurrentLevelOnKeyCardsCountChanged;
         _level.OnKeyCardNotFound -= CurrentLevelOnOnKeyCardNotFound;
     }
 
@@ -61,7 +61,7 @@ public class KeyCardUiController : MonoBehaviour, IScreenComponent
             element.SetText(pair);
     }
 
-    private void CurrentLevelOnKeyOnKeyCardsCountChanged(KeyCardType type, Pair<int, int> pair)
+    private void CurrentLevelOnKeyCardsCountChanged(KeyCardType type, Pair<int, int> pair)
     {
         SetCardText(type, pair);
     }
