@@ -28,7 +28,7 @@ namespace MonetizationFramework.SoundManager
         /// This name is used exactly as written, so spell it the same way when renaming the mixer
         /// group.
         /// </summary>
-        private const string MAIM_MIXER_GROUP_ID = "Main";
+        private const string MAIN_MIXER_GROUP_ID = "Main";
 
         private const string ADDITIONAL_MIXER_GROUP_ID = "Additional";
 
@@ -171,7 +171,7 @@ namespace MonetizationFramework.SoundManager
         {
             [Token(Token = "0x6000F6B")]
             [Address(RVA = "0x869EEC", Offset = "0x869EEC", VA = "0x869EEC")]
-            get => audioTrackMixer.FindMatchingGroups(MAIM_MIXER_GROUP_ID)[0];
+            get => audioTrackMixer.FindMatchingGroups(MAIN_MIXER_GROUP_ID)[0];
         }
 
         private AudioMixerGroup SfxUnitsCancelableMixerGroup
