@@ -28,9 +28,9 @@ public partial class MinMaxInt : MonoBehaviour
 
     public float RatioByValue(float value, ValueRoundType roundType = ValueRoundType.Round)
     {
-        float value2 = value - this.Min;
+        float offset = value - this.Min;
         float maxValue = this.Max - this.Min;
         // Divides by zero when Min equals Max.
-        return value2.RoundToInt(roundType) / maxValue;
+        return offset.RoundToInt(roundType) / maxValue;
     }
 }
