@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class KeyCardUiElement : MonoBehaviour, IEventHandler
 {
-    private static readonly int ShakeTriggerName;
+    private static readonly int ShakeParameterId;
 
     [SerializeField] private Image _cardImage;
 
@@ -36,7 +36,7 @@ public class KeyCardUiElement : MonoBehaviour, IEventHandler
     /// </summary>
     static KeyCardUiElement()
     {
-        ShakeTriggerName = Animator.StringToHash("Shake");
+        ShakeParameterId = Animator.StringToHash("Shake");
     }
 
     public void Initialize(KeyCardType type)
@@ -92,7 +92,7 @@ public class KeyCardUiElement : MonoBehaviour, IEventHandler
     /// </summary>
     private void SwitchShaking(bool isShake)
     {
-        _animator.SetBool(ShakeTriggerName, isShake);
+        _animator.SetBool(ShakeParameterId, isShake);
 
         // Stopping a shake ends with a bounce; starting one does not.
         if (!isShake) Bounce();
