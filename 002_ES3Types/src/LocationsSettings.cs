@@ -128,12 +128,12 @@ public class LocationsSettings : ScriptableObject
 		}
 		foreach (LocationInfo locationInfo in _locationInfos)
 		{
-			foreach (LevelInfo levelInfo2 in locationInfo.Levels)
+			foreach (LevelInfo levelInfo in locationInfo.Levels)
 			{
-				if (levelInfo2.Name == levelName)
+				if (levelInfo.Name == levelName)
 				{
 					location = locationInfo;
-					return levelInfo2;
+					return levelInfo;
 				}
 			}
 		}
