@@ -55,10 +55,10 @@ public class ResourceDeepLinkImplementation : DeepLinkImplementation
         if (IsResourceCollected)
             return;
 
-        var item = _reward;
+        var reward = _reward;
         var count = _reward.Text;
-        Debug.Log($"Player received {count} of {item.GetType()}");
-		ScreensManager.Instance.ShowPopup<RewardPopupBase>(new RewardPopupShowInfo { mainReward = item });
+        Debug.Log($"Player received {count} of {reward.GetType()}");
+		ScreensManager.Instance.ShowPopup<RewardPopupBase>(new RewardPopupShowInfo { mainReward = reward });
 		// Set only after the popup is shown; an exception above leaves the link claimable.
 		IsResourceCollected = true;
     }
