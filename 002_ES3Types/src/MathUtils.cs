@@ -8,7 +8,6 @@ public static class MathUtils
 	/// </summary>
 	public static int RoundToInt(this float value, ValueRoundType roundType = ValueRoundType.Round)
 	{
-		int result = roundType == ValueRoundType.RoundUp ? Mathf.CeilToInt(value) : roundType == ValueRoundType.RoundDown ? Mathf.FloorToInt(value) : Mathf.RoundToInt(value);
-		return result;
+		return roundType == ValueRoundType.RoundUp ? Mathf.CeilToInt(value) : roundType == ValueRoundType.RoundDown ? Mathf.FloorToInt(value) : Mathf.RoundToInt(value);
 	}
 }

@@ -7,7 +7,6 @@ public static class RandomUtils
 	/// </summary>
 	public static bool RandomBool()
 	{
-		bool result = Random.Range(0, 2) == 1;
-		return result;
+		return Random.Range(0, 2) == 1;
 	}
 }
