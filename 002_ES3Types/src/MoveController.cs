@@ -38,12 +38,10 @@ public class MoveController : MoveControllerBase {
         get {
             // While the crowd moves, its root is moved instead of the character's own root.
             if (CrowdMoveController == default || !CrowdMoveController.IsMove) {
-                var transform = base.RootTransform;
-                return transform;
+                return base.RootTransform;
             }
 
-            var rootTransform = CrowdMoveController.RootTransform;
-            return rootTransform;
+            return CrowdMoveController.RootTransform;
         }
     }
 
@@ -51,9 +49,7 @@ public class MoveController : MoveControllerBase {
         get {
             if (CrowdMoveController == default || !CrowdMoveController.IsMove) return 0.1f;
             // Example: a crowd DistanceToTarget of 1 stops the character at 1.15 units.
-            var distanceToTarget = CrowdMoveController.Settings.DistanceToTarget + 0.15f;
-
-            return distanceToTarget;
+            return CrowdMoveController.Settings.DistanceToTarget + 0.15f;
         }
     }
 
