@@ -50,12 +50,12 @@ public abstract class ProgressController : MonoBehaviour
         if (currentProgress < this.progressRewardElementBases.Length - 1)
         {
             this.RefreshProgressElements(currentProgress);
-            this.ApplyNextValue((float) (this.CurrentProgress - 1) / (float) (this.progressRewardElementBases.Length - 1), (Action) (() =>
+            this.ApplyNextValue((float) (this.CurrentProgress - 1) / (float) (this.progressRewardElementBases.Length - 1), () =>
             {
                 // After the tween, elements are refreshed and the fill snaps to the tween's value.
                 this.RefreshProgressElements(this.CurrentProgress - 1);
                 this.ApplyProgress(this.CurrentProgress - 1);
-            }));
+            });
         }
         else
         {
@@ -84,10 +84,10 @@ public abstract class ProgressController : MonoBehaviour
                     return;
                 // Count is zeroed before the fill animates to full; after it, progress resets.
                 this.CurrentProgress = 0;
-                this.ApplyNextValue(1f, (Action) (() =>
+                this.ApplyNextValue(1f, () =>
                 {
                     this.ResetProgress();
-                }));
+                });
             }
         }
     }
