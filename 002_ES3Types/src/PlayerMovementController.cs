@@ -100,7 +100,7 @@ public class PlayerMovementController : MoveController
 
         isMovingWithCrowd = true;
 
-        Tween tween = transform.DOPath(positions, .7f, PathType.Linear)
+        transform.DOPath(positions, .7f, PathType.Linear)
                                          .SetAutoKill(false)
                                          .OnWaypointChange(index => DisableMovingCrowd())
                                          .SetTarget(RootTransform)
