@@ -49,10 +49,9 @@ public class MenuPanelPopupBase : PopupBase
 
     private void PanelButtonOnOnSelected(MenuPanelButton panelButton)
     {
-        MenuPanelButton[] menuPanelButtons = _menuPanelButtons;
         // Exactly the button that raised the event stays selected.
-        for (int index = 0; index < menuPanelButtons.Length; ++index)
-            menuPanelButtons[index].SwitchSelectionActivity(Equals(panelButton, menuPanelButtons[index]));
+        for (int index = 0; index < _menuPanelButtons.Length; ++index)
+            _menuPanelButtons[index].SwitchSelectionActivity(Equals(panelButton, _menuPanelButtons[index]));
     }
 
     private void InstanceOnOnGameStateChanged(GameState newState)
