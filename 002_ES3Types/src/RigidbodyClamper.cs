@@ -6,11 +6,11 @@ public class RigidbodyClamper : MonoBehaviour
 {
 	private void FixedUpdate()
 	{
-		foreach (RigidbodyClamper.ClampInfo info in _clampInfos)
+		foreach (ClampInfo info in _clampInfos)
 		{
-			if (info.Type == RigidbodyClamper.ClampType.Velocity)
+			if (info.Type == ClampType.Velocity)
 				_rigidbody.velocity = Vector3.ClampMagnitude(_rigidbody.velocity, info.MaxValue);
-			else if (info.Type == RigidbodyClamper.ClampType.AngularVelocity)
+			else if (info.Type == ClampType.AngularVelocity)
 				_rigidbody.angularVelocity = Vector3.ClampMagnitude(_rigidbody.angularVelocity, info.MaxValue);
 		}
 	}
@@ -25,7 +25,7 @@ public class RigidbodyClamper : MonoBehaviour
 	/// Entries are read per physics step; a None type marks an entry that limits nothing.
 	/// </summary>
 	[SerializeField]
-	private List<RigidbodyClamper.ClampInfo> _clampInfos;
+	private List<ClampInfo> _clampInfos;
 
 	[SerializeField]
 	private Rigidbody _rigidbody;
@@ -40,7 +40,7 @@ public class RigidbodyClamper : MonoBehaviour
 	[Serializable]
 	private struct ClampInfo
 	{
-		public RigidbodyClamper.ClampType Type;
+		public ClampType Type;
 
 		/// <summary>
 		/// Upper limit for the chosen type; it must not be negative to mean a valid cap.
