@@ -77,7 +77,7 @@ namespace MonetizationFramework.SoundManager
 
         public void SwitchSfxAvailability() => IsSfxEnabled = !IsSfxEnabled;
 
-        public AudioSourceUnit GetFreeUnit(ClipType type) => type == ClipType.AudioTrack ? TrackUnit : SxfUnit;
+        public AudioSourceUnit GetFreeUnit(ClipType type) => type == ClipType.AudioTrack ? TrackUnit : SfxUnit;
 
         public void StopMainAudio() => TrackUnitFirst.Stop();
 
@@ -157,10 +157,7 @@ namespace MonetizationFramework.SoundManager
             get => _trackUnits.Count > 0 ? _trackUnits[0] : TrackUnit;
         }
 
-        /// <summary>
-        /// The property is spelled SxfUnit; references must use that exact name.
-        /// </summary>
-        public AudioSourceUnit SxfUnit
+        public AudioSourceUnit SfxUnit
         {
             [Token(Token = "0x6000F6A")]
             [Address(RVA = "0x86A0E4", Offset = "0x86A0E4", VA = "0x86A0E4")]
