@@ -107,7 +107,7 @@ public class CustomPatrolBase : MonoBehaviour, IFullInititable, IInitable, IDisp
 
 	public void Initialize()
 	{
-		this._moveController.Initisalize(this.RootTransform);
+		this._moveController.Initialize(this.RootTransform);
 	}
 
 	public void Dispose()

@@ -10,13 +10,13 @@ public class MoveController : MoveControllerBase {
     [SerializeField]
     private NavMeshAgent _navMeshAgent;
 
-    public event Action OnTargetRecievedEvent;
+    public event Action OnTargetReceivedEvent;
 
     public bool IgnoreRigidBody { get; set; }
 
     protected bool UseNavMesh => _navMeshAgent != null && _navMeshAgent.enabled;
 
-    protected bool _isAttacking => _customCharacter != null && _customCharacter.CurrentCharacterState == CharacterState.Attack;
+    protected bool IsAttacking => _customCharacter != null && _customCharacter.CurrentCharacterState == CharacterState.Attack;
 
     // The character's crowd is the one it stands in.
     protected CrowdController CrowdController => GetComponentInParent<CrowdController>();
@@ -57,12 +57,12 @@ public class MoveController : MoveControllerBase {
         // With no agent target the handler removes itself, so it stops being called on later
         // target events.
         if (Target == default) {
-            OnTargetRecievedEvent -= ContinueMovingTowardsTarget;
+            OnTargetReceivedEvent -= ContinueMovingTowardsTarget;
             return;
         }
 
         // While attacking the rigidbody is ignored, so the step moves the transform directly.
-        IgnoreRigidBody = _isAttacking;
+        IgnoreRigidBody = IsAttacking;
         DirectMoveTowards(Target, UseNavMesh);
     }
 
@@ -80,6 +80,6 @@ public class MoveController : MoveControllerBase {
 
     protected override void Stop() {
         base.Stop();
-        OnTargetRecievedEvent -= ContinueMovingTowardsTarget;
+        OnTargetReceivedEvent -= ContinueMovingTowardsTarget;
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine.Events;
 
 /// <summary>
 /// Base for physics-driven movers; subclasses may supply the Rigidbody and root transform (by
-/// default the root given to Initisalize, else its own, and the body on it or above), and nothing
+/// default the root given to Initialize, else its own, and the body on it or above), and nothing
 /// moves until SetActive(true).
 /// </summary>
 public abstract class MoveControllerBase : MonoBehaviour, IFullInititable
@@ -126,7 +126,7 @@ public abstract class MoveControllerBase : MonoBehaviour, IFullInititable
     /// <summary>
     /// Moves the given root (its own transform when none) and takes the start speeds.
     /// </summary>
-    public void Initisalize(Transform rootTransform)
+    public void Initialize(Transform rootTransform)
     {
         _rootTransform = rootTransform;
         Initialize();
