@@ -134,7 +134,7 @@ public class ProgressBarUiController : MonoBehaviour, IScreenComponent
             if (!_lockController.Settings.CheckPoints[i].IsCheckpointPassed &&
                 Mathf.Abs(Mathf.DeltaAngle(zone.StartPoint * _step, currentZ)) < 0.05f)
             {
-                _lockController.NofityCheckpoint();
+                _lockController.NotifyCheckpoint();
             }
 
             // Only Warning zones switch on filling; the flag is never reset here.

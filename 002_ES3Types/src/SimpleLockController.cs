@@ -65,7 +65,7 @@ public class SimpleLockController : BaseLockController, IEventHandler
 	/// <summary>
 	/// The next checkpoint is passed; the last one opens the lock.
 	/// </summary>
-	public void NofityCheckpoint()
+	public void NotifyCheckpoint()
 	{
 		SimpleLockSettings.CheckPoint next = System.Array.Find(Settings.CheckPoints, x => !x.IsCheckpointPassed);
 		if (next == null)
