@@ -47,7 +47,7 @@ public class CommonLocationProgressUiController : MonoBehaviour, IScreenComponen
 		sizeDelta.y = backgroundHeight;
 		this._background.sizeDelta = sizeDelta;
 		// Shifts the background down by half its height so its top edge sits at the anchor.
-		this._background.anchoredPosition = new Vector2(0f, (0f - this._background.sizeDelta.y) / 2f);
+		this._background.anchoredPosition = new Vector2(0f, -this._background.sizeDelta.y / 2f);
 		// A copy of the current-location image's transform is added last and widened by the
 		// configured extra width.
 		RectTransform rectTransform = (RectTransform)UnityEngine.Object.Instantiate<Transform>(currentImageRect.transform, this._progressElementsRoot);
