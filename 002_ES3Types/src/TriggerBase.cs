@@ -1,6 +1,5 @@
 using MonetizationFramework.SoundManager;
 using UnityEngine;
-using UnityEngine.Events;
 
 /// <summary>
 /// Trigger zone that plays collision responses for any, player-team or alive characters, and can
